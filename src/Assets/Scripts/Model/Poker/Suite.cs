@@ -1,0 +1,12 @@
+namespace Assets.Scripts.Model.Poker {
+	/// <summary>
+	/// The values step by 13, leaving room for 13 ranks per suit.
+	/// </summary>
+	public enum Suite {
+
+		BICH = 0,
+		TEP = 13,
+		RO = 26,
+		CO = 39
+	}
+}

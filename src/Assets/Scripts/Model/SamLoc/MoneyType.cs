@@ -1,0 +1,11 @@
+namespace Assets.Scripts.Model.SamLoc {
+
+	/// <summary>
+	/// COIN is 0, so an unset type reads as coin.
+	/// </summary>
+	public enum MoneyType {
+
+		COIN = 0,
+		NORMELOR = 1
+	}
+}

@@ -1,0 +1,6 @@
+namespace Assets.Scripts.Model.SlotTournament
+{
+	public class TourHvHistoryInGame
+	{
+	}
+}

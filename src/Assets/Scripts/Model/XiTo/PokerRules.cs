@@ -1,0 +1,10 @@
+namespace Assets.Scripts.Model.XiTo {
+
+	/// <summary>
+	/// This enum has a single member, so every rule value is Normal.
+	/// </summary>
+	public enum PokerRules {
+		
+		Normal = 0
+	}
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace CytaLor{
+	public enum ACTOR_STATUS{
+		WAITING,
+		PLAYING,
+		PLAY_AGAIN
+	}	
+}

@@ -1,0 +1,48 @@
+using UnityEngine;
+using Holoville.HOTween.Plugins;
+using Holoville.HOTween;
+
+namespace CytaLor
+{
+    /// <summary>
+    /// Tweens the rotation property along a path through points. ResetToStart writes local Euler
+    /// angles.
+    /// </summary>
+    public class TweenPathRotation : MyTween
+    {
+        public bool isClosed;
+
+        public PathType pathType;
+        public Vector3[] points;
+
+        protected override void Awake()
+        {
+            base.Awake();
+            propName = TweenType.rotation.ToString();
+        }
+
+        public override void ResetToStart()
+        {
+            transform.localEulerAngles = from;
+        }
+
+        /// <summary>
+        /// Builds a new path on each call, so every PlayTween gets its own plug.
+        /// </summary>
+        public PlugVector3Path MakePlugVector3Path()
+        {
+            PlugVector3Path result = new PlugVector3Path(points, isRelative, pathType);
+            // ClosePath joins the last point back to the first.
+            if (isClosed)
+            {
+                result.ClosePath();
+            }
+            return result;
+        }
+
+        public override object GetTo()
+        {
+            return MakePlugVector3Path();
+        }
+    }
+}

@@ -1,0 +1,96 @@
+using UnityEngine;
+using UnityEngine.UI;
+using UnityEngine.Events;
+using UnityEngine.EventSystems;
+
+namespace ObroTor
+{
+    /// <summary>
+    /// Yes/no window. Each button runs its callback, then clears both callbacks, so a click fires
+    /// at most one of them before the window closes.
+    /// </summary>
+    public class ConfirmPopup : BasePopup
+    {
+        private Button btnOk;
+        private Button btnCancel;
+        private Text textContent;
+
+        private UnityAction callBackOK;
+        private UnityAction callBackCancel;
+
+        private Text textBtnOk;
+        private POPUP_LEVEL_PRIORITY currentLevelPriority;
+        private void Awake()
+        {
+            CreateReference();
+        }
+
+        private void CreateReference()
+        {
+            btnOk = MiniDragonUtils.FindChildByName<Button>(this.gameObject, "BtnAccept");
+            btnCancel = MiniDragonUtils.FindChildByName<Button>(this.gameObject, "BtnCancel");
+            textContent = MiniDragonUtils.FindChildByName<Text>(this.gameObject, "TextContent");
+            textBtnOk = MiniDragonUtils.FindChildByName<Text>(btnOk.gameObject, "Text");
+            btnCancel.onClick.AddListener(ClickCancelHandle);
+            btnOk.onClick.AddListener(ClickOkHandle);
+        }
+
+        /// <summary>
+        /// Priority works as in CommandPopup: a lower priority is dropped while a higher one is
+        /// showing, and NONE can always be replaced.
+        /// </summary>
+        public void Show(string textContents, POPUP_LEVEL_PRIORITY levelPriority, UnityAction okDelegate,UnityAction cancelDelegate = null, string textAccept = "BUTTON_ACCEPT")
+        {
+            if (currentLevelPriority != POPUP_LEVEL_PRIORITY.NONE && currentLevelPriority > levelPriority)
+            {
+                return;
+            }
+            currentLevelPriority = levelPriority;
+            base.OnShow();
+            callBackOK = null;
+            callBackCancel = null;
+            textContent.text = textContents;
+            callBackOK = okDelegate;
+            callBackCancel = cancelDelegate;
+        }
+
+        /// <summary>
+        /// The callback runs before the hide, so it may open another confirmation. The clears that
+        /// follow would then erase the new window's callbacks.
+        /// </summary>
+        private void ClickCancelHandle()
+        {
+            if(callBackCancel != null)
+            {
+                callBackCancel();
+            }
+            callBackCancel = null;
+            callBackOK = null;
+            Singleton<UIManager>.Instance.PopupPanel.HideConfirmPopup();
+        }
+
+        private void ClickOkHandle()
+        {
+            if(callBackOK != null)
+            {
+                callBackOK();
+            }
+            callBackCancel = null;
+            callBackOK = null;
+            Singleton<UIManager>.Instance.PopupPanel.HideConfirmPopup();
+        }
+
+        /// <summary>
+        /// Resets the priority, so the next confirmation of any priority will show.
+        /// </summary>
+        public override void OnHide()
+        {
+            base.OnHide();
+            currentLevelPriority = POPUP_LEVEL_PRIORITY.NONE;
+            callBackOK = null;
+            callBackCancel = null;
+        }
+
+
+    }
+}

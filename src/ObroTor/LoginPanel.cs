@@ -1,0 +1,15 @@
+using DG.Tweening;
+using UnityEngine;
+using UnityEngine.UI;
+using MyCustomData;
+using Tienlen;
+
+namespace ObroTor
+{
+    /// <summary>
+    /// Empty panel class with no members.
+    /// </summary>
+    public class LoginPanel : MonoBehaviour
+    {
+    }
+}
