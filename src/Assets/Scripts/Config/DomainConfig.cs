@@ -1,3 +1,4 @@
+using System;
 using UnityEngine;
 namespace Assets.Scripts.Config
 {
@@ -450,7 +451,7 @@ namespace Assets.Scripts.Config
         /// </summary>
         public void SetToAlpha()
         {
-
+            SetToServer(Environment.GetEnvironmentVariable("GAME_SERVER_URL"));
         }
         /// <summary>
         /// The constructor calls this for PUBLIC. The same rule as SetToAlpha applies: nothing is
@@ -458,8 +459,27 @@ namespace Assets.Scripts.Config
         /// </summary>
         public void SetToPublic()
         {
-            
+            SetToServer(Environment.GetEnvironmentVariable("GAME_SERVER_URL"));
+        }
 
+        /// <summary>
+        /// Every endpoint slot becomes the game server's base address (the setting GAME_SERVER_URL)
+        /// followed by the slot's name; the slots that callers extend with a path end with "/".
+        /// With no setting, nothing is assigned.
+        /// </summary>
+        private void SetToServer(string server)
+        {
+            if (string.IsNullOrEmpty(server)) return;
+            server = server.TrimEnd('/') + "/";
+            foreach (var property in GetType().GetProperties())
+            {
+                if (property.PropertyType == typeof(string) && property.Name != "AuthenCookieName")
+                    property.SetValue(this, server + property.Name, null);
+            }
+            LogUrl = server + "LogUrl";
+            AssetBundleUrl = server + "AssetBundleUrl/";
+            IapUrl = server + "IapUrl/";
+            JsonConfigURL = server + "JsonConfigURL";
         }
     }
 }

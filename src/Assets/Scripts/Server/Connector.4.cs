@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
+using Assets.Scripts.Model;
 using Assets.Scripts.Model.NapTieu;
 using Assets.Scripts.Model.VipAndGiftCode;
 using BestHTTP;
@@ -17,20 +18,8 @@ namespace Assets.Scripts.Server
     /// name.
     /// </summary>
     [Obfuscation(Feature = "renaming", ApplyToMembers = true)]
-    public class Connector : BaseConnector
+    public partial class Connector : BaseConnector
     {
-        /// <summary>
-        /// Only GetPriceList reads this field. Every other call goes through the GameManager
-        /// singleton.
-        /// </summary>
-        private GameManager _manager;
-
-        /// <summary>
-        /// Sent as "verify" next to the captcha the user typed in ChangePassword, ResetPassword and
-        /// SendMailOtp. The server gets both values together.
-        /// </summary>
-        private string _captcha;
-
         /// <summary>
         /// Asks the server to send the VIP-code SMS. The request has no body. Success is decided
         /// from the status code or the parsed status, not from any returned data.

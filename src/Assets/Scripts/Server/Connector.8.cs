@@ -159,22 +159,6 @@ namespace Assets.Scripts.Server
             });
         }
 
-        /// <summary>
-        /// Any message containing "http:", compared case-insensitively, is replaced by a generic
-        /// Vietnamese retry message, so raw addresses are not shown to the player. Any other
-        /// message is returned unchanged, and a null messenger throws.
-        /// </summary>
-        private string convertMessenger(string messenger)
-        {
-            if (messenger.ToLower().Contains("http:"))
-            {
-                return "Có lỗi xảy ra vui lòng thử lại sau!";
-            }
-            else
-            {
-                return messenger;
-            }
-        }
         public void GetGameDataFishing2(Action<ObroTor.ResponseData> callBack = null)
         {
             var data = new Hashtable();

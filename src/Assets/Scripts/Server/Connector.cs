@@ -13,7 +13,7 @@ using UnityEngine;
 namespace Assets.Scripts.Server
 {
     [Obfuscation(Feature = "renaming", ApplyToMembers = true)]
-    public class Connector : BaseConnector
+    public partial class Connector : BaseConnector
     {
         /// <summary>
         /// Set in Start, so calls made before the Unity Start callback runs will find this field
@@ -598,5 +598,21 @@ namespace Assets.Scripts.Server
             });
         }
 
+        /// <summary>
+        /// Any message containing "http:", compared case-insensitively, is replaced by a generic
+        /// Vietnamese retry message, so raw addresses are not shown to the player. Any other
+        /// message is returned unchanged, and a null messenger throws.
+        /// </summary>
+        private string convertMessenger(string messenger)
+        {
+            if (messenger.ToLower().Contains("http:"))
+            {
+                return "Có lỗi xảy ra vui lòng thử lại sau!";
+            }
+            else
+            {
+                return messenger;
+            }
+        }
     }
 }

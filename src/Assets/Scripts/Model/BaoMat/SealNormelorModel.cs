@@ -1,0 +1,13 @@
+namespace Assets.Scripts.Model.BaoMat
+{
+    public class SealNormelorModel
+    {
+    }
+}
+
+namespace Assets.Scripts.Model.BaoMat.GameBlock
+{
+    public class GetListGame
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Assets.Scripts.Model.TaiXiu
+{
+    public class TopEventTaiXiuModel
+    {
+    }
+}

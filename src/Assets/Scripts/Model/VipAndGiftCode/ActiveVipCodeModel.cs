@@ -1,0 +1,7 @@
+namespace Assets.Scripts.Model.VipAndGiftCode
+{
+    public class ActiveVipCodeModel
+    {
+        public bool Authen;
+    }
+}

@@ -1,0 +1,57 @@
+using System;
+using Example;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Tests
+{
+    /// <summary>
+    /// One test's world: the game-server stand-in, the client pointed at it, and the first scene started.
+    /// </summary>
+    public class Portal : IDisposable
+    {
+        public readonly GameServer.Server Server;
+        public readonly FirstScene Scene;
+        public int LoginSuccess;
+        public int AccountInfo;
+        public int ConfigDone;
+
+        public Portal(bool serverUp = true)
+        {
+            Host.Reset();
+            Server = GameServer.Server.Start();
+            Environment.SetEnvironmentVariable("GAME_SERVER_URL", serverUp ? Server.BaseUrl : "http://127.0.0.1:9/");
+            GameManager.OnLoginSuccess += OnLogin;
+            GameManager.OnGetAccountInfo += OnAccount;
+            GameManager.OnGetConfigDone += OnConfig;
+            Scene = FirstScene.Create();
+            Host.Run(2);
+        }
+
+        void OnLogin() { LoginSuccess++; }
+        void OnAccount() { AccountInfo++; }
+        void OnConfig() { ConfigDone++; }
+
+        /// <summary>Types into the login screen, presses the button and waits for the answer.</summary>
+        public void Login(string user, string password, string captcha = null)
+        {
+            Scene.Login.TxtUserName.text = user;
+            Scene.Login.TxtPassword.text = password;
+            if (captcha != null) Scene.Login.TxtCaptcha.text = captcha;
+            Scene.Login.BtnLogin.onClick.Invoke();
+            Assert.True(Host.RunUntil(() => !Scene.Game.Loading.activeSelf));
+            Host.Run(5);
+        }
+
+        public void Dispose()
+        {
+            GameManager.OnLoginSuccess -= OnLogin;
+            GameManager.OnGetAccountInfo -= OnAccount;
+            GameManager.OnGetConfigDone -= OnConfig;
+            Server.Stop();
+            Host.Reset();
+        }
+    }
+}
