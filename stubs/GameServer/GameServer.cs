@@ -103,7 +103,11 @@ namespace GameServer
                 HttpListenerContext context;
                 try { context = listener.GetContext(); }
                 catch { return; }
-                ThreadPool.QueueUserWorkItem(_ => Handle(context));
+                ThreadPool.QueueUserWorkItem(_ =>
+                {
+                    try { Handle(context); }
+                    catch (Exception) { } // the listener was stopped while answering
+                });
             }
         }
 

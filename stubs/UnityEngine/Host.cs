@@ -21,7 +21,12 @@ namespace UnityEngine
         public static int Frame { get; private set; }
 
         /// <summary>Runs an action on the frame loop (used by the network replacements for their callbacks).</summary>
-        public static void Post(Action action) { mainThread.Enqueue(action); }
+        public static void Post(Action action)
+        {
+            var generation = Host.generation;
+            mainThread.Enqueue(() => { if (generation == Host.generation) action(); });
+        }
+        static int generation;
 
         public static void Run(int frames = 1)
         {
@@ -44,6 +49,7 @@ namespace UnityEngine
         /// <summary>Empties the scene and the engine's static state.</summary>
         public static void Reset()
         {
+            generation++;
             foreach (var g in objects.ToArray()) DestroyNow(g);
             objects.Clear();
             pendingDestroy.Clear();
