@@ -19,8 +19,8 @@ namespace Example
             var scene = new FirstScene();
             var root = new GameObject("GameManager");
             scene.Game = root.AddComponent<GameManager>();
-            scene.Game.Message = Panel("Message", root, false);
-            scene.Game.TxtMessage = Child<Text>(scene.Game.Message, "Text");
+            scene.Game.Message = Panel("Message", root, false).AddComponent<FlashMessageManager>();
+            scene.Game.Message.TxtMessage = Child<Text>(scene.Game.Message.gameObject, "Text");
             scene.Game.Loading = Panel("Loading", root, false);
 
             var canvas = new GameObject("Canvas");

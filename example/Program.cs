@@ -40,7 +40,7 @@ namespace Example
                 server.Stop();
                 return 0;
             }
-            var message = !string.IsNullOrEmpty(scene.Login.TxtMessage.text) ? scene.Login.TxtMessage.text : scene.Game.TxtMessage.text;
+            var message = !string.IsNullOrEmpty(scene.Login.TxtMessage.text) ? scene.Login.TxtMessage.text : scene.Game.Message.TxtMessage.text;
             Console.WriteLine("Login failed: " + message);
             server.Stop();
             return 1;

@@ -2,8 +2,6 @@ using System;
 using UnityEngine;
 using System.Collections.Generic;
 using System.Collections;
-using Assets.Scripts.Layout.Messages;
-using Assets.Scripts.Layout.Popups;
 using UnityEngine.UI;
 
 /// <summary>

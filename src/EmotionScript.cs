@@ -1,7 +1,6 @@
 using Assets.Scripts.Config;
 using UnityEngine;
 using UnityEngine.UI;
-using Assets.Scripts.Layout.Messages;
 
 public class EmotionScript : MonoBehaviour
 {

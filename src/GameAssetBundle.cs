@@ -1,8 +1,6 @@
 using System;
 using System.Collections;
-using Assets.Scripts.MenuManager;
 using Assets.Scripts.Model.CardGameJackpot;
-using Assets.Scripts.Pages;
 using UnityEngine;
 using UnityEngine.UI;
 using AssetBundle = UnityEngine.AssetBundle;

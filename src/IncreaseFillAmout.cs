@@ -1,4 +1,3 @@
-using Assets.Scripts.Common.UI;
 
 using System.Collections;
 using System.Collections.Generic;

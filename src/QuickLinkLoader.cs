@@ -1,5 +1,4 @@
 using System;
-using Assets.Scripts.Layout.Lobbies;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;

@@ -28,8 +28,8 @@ namespace Tests
             using (var p = new Portal())
             {
                 p.Login("player1", "654321");
-                Assert.Equal("Tài khoản hoặc mật khẩu không đúng", p.Scene.Game.TxtMessage.text);
-                Assert.True(p.Scene.Game.Message.activeSelf);
+                Assert.Equal("Tài khoản hoặc mật khẩu không đúng", p.Scene.Game.Message.TxtMessage.text);
+                Assert.True(p.Scene.Game.Message.gameObject.activeSelf);
                 Assert.Equal(0, p.LoginSuccess);
                 Assert.False(GameManager.Instance.Connector.IsLogin);
                 Assert.Equal(0, GameManager.Instance.AccountInfo.AccountID);

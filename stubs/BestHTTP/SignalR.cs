@@ -183,3 +183,16 @@ namespace BestHTTP.SignalR.Hubs
         }
     }
 }
+
+namespace BestHTTP.SignalR.JsonEncoders
+{
+    public interface IJsonEncoder
+    {
+        string Encode(object obj);
+    }
+
+    public class DefaultJsonEncoder : IJsonEncoder
+    {
+        public string Encode(object obj) { return JsonConvert.SerializeObject(obj); }
+    }
+}

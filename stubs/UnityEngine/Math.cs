@@ -76,6 +76,11 @@ namespace UnityEngine
         public static Quaternion identity { get { return new Quaternion(0, 0, 0, 1); } }
 
         public static Quaternion Euler(Vector3 e) { return Euler(e.x, e.y, e.z); }
+        public static Quaternion AngleAxis(float angle, Vector3 axis)
+        {
+            var n = axis.normalized * (float)Math.Sin(angle * Math.PI / 360);
+            return new Quaternion(n.x, n.y, n.z, (float)Math.Cos(angle * Math.PI / 360));
+        }
         public static Quaternion Euler(float ex, float ey, float ez)
         {
             double r = Math.PI / 360;
@@ -95,6 +100,14 @@ namespace UnityEngine
             }
         }
         static float Deg(double rad) { var d = (float)(rad * 180 / Math.PI); return d < 0 ? d + 360 : d; }
+
+        public static Vector3 operator *(Quaternion q, Vector3 v)
+        {
+            var u = new Vector3(q.x, q.y, q.z);
+            var t = Cross(u, v) * 2;
+            return v + t * q.w + Cross(u, t);
+        }
+        static Vector3 Cross(Vector3 a, Vector3 b) { return new Vector3(a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x); }
 
         public static Quaternion operator *(Quaternion a, Quaternion b)
         {

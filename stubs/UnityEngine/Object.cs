@@ -212,6 +212,8 @@ namespace UnityEngine
         public Vector3 lossyScale { get { return _parent == null ? localScale : Vector3.Scale(_parent.lossyScale, localScale); } }
         static Vector3 Inverse(Vector3 s) { return new Vector3(s.x == 0 ? 0 : 1 / s.x, s.y == 0 ? 0 : 1 / s.y, s.z == 0 ? 0 : 1 / s.z); }
         public Quaternion rotation { get { return localRotation; } set { localRotation = value; } }
+        public Vector3 right { get { return localRotation * Vector3.right; } }
+        public Vector3 up { get { return localRotation * Vector3.up; } }
         public Vector3 localEulerAngles { get { return localRotation.eulerAngles; } set { localRotation = Quaternion.Euler(value); } }
         public Vector3 eulerAngles { get { return localEulerAngles; } set { localEulerAngles = value; } }
         public void Translate(Vector3 v) { localPosition += v; }
@@ -227,6 +229,8 @@ namespace UnityEngine
         public Vector2 anchorMin;
         public Vector2 anchorMax;
         public Vector2 pivot;
+        public Vector2 offsetMin;
+        public Vector2 offsetMax;
         public Rect rect { get { return new Rect(0, 0, sizeDelta.x, sizeDelta.y); } }
     }
 

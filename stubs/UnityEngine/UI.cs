@@ -55,6 +55,9 @@ namespace UnityEngine.UI
         public Font font;
         public TextAnchor alignment;
         public bool supportRichText = true;
+        /// <summary>No font metrics here: a line is fontSize high and a character half of it wide.</summary>
+        public float preferredWidth { get { return text.Length * fontSize * 0.5f; } }
+        public float preferredHeight { get { return (text.Split('\n').Length) * fontSize; } }
     }
 
     public class Image : MaskableGraphic
@@ -187,6 +190,13 @@ namespace UnityEngine.UI
     public class VerticalLayoutGroup : LayoutGroup { public float spacing; }
     public class GridLayoutGroup : LayoutGroup { public Vector2 cellSize; public Vector2 spacing; }
     public class ContentSizeFitter : MonoBehaviour { }
+    public class CanvasScaler : MonoBehaviour
+    {
+        public enum ScaleMode { ConstantPixelSize, ScaleWithScreenSize, ConstantPhysicalSize }
+        public ScaleMode uiScaleMode;
+        public Vector2 referenceResolution = new Vector2(1280, 720);
+        public float matchWidthOrHeight;
+    }
     public class Mask : MonoBehaviour { }
     public class Outline : MonoBehaviour { public Color effectColor; }
     public class Shadow : MonoBehaviour { public Color effectColor; }

@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+
 namespace Assets.Scripts.Config
 {
     /// <summary>
@@ -5,9 +7,18 @@ namespace Assets.Scripts.Config
     /// </summary>
     public class JackpotConfigs
     {
+        public Dictionary<EBannerType, BannerConfig> BannerConfigs;
+        public List<AdGameConfig> AdGameConfigs;
+        public PromotionGameConfig PromotionGameConfig;
+
         public static JackpotConfigs GetConfig()
         {
-            return new JackpotConfigs();
+            return new JackpotConfigs
+            {
+                BannerConfigs = new Dictionary<EBannerType, BannerConfig>(),
+                AdGameConfigs = AdGameConfig.GetAdConfigs(),
+                PromotionGameConfig = new PromotionGameConfig()
+            };
         }
     }
 }

@@ -1,7 +1,9 @@
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using Assets.Scripts.Config;
 using Assets.Scripts.Model;
+using Assets.Scripts.Model.CardGameJackpot;
 using Assets.Scripts.Server;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -30,20 +32,61 @@ public class GameManager : BDontDestroySingleton<GameManager>
         XENG
     }
 
+    public enum EMoneyType
+    {
+        Coin = 0,
+        Normelor = 1
+    }
+
+    public enum EMiniGame
+    {
+        LuckyWild,
+        MiniPoker,
+        PhucSinh,
+        VQMM
+    }
+
+    public enum EUserState
+    {
+        NotLogin,
+        NotChooseGame,
+        NotChooseRoom
+    }
+
     public static GameConfig GameConfig;
     public static event Action OnGetConfigDone;
     public static event Action OnLoginSuccess;
     public static event Action OnGetAccountInfo;
+    public static event Action<JackpotInfo> OnGetJackpotSuccess;
+    /// <summary>The bundles' versions by name, from the bundle manifest; null while no manifest is loaded.</summary>
+    public static Dictionary<string, Hash128> AssetBundleHash128;
 
     public bool IsUseAlphaConfig = true;
     public Connector Connector;
     public MenuManager MenuManager;
     public AccountModel AccountInfo;
+    public StockAccount StockAccount;
+    public List<Sprite> AvatarSprites = new List<Sprite>();
+    public EUserState UserState;
+    public bool IsInLobby;
+    public bool IsSatisfyCondition;
+    public bool IsSlotGame;
 
-    /// <summary>Shared panels from the scene: the message popup (with its Text) and the loading overlay.</summary>
-    public GameObject Message;
-    public Text TxtMessage;
+    /// <summary>The game chosen in the lobby, its hub and its chat channel (set by MenuManager.ChooseGame).</summary>
+    public EGame CurGame;
+    public CardGameHub CurGameHub;
+    public string ChatChannelCurGame;
+
+    /// <summary>The shared overlays, handed over by QuickLinkLoader.InitQuickLink.</summary>
+    public FlashMessageManager Message;
+    public MessageConfirm MessageConfirmer;
+    public MessageConfirm MessageYesNoConfirmer;
     public GameObject Loading;
+    public GameObject Reconnecting;
+    public GameObject LoadingScene;
+    public GameObject VqmmVip;
+    public GameObject BtnQuickLink;
+    public GameObject BtnListJackPot;
 
     public DomainConfig DomainInfo
     {
@@ -68,16 +111,7 @@ public class GameManager : BDontDestroySingleton<GameManager>
     public void ShowMessage(string message, float timeOut = 0)
     {
         Debug.Log(message);
-        if (TxtMessage != null) TxtMessage.text = message;
-        if (Message == null) return;
-        Message.SetActive(true);
-        if (timeOut > 0) StartCoroutine(HideMessage(timeOut));
-    }
-
-    private IEnumerator HideMessage(float timeOut)
-    {
-        yield return new WaitForSeconds(timeOut);
-        Message.SetActive(false);
+        if (Message != null) Message.Show(message, timeOut);
     }
 
     public void ShowLoading()
@@ -114,6 +148,45 @@ public class GameManager : BDontDestroySingleton<GameManager>
     public void ShowAccountInfo()
     {
         if (OnGetAccountInfo != null) OnGetAccountInfo();
+    }
+
+    public void CallGetAccountInfo()
+    {
+        Connector.GetAccountInfo();
+    }
+
+    public void GetJackpotSuccess(JackpotInfo info)
+    {
+        if (OnGetJackpotSuccess != null) OnGetJackpotSuccess(info);
+    }
+
+    public void HideReconnect()
+    {
+        if (Reconnecting != null) Reconnecting.SetActive(false);
+    }
+
+    public void OnGameReconnecting()
+    {
+        if (Reconnecting != null) Reconnecting.SetActive(true);
+    }
+
+    public void OnGameReconnected()
+    {
+        HideReconnect();
+    }
+
+    /// <summary>The game's hub closed: back to the lobby.</summary>
+    public void OnGameClosed()
+    {
+        HideReconnect();
+        CurGameHub = null;
+        UserState = EUserState.NotChooseGame;
+        LoadScene("MenuScene");
+    }
+
+    public void QuitApp()
+    {
+        Application.Quit();
     }
 
     public void LoadScene(string sceneName)

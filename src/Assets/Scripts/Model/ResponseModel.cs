@@ -12,5 +12,11 @@ namespace Assets.Scripts.Model
         public string ResultText;
         public string Email;
         public string Descripton;
+        public long AccountID;
+        public long Balance;
+        public long NormelorBalance;
+        public long ZDO;
+        public int Respose;
+        public long ReceiveAmount;
     }
 }

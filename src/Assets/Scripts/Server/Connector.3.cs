@@ -1,18 +1,13 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using Assets.Scripts.Common.Utils;
 using Assets.Scripts.Model;
 using Assets.Scripts.Model.Event.EventBomb;
 using Assets.Scripts.Model.OanTuTi;
 using Assets.Scripts.Model.PowerBall;
 using Assets.Scripts.Model.Inbox;
 using Assets.Scripts.Model.LuckyWild;
-using DG.Tweening.Plugins.Core.PathCore;
-using DigitalRuby.SimpleJSON;
-using Facebook.MiniJSON;
 
-using DraleTiaPlugin.NetUtils;
 using UnityEngine;
 using Newtonsoft.Json;
 using BestHTTP;
@@ -21,11 +16,6 @@ using Assets.Scripts.Model.Hoso;
 using Assets.Scripts.Model.VipAndGiftCode;
 using Assets.Scripts.Model.NapTieu;
 using DraleTiaPlugin.Connector;
-using Boomlagoon.JSON;
-using DraleTiaPlugin.Message;
-using DraleTiaPlugin.Message.Request.Connector;
-using DraleTiaPlugin.Message.Response.Connector;
-using DraleTiaPlugin.Net;
 
 namespace Assets.Scripts.Server
 {

@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
-using Assets.Scripts.Model;
 using Assets.Scripts.Model.NapTieu;
 using Assets.Scripts.Model.VipAndGiftCode;
 using BestHTTP;

@@ -2,14 +2,12 @@ using System;
 using System.Collections;
 using UnityEngine;
 using DraleTiaPlugin.Connector;
-using DraleTiaPlugin.Core;
 using Assets.Scripts.Model;
 using Newtonsoft.Json;
 using System.Collections.Generic;
 using Newtonsoft.Json.Linq;
 using Assets.Scripts.Model.NapTieu;
 using BestHTTP;
-using Assets.Scripts.Model.NapTieu.TieuNormelor;
 
 namespace Assets.Scripts.Server
 {

@@ -1,9 +1,36 @@
+using System.Collections;
 using UnityEngine;
 
 /// <summary>
-/// The lobby menu of the portal's first scene; GameManager.MenuManager points at it.
+/// The lobby menu of the portal's first scene; GameManager.MenuManager points at it. Choosing a game here
+/// sets the current game, its hub and chat channel, and loads the game's scene.
 /// </summary>
 public class MenuManager : MonoBehaviour
 {
     public GameObject PanelRegister;
+    public GameObject PanelLogin;
+
+    public bool CheckIsLogin()
+    {
+        if (GameManager.Instance.Connector.IsLogin) return true;
+        if (PanelLogin != null) PanelLogin.SetActive(true);
+        return false;
+    }
+
+    public void ChooseGame(GameManager.EGame game)
+    {
+        var manager = GameManager.Instance;
+        manager.CurGame = game;
+        manager.ChatChannelCurGame = game.ToString();
+        manager.UserState = GameManager.EUserState.NotChooseRoom;
+        manager.IsInLobby = false;
+        manager.LoadScene(game + "Scene");
+    }
+
+    /// <summary>Waits for the game's bundle, then chooses the game.</summary>
+    public IEnumerator ShowChooseRoom(IEnumerator loadAsset, GameAssetBundle button)
+    {
+        yield return loadAsset;
+        ChooseGame((GameManager.EGame)button.GameId);
+    }
 }

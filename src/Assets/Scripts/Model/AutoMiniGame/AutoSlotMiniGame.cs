@@ -1,0 +1,6 @@
+namespace Assets.Scripts.Model.AutoMiniGame
+{
+    public class AutoSlotMiniGame
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Assets.Scripts.Model.DSDL
+{
+    public class DSDLModel
+    {
+    }
+}

@@ -1,0 +1,115 @@
+// Replacement for DOTween (DG.Tweening): a tween moves its value linearly over the Unity stand-in's frames and
+// calls OnComplete at the end.
+using System;
+using System.Collections;
+using UnityEngine;
+
+namespace DG.Tweening
+{
+    public enum Ease { Unset, Linear, InSine, OutSine, InOutSine, InQuad, OutQuad, InOutQuad, OutBack, InBack, OutBounce }
+    public enum LoopType { Restart, Yoyo, Incremental }
+
+    public class Tween
+    {
+        internal float duration, elapsed, delay;
+        internal Action<float> apply;
+        internal int loops = 1;
+        internal Coroutine routine;
+        internal MonoBehaviour runner;
+        public bool IsComplete { get; private set; }
+        public bool IsActive() { return !IsComplete && !killed; }
+        bool killed;
+        internal Action onComplete;
+
+        internal Tween Start()
+        {
+            runner = TweenRunner.Get();
+            routine = runner.StartCoroutine(Run());
+            return this;
+        }
+
+        IEnumerator Run()
+        {
+            yield return null;
+            while (delay > 0) { delay -= Time.deltaTime; yield return null; }
+            for (int loop = 0; loops < 0 || loop < loops; loop++)
+            {
+                elapsed = 0;
+                while (elapsed < duration && !killed)
+                {
+                    elapsed += Time.deltaTime;
+                    apply(Mathf.Clamp01(duration <= 0 ? 1 : elapsed / duration));
+                    yield return null;
+                }
+                if (killed) yield break;
+                apply(1);
+            }
+            IsComplete = true;
+            if (onComplete != null) onComplete();
+        }
+
+        public void Kill(bool complete = false)
+        {
+            if (complete && !IsComplete) { apply(1); IsComplete = true; if (onComplete != null) onComplete(); }
+            killed = true;
+        }
+
+        public YieldInstruction WaitForCompletion() { return routine; }
+    }
+
+    public class Tweener : Tween { }
+
+    public static class TweenSettingsExtensions
+    {
+        public static T OnComplete<T>(this T t, TweenCallback action) where T : Tween { t.onComplete = () => action(); return t; }
+        public static T SetEase<T>(this T t, Ease ease) where T : Tween { return t; }
+        public static T SetDelay<T>(this T t, float delay) where T : Tween { t.delay = delay; return t; }
+        public static T SetLoops<T>(this T t, int loops, LoopType type = LoopType.Restart) where T : Tween { t.loops = loops; return t; }
+    }
+
+    public delegate void TweenCallback();
+
+    public static class ShortcutExtensions
+    {
+        static Tweener To(float duration, Action<float> apply)
+        {
+            var t = new Tweener { duration = duration, apply = apply };
+            t.Start();
+            return t;
+        }
+
+        public static Tweener DOLocalMoveX(this Transform target, float endValue, float duration, bool snapping = false)
+        {
+            var from = target.localPosition.x;
+            return To(duration, k => target.localPosition = new Vector3(from + (endValue - from) * k, target.localPosition.y, target.localPosition.z));
+        }
+
+        public static Tweener DOLocalMove(this Transform target, Vector3 endValue, float duration, bool snapping = false)
+        {
+            var from = target.localPosition;
+            return To(duration, k => target.localPosition = from + (endValue - from) * k);
+        }
+
+        public static Tweener DOLocalRotateQuaternion(this Transform target, Quaternion endValue, float duration)
+        {
+            var from = target.localEulerAngles;
+            var to = endValue.eulerAngles;
+            return To(duration, k => target.localEulerAngles = from + (to - from) * k);
+        }
+    }
+
+    internal class TweenRunner : MonoBehaviour
+    {
+        static TweenRunner instance;
+        internal static TweenRunner Get()
+        {
+            if (instance == null)
+            {
+                var go = new GameObject("[DOTween]");
+                DontDestroyOnLoad(go);
+                instance = go.AddComponent<TweenRunner>();
+            }
+            return instance;
+        }
+    }
+}
