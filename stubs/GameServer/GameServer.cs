@@ -77,6 +77,8 @@ namespace GameServer
         /// <summary>The code last sent (by SMS, in the real service) to an account that logs in with an OTP.</summary>
         public string SentOtp(string userName) { lock (gate) return otps.Values.Where(o => o.Key.UserName == userName).Select(o => o.Value).LastOrDefault(); }
 
+        public int SentAvatar(string userName) { lock (gate) return accounts[userName].AvatarID; }
+
         void Listen()
         {
             var probe = new TcpListener(IPAddress.Loopback, 0);
@@ -87,6 +89,7 @@ namespace GameServer
             listener.Prefixes.Add(BaseUrl);
             listener.Start();
             AddAccountRoutes();
+            AddLobbyRoutes();
             new Thread(Loop) { IsBackground = true }.Start();
         }
 
@@ -195,6 +198,7 @@ namespace GameServer
         {
             routes["GetCaptchaUrl"] = r => NewCaptcha();
             routes["GetAccountCaptcha"] = r => NewCaptcha();
+            routes["GetCaptChaTieu"] = r => NewCaptcha();
             routes["LoginUrl"] = Login;
             routes["CheckOTP"] = CheckOtp;
             routes["RegisterUrl"] = Register;

@@ -55,6 +55,7 @@ namespace UnityEngine
             pendingDestroy.Clear();
             while (mainThread.TryDequeue(out _)) { }
             PlayerPrefs.DeleteAll();
+            Application.lastOpenedURL = null;
             Time.time = 0;
             SceneManagement.SceneManager.active = new SceneManagement.Scene("");
         }

@@ -70,6 +70,7 @@ namespace Assets.Scripts.Config
         
         // account
         public string BaseUrl { get; set; }
+        public string ApiUrl { get; set; }
         public string LoginUrl { get; set; }
         public string GetCaptchaUrl { get; set; }
         public string GetCaptchaPortal { get; set; }

@@ -21,7 +21,7 @@ namespace Assets.Scripts.Server
         /// </summary>
         public void PayOneQCreateOrder(string email, string Method, string WonAmount, string captcha, string domain, Action<string> CallBackSuccess, Action<string> CallBackFail)
         {
-            string url = "https://api.example/api/Global/PayOneQCreateOrder";
+            string url = GameManager.GameConfig.DomainConfig.ApiUrl + "/api/Global/PayOneQCreateOrder";
             Hashtable parameter = new Hashtable();
             parameter.Add("Email",email);
             parameter.Add("Method",Method);
@@ -63,7 +63,7 @@ namespace Assets.Scripts.Server
         /// </summary>
         public void DoEwallet(string amount, string captcha, string domain, Action<string> CallBackSuccess, Action<string> CallBackFail)
         {
-            string url = "https://api.example/api/Global/DoEwallet";
+            string url = GameManager.GameConfig.DomainConfig.ApiUrl + "/api/Global/DoEwallet";
             Hashtable parameter = new Hashtable();
             parameter.Add("amount",amount);
             parameter.Add("verify",_captcha);
@@ -97,7 +97,7 @@ namespace Assets.Scripts.Server
         /// </summary>
         public void GetListBillingMethod(Action<ListBillingMethod> CallBackSuccess, Action<string> CallBackFail)
         {
-            string url = "https://api.example/api/Global/GetListBillingMethod";
+            string url = GameManager.GameConfig.DomainConfig.ApiUrl + "/api/Global/GetListBillingMethod";
             GET(url, true, response =>
             {
                 try
@@ -127,7 +127,7 @@ namespace Assets.Scripts.Server
         /// </summary>
         public void GetMyCardConfig(Action<List<MyCardConfig>> CallBackSuccess, Action<string> CallBackFail)
         {
-            string url = "https://api.example/api/Global/GetMyCardConfig";
+            string url = GameManager.GameConfig.DomainConfig.ApiUrl + "/api/Global/GetMyCardConfig";
             GET(url, true, response =>
             {
                 try

@@ -1,0 +1,66 @@
+// Stand-in for the game server's lobby API: jackpot lists, banks and bank top-up, avatar change.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace GameServer
+{
+    public class Jackpot
+    {
+        public int GameID;
+        public int RoomID;
+        public long JackpotFund;
+    }
+
+    public partial class Server
+    {
+        /// <summary>The slot and fish jackpots, per game and room; each list request adds the bets made since.</summary>
+        public readonly List<Jackpot> SlotJackpots = new List<Jackpot>();
+        public readonly List<Jackpot> FishingJackpots = new List<Jackpot>();
+        public readonly List<string[]> Banks = new List<string[]> { new[] { "Vietcombank", "VCB" }, new[] { "Techcombank", "TCB" }, new[] { "BIDV", "BIDV" } };
+        public string LastPaymentUrl;
+
+        void AddLobbyRoutes()
+        {
+            long[] roomBase = { 0, 50000, 500000, 5000000 };
+            int[] slotGames = { 11, 12, 13, 14 };
+            for (int room = 1; room <= 3; room++)
+                for (int g = 0; g < slotGames.Length; g++)
+                    SlotJackpots.Add(new Jackpot { GameID = slotGames[g], RoomID = room, JackpotFund = roomBase[room] * (1 + (g * room) % slotGames.Length) });
+            FishingJackpots.Add(new Jackpot { GameID = 30, RoomID = 1, JackpotFund = 1000000 });
+
+            routes["GetListJackpot"] = r => Grow(SlotJackpots);
+            routes["GetListFishingJackpot"] = r => Grow(FishingJackpots);
+            routes["GetListBank"] = r => Banks.Select(b => new { BankName = b[0], BankCode = b[1] }).ToList();
+            routes["BankTopup"] = BankTopup;
+            routes["UpdateAvatar"] = r =>
+            {
+                if (r.Account == null) { r.Status = 401; return "Phiên đăng nhập đã hết hạn"; }
+                r.Account.AvatarID = int.Parse(r["AvatarId"]);
+                return new { ResponseStatus = 1 };
+            };
+        }
+
+        /// <summary>Each jackpot grows by a thousandth of its room's bets since the last look; the list comes largest first.</summary>
+        List<Jackpot> Grow(List<Jackpot> jackpots)
+        {
+            foreach (var j in jackpots) j.JackpotFund += j.RoomID * 100;
+            return jackpots.OrderByDescending(j => j.JackpotFund).ToList();
+        }
+
+        /// <summary>
+        /// A bank top-up needs a known bank, a whole amount of at least 10.000 and the captcha; it answers the
+        /// address where the player pays. A refusal is plain text, as the client shows it.
+        /// </summary>
+        object BankTopup(Request r)
+        {
+            if (r.Account == null) { r.Status = 401; return "Phiên đăng nhập đã hết hạn"; }
+            if (!CaptchaMatches(r)) return "Mã xác nhận không đúng";
+            if (Banks.All(b => b[1] != r["BankCode"])) return "Vui lòng chọn ngân hàng";
+            long amount;
+            if (!long.TryParse(r["amount"], out amount) || amount < 10000) return "Số tiền không hợp lệ";
+            LastPaymentUrl = BaseUrl + "BankPayment?bank=" + r["BankCode"] + "&amount=" + amount + "&order=" + NewToken();
+            return new { ResponseStatus = 1, Message = LastPaymentUrl };
+        }
+    }
+}
