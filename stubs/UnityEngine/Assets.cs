@@ -6,7 +6,7 @@ using UnityEngine.EventSystems;
 
 namespace UnityEngine
 {
-    public struct Hash128
+    public partial struct Hash128
     {
         readonly string value;
         Hash128(string value) { this.value = value; }
@@ -16,13 +16,13 @@ namespace UnityEngine
     }
 
     /// <summary>No bundle is ever cached here.</summary>
-    public static class Caching
+    public static partial class Caching
     {
         public static bool IsVersionCached(string url, Hash128 hash) { return false; }
         public static bool ClearCache() { return true; }
     }
 
-    public class AssetBundle : Object
+    public partial class AssetBundle : Object
     {
         public T LoadAsset<T>(string name) where T : Object { return Resources.Load<T>(name); }
         public Object LoadAsset(string name) { return Resources.Load(name); }
@@ -30,13 +30,13 @@ namespace UnityEngine
         public AssetBundleRequest LoadAssetAsync(string name, Type type) { return new AssetBundleRequest { asset = Resources.Load(name, type) }; }
     }
 
-    public class AssetBundleRequest : AsyncOperation
+    public partial class AssetBundleRequest : AsyncOperation
     {
         public Object asset;
     }
 
     /// <summary>A download that finishes at once with nothing: there is no content server for bundles and images.</summary>
-    public class WWW : CustomYieldInstruction, IDisposable
+    public partial class WWW : CustomYieldInstruction, IDisposable
     {
         public WWW(string url) { this.url = url; }
         public static WWW LoadFromCacheOrDownload(string url, Hash128 hash) { return new WWW(url); }
@@ -53,10 +53,10 @@ namespace UnityEngine
         public void Dispose() { }
     }
 
-    public class AnimationClip : Object { public float length; }
-    public class RuntimeAnimatorController : Object { public AnimationClip[] animationClips = new AnimationClip[0]; }
+    public partial class AnimationClip : Object { public float length; }
+    public partial class RuntimeAnimatorController : Object { public AnimationClip[] animationClips = new AnimationClip[0]; }
 
-    public class Animator : Behaviour
+    public partial class Animator : Behaviour
     {
         public RuntimeAnimatorController runtimeAnimatorController = new RuntimeAnimatorController();
         public float speed = 1;
@@ -72,13 +72,13 @@ namespace UnityEngine
 
     public enum CursorMode { Auto, ForceSoftware }
 
-    public static class Cursor
+    public static partial class Cursor
     {
         public static Texture2D texture;
         public static void SetCursor(Texture2D cursor, Vector2 hotspot, CursorMode mode) { texture = cursor; }
     }
 
-    public static class QualitySettings
+    public static partial class QualitySettings
     {
         public static int vSyncCount;
     }
@@ -86,9 +86,9 @@ namespace UnityEngine
 
 namespace UnityEngine.EventSystems
 {
-    public class BaseEventData { }
+    public partial class BaseEventData { }
 
-    public class PointerEventData : BaseEventData
+    public partial class PointerEventData : BaseEventData
     {
         public Vector2 position;
         public Vector2 delta;
@@ -107,7 +107,7 @@ namespace UnityEngine.EventSystems
     public interface IDragHandler : IEventSystemHandler { void OnDrag(PointerEventData eventData); }
     public interface IEndDragHandler : IEventSystemHandler { void OnEndDrag(PointerEventData eventData); }
 
-    public class EventSystem : MonoBehaviour
+    public partial class EventSystem : MonoBehaviour
     {
         public static EventSystem current { get { return Object.FindObjectOfType<EventSystem>(); } }
         public GameObject currentSelectedGameObject;

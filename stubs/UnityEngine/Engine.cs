@@ -8,7 +8,7 @@ namespace UnityEngine
 {
     public enum LogType { Error, Assert, Warning, Log, Exception }
 
-    public static class Debug
+    public static partial class Debug
     {
         public static void Log(object message) { Console.WriteLine(message); }
         public static void Log(object message, Object context) { Log(message); }
@@ -22,7 +22,7 @@ namespace UnityEngine
         public static void DrawLine(Vector3 start, Vector3 end, Color color = default(Color), float duration = 0) { }
     }
 
-    public static class Time
+    public static partial class Time
     {
         static readonly DateTime start = DateTime.UtcNow;
         public static float time;
@@ -38,7 +38,7 @@ namespace UnityEngine
     public enum RuntimePlatform { OSXEditor, OSXPlayer, WindowsPlayer, WindowsEditor, IPhonePlayer, Android, LinuxPlayer, LinuxEditor, WebGLPlayer }
     public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
 
-    public static class Application
+    public static partial class Application
     {
         public static string version = "1.0.0";
         public static string productName = "Portal";
@@ -61,7 +61,7 @@ namespace UnityEngine
         public static void Quit() { quitRequested = true; }
     }
 
-    public static class PlayerPrefs
+    public static partial class PlayerPrefs
     {
         static readonly Dictionary<string, object> values = new Dictionary<string, object>();
         public static void SetString(string key, string value) { values[key] = value; }
@@ -78,7 +78,7 @@ namespace UnityEngine
 
     public enum ScreenOrientation { Unknown, Portrait, PortraitUpsideDown, LandscapeLeft, LandscapeRight, AutoRotation, Landscape = LandscapeLeft }
 
-    public static class Screen
+    public static partial class Screen
     {
         public static int width = 1280;
         public static int height = 720;
@@ -89,11 +89,11 @@ namespace UnityEngine
         public static void SetResolution(int w, int h, bool full) { width = w; height = h; fullScreen = full; }
     }
 
-    public static class SleepTimeout { public const int NeverSleep = -1; public const int SystemSetting = -2; }
+    public static partial class SleepTimeout { public const int NeverSleep = -1; public const int SystemSetting = -2; }
 
     public enum KeyCode { None, Backspace = 8, Tab = 9, Return = 13, Escape = 27, Space = 32, Mouse0 = 323 }
 
-    public static class Input
+    public static partial class Input
     {
         public static Vector3 mousePosition;
         public static int touchCount { get { return 0; } }
@@ -105,7 +105,7 @@ namespace UnityEngine
         public static bool GetMouseButtonUp(int button) { return false; }
     }
 
-    public static class Resources
+    public static partial class Resources
     {
         /// <summary>There are no asset files: assets load as blank placeholders, prefabs as empty objects.</summary>
         public static T Load<T>(string path) where T : Object { return (T)Load(path, typeof(T)); }
@@ -130,14 +130,14 @@ namespace UnityEngine
     public enum TextureFormat { Alpha8 = 1, RGB24 = 3, RGBA32 = 4, ARGB32 = 5 }
     public enum FilterMode { Point, Bilinear, Trilinear }
 
-    public class Texture : Object
+    public partial class Texture : Object
     {
         public int width;
         public int height;
         public FilterMode filterMode;
     }
 
-    public class Texture2D : Texture
+    public partial class Texture2D : Texture
     {
         public Texture2D(int width, int height) { this.width = width; this.height = height; }
         public Texture2D(int width, int height, TextureFormat format, bool mipChain) : this(width, height) { }
@@ -156,7 +156,7 @@ namespace UnityEngine
         public void Apply() { }
     }
 
-    public class Sprite : Object
+    public partial class Sprite : Object
     {
         public Texture2D texture;
         public Rect rect;
@@ -164,23 +164,23 @@ namespace UnityEngine
         public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit) { return Create(texture, rect, pivot); }
     }
 
-    public class AudioClip : Object { public float length; }
-    public class Material : Object { public Color color = Color.white; }
-    public class Font : Object { }
+    public partial class AudioClip : Object { public float length; }
+    public partial class Material : Object { public Color color = Color.white; }
+    public partial class Font : Object { }
 }
 
 namespace UnityEngine.SceneManagement
 {
     public enum LoadSceneMode { Single, Additive }
 
-    public struct Scene
+    public partial struct Scene
     {
         public Scene(string name) { this.name = name; }
         public string name { get; }
         public bool IsValid() { return !string.IsNullOrEmpty(name); }
     }
 
-    public static class SceneManager
+    public static partial class SceneManager
     {
         internal static Scene active = new Scene("");
         public static event UnityEngine.Events.UnityAction<Scene, LoadSceneMode> sceneLoaded;
@@ -204,7 +204,7 @@ namespace UnityEngine.SceneManagement
 
 namespace UnityEngine
 {
-    public class AsyncOperation : YieldInstruction
+    public partial class AsyncOperation : YieldInstruction
     {
         public bool isDone = true;
         public float progress = 1;

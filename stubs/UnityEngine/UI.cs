@@ -10,9 +10,9 @@ namespace UnityEngine.Events
     public delegate void UnityAction<T0, T1>(T0 arg0, T1 arg1);
     public delegate void UnityAction<T0, T1, T2>(T0 arg0, T1 arg1, T2 arg2);
 
-    public abstract class UnityEventBase { }
+    public abstract partial class UnityEventBase { }
 
-    public class UnityEvent : UnityEventBase
+    public partial class UnityEvent : UnityEventBase
     {
         readonly List<UnityAction> listeners = new List<UnityAction>();
         public void AddListener(UnityAction call) { listeners.Add(call); }
@@ -22,7 +22,7 @@ namespace UnityEngine.Events
         public void Invoke() { foreach (var l in listeners.ToArray()) l(); }
     }
 
-    public class UnityEvent<T0> : UnityEventBase
+    public partial class UnityEvent<T0> : UnityEventBase
     {
         readonly List<UnityAction<T0>> listeners = new List<UnityAction<T0>>();
         public void AddListener(UnityAction<T0> call) { listeners.Add(call); }
@@ -34,7 +34,7 @@ namespace UnityEngine.Events
 
 namespace UnityEngine.UI
 {
-    public class Graphic : MonoBehaviour
+    public partial class Graphic : MonoBehaviour
     {
         public Color color = Color.white;
         public Material material;
@@ -44,11 +44,11 @@ namespace UnityEngine.UI
         public void CrossFadeAlpha(float alpha, float duration, bool ignoreTimeScale) { color.a = alpha; }
     }
 
-    public class MaskableGraphic : Graphic { }
+    public partial class MaskableGraphic : Graphic { }
 
     public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
 
-    public class Text : MaskableGraphic
+    public partial class Text : MaskableGraphic
     {
         public string text = string.Empty;
         public int fontSize = 14;
@@ -60,7 +60,7 @@ namespace UnityEngine.UI
         public float preferredHeight { get { return (text.Split('\n').Length) * fontSize; } }
     }
 
-    public class Image : MaskableGraphic
+    public partial class Image : MaskableGraphic
     {
         public enum Type { Simple, Sliced, Tiled, Filled }
         public Sprite sprite;
@@ -70,12 +70,12 @@ namespace UnityEngine.UI
         public bool preserveAspect;
     }
 
-    public class RawImage : MaskableGraphic
+    public partial class RawImage : MaskableGraphic
     {
         public Texture texture;
     }
 
-    public class Selectable : MonoBehaviour
+    public partial class Selectable : MonoBehaviour
     {
         public bool interactable = true;
         public Graphic targetGraphic;
@@ -83,17 +83,17 @@ namespace UnityEngine.UI
         public virtual void Select() { }
     }
 
-    public class Button : Selectable
+    public partial class Button : Selectable
     {
-        public class ButtonClickedEvent : UnityEvent { }
+        public partial class ButtonClickedEvent : UnityEvent { }
         public ButtonClickedEvent onClick = new ButtonClickedEvent();
     }
 
-    public class InputField : Selectable
+    public partial class InputField : Selectable
     {
         public enum ContentType { Standard, Autocorrected, IntegerNumber, DecimalNumber, Alphanumeric, Name, EmailAddress, Password, Pin, Custom }
-        public class SubmitEvent : UnityEvent<string> { }
-        public class OnChangeEvent : UnityEvent<string> { }
+        public partial class SubmitEvent : UnityEvent<string> { }
+        public partial class OnChangeEvent : UnityEvent<string> { }
         string _text = string.Empty;
         public string text
         {
@@ -118,9 +118,9 @@ namespace UnityEngine.UI
         public void DeactivateInputField() { isFocused = false; }
     }
 
-    public class Toggle : Selectable
+    public partial class Toggle : Selectable
     {
-        public class ToggleEvent : UnityEvent<bool> { }
+        public partial class ToggleEvent : UnityEvent<bool> { }
         public ToggleEvent onValueChanged = new ToggleEvent();
         public ToggleGroup group;
         bool _isOn;
@@ -137,7 +137,7 @@ namespace UnityEngine.UI
         }
     }
 
-    public class ToggleGroup : MonoBehaviour
+    public partial class ToggleGroup : MonoBehaviour
     {
         public bool allowSwitchOff;
         internal void TurnOffOthers(Toggle on)
@@ -146,9 +146,9 @@ namespace UnityEngine.UI
         }
     }
 
-    public class Slider : Selectable
+    public partial class Slider : Selectable
     {
-        public class SliderEvent : UnityEvent<float> { }
+        public partial class SliderEvent : UnityEvent<float> { }
         public SliderEvent onValueChanged = new SliderEvent();
         public float minValue;
         public float maxValue = 1;
@@ -167,13 +167,13 @@ namespace UnityEngine.UI
         }
     }
 
-    public class Scrollbar : Selectable
+    public partial class Scrollbar : Selectable
     {
         public float value;
         public float size;
     }
 
-    public class ScrollRect : MonoBehaviour
+    public partial class ScrollRect : MonoBehaviour
     {
         public RectTransform content;
         public bool horizontal;
@@ -185,29 +185,29 @@ namespace UnityEngine.UI
         public void StopMovement() { velocity = Vector2.zero; }
     }
 
-    public class LayoutGroup : MonoBehaviour { }
-    public class HorizontalLayoutGroup : LayoutGroup { public float spacing; }
-    public class VerticalLayoutGroup : LayoutGroup { public float spacing; }
-    public class GridLayoutGroup : LayoutGroup { public Vector2 cellSize; public Vector2 spacing; }
-    public class ContentSizeFitter : MonoBehaviour { }
-    public class CanvasScaler : MonoBehaviour
+    public partial class LayoutGroup : MonoBehaviour { }
+    public partial class HorizontalLayoutGroup : LayoutGroup { public float spacing; }
+    public partial class VerticalLayoutGroup : LayoutGroup { public float spacing; }
+    public partial class GridLayoutGroup : LayoutGroup { public Vector2 cellSize; public Vector2 spacing; }
+    public partial class ContentSizeFitter : MonoBehaviour { }
+    public partial class CanvasScaler : MonoBehaviour
     {
         public enum ScaleMode { ConstantPixelSize, ScaleWithScreenSize, ConstantPhysicalSize }
         public ScaleMode uiScaleMode;
         public Vector2 referenceResolution = new Vector2(1280, 720);
         public float matchWidthOrHeight;
     }
-    public class Mask : MonoBehaviour { }
-    public class Outline : MonoBehaviour { public Color effectColor; }
-    public class Shadow : MonoBehaviour { public Color effectColor; }
-    public static class LayoutRebuilder { public static void ForceRebuildLayoutImmediate(RectTransform layoutRoot) { } }
+    public partial class Mask : MonoBehaviour { }
+    public partial class Outline : MonoBehaviour { public Color effectColor; }
+    public partial class Shadow : MonoBehaviour { public Color effectColor; }
+    public static partial class LayoutRebuilder { public static void ForceRebuildLayoutImmediate(RectTransform layoutRoot) { } }
 }
 
 namespace UnityEngine
 {
     public enum RenderMode { ScreenSpaceOverlay, ScreenSpaceCamera, WorldSpace }
 
-    public class Canvas : Behaviour
+    public partial class Canvas : Behaviour
     {
         public RenderMode renderMode;
         public Camera worldCamera;
@@ -215,14 +215,14 @@ namespace UnityEngine
         public bool overrideSorting;
     }
 
-    public class CanvasGroup : Behaviour
+    public partial class CanvasGroup : Behaviour
     {
         public float alpha = 1;
         public bool interactable = true;
         public bool blocksRaycasts = true;
     }
 
-    public class Camera : Behaviour
+    public partial class Camera : Behaviour
     {
         public static Camera main { get { return Object.FindObjectOfType<Camera>(); } }
         public float orthographicSize = 5;
@@ -231,7 +231,7 @@ namespace UnityEngine
         public Vector3 ScreenToWorldPoint(Vector3 p) { return p; }
     }
 
-    public class Renderer : Component
+    public partial class Renderer : Component
     {
         public bool enabled = true;
         public Material material = new Material();
@@ -239,7 +239,7 @@ namespace UnityEngine
         public string sortingLayerName = "Default";
     }
 
-    public class SpriteRenderer : Renderer
+    public partial class SpriteRenderer : Renderer
     {
         public Sprite sprite;
         public Color color = Color.white;
@@ -247,7 +247,7 @@ namespace UnityEngine
         public bool flipY;
     }
 
-    public class AudioSource : Behaviour
+    public partial class AudioSource : Behaviour
     {
         public AudioClip clip;
         public float volume = 1;

@@ -11,7 +11,7 @@ using UnityEngine.UI;
 /// <summary>
 /// The portal's shared helpers.
 /// </summary>
-public static class Utils
+public static partial class Utils
 {
     /// <summary>
     /// The lower-case hex MD5 of the UTF-8 text, as the login and sign-up send it next to the password.

@@ -13,29 +13,53 @@ using UnityEngine.UI;
 /// The persistent root of the portal: it builds the config, holds the Connector and the logged-in
 /// account, shows the shared message and loading panels, and raises the events that screens follow.
 /// </summary>
-public class GameManager : BDontDestroySingleton<GameManager>
+public partial class GameManager : BDontDestroySingleton<GameManager>
 {
+    /// <summary>
+    /// The games, by the id the server and the game buttons use. Some have two names: the lobby's and the
+    /// card-game screens' (POKER and Poker are one game).
+    /// </summary>
     public enum EGame
     {
         None = 0,
-        BAICAO,
-        LIENG,
-        XITO,
-        MAUBINH,
-        CATTEPATTUM,
-        TLMN,
-        XOCDIA,
-        TAIXIU,
-        BINH,
-        POKER,
-        BAUCUACO,
-        XENG
+        BaCay = 1,
+        BaiCao = 2,
+        Poker = 3,
+        XiTo = 4,
+        Lieng = 5,
+        MauBinh = 6,
+        TLMN = 7,
+        TLMNSolo = 8,
+        SamLoc = 9,
+        SamLocSolo = 10,
+        Tala = 11,
+        TalaSolo = 12,
+        XocXoc = 13,
+        TAIXIU = 14,
+        XENG = 15,
+        BAUCUACO = 16,
+        CATTEPATTUM = 17,
+        Ocean = 18,
+        OceanOld = 19,
+        Tournament = 20,
+        PokerTournament = 21,
+        BAICAO = BaiCao,
+        POKER = Poker,
+        XITO = XiTo,
+        LIENG = Lieng,
+        MAUBINH = MauBinh,
+        BINH = MauBinh,
+        XOCDIA = XocXoc
     }
 
+    /// <summary>The two moneys: Xu (coin) and Normelor; the Tala screen calls Normelor RICK.</summary>
     public enum EMoneyType
     {
         Coin = 0,
-        Normelor = 1
+        Normelor = 1,
+        COIN = Coin,
+        NORMELOR = Normelor,
+        RICK = Normelor
     }
 
     public enum EMiniGame
@@ -50,7 +74,8 @@ public class GameManager : BDontDestroySingleton<GameManager>
     {
         NotLogin,
         NotChooseGame,
-        NotChooseRoom
+        NotChooseRoom,
+        NOT_SIGN_IN = NotLogin
     }
 
     public static GameConfig GameConfig;
@@ -111,7 +136,7 @@ public class GameManager : BDontDestroySingleton<GameManager>
     public void ShowMessage(string message, float timeOut = 0)
     {
         Debug.Log(message);
-        if (Message != null) Message.Show(message, timeOut);
+        if (Message != null) Message.ShowMessage(message, timeOut);
     }
 
     public void ShowLoading()

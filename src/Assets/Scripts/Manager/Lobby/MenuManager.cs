@@ -5,7 +5,7 @@ using UnityEngine;
 /// The lobby menu of the portal's first scene; GameManager.MenuManager points at it. Choosing a game here
 /// sets the current game, its hub and chat channel, and loads the game's scene.
 /// </summary>
-public class MenuManager : MonoBehaviour
+public partial class MenuManager : MonoBehaviour
 {
     public GameObject PanelRegister;
     public GameObject PanelLogin;

@@ -3,8 +3,8 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// The shared message popup (GameManager.Message): shows a text, and hides itself after timeOut seconds
-/// when one is given.
+/// A message popup (GameManager.Message and the games' own): shows a text after an optional delay, and hides
+/// itself after time seconds when one is given.
 /// </summary>
 public class FlashMessageManager : MonoBehaviour
 {
@@ -16,12 +16,34 @@ public class FlashMessageManager : MonoBehaviour
         if (BtnClose != null) BtnClose.onClick.AddListener(Hide);
     }
 
-    public void Show(string message, float timeOut = 0)
+    public void ShowMessage(string message, float time, float delay = 0)
     {
         gameObject.SetActive(true);
-        if (TxtMessage != null) TxtMessage.text = message;
         StopAllCoroutines();
-        if (timeOut > 0) StartCoroutine(HideAfter(timeOut));
+        if (delay > 0)
+        {
+            if (TxtMessage != null) TxtMessage.text = string.Empty;
+            StartCoroutine(ShowLater(message, time, delay));
+            return;
+        }
+        if (TxtMessage != null) TxtMessage.text = message;
+        if (time > 0) StartCoroutine(HideAfter(time));
+    }
+
+    public void ShowMessageNotHide(string message)
+    {
+        ShowMessage(message, 0);
+    }
+
+    public void ShowMessageNotEffect(string message)
+    {
+        ShowMessage(message, 0);
+    }
+
+    private IEnumerator ShowLater(string message, float time, float delay)
+    {
+        yield return new WaitForSeconds(delay);
+        ShowMessage(message, time);
     }
 
     public void Hide()
