@@ -68,9 +68,9 @@ namespace Tests
             {
                 p.Scene.Menu.ChooseGame(GameManager.EGame.POKER);
                 Assert.Equal(GameManager.EGame.POKER, GameManager.Instance.CurGame);
-                Assert.Equal("POKER", GameManager.Instance.ChatChannelCurGame);
+                Assert.Equal(GameManager.EGame.Poker.ToString(), GameManager.Instance.ChatChannelCurGame);
                 Assert.Equal(GameManager.EUserState.NotChooseRoom, GameManager.Instance.UserState);
-                Assert.Equal("POKERScene", SceneManager.GetActiveScene().name);
+                Assert.Equal(GameManager.EGame.Poker + "Scene", SceneManager.GetActiveScene().name);
             }
         }
 

@@ -43,12 +43,12 @@ public partial class GameManager : BDontDestroySingleton<GameManager>
         OceanOld = 19,
         Tournament = 20,
         PokerTournament = 21,
+        BINH = 22,
         BAICAO = BaiCao,
         POKER = Poker,
         XITO = XiTo,
         LIENG = Lieng,
         MAUBINH = MauBinh,
-        BINH = MauBinh,
         XOCDIA = XocXoc
     }
 
