@@ -90,6 +90,13 @@ namespace GameServer
             listener.Start();
             AddAccountRoutes();
             AddLobbyRoutes();
+            AddCardGameRoutes();
+            AddPokerTournamentRoutes();
+            AddSlotRoutes();
+            AddSlotTournamentRoutes();
+            AddMiniGameRoutes();
+            AddCytaLorRoutes();
+            AddObroTorRoutes();
             new Thread(Loop) { IsBackground = true }.Start();
         }
 
@@ -301,6 +308,18 @@ namespace GameServer
             s.Write(c, 0, 4);
         }
 
+        // Each area's routes and hubs, in its own file (stubs/GameServer/<Area>.cs).
+        partial void AddCardGameRoutes();
+        partial void AddPokerTournamentRoutes();
+        partial void AddSlotRoutes();
+        partial void AddSlotTournamentRoutes();
+        partial void AddMiniGameRoutes();
+        partial void AddCytaLorRoutes();
+        partial void AddObroTorRoutes();
+
+        /// <summary>The open hub connections; a hub pushes to one with connection.Send(hub, method, args).</summary>
+        public readonly List<Connection> Connections = new List<Connection>();
+
         // The hubs' peer: each area's hub registers its methods here.
         public void AddHub(string name, Func<Connection, string, JToken[], object> handler) { hubs[name] = handler; }
 
@@ -310,7 +329,18 @@ namespace GameServer
             lock (gate) return handler(connection, method, args);
         }
 
-        public void Connected(Connection connection) { }
-        public void Closed(Connection connection) { }
+        public void Connected(Connection connection) { lock (gate) Connections.Add(connection); }
+        public void Closed(Connection connection) { lock (gate) Connections.Remove(connection); }
+
+        /// <summary>The account whose session cookie a hub connection carries.</summary>
+        public Account AccountOf(Connection connection)
+        {
+            lock (gate)
+            {
+                Account account = null;
+                if (connection.AuthenCookie != null) sessions.TryGetValue(connection.AuthenCookie.Value ?? string.Empty, out account);
+                return account;
+            }
+        }
     }
 }
