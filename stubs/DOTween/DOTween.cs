@@ -9,7 +9,7 @@ namespace DG.Tweening
     public enum Ease { Unset, Linear, InSine, OutSine, InOutSine, InQuad, OutQuad, InOutQuad, OutBack, InBack, OutBounce }
     public enum LoopType { Restart, Yoyo, Incremental }
 
-    public class Tween
+    public partial class Tween
     {
         internal float duration, elapsed, delay;
         internal Action<float> apply;
@@ -57,9 +57,9 @@ namespace DG.Tweening
         public YieldInstruction WaitForCompletion() { return routine; }
     }
 
-    public class Tweener : Tween { }
+    public partial class Tweener : Tween { }
 
-    public static class TweenSettingsExtensions
+    public static partial class TweenSettingsExtensions
     {
         public static T OnComplete<T>(this T t, TweenCallback action) where T : Tween { t.onComplete = () => action(); return t; }
         public static T SetEase<T>(this T t, Ease ease) where T : Tween { return t; }
@@ -69,7 +69,7 @@ namespace DG.Tweening
 
     public delegate void TweenCallback();
 
-    public static class ShortcutExtensions
+    public static partial class ShortcutExtensions
     {
         static Tweener To(float duration, Action<float> apply)
         {
@@ -98,7 +98,7 @@ namespace DG.Tweening
         }
     }
 
-    internal class TweenRunner : MonoBehaviour
+    internal partial class TweenRunner : MonoBehaviour
     {
         static TweenRunner instance;
         internal static TweenRunner Get()
