@@ -637,7 +637,7 @@ namespace ObroTor
             return false;
         }
 
-        public static bool CheckErrorFromServerAPI(ResponseData responseData, COMMAND_SERVER commandServer, bool showError = true)
+        public static bool CheckErrorFromServerAPI(ResponseData responseData, COMMAND_SERVER commandServer = COMMAND_SERVER.NONE, bool showError = true)
         {
             // Checks run in order: timeout, then transport error code, then game status code.
             // responseData must not be null. Returns true only when the reply can be used.

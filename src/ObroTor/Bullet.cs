@@ -1,4 +1,3 @@
-using MiniDragon;
 using UnityEngine;
 
 namespace ObroTor

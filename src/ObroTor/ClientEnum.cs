@@ -50,7 +50,8 @@ namespace ObroTor
         KICK_PLAYER = 8,
         SHOW_MARK = 9,
         CLOSE_POPUP = 10,
-        DISCONNECT_FROM_CLIENT = 11
+        DISCONNECT_FROM_CLIENT = 11,
+        CONNECT_ERROR = 12
     }
 
     /// <summary>

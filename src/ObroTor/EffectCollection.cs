@@ -11,7 +11,7 @@ namespace ObroTor
 		/// </summary>
 		public void AddEffect(EffectData effectData)
 		{
-			if (effectData.loop == LOOP_TYPE.NONE) {
+			if (effectData.loop == TWEEN_LOOP.NONE) {
 				this.Add (effectData);
 				
 				// This runs after Add, but the list stores the same reference, so the stored entry

@@ -447,7 +447,7 @@ namespace ObroTor
             int gunType = (int)operationResponse[2];
             long chiemtinhValue = (long)operationResponse[3];
             long fundJackpot = (long)operationResponse[4];
-            bancaGameLogic.ChangeGunInGame(playerId, gunType);
+            bancaGameLogic.ChangeGunInGame(gunType, playerId);
             // The jackpot display is refreshed from the fund in key 4 on every gun change.
             Singleton<UIManager>.Instance.InGamePanel.UpdateValueJackpot(fundJackpot);
         }

@@ -8,7 +8,7 @@ namespace ObroTor
     /// Builds the lightning-chain effect for an electric fish kill, then after one second removes
     /// it and pays out the reward.
     /// </summary>
-    public class LightingManager : MonoBehaviour
+    public class LightingManager : Singleton<LightingManager>
     {
         private List<LightingBallData> listLighting;
         private List<RewardLightingData> listReward;

@@ -1,8 +1,6 @@
 using DG.Tweening;
 using UnityEngine;
 using UnityEngine.UI;
-using MyCustomData;
-using Tienlen;
 
 namespace ObroTor
 {

@@ -118,6 +118,7 @@ namespace ObroTor
 
             // Keys 1 to 4 hold user name, auth cookie value, platform id and merchant id, in that
             // order.
+            ObroTorMainPlayerInfo.Instance.SetUpInfo(BDontDestroySingleton<GameManager>.Instance.AccountInfo);
             Dictionary<byte, object> parameters = new Dictionary<byte, object>();
             parameters[1] = ObroTorMainPlayerInfo.Instance.UserName;
             parameters[2] = BDontDestroySingleton<GameManager>.Instance.Connector.AuthenCookie.Value;

@@ -2,7 +2,6 @@ namespace ObroTor
 {
     using System.Collections.Generic;
     using CytaLor;
-    using GameConstant;
     using UnityEngine;
     using UnityEngine.UI;
 

@@ -139,7 +139,7 @@ namespace ObroTor
         public void SetUpInfo(AccountModel accountModel)
         {
             playerId = accountModel.AccountID;
-            userName = accountModel.AccountName;
+            userName = accountModel.UserName;
             nickName = accountModel.NickName;
             OutGameBalance = accountModel.NormelorBalance;
             if (OutGameBalance <0)
@@ -148,8 +148,8 @@ namespace ObroTor
             }
             // The level is the vip type id, so the level and the vip name come from the same
             // record.
-            currentLevel = accountModel.VipMemberType.VipMemberTypeID;
-            vipName = accountModel.VipMemberType.ShowName;
+            currentLevel = accountModel.VipMemberType;
+            vipName = AppUtils.GetVipName(accountModel.VipMemberType);
             if (accountModel.AvatarID >= BDontDestroySingleton<GameManager>.Instance.AvatarSprites.Count)
             {
                 accountModel.AvatarID = 0;

@@ -104,7 +104,7 @@ namespace ObroTor
         {
             long inGameBalance = (long)operationResponse[1];
             long outGameBalance = (long)operationResponse[2];
-            ObroTorMainPlayerInfo.Instance.SetupMoney(outGameBalance, inGameBalance);
+            ObroTorMainPlayerInfo.Instance.SetupMoney(inGameBalance, outGameBalance);
             Singleton<UIManager>.Instance.LobbyPanel.SetupInfo(false);
             Singleton<UIManager>.Instance.PopupPanel.HideLoading();
             // The success sound plays for each exchange, in either direction.

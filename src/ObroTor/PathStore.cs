@@ -1,6 +1,8 @@
 using UnityEngine;
 using System;
 using Newtonsoft.Json;
+using PathConfig = CytaLor.PathConfig;
+using PathListStore = CytaLor.PathListStore;
 
 namespace ObroTor
 {

@@ -1,4 +1,5 @@
 using UnityEngine;
+using ObroTorMyTween = CytaLor.MyTween;
 
 namespace ObroTor
 {

@@ -2,6 +2,7 @@ namespace ObroTor
 {
     using System.Collections.Generic;
     using UnityEngine;
+    using TopWinData = CytaLor.TopWinData;
     using DG.Tweening;
     using Newtonsoft.Json;
     using UnityEngine.UI;

@@ -1,6 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Facebook.Unity.MiniJSON;
+using PathElement = CytaLor.PathElement;
 
 namespace ObroTor
 {

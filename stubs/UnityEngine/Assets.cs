@@ -24,8 +24,10 @@ namespace UnityEngine
 
     public partial class AssetBundle : Object
     {
-        public T LoadAsset<T>(string name) where T : Object { return Resources.Load<T>(name); }
-        public Object LoadAsset(string name) { return Resources.Load(name); }
+        /// <summary>The bundle's own assets by name (a test puts a scene's prefabs here); other names load as blank placeholders.</summary>
+        public readonly System.Collections.Generic.Dictionary<string, Object> Content = new System.Collections.Generic.Dictionary<string, Object>();
+        public T LoadAsset<T>(string name) where T : Object { return Content.TryGetValue(name, out var a) && a is T t ? t : Resources.Load<T>(name); }
+        public Object LoadAsset(string name) { return Content.TryGetValue(name, out var a) ? a : Resources.Load(name); }
         public void Unload(bool unloadAllLoadedObjects) { }
         public AssetBundleRequest LoadAssetAsync(string name, Type type) { return new AssetBundleRequest { asset = Resources.Load(name, type) }; }
     }
@@ -48,7 +50,9 @@ namespace UnityEngine
         public byte[] bytes { get { return new byte[0]; } }
         public string text { get { return string.Empty; } }
         public Texture2D texture { get { return new Texture2D(2, 2); } }
-        public AssetBundle assetBundle { get { return null; } }
+        public AssetBundle assetBundle { get { AssetBundle b; return Served.TryGetValue(url, out b) ? b : null; } }
+        /// <summary>Bundles served by URL (a test serves a game's bundle, as the content server would).</summary>
+        public static readonly System.Collections.Generic.Dictionary<string, AssetBundle> Served = new System.Collections.Generic.Dictionary<string, AssetBundle>();
         public override bool keepWaiting { get { return false; } }
         public void Dispose() { }
     }

@@ -210,6 +210,7 @@ namespace UnityEngine
             var g = new GameObject(source.name) { active = source.active, tag = source.tag, layer = source.layer };
             map[source] = g;
             var st = source.transform;
+            if (st is RectTransform) g.AddComponent(typeof(RectTransform));
             g.transform.localPosition = st.localPosition;
             g.transform.localScale = st.localScale;
             g.transform.localRotation = st.localRotation;

@@ -93,6 +93,8 @@ namespace UnityEngine
         public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
         public Component AddComponent(Type type)
         {
+            // As in Unity, a RectTransform takes the place of the object's Transform.
+            if (type == typeof(RectTransform) && components[0].GetType() == typeof(Transform)) return ((Transform)components[0]).ToRect();
             var c = (Component)Activator.CreateInstance(type, true);
             c.gameObject = this;
             c.name = name;
@@ -187,6 +189,15 @@ namespace UnityEngine
             _parent = p;
             if (p != null) p.children.Add(this);
             if (worldPositionStays) position = world;
+        }
+        internal RectTransform ToRect()
+        {
+            var rect = new RectTransform { gameObject = gameObject, name = name, localPosition = localPosition, localScale = localScale, localRotation = localRotation, _parent = _parent };
+            if (_parent != null) _parent.children[_parent.children.IndexOf(this)] = rect;
+            foreach (var c in children) { c._parent = rect; rect.children.Add(c); }
+            children.Clear();
+            gameObject.components[0] = rect;
+            return rect;
         }
         public void DetachChildren() { foreach (var c in children.ToArray()) c.SetParent(null); }
         public Transform Find(string n)
@@ -290,7 +301,7 @@ namespace UnityEngine
     }
 
     [AttributeUsage(AttributeTargets.Field)] public partial class SerializeField : Attribute { }
-    [AttributeUsage(AttributeTargets.Field)] public partial class HideInInspector : Attribute { }
+    [AttributeUsage(AttributeTargets.Field | AttributeTargets.Property)] public partial class HideInInspector : Attribute { }
     [AttributeUsage(AttributeTargets.Field)] public partial class HeaderAttribute : Attribute { public HeaderAttribute(string header) { } }
     [AttributeUsage(AttributeTargets.Field)] public partial class TooltipAttribute : Attribute { public TooltipAttribute(string tooltip) { } }
     [AttributeUsage(AttributeTargets.Field)] public partial class SpaceAttribute : Attribute { public SpaceAttribute(float height = 8) { } }

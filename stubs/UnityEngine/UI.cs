@@ -39,7 +39,7 @@ namespace UnityEngine.UI
         public Color color = Color.white;
         public Material material;
         public bool raycastTarget = true;
-        public RectTransform rectTransform { get { return transform as RectTransform; } }
+        public RectTransform rectTransform { get { return transform as RectTransform ?? gameObject.AddComponent<RectTransform>(); } }
         public void SetNativeSize() { }
         public void CrossFadeAlpha(float alpha, float duration, bool ignoreTimeScale) { color.a = alpha; }
     }
