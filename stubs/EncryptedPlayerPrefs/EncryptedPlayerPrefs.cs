@@ -1,5 +1,5 @@
-// Stand-in for the EncryptedPlayerPrefs plugin (PlayerPrefs with encrypted values): the values are kept in
-// the PlayerPrefs stand-in as they are.
+// Stand-in for the EncryptedPlayerPrefs script (a third-party helper over PlayerPrefs): the values go to the
+// stand-in's PlayerPrefs as they are; there is no disk to hide them on.
 using UnityEngine;
 
 public static class EncryptedPlayerPrefs
