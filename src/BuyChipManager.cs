@@ -109,7 +109,7 @@ public class BuyChipManager : BSingleton<BuyChipManager>
         return (long) (Math.Round(value/_minBet, 0)*_minBet);
     }
 
-    public void Init(int minBet, byte moneyType, int min, long max, long totalCoin, byte gameType, Action cancelAction = null)
+    public void Init(int minBet, byte moneyType, int min, long max, long totalCoin, byte gameType = 0, Action cancelAction = null)
     {
         _cancelAction = cancelAction;
         _container.SetActive(true);

@@ -8,6 +8,7 @@ namespace DG.Tweening
 {
     public enum Ease { Unset, Linear, InSine, OutSine, InOutSine, InQuad, OutQuad, InOutQuad, OutBack, InBack, OutBounce }
     public enum LoopType { Restart, Yoyo, Incremental }
+    public enum RotateMode { Fast, FastBeyond360, WorldAxisAdd, LocalAxisAdd }
 
     public partial class Tween
     {
@@ -65,6 +66,7 @@ namespace DG.Tweening
         public static T SetEase<T>(this T t, Ease ease) where T : Tween { return t; }
         public static T SetDelay<T>(this T t, float delay) where T : Tween { t.delay = delay; return t; }
         public static T SetLoops<T>(this T t, int loops, LoopType type = LoopType.Restart) where T : Tween { t.loops = loops; return t; }
+        public static T SetAutoKill<T>(this T t, bool autoKillOnCompletion) where T : Tween { return t; }
     }
 
     public delegate void TweenCallback();
@@ -88,6 +90,65 @@ namespace DG.Tweening
         {
             var from = target.localPosition;
             return To(duration, k => target.localPosition = from + (endValue - from) * k);
+        }
+
+        public static Tweener DOLocalMoveY(this Transform target, float endValue, float duration, bool snapping = false)
+        {
+            var from = target.localPosition.y;
+            return To(duration, k => target.localPosition = new Vector3(target.localPosition.x, from + (endValue - from) * k, target.localPosition.z));
+        }
+
+        public static Tweener DOMove(this Transform target, Vector3 endValue, float duration, bool snapping = false)
+        {
+            var from = target.position;
+            return To(duration, k => target.position = from + (endValue - from) * k);
+        }
+
+        /// <summary>A jump: the straight move, lifted by jumpPower along a half sine per jump.</summary>
+        public static Tweener DOLocalJump(this Transform target, Vector3 endValue, float jumpPower, int numJumps, float duration, bool snapping = false)
+        {
+            var from = target.localPosition;
+            return To(duration, k => target.localPosition = from + (endValue - from) * k + Vector3.up * jumpPower * Mathf.Abs(Mathf.Sin(k * numJumps * Mathf.PI)));
+        }
+
+        public static Tweener DOScale(this Transform target, Vector3 endValue, float duration)
+        {
+            var from = target.localScale;
+            return To(duration, k => target.localScale = from + (endValue - from) * k);
+        }
+
+        public static Tweener DOScale(this Transform target, float endValue, float duration)
+        {
+            return target.DOScale(new Vector3(endValue, endValue, endValue), duration);
+        }
+
+        public static Tweener DOLocalRotate(this Transform target, Vector3 endValue, float duration, RotateMode mode = RotateMode.Fast)
+        {
+            var from = target.localEulerAngles;
+            return To(duration, k => target.localEulerAngles = from + (endValue - from) * k);
+        }
+
+        public static Tweener DORotateQuaternion(this Transform target, Quaternion endValue, float duration)
+        {
+            return target.DOLocalRotateQuaternion(endValue, duration);
+        }
+
+        public static Tweener DOFade(this UnityEngine.UI.Graphic target, float endValue, float duration)
+        {
+            var from = target.color;
+            return To(duration, k => target.color = new Color(from.r, from.g, from.b, from.a + (endValue - from.a) * k));
+        }
+
+        public static Tweener DOColor(this UnityEngine.UI.Graphic target, Color endValue, float duration)
+        {
+            var from = target.color;
+            return To(duration, k => target.color = Color.Lerp(from, endValue, k));
+        }
+
+        public static Tweener DOFillAmount(this UnityEngine.UI.Image target, float endValue, float duration)
+        {
+            var from = target.fillAmount;
+            return To(duration, k => target.fillAmount = from + (endValue - from) * k);
         }
 
         public static Tweener DOLocalRotateQuaternion(this Transform target, Quaternion endValue, float duration)

@@ -81,6 +81,7 @@ namespace UnityEngine.UI
         public Graphic targetGraphic;
         public Image image { get { return targetGraphic as Image; } set { targetGraphic = value; } }
         public virtual void Select() { }
+        public bool IsInteractable() { return interactable; }
     }
 
     public partial class Button : Selectable

@@ -121,6 +121,11 @@ namespace DraleTiaPlugin.Hubs
             _hub.On(method, (hub, call) => callback(Arg<T1>(call, 0), Arg<T2>(call, 1), Arg<T3>(call, 2), Arg<T4>(call, 3)));
         }
 
+        public void On<T1, T2, T3, T4, T5>(string method, Action<T1, T2, T3, T4, T5> callback)
+        {
+            _hub.On(method, (hub, call) => callback(Arg<T1>(call, 0), Arg<T2>(call, 1), Arg<T3>(call, 2), Arg<T4>(call, 3), Arg<T5>(call, 4)));
+        }
+
         private static T Arg<T>(MethodCallMessage call, int index)
         {
             if (index >= call.Arguments.Length || call.Arguments[index] == null) return default(T);

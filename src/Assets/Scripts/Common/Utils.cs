@@ -28,7 +28,7 @@ public static partial class Utils
     }
 
     /// <summary>A whole number with its thousands grouped by dots: 1234567 is "1.234.567".</summary>
-    public static string NumberGroup(long number)
+    public static string NumberGroup(this long number)
     {
         return number.ToString("#,0", CultureInfo.InvariantCulture).Replace(',', '.');
     }
@@ -42,7 +42,7 @@ public static partial class Utils
     }
 
     /// <summary>Makes action the button's one click listener.</summary>
-    public static void ClickListener(Button button, UnityAction action)
+    public static void ClickListener(this Button button, UnityAction action)
     {
         button.onClick.RemoveAllListeners();
         button.onClick.AddListener(action);
@@ -66,6 +66,75 @@ public static partial class Utils
             yield return null;
         }
         graphic.color = new Color(graphic.color.r, graphic.color.g, graphic.color.b, to);
+    }
+
+    /// <summary>A big number shortened: 1500 is "1.5K", 2000000 is "2M".</summary>
+    public static string NumberShort(long number)
+    {
+        if (Math.Abs(number) >= 1000000000) return (number / 1000000000d).ToString("0.#", CultureInfo.InvariantCulture) + "B";
+        if (Math.Abs(number) >= 1000000) return (number / 1000000d).ToString("0.#", CultureInfo.InvariantCulture) + "M";
+        if (Math.Abs(number) >= 1000) return (number / 1000d).ToString("0.#", CultureInfo.InvariantCulture) + "K";
+        return number.ToString(CultureInfo.InvariantCulture);
+    }
+
+    public static void Enable(this Button button, bool enable = true)
+    {
+        button.interactable = enable;
+    }
+
+    public static void Disable(this Button button)
+    {
+        button.interactable = false;
+    }
+
+    /// <summary>Enables the button and shows its image at full colour; disabled, the image is greyed.</summary>
+    public static void EnableWithSprite(Button button, bool enable = true)
+    {
+        button.interactable = enable;
+        if (button.targetGraphic != null) button.targetGraphic.color = enable ? Color.white : Color.gray;
+    }
+
+    public static void DisableWithSprite(Button button)
+    {
+        EnableWithSprite(button, false);
+    }
+
+    public static void SetAlpha(Graphic graphic, float alpha, float time = 0)
+    {
+        graphic.color = new Color(graphic.color.r, graphic.color.g, graphic.color.b, alpha);
+    }
+
+    /// <summary>Moves the object to a local position over time seconds, then hides it.</summary>
+    public static IEnumerator MoveNHide(Transform target, Vector3 localPosition, float time)
+    {
+        var from = target.localPosition;
+        for (float t = 0; t < time; t += Time.deltaTime)
+        {
+            target.localPosition = Vector3.Lerp(from, localPosition, t / time);
+            yield return null;
+        }
+        target.localPosition = localPosition;
+        target.gameObject.SetActive(false);
+    }
+
+    /// <summary>The chip image of a chip value.</summary>
+    public static Sprite ConvertChip(int type)
+    {
+        return Resources.Load<Sprite>("Chips/" + type);
+    }
+
+    /// <summary>A chat name coloured by rank: admins red, VIPs gold, others white.</summary>
+    public static string MakeNickNameColor(int vip, string nickName, int admin)
+    {
+        var color = admin > 0 ? "#ff3b3b" : vip > 0 ? "#ffd800" : "#ffffff";
+        return "<color=" + color + ">" + nickName + "</color>";
+    }
+
+    /// <summary>A chat text as shown: only VIPs may style it, the others' rich-text tags are shown as typed.</summary>
+    public static string ReplaceMessage(int vip, string content)
+    {
+        if (content == null || vip > 0) return content;
+        return content.Replace("<", "‹").Replace(">", "›");
     }
 
     public static void Log(string message)

@@ -16,4 +16,8 @@ public class ChatMessage
 
 public class AccountGameProfile
 {
+    public string Nickname;
+    public long TotalMoneyWins;
+    public int Avatar;
+    public int VerifyTypeID;
 }

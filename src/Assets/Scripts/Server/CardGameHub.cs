@@ -86,7 +86,7 @@ namespace Assets.Scripts.Server
             Call("PlayNow", (hub, originalMessage, result) => { }, OnMethodError, minBet, moneyType);
         }
 
-        public void PlayNow(int minBet, byte moneyType, long buyin, bool isAuto)
+        public void PlayNow(int minBet, byte moneyType, long buyin, bool isAuto = false)
         {
             Call("PlayNow", (hub, originalMessage, result) => { }, OnMethodError, minBet, moneyType, buyin, isAuto);
         }

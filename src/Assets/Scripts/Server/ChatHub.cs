@@ -162,9 +162,9 @@ namespace Assets.Scripts.Server
                             }
                             break;
                         case GameManager.EGame.Tala:
-                            if (TalaManager.Instance != null)
+                            if (TalaNewManager.Instance != null)
                             {
-                                TalaManager.Instance.ShowWinJacpot(m.Message);
+                                TalaNewManager.Instance.ShowWinJacpot(m.Message);
                             }
                             break;
 

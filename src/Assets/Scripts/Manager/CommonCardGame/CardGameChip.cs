@@ -46,6 +46,20 @@ namespace Assets.Scripts.Manager.CommonCardGame
             Show(chipValue);
         }
 
+        /// <summary>Flies the chip to the target over time seconds, then hides it.</summary>
+        public IEnumerator MoveChipTo(GameObject target, float time)
+        {
+            var from = transform.position;
+            for (float t = 0; t < time; t += Time.deltaTime)
+            {
+                transform.position = Vector3.Lerp(from, target.transform.position, t / time);
+                yield return null;
+            }
+            transform.position = target.transform.position;
+            Hide();
+            transform.localPosition = BasePosition;
+        }
+
         public void Hide()
         {
             // Resets the owner so a hidden chip is matched to no account.

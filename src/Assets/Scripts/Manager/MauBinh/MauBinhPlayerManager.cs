@@ -453,7 +453,7 @@ namespace Assets.Scripts.Manager.MauBinh
         /// <summary>
         /// Restarting stops the previous fade so two messages never fight over the same bubble.
         /// </summary>
-        public void ShowMessage(string message, float timer)
+        public void ShowMessage(string message, float timer = 3)
         {
             _chatBg.gameObject.SetActive(true);
             if (_coShowMessage != null)
@@ -478,7 +478,7 @@ namespace Assets.Scripts.Manager.MauBinh
             _chatBg.gameObject.SetActive(false);
         }
 
-        public void ShowEmotion(string message, float timer)
+        public void ShowEmotion(string message, float timer = 3)
         {
             _chatEmotion.gameObject.SetActive(true);
             if (_coShowEmotion != null)

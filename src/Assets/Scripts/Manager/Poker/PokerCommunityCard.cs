@@ -10,6 +10,8 @@ namespace Assets.Scripts.Manager.Poker
     public class PokerCommunityCard : MonoBehaviour
     {
         public List<PokerCard> ComCards;
+        /// <summary>The winning hand to show at the showdown, when the table knows it.</summary>
+        public RankCardInfo RankCard = new RankCardInfo();
         private List<Vector3> _listPos;
         private void Awake()
         {
@@ -195,5 +197,12 @@ namespace Assets.Scripts.Manager.Poker
             yield return new WaitForSeconds(0.2f);
             CardGameBackgroundManager.Instance.OnSlpitCardPhare2();
         }
+    }
+
+    public class RankCardInfo
+    {
+        public bool have;
+        public Model.Poker.FamilyName familyName;
+        public List<int> ranks = new List<int>();
     }
 }

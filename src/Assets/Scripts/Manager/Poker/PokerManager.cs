@@ -1,10 +1,8 @@
 namespace Assets.Scripts.Manager.Poker
 {
-    using Assets.Scripts.Lib.Util;
     using Assets.Scripts.Manager;
     using Assets.Scripts.Manager.CommonCardGame;
     using Assets.Scripts.Manager.Lobby;
-    using Assets.Scripts.Mini.Manager;
     using Assets.Scripts.Model;
     using Assets.Scripts.Model.CardGameJackpot;
     using Assets.Scripts.Model.Poker;
@@ -391,8 +389,8 @@ namespace Assets.Scripts.Manager.Poker
                 {
                     if (player.AccountId == winnerId)
                     {
-                        player.Coin += this.CurrentPot;
-                        player.ShowCardRank(this.CommunityCardManager.RankCard.ranks);
+                        player.Chip += this.CurrentPot;
+                        player.ShowCardResult(this.CommunityCardManager.RankCard.ranks);
                         break;
                     }
                 }

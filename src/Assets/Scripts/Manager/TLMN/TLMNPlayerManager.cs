@@ -1,4 +1,3 @@
-using Assets.Scripts.CustomControl;
 using Assets.Scripts.Model.TienLenMienNam;
 using System.Collections;
 using System.Collections.Generic;

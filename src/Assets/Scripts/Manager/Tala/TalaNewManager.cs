@@ -272,7 +272,7 @@ namespace Assets.Scripts.Manager.Tala
                 numTake -= player.Value.HandCards.Count + player.Value.BaiRac.Count ;
                 foreach ( var item in player.Value.BaiHa )
                 {
-                    numTake -= item.Count ;
+                    numTake -= item.Cards.Count ;
                 }
             }
             return numTake ;

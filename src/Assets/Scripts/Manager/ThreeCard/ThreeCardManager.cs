@@ -9,7 +9,6 @@ using Assets.Scripts.Server.CardGame;
 using DG.Tweening;
 using UnityEngine;
 using UnityEngine.UI;
-using Utils = Assets.Scripts.Lib.Util.Utils;
 
 namespace Assets.Scripts.Manager.ThreeCard
 {

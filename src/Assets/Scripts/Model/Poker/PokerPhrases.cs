@@ -1,14 +1,16 @@
 namespace Assets.Scripts.Model.Poker {
 	/// <summary>
-	/// The phases are numbered 1 to 7 in play order, so they can be compared as numbers.
+	/// The phases are numbered 0 to 7 in play order, so they can be compared as numbers.
 	/// </summary>
 	public enum PokerPhrases {
 
 		/// <summary>
 		/// Các giai đoạn trong Game
 		/// </summary>
+		WaitingMorePlayers = 0,
 		Waiting = 1,
 		PreFlop = 2,
+		Deal = PreFlop,
 		Flop = 3,
 		Turn = 4,
 		River = 5,

@@ -1,10 +1,11 @@
 namespace Assets.Scripts.Model.Tala {
 
 	/// <summary>
-	/// This enum has a single member, so every rule value is FULL.
+	/// FULL is the plain table; Gui_Den adds laying off (gui) and the penalty (den).
 	/// </summary>
 	public enum GameRule {
 
-		FULL = 0
+		FULL = 0,
+		Gui_Den = 1
 	}
 }
