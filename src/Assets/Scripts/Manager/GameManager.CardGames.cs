@@ -6,7 +6,6 @@ public partial class GameManager
     /// <summary>The table chosen last in a room list.</summary>
     public CardGameMinBet CurCardGameMinBet;
 
-    /// <summary>The chat hub, and the cash Poker hub (the current game's hub while Poker is played).</summary>
-    public ChatHub ChatHub;
+    /// <summary>The cash Poker hub (the current game's hub while Poker is played).</summary>
     public PokerHub PokerHub;
 }

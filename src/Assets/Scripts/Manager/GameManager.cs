@@ -126,7 +126,14 @@ public partial class GameManager : BDontDestroySingleton<GameManager>
         GameConfig = IsUseAlphaConfig ? GameConfig.GetConfigAlpha() : GameConfig.GetConfigPublic();
         if (Connector == null) Connector = GetComponent<Connector>() ?? gameObject.AddComponent<Connector>();
         Connector.AuthenCookieName = GameConfig.AuthenCookieName;
+        CreateHubs();
     }
+
+    /// <summary>The portal's hubs live on this object; each area's part creates its own.</summary>
+    partial void CreateHubs();
+
+    /// <summary>What each area's hubs do once the player is logged in.</summary>
+    partial void OnLogin();
 
     private void Start()
     {
@@ -154,6 +161,7 @@ public partial class GameManager : BDontDestroySingleton<GameManager>
         Connector.IsLogin = true;
         HideLoading();
         if (LoginManager.Instance != null) LoginManager.Instance.gameObject.SetActive(false);
+        OnLogin();
         if (OnLoginSuccess != null) OnLoginSuccess();
         Connector.GetAccountInfo();
     }

@@ -11,7 +11,7 @@ public class QuickLinkManager : BSingleton<QuickLinkManager>
     public GameObject PanelListJackpot;
     public GameObject PanelListSlotJackpot;
     public GameObject PanelListFishingJackpot;
-    private readonly Dictionary<GameManager.EMiniGame, GameObject> _miniGames = new Dictionary<GameManager.EMiniGame, GameObject>();
+    public readonly Dictionary<GameManager.EMiniGame, GameObject> MiniGames = new Dictionary<GameManager.EMiniGame, GameObject>();
 
     public void ShowListJackpot()
     {
@@ -26,6 +26,6 @@ public class QuickLinkManager : BSingleton<QuickLinkManager>
 
     public void SetMiniGame(GameObject miniGame, GameManager.EMiniGame type)
     {
-        _miniGames[type] = miniGame;
+        MiniGames[type] = miniGame;
     }
 }

@@ -16,9 +16,10 @@ namespace Assets.Scripts.Model.BaCay
         WAITING = 2
     }
 
+    /// <summary>A hand's special rank; 0 is none.</summary>
     public enum BaCayRank
     {
-        MUOI_AT_RO
+        MUOI_AT_RO = 1
     }
 
     /// <summary>The table rules of Ba Cay: the ways a player may bet against the others.</summary>
