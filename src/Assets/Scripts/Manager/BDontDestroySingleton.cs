@@ -1,30 +1,14 @@
-using UnityEngine;
-
 /// <summary>
 /// A singleton that survives scene loads. The first instance to wake registers itself and is kept by
 /// DontDestroyOnLoad; a later duplicate (the same object in a scene loaded again) destroys itself.
 /// </summary>
-public class BDontDestroySingleton<T> : MonoBehaviour where T : MonoBehaviour
+public class BDontDestroySingleton<T> : BSingleton<T> where T : UnityEngine.MonoBehaviour
 {
-    private static T _instance;
-
-    public static T Instance
+    protected override void Awake()
     {
-        get
+        base.Awake();
+        if (Instance == this)
         {
-            if (_instance == null)
-            {
-                _instance = (T)FindObjectOfType(typeof(T));
-            }
-            return _instance;
-        }
-    }
-
-    protected virtual void Awake()
-    {
-        if (_instance == null || _instance == this)
-        {
-            _instance = this as T;
             DontDestroyOnLoad(gameObject);
         }
         else
