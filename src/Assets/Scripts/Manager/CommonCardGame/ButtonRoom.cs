@@ -6,6 +6,7 @@ namespace Assets.Scripts.Manager.CommonCardGame
     /// <summary>
     /// A room of the room list: shows its bet; a click joins a table of that bet, unless the room is locked.
     /// </summary>
+    [RequireComponent(typeof(Button))]
     public class ButtonRoom : MonoBehaviour
     {
         public Text TxtValue;
