@@ -70,7 +70,7 @@ namespace UnityEngine
         public GameObject(string name, params Type[] components)
         {
             this.name = name;
-            AddComponent<Transform>();
+            AddComponent<RectTransform>();
             Host.Register(this);
             foreach (var t in components) AddComponent(t);
         }
