@@ -22,12 +22,14 @@ namespace Example
             scene.Game.Message = Panel("Message", root, false).AddComponent<FlashMessageManager>();
             scene.Game.Message.TxtMessage = Child<Text>(scene.Game.Message.gameObject, "Text");
             scene.Game.Loading = Panel("Loading", root, false);
+            for (int i = 0; i < 10; i++) scene.Game.AvatarSprites.Add(new Sprite { name = "Avatar" + i });
 
             var canvas = new GameObject("Canvas");
             scene.Menu = canvas.AddComponent<MenuManager>();
             scene.Game.MenuManager = scene.Menu;
 
             var login = Panel("PanelLogin", canvas, true);
+            scene.Menu.PanelLogin = login;
             scene.Login = login.AddComponent<LoginManager>();
             scene.Login.TxtUserName = Child<InputField>(login, "TxtUserName");
             scene.Login.TxtPassword = Child<InputField>(login, "TxtPassword");
