@@ -3,7 +3,6 @@ using System.Collections;
 using UnityEngine.UI;
 using UnityEngine.Events;
 using System.Collections.Generic;
-using Assets.Scripts.Singletons;
 using DG.Tweening;
 
 /// <summary>

@@ -2,7 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using Assets.Scripts.Model.Sicbo;
 using DG.Tweening;
-using HUTILS;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;

@@ -1,42 +1,21 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using Assets.Scripts.EventLogic.CyberoEvent;
-using Assets.Scripts.EventLogic.ChristmasEvent;
-using Assets.Scripts.EventLogic.TetEvent;
 using BestHTTP;
 using Newtonsoft.Json;
 using DraleTiaPlugin.Connector;
-using Assets.Scripts.Minigame.HiLo;
 using Assets.Scripts.Model.Roulette;
-using UnityEngine.Networking;
 using Assets.Scripts.Model.SoDo;
 using Assets.Scripts.Model.Sicbo;
 using Assets.Scripts.Model.Event;
-using Assets.Scripts.Scene.Login.Giftcode;
 using UnityEngine;
-using Assets.Scripts.Scene.Login.Vip;
-using Assets.Scripts.Scene.Login.SuperJack;
-using Assets.Scripts.BottomBar.MiniGame.TayDuDuoi;
-using Assets.Scripts.BottomBar.MiniGame.Taixiu;
-using Assets.Scripts.Popup;
-using Assets.Scripts.Popup.Lobby;
-using Assets.Scripts.Popup.Minigame.Biabulon;
-using Assets.Scripts.Popup.SoDo;
 
-using Assets.Scripts.BottomBar;
-using Assets.Scripts.Model.Event.MiniPoker;
-using Assets.Scripts.Minigame.NoHudEvent;
-using Assets.Scripts.Minigame.LuckyWild;
 using Assets.Scripts.Model.BauCua;
-using Assets.Scripts.Model.Minimax;
 using Assets.Scripts.Model.HiLo;
 using Assets.Scripts.Model.MiniPoker;
 using Assets.Scripts.Model.PhucSinh;
 using Assets.Scripts.Model.TaiXiu;
-using Assets.Scripts.Model.TayDuDuoi;
 using Assets.Scripts.Model.LuckyWild;
-using Assets.Scripts.Other;
 
 namespace Assets.Scripts.Server
 {

@@ -1,0 +1,6 @@
+namespace Assets.Scripts.Model.BauCua
+{
+    public class BauCuaEventRankModel
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Assets.Scripts.Model.LuckyWild
+{
+    public class LWRankModel
+    {
+    }
+}

@@ -1,0 +1,10 @@
+namespace Assets.Scripts.Model.PhucSinh
+{
+    public class PhucSinhTopWinData
+    {
+    }
+
+    public class PhucSinhHistoryData
+    {
+    }
+}
