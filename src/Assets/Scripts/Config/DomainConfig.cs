@@ -480,6 +480,10 @@ namespace Assets.Scripts.Config
             LogUrl = server + "LogUrl";
             AssetBundleUrl = server + "AssetBundleUrl/";
             IapUrl = server + "IapUrl/";
+            GetEventGoldenTicketMiniPoker = server + "GetEventGoldenTicketMiniPoker/";
+            GetEventResultTicketMiniPoker = server + "GetEventResultTicketMiniPoker/";
+            GetTicketChartMiniPoker = server + "GetTicketChartMiniPoker/";
+            GetAccountTicketMinipoker = server + "GetAccountTicketMinipoker/";
             JsonConfigURL = server + "JsonConfigURL";
         }
     }
