@@ -107,6 +107,8 @@ namespace GameServer
             };
         }
 
+        public long BalanceOf(string userName) { lock (gate) return accounts[userName].NormelorBalance; }
+
         int Roll(int from, int to)
         {
             return NextRolls.Count > 0 ? NextRolls.Dequeue() : random.Next(from, to + 1);

@@ -1,0 +1,282 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using Assets.Scripts.MiniGame.MiniPoker.Event;
+using Assets.Scripts.Model.Roulette;
+using Assets.Scripts.Model.Sicbo;
+using Assets.Scripts.Model.SoDo;
+using GameServer;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Tests
+{
+    public class MiniGamesTests
+    {
+        /// <summary>
+        /// A component as a scene holds it, under an inactive root: each empty public field of a scene type gets
+        /// an object of its own (with a RectTransform), and the game's own components are wired the same way.
+        /// </summary>
+        static T Make<T>(GameObject parent = null, int depth = 2) where T : Component
+        {
+            var go = new GameObject(typeof(T).Name);
+            go.SetActive(parent != null);
+            if (parent != null) go.transform.SetParent(parent.transform);
+            var component = go.AddComponent<T>();
+            Wire(component, depth);
+            return component;
+        }
+
+        static void Wire(Component c, int depth)
+        {
+            foreach (var field in c.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance).Where(f => f.GetValue(c) == null))
+            {
+                var child = new GameObject(field.Name);
+                child.transform.SetParent(c.transform);
+                child.AddComponent<RectTransform>();
+                if (field.FieldType == typeof(GameObject))
+                    field.SetValue(c, child);
+                else if (field.FieldType == typeof(Transform))
+                    field.SetValue(c, child.transform);
+                else if (typeof(Component).IsAssignableFrom(field.FieldType))
+                {
+                    var added = child.GetComponent(field.FieldType) ?? child.AddComponent(field.FieldType);
+                    field.SetValue(c, added);
+                    if (depth > 0 && field.FieldType.Assembly == typeof(GameManager).Assembly) Wire(added, depth - 1);
+                }
+            }
+        }
+
+        static string Message()
+        {
+            return GameManager.Instance.Message.TxtMessage.text;
+        }
+
+        [Fact]
+        public void SicboBetIsSettledOnTheRolledDiceAndListedInTheHistory()
+        {
+            using (var p = new Portal())
+            {
+                p.Login("player1", "123456");
+                var connector = GameManager.Instance.Connector;
+                foreach (var face in new[] { 2, 2, 5 }) p.Server.NextRolls.Enqueue(face);
+                SicboBetResponse bet = null;
+                connector.Sicbo_SetBet_GetAPI("2,1000;14,1000;33,1000;49,1000;", r => bet = r, null);
+                Assert.True(Host.RunUntil(() => bet != null));
+                Assert.Equal("2,2,5", bet.diceData);
+                Assert.Equal("2,5,14,23,33,49", bet.locationData);
+                Assert.Equal(3000 + 7000 + 8000 + 2000, bet.totalPrizeValue);
+                Assert.Equal(50000 - 4000 + 20000, bet.balance);
+
+                SicboGameHistoryModel history = null;
+                List<SicboHistoryAccountResponse> last = null;
+                connector.Sicbo_GetAccountGameHistory_GetAPI(1, r => history = r, null);
+                connector.Sicbo_GetGameHistory_GetAPI(10, r => last = r, null);
+                Assert.True(Host.RunUntil(() => history != null && last != null));
+                Assert.Equal(1, history.totalCount);
+                Assert.Equal("2,1000;14,1000;33,1000;49,1000", history.list[0].bettingData);
+                Assert.Equal(9, last[0].sumDice);
+            }
+        }
+
+        [Fact]
+        public void SicboAndRouletteRefuseABetWithNoGateOrNoSession()
+        {
+            using (var p = new Portal())
+            {
+                var connector = GameManager.Instance.Connector;
+                var codes = new List<int>();
+                connector.Sicbo_SetBet_GetAPI("1,1000;", r => codes.Add(r.responseStatus), null);
+                Assert.True(Host.RunUntil(() => codes.Count == 1));
+                p.Login("player1", "123456");
+                connector.Sicbo_SetBet_GetAPI(string.Empty, r => codes.Add(r.responseStatus), null);
+                connector.Roulette_Setbet_Post(";", r => codes.Add(r.responseStatus), null);
+                Assert.True(Host.RunUntil(() => codes.Count == 3));
+                Assert.Equal(new[] { -999, -10001, -10001 }, codes);
+                Assert.Equal(50000, p.Server.BalanceOf("player1"));
+            }
+        }
+
+        [Fact]
+        public void RouletteBetPaysTheGatesHoldingTheSlotAtTheTablesRate()
+        {
+            using (var p = new Portal())
+            {
+                p.Login("player1", "123456");
+                var gates = new GameObject("Roulette").AddComponent<RouletteConfigBetGate>().Init();
+                var zero = gates.Find(g => g.groups.SequenceEqual(new[] { 37 }));
+                var red = gates.Find(g => g.name == "Đỏ");
+                p.Server.NextRolls.Enqueue(37);
+                RouletteBetResponseModel bet = null;
+                GameManager.Instance.Connector.Roulette_Setbet_Post(zero.id + ",1000;" + red.id + ",1000;", r => bet = r, null);
+                Assert.True(Host.RunUntil(() => bet != null));
+                Assert.Equal(37, bet.slotID);
+                Assert.Equal((zero.multi + 1) * 1000, bet.totalPrizeValue);
+                Assert.Equal(50000 - 2000 + 36000, bet.balance);
+
+                RouletteAccountHistoryModel history = null;
+                GameManager.Instance.Connector.Roulette_GetAccountHistory(1, r => history = r, null);
+                Assert.True(Host.RunUntil(() => history != null));
+                Assert.Equal(36, history.list[0].locationList.Find(l => l.locationID == zero.id).multiple);
+                Assert.Equal(0, history.list[0].locationList.Find(l => l.locationID == red.id).multiple);
+            }
+        }
+
+        static SodoManager SodoScene()
+        {
+            var sodo = Make<SodoManager>();
+            sodo.betManager.imgDumpCart.gameObject.AddComponent<IncreaseFillAmout>();
+            for (int i = 0; i < 3; i++) sodo.moveXeManager.lsXe.Add(Make<SodoXeManager>(sodo.moveXeManager.gameObject));
+            for (int i = 0; i < 48; i++) sodo.lsSpriteNumber.Add(new Sprite());
+            sodo.gameObject.SetActive(true);
+            Host.Run(2);
+            return sodo;
+        }
+
+        [Fact]
+        public void SodoStepStartsPicksAGateAndFinishesWithThePrize()
+        {
+            using (var p = new Portal())
+            {
+                p.Login("player1", "123456");
+                var sodo = SodoScene();
+                var bet = sodo.betManager;
+                Assert.True(bet.btnStart.gameObject.activeSelf);
+
+                p.Server.NextRolls.Enqueue(10);
+                bet.btnStart.onClick.Invoke();
+                Assert.True(Host.RunUntil(() => bet.btnBetUp.interactable));
+                Assert.Equal("1.200", bet.txtValueBetUp.text);
+                Assert.False(bet.btnFinish.interactable);
+                Assert.Equal(49000, GameManager.Instance.AccountInfo.NormelorBalance);
+
+                bet.btnFinish.onClick.Invoke();
+                Assert.True(Host.RunUntil(() => bet.btnBetUp.interactable));
+                Assert.False(bet.btnFinish.interactable);
+
+                p.Server.NextRolls.Enqueue(20);
+                bet.btnBetUp.onClick.Invoke();
+                Assert.True(Host.RunUntil(() => bet.btnFinish.interactable));
+                Assert.True(bet.btn50_50.interactable);
+                Assert.Equal(1 / 24f, sodo.numbersData.imgNumbers.fillAmount);
+
+                bet.btnFinish.onClick.Invoke();
+                Assert.True(Host.RunUntil(() => bet.btnStart.gameObject.activeSelf));
+                Assert.Equal(50200, GameManager.Instance.AccountInfo.NormelorBalance);
+                Assert.Equal(50200, p.Server.BalanceOf("player1"));
+                Assert.Contains("1.200", Message());
+            }
+        }
+
+        [Fact]
+        public void SodoPickThatMissesEndsTheGame()
+        {
+            using (var p = new Portal())
+            {
+                p.Login("player1", "123456");
+                var bet = SodoScene().betManager;
+                p.Server.NextRolls.Enqueue(10);
+                bet.btnStart.onClick.Invoke();
+                Assert.True(Host.RunUntil(() => bet.btnBetUp.interactable));
+                p.Server.NextRolls.Enqueue(5);
+                bet.btnBetUp.onClick.Invoke();
+                Assert.True(Host.RunUntil(() => bet.btnStart.gameObject.activeSelf));
+                Assert.False(bet.btnBetUp.interactable);
+                Assert.Equal(49000, GameManager.Instance.AccountInfo.NormelorBalance);
+            }
+        }
+
+        [Fact]
+        public void SodoGatesFollowTheirRatesAndTheStepRules()
+        {
+            using (var p = new Portal())
+            {
+                var bet = SodoScene().betManager;
+                var gates = new List<SodoLocation> { new SodoLocation { locationID = 1, rate = 1.25 }, new SodoLocation { locationID = 3, rate = 0 } };
+                bet.UpdateBetGate(gates, 1000, 1, 0, 4);
+                Assert.Equal("1.250", bet.txtValueBetUp.text);
+                Assert.False(bet.btnBetRed.interactable);
+                Assert.False(bet.btnFinish.interactable || bet.btn50_50.interactable || bet.btnDumpCart.interactable);
+                bet.UpdateBetGate(gates, 1000, 2, 1, 5);
+                Assert.True(bet.btnFinish.interactable && bet.btn50_50.interactable && bet.btnDumpCart.interactable);
+            }
+        }
+
+        [Fact]
+        public void SodoTrialPlaysOnItsOwnBalance()
+        {
+            using (var p = new Portal())
+            {
+                p.Login("player1", "123456");
+                var sodo = SodoScene();
+                sodo.ChangeKindPlay(false);
+                Assert.True(sodo.betManager.btnStartTrial.gameObject.activeSelf);
+                sodo.betManager.btnStartTrial.onClick.Invoke();
+                Assert.True(Host.RunUntil(() => sodo.betManager.btnBetRed.interactable || sodo.betManager.btnBetGreen.interactable));
+                Assert.Equal(100000000 - sodo.trialManager.betValue, sodo.trialManager.balance);
+                Assert.Equal(Utils.NumberGroup(sodo.trialManager.balance), sodo.txtBalance.GetComponent<Text>().text);
+                Assert.Equal(50000, p.Server.BalanceOf("player1"));
+            }
+        }
+
+        [Fact]
+        public void HiLoEventBoardShowsTheChosenDayOrTheTotal()
+        {
+            using (var p = new Portal())
+            {
+                var today = DateTime.Today.AddHours(10);
+                p.Server.HiLoWins.Add(new HiLoWin { Nickname = "a", CardWinData = "A♠", PrizeValue = 500, FinishedTime = today });
+                p.Server.HiLoWins.Add(new HiLoWin { Nickname = "b", CardWinData = "K♥", PrizeValue = 900, FinishedTime = today.AddDays(-1) });
+                var board = Make<HiloBXHEvent>();
+                Wire(board.lineDaySample.AddComponent<TopEventHiLoLine>(), 0);
+                board.gameObject.SetActive(true);
+                Func<string[]> names = () => board.contentBXH.GetComponentsInChildren<TopEventHiLoLine>().Select(l => l.txtAccount.text).ToArray();
+
+                Assert.True(Host.RunUntil(() => names().Length == 1));
+                Assert.Equal("a", names()[0]);
+                board.calendar.ChooseDay(today.AddDays(-1).Day, today.AddDays(-1).Month, today.AddDays(-1).Year);
+                Assert.True(Host.RunUntil(() => names().SequenceEqual(new[] { "b" })));
+                Assert.Equal("900", board.contentBXH.GetComponentInChildren<TopEventHiLoLine>().txtWinValue.text);
+                board.calendar.ChooseDay(today.Day, today.Month, today.Year);
+                board.btntotal.onClick.Invoke();
+                Assert.True(Host.RunUntil(() => names().SequenceEqual(new[] { "b", "a" })));
+                Assert.True(board.typeReward2.activeSelf && !board.typeReward1.activeSelf);
+            }
+        }
+
+        [Fact]
+        public void MiniPokerEventTabsLoadTheDaysTickets()
+        {
+            using (var p = new Portal())
+            {
+                p.Login("player1", "123456");
+                var day = DateTime.Today;
+                p.Server.MiniPokerTickets.Add(new MiniPokerTicket { Nickname = "player1", Date = day, TicketName = "AKQJ10", SpinId = 7, PrizeId = 1, PrizeValue = 1000000 });
+                p.Server.MiniPokerTickets.Add(new MiniPokerTicket { Nickname = "player1", Date = day, TicketName = "2345", SpinId = 9 });
+                p.Server.MiniPokerTickets.Add(new MiniPokerTicket { Nickname = "player2", Date = day, TicketName = "9999", SpinId = 3 });
+                var events = Make<MiniPokerEventManager>();
+                events.GoldenTicketEntries = new List<GoldenTicketEntry> { Make<GoldenTicketEntry>(events.gameObject) };
+                events.EventSieuCayEntries = new List<EventSieuCayEntry> { Make<EventSieuCayEntry>(events.gameObject), Make<EventSieuCayEntry>(events.gameObject) };
+                events.gameObject.SetActive(true);
+
+                Assert.True(Host.RunUntil(() => events.TxtSpecialPrize.text == "AKQJ10" && events.GoldenTicketEntries[0].TxtAccount.text == "player1"));
+                Assert.False(events.BtnGodenTicket.interactable);
+
+                events.BtnSieucay.onClick.Invoke();
+                Assert.True(Host.RunUntil(() => events.EventSieuCayEntries[1].TxtAccount.text == "player2"));
+                Assert.Equal("2", events.EventSieuCayEntries[0].TxtTicket.text);
+                Assert.True(events.PanelSieuCay.activeSelf && !events.PanelGodenTicket.activeSelf);
+
+                events.BtnMyTicket.onClick.Invoke();
+                Assert.True(Host.RunUntil(() => events.TxtMyTicket.text == "AKQJ10; 2345; "));
+                Assert.Equal("AKQJ10; ", events.TxtMyPrizeTicket.text);
+
+                events.calendar.ChooseDay(day.AddDays(-1).Day, day.AddDays(-1).Month, day.AddDays(-1).Year);
+                Assert.True(Host.RunUntil(() => events.TxtMyTicket.text == string.Empty));
+                Assert.Equal(day.AddDays(-1).ToString("MM/dd/yyyy"), events.TxtDay.text);
+            }
+        }
+    }
+}
