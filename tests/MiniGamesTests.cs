@@ -44,6 +44,7 @@ namespace Tests
                 {
                     var added = child.GetComponent(field.FieldType) ?? child.AddComponent(field.FieldType);
                     field.SetValue(c, added);
+                    if (added is Button button) button.targetGraphic = child.AddComponent<Image>();
                     if (depth > 0 && field.FieldType.Assembly == typeof(GameManager).Assembly) Wire(added, depth - 1);
                 }
             }
@@ -96,6 +97,48 @@ namespace Tests
                 Assert.True(Host.RunUntil(() => codes.Count == 3));
                 Assert.Equal(new[] { -999, -10001, -10001 }, codes);
                 Assert.Equal(50000, p.Server.BalanceOf("player1"));
+            }
+        }
+
+        [Fact]
+        public void SicboHistoryPagesByTenAndDetailsAJackpotRound()
+        {
+            using (var p = new Portal())
+            {
+                p.Login("player1", "123456");
+                foreach (var roll in new[] { 3, 3, 3, 1 }) p.Server.NextRolls.Enqueue(roll);
+                for (int i = 0; i < 11; i++)
+                {
+                    SicboBetResponse bet = null;
+                    GameManager.Instance.Connector.Sicbo_SetBet_GetAPI(i == 0 ? "44,30000" : "1,1000", r => bet = r, null);
+                    Assert.True(Host.RunUntil(() => bet != null));
+                }
+                var history = Make<SicboHistory>();
+                var detail = history.panelDetailHistory.AddComponent<SicboDetailHistory>();
+                detail.panelHistory = history.panelHistory;
+                detail.panelDetailHistory = history.panelDetailHistory;
+                Wire(detail, 1);
+                for (int i = 0; i < 9; i++) detail.lsDetailLine.Add(Make<SicboDetailHistoryLine>(detail.gameObject));
+                for (int i = 0; i < 10; i++)
+                {
+                    var line = new GameObject("Line" + i).AddComponent<SicboHistoryLine>();
+                    line.transform.SetParent(history.transform);
+                    line.panelHistory = history;
+                    line.panelDetailHistory = history.panelDetailHistory;
+                    Wire(line, 0);
+                    history.lsline.Add(line);
+                }
+                history.gameObject.SetActive(true);
+                Assert.True(Host.RunUntil(() => history.pagemanager.TotalPage == 2 && history.lsline[9].gameObject.activeSelf));
+
+                history.pagemanager.btnSecond.onClick.Invoke();
+                Assert.True(Host.RunUntil(() => !history.lsline[1].gameObject.activeSelf));
+                Assert.Equal("3,3,3", history.lsline[0].txtResult.text);
+                history.lsline[0].btnShowDetail.onClick.Invoke();
+                Assert.True(history.panelDetailHistory.activeSelf && !history.panelHistory.activeSelf);
+                Assert.Equal(Utils.NumberGroup(30000 * 181), detail.lsDetailLine[0].txtGetPrize.text);
+                Assert.Equal(Utils.NumberGroup(100000000 + 300), detail.lsDetailLine[1].txtGetPrize.text);
+                Assert.False(detail.lsDetailLine[2].gameObject.activeSelf);
             }
         }
 

@@ -67,7 +67,7 @@ namespace GameServer
         public readonly List<KeyValuePair<Account, object>> SodoSteps = new List<KeyValuePair<Account, object>>();
         public readonly List<HiLoWin> HiLoWins = new List<HiLoWin>();
         public readonly List<MiniPokerTicket> MiniPokerTickets = new List<MiniPokerTicket>();
-        /// <summary>Set by a test to fix the next rolls (three dice, or a wheel slot); empty means random.</summary>
+        /// <summary>Set by a test to fix the next rolls (three dice and a jackpot tier, a wheel slot, a Sodo number); empty means random.</summary>
         public readonly Queue<int> NextRolls = new Queue<int>();
         List<int[]> rouletteGates;
 
@@ -172,20 +172,20 @@ namespace GameServer
             var refusal = Refusal(r, bets);
             if (refusal != 0) return new { responseStatus = refusal };
             var dice = new[] { Roll(1, 6), Roll(1, 6), Roll(1, 6) };
-            var prizes = bets.Select(b => new KeyValuePair<int, long>(b.Key, b.Value * SicboRate(b.Key, dice))).Where(p => p.Value > 0).ToList();
-            var round = Settle(SicboRounds, r, bets, prizes.Sum(p => p.Value));
+            var won = bets.Where(b => SicboRate(b.Key, dice) > 0).ToList();
+            var round = Settle(SicboRounds, r, bets, won.Sum(b => b.Value * SicboRate(b.Key, dice)));
+            var prizes = won.Select(b => b.Key + "," + b.Value + "," + b.Value * SicboRate(b.Key, dice)).ToList();
             round.Dice = dice;
             for (int id = 1; id <= 4; id++) SicboJackpots[id] += round.Bet / 100;
             if (bets.Any(b => b.Key >= 42 && b.Key <= 47 && b.Value > 20000 && SicboRate(b.Key, dice) > 0))
             {
-                round.JackpotID = random.Next(1, 5);
+                round.JackpotID = Roll(1, 4);
                 round.JackpotPrize = SicboJackpots[round.JackpotID];
                 SicboJackpots[round.JackpotID] = SicboJackpotSeeds[round.JackpotID];
                 r.Account.NormelorBalance += round.JackpotPrize;
-                round.Betting += ";1000,0";
-                prizes.Add(new KeyValuePair<int, long>(1000, round.JackpotPrize));
+                prizes.Add("1000,0," + round.JackpotPrize);
             }
-            round.Prizes = string.Join(";", prizes.Select(p => p.Key + "," + p.Value));
+            round.Prizes = string.Join(";", prizes);
             return new
             {
                 responseStatus = 1, diceData = string.Join(",", dice), locationData = string.Join(",", Enumerable.Range(1, 50).Where(g => SicboRate(g, dice) > 0)),

@@ -37,7 +37,7 @@ namespace Assets.Scripts.Model.Sicbo
         public List<SicboGameHistory> list;
     }
 
-    /// <summary>One of the account's rounds; bettingData and prizeData are "gate,amount;..." (gate 1000 the jackpot).</summary>
+    /// <summary>One of the account's rounds: bettingData is "gate,amount;...", prizeData "gate,bet,prize;..." (gate 1000 the jackpot).</summary>
     public class SicboGameHistory
     {
         public long gameSessionID;
