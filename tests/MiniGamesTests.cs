@@ -227,6 +227,7 @@ namespace Tests
                 bet.btnBetUp.onClick.Invoke();
                 Assert.True(Host.RunUntil(() => bet.btnStart.gameObject.activeSelf));
                 Assert.False(bet.btnBetUp.interactable);
+                Assert.Contains("thua", Message());
                 Assert.Equal(49000, GameManager.Instance.AccountInfo.NormelorBalance);
             }
         }
