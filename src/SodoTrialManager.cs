@@ -85,7 +85,7 @@ public class SodoTrialManager : MonoBehaviour
     /// Gates 1 up and 2 down; 3 red, 4 green, 5 yellow (number mod 3 is 1, 0, 2); 6-8 and 9-11 a colour and
     /// up or down.
     /// </summary>
-    public static bool IsWin(int locationID, int last, int next)
+    private static bool IsWin(int locationID, int last, int next)
     {
         bool up = next > last;
         bool down = next < last;
