@@ -55,9 +55,8 @@ namespace Tests
                 Assert.True(Host.RunUntil(() => Shown(entries).SequenceEqual(ServerOrder(p, 1))));
                 Assert.NotEqual(ServerOrder(p, 1), ServerOrder(p, 3));
                 list.enabled = false;
-                Host.Run(300);
-                var game11 = p.Server.SlotJackpots.First(j => j.GameID == 11 && j.RoomID == 1).JackpotFund;
-                Assert.Equal(Utils.NumberGroup(game11), entries[0].transform.Find("TxtJackpot").GetComponent<Text>().text);
+                var game11 = p.Server.SlotJackpots.First(j => j.GameID == 11 && j.RoomID == 1);
+                Assert.True(Host.RunUntil(() => entries[0].transform.Find("TxtJackpot").GetComponent<Text>().text == Utils.NumberGroup(game11.JackpotFund)));
             }
         }
 
