@@ -65,7 +65,12 @@ namespace UnityEngine
             Frame++;
             Time.frameCount = Frame;
             Time.time += Time.deltaTime;
-            while (mainThread.TryDequeue(out var action)) action();
+            while (mainThread.TryDequeue(out var action))
+            {
+                // As in Unity, an exception in a callback is logged and the frame goes on.
+                try { action(); }
+                catch (Exception ex) { Debug.LogException(ex); }
+            }
             foreach (var b in Behaviours())
             {
                 if (!b.started)
@@ -210,7 +215,6 @@ namespace UnityEngine
             var g = new GameObject(source.name) { active = source.active, tag = source.tag, layer = source.layer };
             map[source] = g;
             var st = source.transform;
-            if (st is RectTransform) g.AddComponent(typeof(RectTransform));
             g.transform.localPosition = st.localPosition;
             g.transform.localScale = st.localScale;
             g.transform.localRotation = st.localRotation;

@@ -70,7 +70,7 @@ namespace UnityEngine
         public GameObject(string name, params Type[] components)
         {
             this.name = name;
-            AddComponent<Transform>();
+            AddComponent<RectTransform>();
             Host.Register(this);
             foreach (var t in components) AddComponent(t);
         }
@@ -93,8 +93,8 @@ namespace UnityEngine
         public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
         public Component AddComponent(Type type)
         {
-            // As in Unity, a RectTransform takes the place of the object's Transform.
-            if (type == typeof(RectTransform) && components[0].GetType() == typeof(Transform)) return ((Transform)components[0]).ToRect();
+            foreach (RequireComponent required in type.GetCustomAttributes(typeof(RequireComponent), true))
+                if (GetComponent(required.m_Type0) == null) AddComponent(required.m_Type0);
             var c = (Component)Activator.CreateInstance(type, true);
             c.gameObject = this;
             c.name = name;
@@ -189,15 +189,6 @@ namespace UnityEngine
             _parent = p;
             if (p != null) p.children.Add(this);
             if (worldPositionStays) position = world;
-        }
-        internal RectTransform ToRect()
-        {
-            var rect = new RectTransform { gameObject = gameObject, name = name, localPosition = localPosition, localScale = localScale, localRotation = localRotation, _parent = _parent };
-            if (_parent != null) _parent.children[_parent.children.IndexOf(this)] = rect;
-            foreach (var c in children) { c._parent = rect; rect.children.Add(c); }
-            children.Clear();
-            gameObject.components[0] = rect;
-            return rect;
         }
         public void DetachChildren() { foreach (var c in children.ToArray()) c.SetParent(null); }
         public Transform Find(string n)
@@ -306,5 +297,10 @@ namespace UnityEngine
     [AttributeUsage(AttributeTargets.Field)] public partial class TooltipAttribute : Attribute { public TooltipAttribute(string tooltip) { } }
     [AttributeUsage(AttributeTargets.Field)] public partial class SpaceAttribute : Attribute { public SpaceAttribute(float height = 8) { } }
     [AttributeUsage(AttributeTargets.Field)] public partial class RangeAttribute : Attribute { public RangeAttribute(float min, float max) { } }
-    [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)] public partial class RequireComponent : Attribute { public RequireComponent(Type type) { } }
+    [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
+    public partial class RequireComponent : Attribute
+    {
+        public RequireComponent(Type type) { m_Type0 = type; }
+        public Type m_Type0;
+    }
 }

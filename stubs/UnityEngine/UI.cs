@@ -39,7 +39,7 @@ namespace UnityEngine.UI
         public Color color = Color.white;
         public Material material;
         public bool raycastTarget = true;
-        public RectTransform rectTransform { get { return transform as RectTransform ?? gameObject.AddComponent<RectTransform>(); } }
+        public RectTransform rectTransform { get { return transform as RectTransform; } }
         public void SetNativeSize() { }
         public void CrossFadeAlpha(float alpha, float duration, bool ignoreTimeScale) { color.a = alpha; }
     }
@@ -81,6 +81,7 @@ namespace UnityEngine.UI
         public Graphic targetGraphic;
         public Image image { get { return targetGraphic as Image; } set { targetGraphic = value; } }
         public virtual void Select() { }
+        public bool IsInteractable() { return interactable; }
     }
 
     public partial class Button : Selectable

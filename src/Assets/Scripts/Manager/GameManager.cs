@@ -126,7 +126,14 @@ public partial class GameManager : BDontDestroySingleton<GameManager>
         GameConfig = IsUseAlphaConfig ? GameConfig.GetConfigAlpha() : GameConfig.GetConfigPublic();
         if (Connector == null) Connector = GetComponent<Connector>() ?? gameObject.AddComponent<Connector>();
         Connector.AuthenCookieName = GameConfig.AuthenCookieName;
+        CreateHubs();
     }
+
+    /// <summary>The portal's hubs live on this object; each area's part creates its own.</summary>
+    partial void CreateHubs();
+
+    /// <summary>What each area's hubs do once the player is logged in.</summary>
+    partial void OnLogin();
 
     private void Start()
     {
@@ -152,8 +159,10 @@ public partial class GameManager : BDontDestroySingleton<GameManager>
     public void LoginOK()
     {
         Connector.IsLogin = true;
+        UserState = EUserState.NotChooseGame;
         HideLoading();
         if (LoginManager.Instance != null) LoginManager.Instance.gameObject.SetActive(false);
+        OnLogin();
         if (OnLoginSuccess != null) OnLoginSuccess();
         Connector.GetAccountInfo();
     }
@@ -207,6 +216,22 @@ public partial class GameManager : BDontDestroySingleton<GameManager>
         CurGameHub = null;
         UserState = EUserState.NotChooseGame;
         LoadScene("MenuScene");
+    }
+
+    /// <summary>The server stopped the game's hub: back to the lobby, with its reason.</summary>
+    public void StopGame(string reason)
+    {
+        if (CurGameHub != null) CurGameHub.Reset();
+        OnGameClosed();
+        ShowMessage(reason, 3);
+    }
+
+    /// <summary>The server ended the session (the account logged in elsewhere): out of the game and logged out.</summary>
+    public void ForceLogout(string reason)
+    {
+        StopGame(reason);
+        Connector.Logout();
+        UserState = EUserState.NotLogin;
     }
 
     public void QuitApp()
