@@ -70,7 +70,7 @@ namespace Tests
             var x2 = (GameObject)bundle.Content[Root + "Common/Popup/DoubleRewardPopup.prefab"];
             Part(x2, "PageWin", typeof(RectTransform));
             Part(x2, "PageLose", typeof(RectTransform));
-            for (int i = 0; i < GameServer.Server.FishDoubleAmount.Length; i++) Part(x2, "PageSelect/ContentButton/Btn" + i + "/Text", typeof(Text));
+            for (int i = 0; i < GameServer.Server.ObroTorDoubleAmount.Length; i++) Part(x2, "PageSelect/ContentButton/Btn" + i + "/Text", typeof(Text));
             foreach (Transform button in x2.transform.Find("PageSelect/ContentButton")) button.gameObject.AddComponent<Button>();
             Add("InGame/Objects/Player/ApprehendActor.prefab", typeof(ApprehendUI));
             Add("InGame/Objects/Player/ActorInfo.prefab", typeof(ActorUI));
@@ -181,12 +181,12 @@ namespace Tests
                     Host.Invoke(game.bulletCollection.Last().bulletUI.GetComponent<BulletCollison>(), "OnTriggerEnter2D", fish.GetTransform().GetComponent<Collider2D>());
                 }
                 Assert.True(Host.RunUntil(() => game.mainActor.ActorProperties.money == 2000 - 20 + 2 * 10));
-                Assert.Equal(2000, p.Server.Fish.RoomOf("player1").Players.Single().Account.CoinBalance);
+                Assert.Equal(2000, p.Server.ObroTor.RoomOf("player1").Players.Single().Account.CoinBalance);
                 Assert.True(Host.RunUntil(() => game.fishCollection.GetFishById(fishId) == null || game.fishCollection.GetFishById(fishId).fishProperties.currentFishStatus != FISH_STATUS.MOVE));
             }
         }
     
-        static GameServer.Server.FishPlayer Seat(Portal p) { return p.Server.Fish.RoomOf("player1").Players.Single(); }
+        static GameServer.Server.ObroTorPlayer Seat(Portal p) { return p.Server.ObroTor.RoomOf("player1").Players.Single(); }
 
         /// <summary>Shoots the fish with the current gun until the server reports it dead.</summary>
         static void Kill(BancaGameLogic game, Fish fish)
@@ -233,7 +233,7 @@ namespace Tests
                 item.onClick.Invoke();
                 Assert.True(Host.RunUntil(() => game.mainActor.ActorProperties.isTurnTarget));
                 Assert.Equal(0, Seat(p).Items);
-                Assert.True(Host.RunUntil(() => !game.mainActor.ActorProperties.isTurnTarget, GameServer.Server.FishTargetSeconds + 5));
+                Assert.True(Host.RunUntil(() => !game.mainActor.ActorProperties.isTurnTarget, GameServer.Server.ObroTorTargetSeconds + 5));
             }
         }
 
@@ -259,7 +259,7 @@ namespace Tests
                 var balance = game.mainActor.ActorProperties.money;
                 Singleton<UIManager>.Instance.InGamePanel.EventSendBack();
                 Assert.True(Host.RunUntil(() => Singleton<ScreenManager>.Instance.currentScreen == SCREEN_CODE.LOBBY));
-                Assert.Null(p.Server.Fish.RoomOf("player1"));
+                Assert.Null(p.Server.ObroTor.RoomOf("player1"));
                 Assert.Equal(balance, ObroTorMainPlayerInfo.Instance.InGameBalance);
                 Assert.Equal(50000, ObroTorMainPlayerInfo.Instance.OutGameBalance);
             }
@@ -281,9 +281,9 @@ namespace Tests
                 var x2 = Singleton<UIManager>.Instance.InGamePanel.GetComponentInChildren<DoubleRewardUI>(true);
                 x2.SendEventShowListX2();
                 Assert.True(Host.RunUntil(() => Singleton<UIManager>.Instance.PopupPanel.DoubleRewardPopup.gameObject.activeSelf));
-                var balance = p.Server.Fish.RoomOf("player1").Players.Single().Account.CoinBalance;
-                x2.SendRequestBet(GameServer.Server.FishDoubleAmount[0]);
-                Assert.True(Host.RunUntil(() => game.mainActor.ActorProperties.money == balance + 2 * GameServer.Server.FishDoubleAmount[0]));
+                var balance = p.Server.ObroTor.RoomOf("player1").Players.Single().Account.CoinBalance;
+                x2.SendRequestBet(GameServer.Server.ObroTorDoubleAmount[0]);
+                Assert.True(Host.RunUntil(() => game.mainActor.ActorProperties.money == balance + 2 * GameServer.Server.ObroTorDoubleAmount[0]));
             }
         }
     
@@ -304,7 +304,7 @@ namespace Tests
 
                 lobby.Find("BottomLobby/ListBtn/BtnHistory").GetComponent<Button>().onClick.Invoke();
                 var history = Singleton<UIManager>.Instance.PopupPanel.GetComponentInChildren<HistoryPopup>(true);
-                var room = "#" + p.Server.Fish.Plays.Single().Model.Room_id;
+                var room = "#" + p.Server.ObroTor.Plays.Single().Model.Room_id;
                 Assert.True(Host.RunUntil(() => history.GetComponentsInChildren<HistoryGameElement>().Any(r => r.GetComponentsInChildren<Text>().Any(t => t.text == room))));
             }
         }
@@ -321,7 +321,7 @@ namespace Tests
                 Assert.True(Host.RunUntil(() => game.fishCollection.Any(f => f.fishProperties.currentFishStatus == FISH_STATUS.MOVE)));
                 game.mainActor.Shot(TYPE_SHOT.NORMAL);
                 Assert.True(Host.RunUntil(() => game.mainActor.ActorProperties.money < money));
-                Assert.Null(p.Server.Fish.RoomOf("player1"));
+                Assert.Null(p.Server.ObroTor.RoomOf("player1"));
             }
         }
     

@@ -14,19 +14,19 @@ namespace GameServer
 {
     public partial class Server
     {
-        public const string FishAppName = "BaseLogic";
-        public static readonly long[] FishGunMoney = { 10, 20, 50, 100, 200, 500, 1000, 2000, 5000 };
-        public static readonly int[] FishMultiplier = { 2, 3, 4, 5, 6, 7, 8, 9, 10, 12, 15, 18, 20, 25, 30, 40, 50 };
-        public static readonly long[] FishDoubleAmount = { 100, 500, 1000 };
-        public const int FishTargetSeconds = 2;
-        const int FishPerRoom = 6;
+        public const string ObroTorAppName = "BaseLogic";
+        public static readonly long[] ObroTorGunMoney = { 10, 20, 50, 100, 200, 500, 1000, 2000, 5000 };
+        public static readonly int[] ObroTorMultiplier = { 2, 3, 4, 5, 6, 7, 8, 9, 10, 12, 15, 18, 20, 25, 30, 40, 50 };
+        public static readonly long[] ObroTorDoubleAmount = { 100, 500, 1000 };
+        public const int ObroTorTargetSeconds = 2;
+        const int ObroTorFishPerRoom = 6;
 
-        public FishServer Fish { get; private set; }
+        public ObroTorServer ObroTor { get; private set; }
 
         partial void AddObroTorRoutes()
         {
-            Fish = new FishServer(this);
-            lock (PhotonPeer.Servers) PhotonPeer.Servers[FishAppName] = Fish;
+            ObroTor = new ObroTorServer(this);
+            lock (PhotonPeer.Servers) PhotonPeer.Servers[ObroTorAppName] = ObroTor;
             routes["Serverfishing2Url"] = r => new
             {
                 GetGameDataUrl = BaseUrl + "Fishing2GameData",
@@ -39,30 +39,30 @@ namespace GameServer
                 GetTopInterestRanking = BaseUrl + "Fishing2TopWin",
                 GetJackpotValue = BaseUrl + "Fishing2JackpotValue"
             };
-            routes["Fishing2GameData"] = r => FishGameData();
+            routes["Fishing2GameData"] = r => ObroTorGameData();
             routes["Fishing2ServerIp"] = r => new { IpRaw = "127.0.0.1:5055" };
-            routes["Fishing2JackpotValue"] = r => Fish.Fund.ToString();
-            routes["Fishing2PlayHistory"] = r => FishSignedIn(r, a => Fish.Plays.Where(p => p.Account == a).Select(p => p.Model).Reverse().ToArray());
-            routes["Fishing2CashIn"] = r => FishSignedIn(r, a => Fish.Cash.Where(c => c.Account == a && c.Model.Amount > 0).Select(c => c.Model).Reverse().ToArray());
-            routes["Fishing2CashOut"] = r => FishSignedIn(r, a => Fish.Cash.Where(c => c.Account == a && c.Model.Amount < 0).Select(c => c.Model).Reverse().ToArray());
-            routes["Fishing2TopWin"] = r => Fish.Wins.GroupBy(w => w.Key).Select(g => new { g.Key.NickName, PrizeValue = g.Max(w => w.Value) })
+            routes["Fishing2JackpotValue"] = r => ObroTor.Fund.ToString();
+            routes["Fishing2PlayHistory"] = r => ObroTorSignedIn(r, a => ObroTor.Plays.Where(p => p.Account == a).Select(p => p.Model).Reverse().ToArray());
+            routes["Fishing2CashIn"] = r => ObroTorSignedIn(r, a => ObroTor.Cash.Where(c => c.Account == a && c.Model.Amount > 0).Select(c => c.Model).Reverse().ToArray());
+            routes["Fishing2CashOut"] = r => ObroTorSignedIn(r, a => ObroTor.Cash.Where(c => c.Account == a && c.Model.Amount < 0).Select(c => c.Model).Reverse().ToArray());
+            routes["Fishing2TopWin"] = r => ObroTor.Wins.GroupBy(w => w.Key).Select(g => new { g.Key.NickName, PrizeValue = g.Max(w => w.Value) })
                 .OrderByDescending(w => w.PrizeValue).Take(50).ToArray();
-            routes["Fishing2TopJackpot"] = r => string.Join(";", Fish.Jackpots.Select(j => "0,0,0," + j));
+            routes["Fishing2TopJackpot"] = r => string.Join(";", ObroTor.Jackpots.Select(j => "0,0,0," + j));
         }
 
         /// <summary>
         /// The answer for the caller: the client sends these requests without its cookie, so the caller is the
         /// player signed in to the logic server. With none, the 303 error body the client shows.
         /// </summary>
-        object FishSignedIn(Request r, Func<Account, object> answer)
+        object ObroTorSignedIn(Request r, Func<Account, object> answer)
         {
-            var account = r.Account ?? Fish.LastSignedIn;
+            var account = r.Account ?? ObroTor.LastSignedIn;
             if (account != null) return answer(account);
             r.Status = 303;
             return new { ErrorCode = -1, Description = "Phiên đăng nhập đã hết hạn" };
         }
 
-        object FishGameData()
+        object ObroTorGameData()
         {
             var path = new Dictionary<string, object>();
             var roads = new Dictionary<string, object>();
@@ -75,25 +75,25 @@ namespace GameServer
             }
             return new
             {
-                ListGunMoney = FishGunMoney,
+                ListGunMoney = ObroTorGunMoney,
                 FishPath = JsonConvert.SerializeObject(new { path, listRoad = roads }),
-                FishMultiMoney = FishMultiplier,
+                FishMultiMoney = ObroTorMultiplier,
                 GameParameter = new { ChangeGunDelayTime = 300, BulletVelocity = 1000f, NormalShootingVelocity = 200, AutoShootingVelocity = 300 },
                 GameFeature = new { PlaygameStatus = 2, UserProfileStatus = 2, HistoryPlayStatus = 2, RankStatus = 2, HelpStatus = 2, LobbyShopStatus = 2, InGameShopStatus = 2 },
-                ClientGameConfig = new { GemMinToShot = (int)FishGunMoney[0], GemMinToExchangeToNormelor = 1000, NormelorMinToExchangeToGem = 1000, ListShopValueGemtorik = new[] { 1000, 5000 }, ListShopValueRiktoGem = new[] { 1000, 5000 }, TimeExistLobby = 600 },
-                JackpotTakeRatePerGun = FishGunMoney.Select(m => 1000).ToArray(),
-                TargetObjectItemInfo = new[] { FishTargetSeconds },
-                ListDoubleFishAmount = FishDoubleAmount,
+                ClientGameConfig = new { GemMinToShot = (int)ObroTorGunMoney[0], GemMinToExchangeToNormelor = 1000, NormelorMinToExchangeToGem = 1000, ListShopValueGemtorik = new[] { 1000, 5000 }, ListShopValueRiktoGem = new[] { 1000, 5000 }, TimeExistLobby = 600 },
+                JackpotTakeRatePerGun = ObroTorGunMoney.Select(m => 1000).ToArray(),
+                TargetObjectItemInfo = new[] { ObroTorTargetSeconds },
+                ListDoubleFishAmount = ObroTorDoubleAmount,
                 TimeExistLobby = 600
             };
         }
 
         /// <summary>The fish logic server: players, rooms and fish.</summary>
-        public class FishServer : IPhotonServer
+        public class ObroTorServer : IPhotonServer
         {
             readonly Server server;
-            readonly Dictionary<PhotonPeer, FishPlayer> players = new Dictionary<PhotonPeer, FishPlayer>();
-            readonly List<FishRoom> rooms = new List<FishRoom>();
+            readonly Dictionary<PhotonPeer, ObroTorPlayer> players = new Dictionary<PhotonPeer, ObroTorPlayer>();
+            readonly List<ObroTorRoom> rooms = new List<ObroTorRoom>();
             public readonly List<(Account Account, ObroTorHistoryPlay Model)> Plays = new List<(Account, ObroTorHistoryPlay)>();
             public readonly List<(Account Account, ObroTorHistoryCash Model)> Cash = new List<(Account, ObroTorHistoryCash)>();
             public readonly List<KeyValuePair<Account, long>> Wins = new List<KeyValuePair<Account, long>>();
@@ -103,9 +103,9 @@ namespace GameServer
             int nextFishId;
             long nextRoomId;
 
-            public FishServer(Server server) { this.server = server; }
+            public ObroTorServer(Server server) { this.server = server; }
 
-            public bool Connect(PhotonPeer peer) { lock (server.gate) players[peer] = new FishPlayer { Peer = peer }; return true; }
+            public bool Connect(PhotonPeer peer) { lock (server.gate) players[peer] = new ObroTorPlayer { Peer = peer }; return true; }
 
             public void Disconnect(PhotonPeer peer)
             {
@@ -117,7 +117,7 @@ namespace GameServer
             }
 
             /// <summary>The room a user sits in, or null.</summary>
-            public FishRoom RoomOf(string userName) { lock (server.gate) return players.Values.FirstOrDefault(p => p.Account != null && p.Account.UserName == userName)?.Room; }
+            public ObroTorRoom RoomOf(string userName) { lock (server.gate) return players.Values.FirstOrDefault(p => p.Account != null && p.Account.UserName == userName)?.Room; }
 
             public void OnOperation(PhotonPeer peer, byte operationCode, Dictionary<byte, object> request)
             {
@@ -138,7 +138,7 @@ namespace GameServer
                         case 9: UpdateInfo(p); break;
                         case 15: if (p.Room != null) Room(p.Room, 23, (1, (int)p.Account.AccountID), (2, (string)request[1])); break;
                         case 20: LockFish(p); break;
-                        case 22: Send(p, 35, (1, FishDoubleAmount), (2, FishDoubleAmount.Select(a => p.DoublePot >= a).ToArray()), (3, p.Account.CoinBalance)); break;
+                        case 22: Send(p, 35, (1, ObroTorDoubleAmount), (2, ObroTorDoubleAmount.Select(a => p.DoublePot >= a).ToArray()), (3, p.Account.CoinBalance)); break;
                         case 23: Double(p, Convert.ToInt64(request[1])); break;
                         case 121: Send(p, 121, (2, (string)request[1]), (3, Now())); break;
                     }
@@ -147,7 +147,7 @@ namespace GameServer
 
             static string Now() { return DateTime.Now.ToString("dd/MM/yyyy HH:mm:ss.ffff", CultureInfo.InvariantCulture); }
 
-            void Login(FishPlayer p, Dictionary<byte, object> request)
+            void Login(ObroTorPlayer p, Dictionary<byte, object> request)
             {
                 Account account;
                 server.sessions.TryGetValue(request[2] as string ?? string.Empty, out account);
@@ -163,22 +163,22 @@ namespace GameServer
                 for (int i = 1; i <= 9; i++)
                 {
                     config["gun_id_" + i] = i;
-                    config["gun_id_" + i + "_money"] = FishGunMoney[i - 1];
+                    config["gun_id_" + i + "_money"] = ObroTorGunMoney[i - 1];
                 }
-                config["fishMultiMoney"] = FishMultiplier;
+                config["fishMultiMoney"] = ObroTorMultiplier;
                 var model = new { playerId = (int)account.AccountID, username = account.UserName, account.NickName, outGameBalance = account.NormelorBalance, playerInGameBalance = account.CoinBalance, currentLevel = account.VipMemberType, avatarId = account.AvatarID };
                 Send(p, 1, (1, true), (2, JsonConvert.SerializeObject(model)), (3, JsonConvert.SerializeObject(config)));
             }
 
-            void Join(FishPlayer p, int roomType)
+            void Join(ObroTorPlayer p, int roomType)
             {
                 if (p.Room != null) return;
                 var room = rooms.FirstOrDefault(r => r.Type == roomType && r.Seats.Any(s => s == null));
                 if (room == null)
                 {
-                    room = new FishRoom { Id = ++nextRoomId, Type = roomType };
+                    room = new ObroTorRoom { Id = ++nextRoomId, Type = roomType };
                     rooms.Add(room);
-                    for (int i = 0; i < FishPerRoom; i++) NewFish(room, i);
+                    for (int i = 0; i < ObroTorFishPerRoom; i++) NewFish(room, i);
                 }
                 int seat = Array.IndexOf(room.Seats, null);
                 room.Seats[seat] = p;
@@ -195,7 +195,7 @@ namespace GameServer
                 Cash.Add((p.Account, new ObroTorHistoryCash { CreatedTime = DateTime.Now, Amount = p.Account.CoinBalance, Balance = p.Account.CoinBalance, Description = "Vào phòng " + room.Id }));
             }
 
-            void Leave(FishPlayer p)
+            void Leave(ObroTorPlayer p)
             {
                 var room = p.Room;
                 if (room == null) return;
@@ -209,10 +209,10 @@ namespace GameServer
             }
 
             /// <summary>"seat,vx,vy,gun,bulletId,time,targetFishId": the gun's cost is taken and the shot goes to the room.</summary>
-            void Shot(FishPlayer p, string bullet)
+            void Shot(ObroTorPlayer p, string bullet)
             {
                 if (p.Room == null) return;
-                var cost = FishGunMoney[p.Gun - 1];
+                var cost = ObroTorGunMoney[p.Gun - 1];
                 if (p.Account.CoinBalance < cost)
                 {
                     Send(p, 22);
@@ -225,7 +225,7 @@ namespace GameServer
             }
 
             /// <summary>"fishId,gun,bulletId": a fish dies on the hit that brings its hits to its multiplier, and pays multiplier × gun cost.</summary>
-            void Hit(FishPlayer p, string hit)
+            void Hit(ObroTorPlayer p, string hit)
             {
                 if (p.Room == null) return;
                 var parts = hit.Split(',');
@@ -236,44 +236,44 @@ namespace GameServer
                     Send(p, 17, (1, fishId));
                     return;
                 }
-                var multiplier = FishMultiplier[(fish.Type - 1) % FishMultiplier.Length];
+                var multiplier = ObroTorMultiplier[(fish.Type - 1) % ObroTorMultiplier.Length];
                 if (++fish.Hits < multiplier) return;
-                int money = (int)(multiplier * FishGunMoney[gun - 1]);
+                int money = (int)(multiplier * ObroTorGunMoney[gun - 1]);
                 p.Account.CoinBalance += money;
                 p.Won += money;
                 p.DoublePot += money;
                 p.Room.Fish.Remove(fishId);
                 Wins.Add(new KeyValuePair<Account, long>(p.Account, money));
-                float energy = Math.Min(1f, (float)p.DoublePot / FishDoubleAmount[FishDoubleAmount.Length - 1]);
+                float energy = Math.Min(1f, (float)p.DoublePot / ObroTorDoubleAmount[ObroTorDoubleAmount.Length - 1]);
                 Room(p.Room, 9, (1, hit), (2, (int)p.Account.AccountID), (3, p.Account.CoinBalance), (4, money), (5, Fund), (6, energy), (7, Fund));
-                if (p.DoublePot >= FishDoubleAmount[0] && p.DoublePot - money < FishDoubleAmount[0]) Send(p, 37);
+                if (p.DoublePot >= ObroTorDoubleAmount[0] && p.DoublePot - money < ObroTorDoubleAmount[0]) Send(p, 37);
                 Room(p.Room, 7, (1, new[] { NewFish(p.Room, fishId) }));
             }
 
-            string NewFish(FishRoom room, int seed)
+            string NewFish(ObroTorRoom room, int seed)
             {
-                var fish = new FishState { Id = ++nextFishId, Type = 1 + seed % 5 };
+                var fish = new ObroTorFish { Id = ++nextFishId, Type = 1 + seed % 5 };
                 fish.Text = string.Join(",", fish.Id, fish.Type, Now(), 301 + seed % 5, 20, 1);
                 room.Fish[fish.Id] = fish;
                 return fish.Text;
             }
 
             /// <summary>Gun ids run 1 to 9.</summary>
-            void ChangeGun(FishPlayer p, int gun)
+            void ChangeGun(ObroTorPlayer p, int gun)
             {
                 if (p.Room == null || gun < 1 || gun > 9) return;
                 p.Gun = gun;
                 Room(p.Room, 11, (1, (int)p.Account.AccountID), (2, gun), (3, Fund), (4, Fund));
             }
 
-            void UpdateInfo(FishPlayer p)
+            void UpdateInfo(ObroTorPlayer p)
             {
                 if (p.Room == null) return;
                 Send(p, 12, (1, p.Room.Players.Select(o => JsonConvert.SerializeObject(o.Actor())).ToArray()), (2, p.Room.Fish.Values.Select(f => f.Text).ToArray()), (3, p.Items));
             }
 
-            /// <summary>A lock-fish item starts the player's target turn, which ends after FishTargetSeconds.</summary>
-            void LockFish(FishPlayer p)
+            /// <summary>A lock-fish item starts the player's target turn, which ends after ObroTorTargetSeconds.</summary>
+            void LockFish(ObroTorPlayer p)
             {
                 if (p.Room == null || p.Items <= 0 || p.Targeting) return;
                 p.Items--;
@@ -281,7 +281,7 @@ namespace GameServer
                 Send(p, 28, (1, 1), (2, p.Items));
                 Room(p.Room, 29, (1, (int)p.Account.AccountID));
                 var room = p.Room;
-                Task.Delay(FishTargetSeconds * 1000).ContinueWith(_ =>
+                Task.Delay(ObroTorTargetSeconds * 1000).ContinueWith(_ =>
                 {
                     lock (server.gate)
                     {
@@ -292,18 +292,18 @@ namespace GameServer
             }
 
             /// <summary>A bet of a reached amount of the x2 pot: the pot is spent, and every second bet wins twice the bet.</summary>
-            void Double(FishPlayer p, long bet)
+            void Double(ObroTorPlayer p, long bet)
             {
-                if (!FishDoubleAmount.Contains(bet) || p.DoublePot < bet) return;
+                if (!ObroTorDoubleAmount.Contains(bet) || p.DoublePot < bet) return;
                 p.DoublePot = 0;
                 bool win = ++p.Doubles % 2 == 1;
                 if (win) p.Account.CoinBalance += bet * 2;
                 Send(p, 36, (1, win ? 1 : 0), (2, bet), (3, p.Account.CoinBalance));
             }
 
-            void Room(FishRoom room, int code, params (byte, object)[] values) { foreach (var o in room.Players) Send(o, code, values); }
+            void Room(ObroTorRoom room, int code, params (byte, object)[] values) { foreach (var o in room.Players) Send(o, code, values); }
 
-            void Send(FishPlayer p, int code, params (byte, object)[] values)
+            void Send(ObroTorPlayer p, int code, params (byte, object)[] values)
             {
                 var response = new OperationResponse { OperationCode = 100 };
                 response[200] = code;
@@ -312,11 +312,11 @@ namespace GameServer
             }
         }
 
-        public class FishPlayer
+        public class ObroTorPlayer
         {
             public PhotonPeer Peer;
             public Account Account;
-            public FishRoom Room;
+            public ObroTorRoom Room;
             public int Seat, Gun = 1, Items, Doubles;
             public long Won, DoublePot;
             public bool Targeting;
@@ -327,16 +327,16 @@ namespace GameServer
             }
         }
 
-        public class FishRoom
+        public class ObroTorRoom
         {
             public long Id;
             public int Type;
-            public readonly FishPlayer[] Seats = new FishPlayer[4];
-            public readonly Dictionary<int, FishState> Fish = new Dictionary<int, FishState>();
-            public IEnumerable<FishPlayer> Players { get { return Seats.Where(s => s != null); } }
+            public readonly ObroTorPlayer[] Seats = new ObroTorPlayer[4];
+            public readonly Dictionary<int, ObroTorFish> Fish = new Dictionary<int, ObroTorFish>();
+            public IEnumerable<ObroTorPlayer> Players { get { return Seats.Where(s => s != null); } }
         }
 
-        public class FishState
+        public class ObroTorFish
         {
             public int Id, Type, Hits;
             public string Text;
