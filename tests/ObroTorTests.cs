@@ -36,7 +36,8 @@ namespace Tests
             }
             void Part(GameObject prefab, string path, params Type[] components)
             {
-                foreach (var c in components) MiniDragonUtils.FindChildByName<Transform>(prefab, path).gameObject.AddComponent(c);
+                var part = MiniDragonUtils.FindChildByName<Transform>(prefab, path).gameObject;
+                foreach (var c in components) part.AddComponent(c);
             }
             var lobby = Add("Lobby/LobbyPanel.prefab", typeof(LobbyPanel), typeof(CountTimeLobby));
             Part(lobby, "BottomLobby/AvataBox/ImgContentAvatar/BtnAvatar", typeof(Image));
@@ -46,7 +47,6 @@ namespace Tests
             Part(inGame, "MiniGameX2", typeof(DoubleRewardUI));
             inGame.transform.Find("MiniGameX2").GetComponent<DoubleRewardUI>().textMoney = MiniDragonUtils.FindChildByName<Text>(inGame, "MiniGameX2/TextMoney");
             Part(inGame, "TitleInGame/ImgRoomIdBox/BtnTarget", typeof(Button), typeof(ItemUI));
-            Part(inGame, "ChatBox/BoxChat/markText", typeof(RectTransform));
             Sheet("InGame/Background/BG_Game.png", "Background_Gameplay01", "Background_Gameplay02");
             var guns = Enumerable.Range(1, 9).Select(i => "Gun0" + i).Append("Gun04,5,6").ToArray();
             Sheet("InGame/Sprites/Gun.png", guns.SelectMany(g => new[] { g, g + "_Bullet", g + "_Fire" }.Concat(Enumerable.Range(1, 9).Select(f => g + "_Fire_0" + f))).ToArray());
@@ -68,16 +68,16 @@ namespace Tests
                 Part(popup, "Box/" + list + "/ContentPage/ButtonPage/Text", typeof(Text));
             }
             var x2 = (GameObject)bundle.Content[Root + "Common/Popup/DoubleRewardPopup.prefab"];
-            Part(x2, "PageWin", typeof(RectTransform));
-            Part(x2, "PageLose", typeof(RectTransform));
+            Part(x2, "PageWin");
+            Part(x2, "PageLose");
             for (int i = 0; i < GameServer.Server.ObroTorDoubleAmount.Length; i++) Part(x2, "PageSelect/ContentButton/Btn" + i + "/Text", typeof(Text));
             foreach (Transform button in x2.transform.Find("PageSelect/ContentButton")) button.gameObject.AddComponent<Button>();
             Add("InGame/Objects/Player/ApprehendActor.prefab", typeof(ApprehendUI));
             Add("InGame/Objects/Player/ActorInfo.prefab", typeof(ActorUI));
             Add("InGame/Objects/Player/Gun.prefab", typeof(GunUI));
-            Add("InGame/Objects/Player/Bullet.prefab", typeof(RectTransform), typeof(Image), typeof(BoxCollider2D), typeof(BulletUI), typeof(BulletMove), typeof(BulletCollison));
-            for (int i = 0; i < 20; i++) Add("InGame/Objects/Fish/Fish" + i + ".prefab", typeof(RectTransform), typeof(BoxCollider2D), typeof(FishUI)).tag = "Fish";
-            Add("InGame/Objects/Effect/Snare.prefab", typeof(RectTransform), typeof(Animator), typeof(SnareUI));
+            Add("InGame/Objects/Player/Bullet.prefab", typeof(Image), typeof(BoxCollider2D), typeof(BulletUI), typeof(BulletMove), typeof(BulletCollison));
+            for (int i = 0; i < 20; i++) Add("InGame/Objects/Fish/Fish" + i + ".prefab", typeof(BoxCollider2D), typeof(FishUI)).tag = "Fish";
+            Add("InGame/Objects/Effect/Snare.prefab", typeof(Animator), typeof(SnareUI));
             Add("InGame/Objects/Effect/Coin.prefab", typeof(Image), typeof(CoinUI));
             Add("InGame/Objects/Effect/StartJackpotGame.prefab", typeof(StartJackpotUI));
             Add("InGame/Objects/Effect/EffectKillJackpot.prefab", typeof(KillJackpotUI));
@@ -88,7 +88,7 @@ namespace Tests
             Add("InGame/Objects/Effect/BoomEffect15.prefab", typeof(BoomUI));
             Add("InGame/Objects/Effect/BoomEffect17.prefab", typeof(BoomUI));
             Add("InGame/Objects/Effect/ItemLuckuEnergy.prefab", typeof(LuckyEnergyUI));
-            Add("InGame/Objects/Effect/Score.prefab", typeof(RectTransform), typeof(Text), typeof(ScoreUI));
+            Add("InGame/Objects/Effect/Score.prefab", typeof(Text), typeof(ScoreUI));
             foreach (var sound in new[] { "BigWin", "Button_Close", "Button_Push", "Coming_Jackpot", "GunChange", "Gun_1,2,3", "Gun_4,5,6", "Gun_7", "Gun_8", "Gun_9", "Lightning", "MegaWin_01", "Money", "Success", "Lobby_Music_01", "Lobby_Music_02", "Gameplay_Music_01", "Gameplay_Music_02", "Gameplay_Music_03" })
                 bundle.Content["Sounds/" + sound] = new AudioClip { name = sound };
             bundle.Content[Root + "Common/Sprites/cur.png"] = new Texture2D(32, 32);
@@ -117,7 +117,7 @@ namespace Tests
             camera.AddComponent<Camera>();
             var cameraUi = new GameObject("CameraUI");
             cameraUi.transform.SetParent(new GameObject("ROOT").transform);
-            var canvas = new GameObject("UICanvas", typeof(RectTransform), typeof(Canvas), typeof(CanvasScaler));
+            var canvas = new GameObject("UICanvas", typeof(Canvas), typeof(CanvasScaler));
             canvas.transform.SetParent(cameraUi.transform);
             canvas.GetComponent<RectTransform>().sizeDelta = new Vector2(1280, 720);
             new GameObject("Progress", typeof(Text), typeof(ProgressUI));

@@ -3,26 +3,21 @@ using UnityEngine;
 namespace ObroTor
 {
     /// <summary>
-    /// Scene singleton: Instance finds the component in the scene, or creates an object holding
-    /// it; after the object is destroyed the next read finds or creates it again.
+    /// A scene singleton that is never missing: Instance finds the component in the scene as
+    /// BSingleton does, or creates an object holding it (again after that object is destroyed).
     /// </summary>
-    public class Singleton<T> : MonoBehaviour where T : MonoBehaviour
+    public class Singleton<T> : BSingleton<T> where T : MonoBehaviour
     {
-        private static T _instance;
-
-        public static T Instance
+        public new static T Instance
         {
             get
             {
-                if (_instance == null)
+                T instance = BSingleton<T>.Instance;
+                if (instance == null)
                 {
-                    _instance = (T)FindObjectOfType(typeof(T));
-                    if (_instance == null)
-                    {
-                        _instance = new GameObject(typeof(T).Name).AddComponent<T>();
-                    }
+                    instance = new GameObject(typeof(T).Name).AddComponent<T>();
                 }
-                return _instance;
+                return instance;
             }
         }
     }
