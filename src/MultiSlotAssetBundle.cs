@@ -1,9 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using Assets.Scripts.MenuManager;
 using Assets.Scripts.Model;
-using Assets.Scripts.Pages;
 using UnityEngine;
 using UnityEngine.UI;
 

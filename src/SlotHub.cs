@@ -301,4 +301,17 @@ public class SlotHub : BaseHub
 
         });
     }
+
+    /// <summary>
+    /// A hub method's return value as T (the SignalR stand-in hands it on as a JSON token).
+    /// </summary>
+    private static T ConvertReturn<T>(object value)
+    {
+        if (value == null)
+        {
+            return default(T);
+        }
+        var token = value as Newtonsoft.Json.Linq.JToken ?? Newtonsoft.Json.Linq.JToken.FromObject(value);
+        return token.ToObject<T>();
+    }
 }

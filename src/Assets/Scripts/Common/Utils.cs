@@ -28,7 +28,7 @@ public static partial class Utils
     }
 
     /// <summary>A whole number with its thousands grouped by dots: 1234567 is "1.234.567".</summary>
-    public static string NumberGroup(long number)
+    public static string NumberGroup(this long number)
     {
         return number.ToString("#,0", CultureInfo.InvariantCulture).Replace(',', '.');
     }
@@ -42,7 +42,7 @@ public static partial class Utils
     }
 
     /// <summary>Makes action the button's one click listener.</summary>
-    public static void ClickListener(Button button, UnityAction action)
+    public static void ClickListener(this Button button, UnityAction action)
     {
         button.onClick.RemoveAllListeners();
         button.onClick.AddListener(action);

@@ -1,7 +1,7 @@
 /// <summary>
 /// The account as the login, register and account-info answers carry it.
 /// </summary>
-public class AccountModel
+public partial class AccountModel
 {
     public long AccountID;
     public string UserName;

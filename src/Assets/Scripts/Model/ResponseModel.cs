@@ -3,7 +3,7 @@ namespace Assets.Scripts.Model
     /// <summary>
     /// The common answer of the account and payment calls: a status (positive or zero is success) and its texts.
     /// </summary>
-    public class ResponseModel
+    public partial class ResponseModel
     {
         public int ResponseStatus;
         public int responseStatus;

@@ -6,7 +6,6 @@ using Assets.Scripts.MiniGame.XoSo;
 using Assets.Scripts.Model.VipVQmm;
 using Assets.Scripts.Model.VQMM;
 using Assets.Scripts.Model.XoSo;
-using Assets.Scripts.SlotsGame.Ocean.Model;
 using BestHTTP;
 using Newtonsoft.Json;
 using Normelor;
@@ -15,7 +14,7 @@ using Normelor.Slot.Dancing;
 using Normelor.Slot.Olympia;
 using Normelor.Slot.Ocean;
 using Normelor.Slot.VuongQuocNormelor;
-using NormelorVipPlugin.Connector;
+using DraleTiaPlugin.Connector;
 using UnityEngine;
 using SimpleJSON;
 

@@ -5,7 +5,7 @@ using Newtonsoft.Json;
 using System;
 using System.Linq;
 using UnityEngine;
-using NormelorVipPlugin.Hubs;
+using DraleTiaPlugin.Hubs;
 
 namespace Normelor.Slot.Dancing
 {
@@ -56,6 +56,7 @@ namespace Normelor.Slot.Dancing
         public override void InitDone()
         {
             Debug.Log("Hub init done");
+            this.IsInit = true;
             // Playing starts before loading is hidden and spinning is enabled, so the player
             // cannot spin until the join request has been sent.
             this.PlayNow();

@@ -1,6 +1,5 @@
 using UnityEngine;
 using Normelor;
-using Normelor.Lib;
 using Normelor.Slot.Dancing;
 
 

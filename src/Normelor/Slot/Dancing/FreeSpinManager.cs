@@ -1,5 +1,4 @@
 using Normelor.Slot.Dancing;
-using Normelor.Lib;
 using UnityEngine;
 using UnityEngine.UI;
 using System.Collections;

@@ -1,4 +1,3 @@
-using Normelor.Slot.LuckGold;
 using UnityEngine;
 using System;
 using System.Reflection;

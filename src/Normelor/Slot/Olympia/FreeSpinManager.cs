@@ -1,4 +1,3 @@
-using Normelor.Slot.Olympia.Assets.Scripts;
 using System.Collections;
 using UnityEngine;
 

@@ -1,5 +1,4 @@
 using System;
-using Normelor.Slot.Olympia.Assets.Scripts.Server;
 using UnityEngine;
 using Random = UnityEngine.Random;
 

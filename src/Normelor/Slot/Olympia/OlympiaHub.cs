@@ -3,7 +3,7 @@ namespace Normelor.Slot.Olympia
     using BestHTTP.Cookies;
     using BestHTTP.SignalR.Hubs;
     using Newtonsoft.Json;
-    using NormelorVipPlugin.Hubs;
+    using DraleTiaPlugin.Hubs;
     using System.Linq;
     using UnityEngine;
     using BestHTTP.SignalR.Messages;
@@ -59,8 +59,7 @@ namespace Normelor.Slot.Olympia
         public override void InitDone()
         {
             Debug.Log("Hub init done");
-            // IsInit is never set in this class, so later calls to Init connect again and register
-            // the handlers again.
+            this.IsInit = true;
             this.PlayNow();
             SlotManager<OlympiaManager>.Instance.HideLoading();
             BSingleton<NormalGameManager>.Instance.EnableSpin();

@@ -55,7 +55,7 @@ namespace Normelor.Slot.VuongQuocNormelor
 
 			// The photo is shared only in real-money play when the prize reaches 500 times the
 			// bet, e.g. a bet of 1,000 needs a prize of at least 500,000.
-			if (_freeValue >= 500 * BSingleton<MenuManager>.Instance.BetValues && MenuManager.IsPlayReal)
+			if (_freeValue >= 500 * BSingleton<MenuManager>.Instance.BetValue && MenuManager.IsPlayReal)
 			{
 				StartCoroutine(BDontDestroySingleton<GameManager>.Instance.SharePhotoOnFaceBook(5, _freeValue));
 			}

@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using Assets.Scripts.Utility;
 using Normelor.Slot.VuongQuocNormelorNew;
 using UnityEngine;
 using UnityEngine.UI;

@@ -1,0 +1,11 @@
+namespace Assets.Scripts.Model.VQMM
+{
+    /// <summary>The lucky wheel's answers of Connector.6; no built file reads their fields yet.</summary>
+    public class GetLuckySpinModel
+    {
+    }
+
+    public class LuckyspinHistoryData
+    {
+    }
+}

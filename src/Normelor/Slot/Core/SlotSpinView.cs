@@ -1,0 +1,183 @@
+using System.Collections;
+using UnityEngine;
+
+namespace Normelor.Slot
+{
+    /// <summary>
+    /// The part of a 25-line slot screen (Olympia, Dancing) that drives SlotManager's sub-games: normal
+    /// spin, auto spin counted down, free spins and the bonus. After a spin's win is shown,
+    /// OnShowWinDone starts what the result opened or the next spin. The game gives the steps.
+    /// </summary>
+    public abstract class SlotSpinView<TSlot> : MonoBehaviour, IShowMessage where TSlot : SlotManager<TSlot>
+    {
+        public SubGameView ViewNormal = new SubGameView();
+        public SubGameView ViewAuto = new SubGameView();
+        public SubGameView ViewFree = new SubGameView();
+        public SubGameView ViewBonus = new SubGameView();
+
+        public bool IsStop = true;
+        public bool IsOnSpinDone;
+        public bool IsQuickSpin;
+        public bool IsAutoServer;
+        public bool CanPlayBonus;
+        public int FreeSpins;
+        public float NextSpinDelay = 1f;
+
+        protected TSlot Slot
+        {
+            get { return SlotManager<TSlot>.Instance; }
+        }
+
+        protected virtual void Awake()
+        {
+            ViewNormal.OnOne = Spin;
+            ViewNormal.OnResume = EnableSpin;
+            ViewAuto.OnOne = AutoSpinOnce;
+            ViewAuto.OnResume = () => StartCoroutine(NextSpin());
+            ViewAuto.OnReset = () => ShowAutoSpin(false);
+            ViewFree.OnStart = () =>
+            {
+                StartFreeSpin();
+                StartCoroutine(NextSpin());
+            };
+            ViewFree.OnOne = Spin;
+            ViewFree.OnResume = () => StartCoroutine(NextSpin());
+        }
+
+        protected virtual void Start()
+        {
+            Slot.SetFreeSpinGame(ViewFree);
+            Slot.SetAutoSpinGame(ViewAuto);
+            Slot.SetBonusGame(ViewBonus);
+            Slot.SetNormalSpinGame(ViewNormal);
+            Slot.SetShowMessage(this);
+        }
+
+        protected void EnableSpin()
+        {
+            if (IsStop)
+            {
+                EnablePlayButtons();
+            }
+        }
+
+        private IEnumerator NextSpin()
+        {
+            yield return new WaitForSeconds(NextSpinDelay);
+            if (IsStop)
+            {
+                Slot.PlayCurGameOnce();
+            }
+        }
+
+        public void StartAutoSpin()
+        {
+            ShowAutoSpin(true);
+            Slot.PlayAutoSpin();
+            Slot.PlayCurGameOnce();
+        }
+
+        public void StopAutoSpin()
+        {
+            if (ViewAuto.IsPlaying())
+            {
+                Slot.ResumeLastGame(ViewAuto);
+            }
+            else
+            {
+                ViewAuto.PlayReset();
+            }
+        }
+
+        /// <summary>
+        /// One auto spin, counted down on the game's auto-spin times; at zero auto spin ends.
+        /// </summary>
+        private void AutoSpinOnce()
+        {
+            if (CountDownAutoSpin())
+            {
+                Spin();
+            }
+            else
+            {
+                StopAutoSpin();
+            }
+        }
+
+        /// <summary>
+        /// After the win is shown: the bonus, the free spins, the next auto spin, or the buttons back.
+        /// </summary>
+        public void OnShowWinDone()
+        {
+            IsOnSpinDone = false;
+            if (CanPlayBonus)
+            {
+                Slot.PlayBonusGame();
+            }
+            else if (ViewFree.IsPlaying())
+            {
+                if (FreeSpins > 0)
+                {
+                    UpdateFreeSpin();
+                    StartCoroutine(NextSpin());
+                }
+                else
+                {
+                    ShowFreeSpinResult();
+                }
+            }
+            else if (FreeSpins > 0)
+            {
+                Slot.PlayFreeSpin();
+            }
+            else if (ViewAuto.IsPlaying())
+            {
+                StartCoroutine(NextSpin());
+            }
+            else
+            {
+                EnableSpin();
+            }
+        }
+
+        /// <summary>
+        /// A message during a spin means the server refused it: the reels stop on the items shown.
+        /// </summary>
+        public void Message(int id, string message, int timeout)
+        {
+            ShowMessage(message, timeout / 1000f);
+            if (!IsStop)
+            {
+                StopRefusedSpin();
+                StopAutoSpin();
+            }
+        }
+
+        protected abstract void Spin();
+        protected abstract void EnablePlayButtons();
+        protected abstract void ShowAutoSpin(bool on);
+        protected abstract bool CountDownAutoSpin();
+        protected abstract void StartFreeSpin();
+        protected abstract void UpdateFreeSpin();
+        protected abstract void ShowFreeSpinResult();
+        protected abstract void StopRefusedSpin();
+
+        public void ShowMessage(string message, float time = 3f)
+        {
+            GameManager.Instance.ShowMessage(message, time);
+        }
+
+        public void HideMessage()
+        {
+            if (GameManager.Instance.Message != null)
+            {
+                GameManager.Instance.Message.Hide();
+            }
+        }
+
+        public void ClearMessage()
+        {
+            HideMessage();
+        }
+    }
+}

@@ -1,0 +1,180 @@
+using System.Linq;
+
+namespace Normelor.Slot.Olympia
+{
+    /// <summary>
+    /// The Olympia screen: takes the hub's pushes (ISlotGame), hands each spin to the reels and
+    /// NormalGameManager, and runs the sub-games through SlotSpinView.
+    /// </summary>
+    public class ViewManager : SlotSpinView<OlympiaManager>, ISlotGame
+    {
+        public ViewContainer Container;
+
+        protected override void Awake()
+        {
+            base.Awake();
+            ViewBonus.OnStart = () => BonusManager.Instance.StartGame();
+            ViewBonus.OnHide = () => BonusManager.Instance.gameObject.SetActive(false);
+        }
+
+        protected override void Start()
+        {
+            base.Start();
+            Container.BtnSpin.onClick.AddListener(() => Slot.PlayCurGameOnce());
+            Container.BtnStopAutoSpin.onClick.AddListener(StopAutoSpin);
+        }
+
+        public void ShowStartPlay()
+        {
+            Container.TxtWin.text = "0";
+            Container.TxtMaphien.text = "#";
+        }
+
+        protected override void Spin()
+        {
+            NormalGameManager.Instance.StartSpin();
+        }
+
+        protected override void EnablePlayButtons()
+        {
+            Container.EnablePlayButtons();
+            NormalGameManager.Instance.EnableSpin();
+        }
+
+        protected override void ShowAutoSpin(bool on)
+        {
+            NormalGameManager.Instance.IsAutoSpin = on;
+            Container.BtnStopAutoSpin.gameObject.SetActive(on);
+            Container.TxtNumAutoSpin.gameObject.SetActive(on);
+        }
+
+        protected override bool CountDownAutoSpin()
+        {
+            if (MenuManager.Instance.AutoSpinTime <= 0)
+            {
+                return false;
+            }
+            MenuManager.Instance.AutoSpinTime--;
+            Container.TxtNumAutoSpin.setCustomValue(MenuManager.Instance.AutoSpinTime.ToString());
+            return true;
+        }
+
+        protected override void StartFreeSpin()
+        {
+            FreeSpinManager.Instance.StartGame();
+            UpdateFreeSpin();
+        }
+
+        protected override void UpdateFreeSpin()
+        {
+            FreeSpinManager.Instance.UpdateFreeCount(FreeSpins);
+        }
+
+        protected override void ShowFreeSpinResult()
+        {
+            FreeSpinManager.Instance.ShowFreeSpinResult(Slot.GamePlayer.SlotInfo);
+        }
+
+        protected override void StopRefusedSpin()
+        {
+            NormalGameManager.Instance.GetDataSpin(null);
+            SpinManager.Instance.ForceStopSpin();
+        }
+
+        public void ResetAtNewSpin()
+        {
+            Container.TxtWin.text = "0";
+            Container.TxtPrizeValue.SetToNull();
+        }
+
+        public void SetWinValue(long value)
+        {
+            Container.TxtWin.text = Utils.NumberGroup(value);
+        }
+
+        public void ShowTichluy(bool isJoinGame)
+        {
+            Slot.Hub.GetAccumulateGame();
+        }
+
+        /// <summary>
+        /// Called by the reels when they stopped: the prize and the winning lines are shown.
+        /// </summary>
+        public void OnSpinDone()
+        {
+            IsStop = true;
+            NormalGameManager.Instance.ShowPrizeValues();
+            NormalGameManager.Instance.ShowWinPrize();
+        }
+
+        #region ISlotGame
+
+        public void JoinGame(GamePlayer game)
+        {
+            Slot.GamePlayer = game;
+            UpdateSlotAccountInfo(game.SlotInfo);
+            TopHeaderManager.Instance.ShowUpdateAccountInfoJoinGame(game.Account);
+        }
+
+        /// <summary>
+        /// Keeps the result and stops the reels on its 15 items; OnSpinDone shows it.
+        /// </summary>
+        public void ResultSpin(GamePlayer game)
+        {
+            Slot.GamePlayer = game;
+            Container.TxtMaphien.text = "#" + game.SpinData.SpinID;
+            if (MenuManager.IsPlayReal && game.Account != null)
+            {
+                Slot.AccountInfo.NormelorBalance = game.Account.NormelorBalance;
+            }
+            UpdateSlotAccountInfo(game.SlotInfo);
+            NormalGameManager.Instance.GetDataSpin(game.SpinData);
+            SpinManager.Instance.GetData(game.SpinData.SlotsData.Split(',').Select(int.Parse).ToList());
+        }
+
+        public void ResultAccumulateGame(AccumulateGameData data)
+        {
+            TichLuyManager.Instance.ShowUpdateTichLuy(data, !IsOnSpinDone);
+        }
+
+        public void ResultX2Game(X2GameData data)
+        {
+            Slot.X2Data = data;
+        }
+
+        public void ResultBonusGame(BonusGameData data)
+        {
+            Slot.BonusData = data;
+            BonusManager.Instance.CheckResultBonusGame(data);
+        }
+
+        public void UpdateJackpot(JackpotData data)
+        {
+            TopHeaderManager.Instance.TxtJackpot.StartIncreaseTo(data.Jackpot);
+        }
+
+        public void UpdateSlotAccountInfo(SlotAccountInfo info)
+        {
+            if (info == null)
+            {
+                return;
+            }
+            FreeSpins = info.FreeSpins;
+            CanPlayBonus = info.CanPlayBonusGame;
+            if (Slot.GamePlayer != null)
+            {
+                Slot.GamePlayer.SlotInfo = info;
+            }
+        }
+
+        public void AccountTicket(AccountTicket[] data)
+        {
+            Slot.ticketData = data;
+            var ticket = data.FirstOrDefault(t => t.RoomID == 1 && t.Balance > 0);
+            Container.ImgVefree.gameObject.SetActive(ticket != null);
+            Container.TxtVefree.text = ticket == null ? string.Empty : "+" + ticket.Balance + " free";
+        }
+
+        #endregion
+    }
+}
