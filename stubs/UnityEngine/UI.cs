@@ -39,7 +39,8 @@ namespace UnityEngine.UI
         public Color color = Color.white;
         public Material material;
         public bool raycastTarget = true;
-        public RectTransform rectTransform { get { return transform as RectTransform; } }
+        /// <summary>A UI graphic always has a RectTransform (its size lives there); objects made with a plain Transform get one.</summary>
+        public RectTransform rectTransform { get { return transform as RectTransform ?? GetComponent<RectTransform>() ?? gameObject.AddComponent<RectTransform>(); } }
         public void SetNativeSize() { }
         public void CrossFadeAlpha(float alpha, float duration, bool ignoreTimeScale) { color.a = alpha; }
     }
