@@ -6,6 +6,8 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 using VQRNew = Normelor.Slot.VuongQuocNormelorNew;
+using Olympia = Normelor.Slot.Olympia;
+using Dancing = Normelor.Slot.Dancing;
 
 namespace Tests
 {
@@ -146,6 +148,66 @@ namespace Tests
             }
         }
 
+        static GameObject[] Objects(GameObject root, string name, int n)
+        {
+            return Enumerable.Range(1, n).Select(i => At(root, name + i)).ToArray();
+        }
+
+        /// <summary>The Olympia scene: manager, hub, screen, reels, menu, header, effects and statistics.</summary>
+        static Olympia.OlympiaManager OlympiaScene()
+        {
+            Olympia.MenuManager.IsPlayReal = true;
+            var root = new GameObject("OlympiaCanvas");
+            root.SetActive(false);
+            var container = Add<Olympia.ViewContainer>(root, "Container");
+            container.ImgVefree.gameObject.SetActive(false);
+            var slot = root.AddComponent<Olympia.OlympiaManager>();
+            slot.Hub = root.AddComponent<Olympia.OlympiaHub>();
+            slot.View = root.AddComponent<Olympia.ViewManager>();
+            slot.View.NextSpinDelay = 0.1f;
+            slot.Container = slot.View.Container = container;
+            foreach (var type in new[] { typeof(Olympia.SoundManager), typeof(Olympia.EffectManager), typeof(Olympia.TopHeaderManager), typeof(Olympia.FreeSpinManager), typeof(Olympia.MenuManager), typeof(Olympia.SpinManager), typeof(Olympia.OLPDrawLine) })
+            {
+                Fill(At(root, type.Name).AddComponent(type));
+            }
+            Add<Olympia.NormalGameManager>(root, "Normal").ObjWinSlots = Objects(root, "Win", 15);
+            var statistic = Add<Olympia.StatisticManager>(root, "Statistic");
+            statistic.Rows = Enumerable.Range(1, 3).Select(i => FirstScene.Child<Text>(statistic.gameObject, "Row" + i)).ToArray();
+            root.SetActive(true);
+            return slot;
+        }
+
+        /// <summary>The Dancing scene, as Olympia's, with the reels' animated cells and the auto-spin buttons.</summary>
+        static Dancing.DancingManager DancingScene()
+        {
+            Dancing.MenuManager.IsPlayReal = true;
+            var root = new GameObject("DancingCanvas");
+            root.SetActive(false);
+            var container = Add<Dancing.ViewContainer>(root, "Container");
+            container.ImgVefree.gameObject.SetActive(false);
+            var slot = root.AddComponent<Dancing.DancingManager>();
+            slot.Hub = root.AddComponent<Dancing.DancingHub>();
+            slot.View = root.AddComponent<Dancing.ViewManager>();
+            slot.View.NextSpinDelay = 0.1f;
+            slot.Container = slot.View.Container = container;
+            foreach (var type in new[] { typeof(Dancing.SoundManager), typeof(Dancing.EffectManager), typeof(Dancing.TopHeaderManager), typeof(Dancing.FreeSpinManager), typeof(Dancing.DCDrawLine), typeof(Dancing.NormalGameManager) })
+            {
+                Fill(At(root, type.Name).AddComponent(type));
+            }
+            var menu = Add<Dancing.MenuManager>(root, "Menu");
+            menu.ListBtnAuto = Enumerable.Range(1, 7).Select(i => FirstScene.Child<Button>(menu.gameObject, "BtnAuto" + i)).ToArray();
+            var reels = Add<Dancing.SpinManager>(root, "Spin");
+            reels.ListItem = Objects(root, "Cell", 15).Select(o => o.AddComponent<Dancing.SlotItemAnim>()).ToList();
+            reels.ListItem.ForEach(c => c.Anim = c.gameObject.AddComponent<Animator>());
+            root.SetActive(true);
+            return slot;
+        }
+
+        static void WaitConnected(SlotHub hub)
+        {
+            Assert.True(Host.RunUntil(() => hub.State == BestHTTP.SignalR.ConnectionStates.Connected));
+        }
+
         static Portal LoggedIn()
         {
             var p = new Portal();
@@ -226,6 +288,107 @@ namespace Tests
                 Assert.False(VQRNew.NormalGameManager.Instance.IsAutoSpin);
                 Assert.True(p.Server.SlotSpins.Last().JackpotPrize >= 100 * 5000);
                 Assert.True(scene.Container.BtnAutoSpin.gameObject.activeSelf);
+            }
+        }
+    
+        [Fact]
+        public void OlympiaSpinsTheChosenLinesAndBetAndShowsTheBalance()
+        {
+            using (var p = LoggedIn())
+            {
+                var slot = OlympiaScene();
+                WaitConnected(slot.Hub);
+                Assert.True(Host.RunUntil(() => slot.GamePlayer != null));
+                Olympia.MenuManager.Instance.UpBetValue();
+                Olympia.MenuManager.Instance.SetNumberLine(10);
+                Assert.Equal("10.000", slot.Container.TxtTotalBetValue.values[0]);
+                p.Server.NextReels.Enqueue(ThreeFours);
+                slot.Container.BtnSpin.onClick.Invoke();
+                Assert.True(Host.RunUntil(() => p.Server.SlotSpins.Count == 1 && !slot.View.IsOnSpinDone, 20));
+                Assert.Contains("Olympia.GetJackpot(1,1000)", p.Server.SlotCalls);
+                Assert.Equal("Olympia.Spin(10,1,1000)", p.Server.SlotCalls.Last());
+                Assert.Equal(4000, p.Server.SlotSpins[0].Prize);
+                Assert.Equal(50000 - 10000 + 4000, Olympia.TopHeaderManager.Instance.TxtNormelorNumber.GetValue());
+                Assert.True(slot.Container.BtnSpin.interactable);
+            }
+        }
+
+        [Fact]
+        public void OlympiaLinesWrapWithinOneToTwentyFive()
+        {
+            using (var p = LoggedIn())
+            {
+                var slot = OlympiaScene();
+                Host.Run(2);
+                var menu = Olympia.MenuManager.Instance;
+                Assert.Equal(25, menu.LineNumber);
+                menu.UpNumberLine();
+                Assert.Equal(1, menu.LineNumber);
+                menu.DownNumberLine();
+                Assert.Equal(25, menu.LineNumber);
+                Assert.Equal("25", slot.Container.TxtLineNumber.text);
+                Assert.Equal("2.500", slot.Container.TxtTotalBetValue.values[0]);
+            }
+        }
+
+        [Fact]
+        public void OlympiaAutoSpinCountsDownAndEnds()
+        {
+            using (var p = LoggedIn())
+            {
+                var slot = OlympiaScene();
+                WaitConnected(slot.Hub);
+                Assert.True(Host.RunUntil(() => slot.GamePlayer != null));
+                for (int i = 0; i < 6; i++) p.Server.NextReels.Enqueue(Lose);
+                Olympia.MenuManager.Instance.SetAutoSpin(0);
+                Assert.True(Host.RunUntil(() => p.Server.SlotSpins.Count == 5 && !slot.View.ViewAuto.IsPlaying(), 30));
+                Host.Run(100);
+                Assert.Equal(5, p.Server.SlotSpins.Count);
+                Assert.True(slot.View.ViewNormal.IsPlaying());
+                Assert.False(Olympia.NormalGameManager.Instance.IsAutoSpin);
+            }
+        }
+
+        [Fact]
+        public void OlympiaHistoryPageListsThePlayersSpins()
+        {
+            using (var p = LoggedIn())
+            {
+                var slot = OlympiaScene();
+                WaitConnected(slot.Hub);
+                Assert.True(Host.RunUntil(() => slot.GamePlayer != null));
+                p.Server.NextReels.Enqueue(ThreeFours);
+                slot.Container.BtnSpin.onClick.Invoke();
+                Assert.True(Host.RunUntil(() => p.Server.SlotSpins.Count == 1));
+                slot.Container.BtnHistory.onClick.Invoke();
+                var rows = Olympia.StatisticManager.Instance.Rows;
+                Assert.True(Host.RunUntil(() => rows[0].text.Length > 0));
+                Assert.True(slot.Container.PanelStatistic.activeSelf);
+                Assert.StartsWith("#1 ", rows[0].text);
+                Assert.EndsWith("  100  25  " + Utils.NumberGroup(p.Server.SlotSpins[0].Prize), rows[0].text);
+                Assert.Equal("", rows[1].text);
+                Assert.Equal("1/1", Olympia.StatisticManager.Instance.TxtPage.text);
+            }
+        }
+
+        [Fact]
+        public void DancingSpinsWithItsArgumentOrderAndStopsAutoSpinOnAJackpot()
+        {
+            using (var p = LoggedIn())
+            {
+                var slot = DancingScene();
+                WaitConnected(slot.Hub);
+                Assert.True(Host.RunUntil(() => slot.GamePlayer != null));
+                Dancing.MenuManager.Instance.UpBetValue();
+                p.Server.NextReels.Enqueue(Lose);
+                p.Server.NextReels.Enqueue(Jackpot);
+                for (int i = 0; i < 3; i++) p.Server.NextReels.Enqueue(Lose);
+                Dancing.MenuManager.Instance.ListBtnAuto[0].onClick.Invoke();
+                Assert.True(Host.RunUntil(() => p.Server.SlotSpins.Count == 2 && !slot.View.ViewAuto.IsPlaying(), 30));
+                Host.Run(100);
+                Assert.Equal(2, p.Server.SlotSpins.Count);
+                Assert.Equal("Dancing.Spin(1,100,25)", p.Server.SlotCalls.Last());
+                Assert.True(p.Server.SlotSpins[1].JackpotPrize > 0);
             }
         }
     }

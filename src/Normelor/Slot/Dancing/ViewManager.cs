@@ -28,6 +28,7 @@ namespace Normelor.Slot.Dancing
         {
             Container.TxtWin.text = "0";
             Container.TxtMaphien.text = string.Empty;
+            MenuManager.Instance.Show();
         }
 
         protected override void Spin()
@@ -78,7 +79,6 @@ namespace Normelor.Slot.Dancing
 
         protected override void StopRefusedSpin()
         {
-            NormalGameManager.Instance.GetDataSpin(null);
             SpinManager.Instance.ForceStopSpin();
         }
 

@@ -77,7 +77,6 @@ namespace Normelor.Slot.Olympia
 
         protected override void StopRefusedSpin()
         {
-            NormalGameManager.Instance.GetDataSpin(null);
             SpinManager.Instance.ForceStopSpin();
         }
 
