@@ -8,6 +8,8 @@ using Xunit;
 using VQRNew = Normelor.Slot.VuongQuocNormelorNew;
 using Olympia = Normelor.Slot.Olympia;
 using Dancing = Normelor.Slot.Dancing;
+using Ocean = Normelor.Slot.Ocean;
+using Vqr = Normelor.Slot.VuongQuocNormelor;
 
 namespace Tests
 {
@@ -18,6 +20,7 @@ namespace Tests
         static readonly int[] ThreeFours = { 1, 2, 3, 1, 2, 4, 4, 4, 1, 2, 3, 1, 2, 3, 1 };
         static readonly int[] Jackpot = { 1, 2, 3, 1, 2, 7, 7, 7, 7, 7, 3, 1, 2, 3, 1 };
         static readonly int[] FreeSpins = { 6, 2, 3, 1, 2, 1, 6, 3, 1, 2, 3, 1, 6, 4, 1 };
+        static readonly int[] Bonus = { 5, 2, 3, 1, 2, 1, 5, 3, 1, 2, 3, 1, 5, 4, 1 };
 
         /// <summary>Gives each empty scene field of a UI kind (objects, texts, buttons, images, sounds...) a child object, as the scene would.</summary>
         static T Fill<T>(T component) where T : Component
@@ -125,6 +128,13 @@ namespace Tests
                 }
                 Rooms = roomList.AddComponent<VQRNew.SelectRoomManager>();
                 Rooms.Container = Container;
+                var bonus = Add<VQRNew.BonusManager>(root, "Bonus");
+                bonus.PanelContent.AddComponent<RectTransform>();
+                bonus.ListPosition = Objects(root, "Position", 30);
+                bonus.PrefabBtn = FirstScene.Child<Button>(root, "Grave").gameObject.AddComponent<VQRNew.BonusItemObject>();
+                bonus.PrefabBtn.gameObject.AddComponent<Image>();
+                bonus.PrefabBtn.ImgPrize = FirstScene.Child<Image>(bonus.PrefabBtn.gameObject, "ImgPrize");
+                bonus.PrefabBtn.TxtPrizeValue = FirstScene.Child<Text>(bonus.PrefabBtn.gameObject, "TxtPrize");
                 var menu = Add<VQRNew.MenuManager>(root, "Menu");
                 menu.Container = Container;
                 menu.PanelSelectRoom = roomList;
@@ -201,6 +211,42 @@ namespace Tests
             reels.ListItem.ForEach(c => c.Anim = c.gameObject.AddComponent<Animator>());
             root.SetActive(true);
             return slot;
+        }
+
+        /// <summary>A room slot's scene (VQR, Ocean): its manager with hub, screen and container, the room list and the given parts.</summary>
+        static T RoomScene<T>(Type hub, Type view, Type container, params Type[] parts) where T : Component
+        {
+            var root = new GameObject(typeof(T).Name);
+            root.SetActive(false);
+            var slot = root.AddComponent<T>();
+            var screen = root.AddComponent(view);
+            var objects = Fill((Component)At(root, "Container").AddComponent(container));
+            typeof(T).GetField("Hub").SetValue(slot, root.AddComponent(hub));
+            typeof(T).GetField("View").SetValue(slot, screen);
+            typeof(T).GetField("Container").SetValue(slot, objects);
+            view.GetField("Container").SetValue(screen, objects);
+            view.GetField("NextSpinDelay").SetValue(screen, 0.1f);
+            foreach (var type in parts)
+            {
+                var part = Fill(At(root, type.Name).AddComponent(type));
+                var rooms = type.GetField("BtnRooms");
+                if (rooms != null) rooms.SetValue(part, Enumerable.Range(1, 3).Select(i => FirstScene.Child<Button>(part.gameObject, "BtnRoom" + i)).ToArray());
+            }
+            root.SetActive(true);
+            return slot;
+        }
+
+        static void RoomJoinAndSpin(Portal p, SlotHub hub, Component rooms, VQRNew.ViewContainer container, TextNumberHelper balance, string game)
+        {
+            WaitConnected(hub);
+            ((Button[])rooms.GetType().GetField("BtnRooms").GetValue(rooms))[1].onClick.Invoke();
+            Assert.True(Host.RunUntil(() => !rooms.gameObject.activeSelf));
+            p.Server.NextReels.Enqueue(ThreeFours);
+            container.BtnSpin.onClick.Invoke();
+            Assert.True(Host.RunUntil(() => p.Server.SlotSpins.Count == 1 && container.BtnSpin.interactable));
+            Assert.Equal(game + ".Spin(\"" + string.Join(",", Enumerable.Range(1, 20)) + "\")", p.Server.SlotCalls.Last());
+            Assert.Equal("4.000", container.TxtWin.text);
+            Assert.Equal(50000 - 20000 + 4000, balance.GetValue());
         }
 
         static void WaitConnected(SlotHub hub)
@@ -291,6 +337,71 @@ namespace Tests
             }
         }
     
+        [Fact]
+        public void VqrNewBonusGameRunsOnTheStackAndPaysIntoTheBalance()
+        {
+            using (var p = LoggedIn())
+            {
+                var scene = new VqrNewScene();
+                scene.JoinRoom(p, 1);
+                scene.SpinAndWait(p, Bonus);
+                var view = scene.Slot.View;
+                Assert.True(view.CanPlayBonus);
+                Assert.True(Host.RunUntil(() => view.ViewBonus.IsPlaying() && p.Server.SlotCalls.Last() == "VQRNew.PlayBonusGame(1)"));
+                Assert.False(view.ViewNormal.IsPlaying());
+                var bonus = VQRNew.BonusManager.Instance;
+                Assert.Equal(10, bonus.ListBonusData.Count);
+                Assert.Equal(new[] { 210 }, bonus.ListBonusData.Where(d => d.PrizeValue == 0).Select(d => d.PrizeID));
+                bonus.BtnQuickPlay.onClick.Invoke();
+                bonus.BtnClose.onClick.Invoke();
+                Assert.True(view.ViewNormal.IsPlaying());
+                Assert.False(view.ViewBonus.IsPlaying());
+                long paid = bonus.ListBonusData.Sum(d => d.PrizeValue);
+                Assert.Equal(50000 - 2000 + p.Server.SlotSpins[0].Prize + paid, scene.Header.TxtNormelorNumber.GetValue());
+                Assert.True(scene.Container.BtnSpin.interactable);
+            }
+        }
+
+        [Fact]
+        public void VqrNewSpinInAMultiSlotGoesToSpinMultiWithTheMerchantId()
+        {
+            using (var p = LoggedIn())
+            {
+                var scene = new VqrNewScene();
+                scene.JoinRoom(p, 1);
+                scene.Slot.MerchantId = 999;
+                scene.SpinAndWait(p, ThreeFours);
+                Assert.Equal("VQRNew.SpinMulti(\"" + string.Join(",", Enumerable.Range(1, 20)) + "\",999)", p.Server.SlotCalls.Last());
+                Assert.Equal("#" + p.Server.SlotSpins[0].SpinID, scene.Container.TxtMaPhien.text);
+            }
+        }
+
+        [Fact]
+        public void SubGameStackResumesTheGameBelowAndUnlinksAFinishedOneBelowTheTop()
+        {
+            var slot = new GameObject("Slot").AddComponent<Olympia.OlympiaManager>();
+            SubGameView normal = new SubGameView(), auto = new SubGameView(), free = new SubGameView(), bonus = new SubGameView();
+            int resumed = 0;
+            auto.OnResume = () => resumed++;
+            slot.SetAutoSpinGame(auto);
+            slot.SetFreeSpinGame(free);
+            slot.SetBonusGame(bonus);
+            slot.SetNormalSpinGame(normal);
+            slot.PlayAutoSpin();
+            slot.PlayFreeSpin();
+            Assert.False(auto.IsPlaying());
+            slot.PlayBonusGame();
+            slot.ResumeLastGame(free);
+            Assert.Same(auto, bonus.GetLastGame());
+            slot.OnBonusGameEnd();
+            Assert.True(auto.IsPlaying());
+            Assert.Equal(1, resumed);
+            slot.ResumeLastGame(auto);
+            Assert.True(normal.IsPlaying());
+            Assert.False(auto.IsPlaying());
+            Host.Reset();
+        }
+
         [Fact]
         public void OlympiaSpinsTheChosenLinesAndBetAndShowsTheBalance()
         {
@@ -389,6 +500,30 @@ namespace Tests
                 Assert.Equal(2, p.Server.SlotSpins.Count);
                 Assert.Equal("Dancing.Spin(1,100,25)", p.Server.SlotCalls.Last());
                 Assert.True(p.Server.SlotSpins[1].JackpotPrize > 0);
+            }
+        }
+    
+        [Fact]
+        public void VqrJoinsARoomAndSpinsAtTheRoomsBet()
+        {
+            using (var p = LoggedIn())
+            {
+                var slot = RoomScene<Vqr.VuongQuocNormelorManager>(typeof(Vqr.VQRHub), typeof(Vqr.ViewManager), typeof(Vqr.ViewContainer),
+                    typeof(Vqr.SoundManager), typeof(Vqr.TopHeaderManager), typeof(Vqr.MenuManager), typeof(Vqr.SelectRoomManager), typeof(Vqr.FreeSpinManager));
+                RoomJoinAndSpin(p, slot.Hub, Vqr.SelectRoomManager.Instance, slot.Container, Vqr.TopHeaderManager.Instance.TxtNormelorNumber, "VQR");
+                Assert.Equal(1000, Vqr.MenuManager.Instance.BetValue);
+            }
+        }
+
+        [Fact]
+        public void OceanJoinsARoomAndSpinsAtTheRoomsBet()
+        {
+            using (var p = LoggedIn())
+            {
+                var slot = RoomScene<Ocean.OceanManager>(typeof(Ocean.OceanHub), typeof(Ocean.ViewManager), typeof(Ocean.ViewContainer),
+                    typeof(Ocean.SoundManager), typeof(Ocean.TopHeaderManager), typeof(Ocean.MenuManager), typeof(Ocean.SelectRoomManager));
+                RoomJoinAndSpin(p, slot.Hub, Ocean.SelectRoomManager.Instance, slot.Container, Ocean.TopHeaderManager.Instance.TxtNormelorNumber, "OceanOld");
+                Assert.Equal(2, slot.RoomId);
             }
         }
     }
