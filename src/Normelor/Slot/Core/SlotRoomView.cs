@@ -27,7 +27,13 @@ namespace Normelor.Slot
         protected abstract SlotHub Hub { get; }
         protected abstract long BetValue { get; }
         protected abstract void ShowBalance(AccountModel account);
-        protected abstract void ShowJackpot(long jackpot);
+        protected abstract TextNumberHelper JackpotText { get; }
+
+        public void ShowStartPlay()
+        {
+            Container.TxtWin.text = "0";
+            Container.TxtMaPhien.text = "#";
+        }
 
         protected override void Spin()
         {
@@ -107,7 +113,7 @@ namespace Normelor.Slot
 
         public void UpdateJackpot(long data)
         {
-            ShowJackpot(data);
+            JackpotText.StartIncreaseTo(data);
         }
 
         public void UpdateSlotAccountInfo(SlotAccountInfo info)

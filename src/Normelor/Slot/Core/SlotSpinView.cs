@@ -1,5 +1,8 @@
 using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
+using UnityEngine.UI;
 
 namespace Normelor.Slot
 {
@@ -8,7 +11,7 @@ namespace Normelor.Slot
     /// spin, auto spin counted down, free spins and the bonus. After a spin's win is shown,
     /// OnShowWinDone starts what the result opened or the next spin. The game gives the steps.
     /// </summary>
-    public abstract class SlotSpinView<TSlot> : MonoBehaviour, IShowMessage where TSlot : SlotManager<TSlot>
+    public abstract class SlotSpinView<TSlot> : SlotMessages where TSlot : SlotManager<TSlot>
     {
         public SubGameView ViewNormal = new SubGameView();
         public SubGameView ViewAuto = new SubGameView();
@@ -153,6 +156,48 @@ namespace Normelor.Slot
             }
         }
 
+        /// <summary>
+        /// A spin's result: its session shown, the real balance kept, and the reels stopped on its 15 items.
+        /// </summary>
+        protected void TakeSpin(Text session, long spinId, string slots, AccountModel account, AccountModel slotAccount, bool isPlayReal)
+        {
+            session.text = "#" + spinId;
+            if (isPlayReal && account != null)
+            {
+                slotAccount.NormelorBalance = account.NormelorBalance;
+            }
+            StopReels(slots.Split(',').Select(int.Parse).ToList());
+        }
+
+        /// <summary>
+        /// Called by the reels when they stopped: the win is shown, then OnShowWinDone goes on.
+        /// </summary>
+        public void OnSpinDone()
+        {
+            IsStop = true;
+            ShowWin();
+        }
+
+        /// <summary>One auto spin used from the game's count, shown on its text; false when none is left.</summary>
+        protected static bool CountDown(ref int times, VuongQuocNormelorNew.TextValueUpDown text)
+        {
+            if (times <= 0)
+            {
+                return false;
+            }
+            times--;
+            text.setCustomValue(times.ToString());
+            return true;
+        }
+
+        protected virtual void StopReels(List<int> items)
+        {
+        }
+
+        protected virtual void ShowWin()
+        {
+        }
+
         protected abstract void Spin();
         protected abstract void EnablePlayButtons();
         protected abstract void ShowAutoSpin(bool on);
@@ -161,23 +206,5 @@ namespace Normelor.Slot
         protected abstract void UpdateFreeSpin();
         protected abstract void ShowFreeSpinResult();
         protected abstract void StopRefusedSpin();
-
-        public void ShowMessage(string message, float time = 3f)
-        {
-            GameManager.Instance.ShowMessage(message, time);
-        }
-
-        public void HideMessage()
-        {
-            if (GameManager.Instance.Message != null)
-            {
-                GameManager.Instance.Message.Hide();
-            }
-        }
-
-        public void ClearMessage()
-        {
-            HideMessage();
-        }
     }
 }

@@ -1,4 +1,4 @@
-using System.Linq;
+using System.Collections.Generic;
 
 namespace Normelor.Slot.Dancing
 {
@@ -52,13 +52,7 @@ namespace Normelor.Slot.Dancing
 
         protected override bool CountDownAutoSpin()
         {
-            if (MenuManager.Instance.AutoSpinTime <= 0)
-            {
-                return false;
-            }
-            MenuManager.Instance.AutoSpinTime--;
-            Container.TxtNumAutoSpin.setCustomValue(MenuManager.Instance.AutoSpinTime.ToString());
-            return true;
+            return CountDown(ref MenuManager.Instance.AutoSpinTime, Container.TxtNumAutoSpin);
         }
 
         protected override void StartFreeSpin()
@@ -105,14 +99,15 @@ namespace Normelor.Slot.Dancing
             Container.TxtWin.text = Utils.NumberGroup(value);
         }
 
-        /// <summary>
-        /// Called by the reels when they stopped: the prize and the winning lines are shown.
-        /// </summary>
-        public void OnSpinDone()
+        protected override void ShowWin()
         {
-            IsStop = true;
             NormalGameManager.Instance.ShowPrizeValues();
             NormalGameManager.Instance.ShowWinPrize();
+        }
+
+        protected override void StopReels(List<int> items)
+        {
+            SpinManager.Instance.GetData(items);
         }
 
         #region ISlotGame
@@ -130,14 +125,9 @@ namespace Normelor.Slot.Dancing
         public void ResultSpin(GamePlayer game)
         {
             Slot.GamePlayer = game;
-            Container.TxtMaphien.text = "#" + game.SpinData.SpinID;
-            if (MenuManager.IsPlayReal && game.Account != null)
-            {
-                Slot.AccountInfo.NormelorBalance = game.Account.NormelorBalance;
-            }
             UpdateSlotAccountInfo(game.SlotInfo);
             NormalGameManager.Instance.GetDataSpin(game.SpinData);
-            SpinManager.Instance.GetData(game.SpinData.SlotsData.Split(',').Select(int.Parse).ToList());
+            TakeSpin(Container.TxtMaphien, game.SpinData.SpinID, game.SpinData.SlotsData, game.Account, Slot.AccountInfo, MenuManager.IsPlayReal);
         }
 
         public void ResultAccumulateGame(AccumulateGame data)
@@ -176,10 +166,7 @@ namespace Normelor.Slot.Dancing
         public void AccountTicket(AccountTicket[] data)
         {
             Slot.ticketData = data;
-            var ticket = data.FirstOrDefault(t => t.RoomID == 1 && t.Balance > 0);
-            FreeTickets = ticket == null ? 0 : ticket.Balance;
-            Container.ImgVefree.gameObject.SetActive(ticket != null);
-            Container.TxtVefree.text = ticket == null ? string.Empty : "+" + ticket.Balance + " free";
+            FreeTickets = Container.ShowTickets(data);
         }
 
         #endregion

@@ -53,21 +53,15 @@ namespace Normelor.Slot.Ocean
             get { return MenuManager.Instance.BetValue; }
         }
 
-        public void ShowStartPlay()
-        {
-            Container.TxtWin.text = "0";
-            Container.TxtMaPhien.text = "#";
-        }
-
         protected override void ShowBalance(AccountModel account)
         {
             Slot.AccountInfo.NormelorBalance = account.NormelorBalance;
             TopHeaderManager.Instance.ShowUpdateAccountInfo(account);
         }
 
-        protected override void ShowJackpot(long jackpot)
+        protected override TextNumberHelper JackpotText
         {
-            TopHeaderManager.Instance.TxtJackpot.StartIncreaseTo(jackpot);
+            get { return TopHeaderManager.Instance.TxtJackpot; }
         }
 
         protected override void StartFreeSpin()

@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Normelor.Slot.VuongQuocNormelorNew;
@@ -60,6 +62,15 @@ namespace Normelor.Slot.Olympia
             BtnLine.interactable = on;
             BtnBet.interactable = on;
             BtnSanh.interactable = on;
+        }
+
+        /// <summary>Shows room 1's free tickets (a positive balance) on the badge, or hides it; returns how many.</summary>
+        public int ShowTickets(IEnumerable<AccountTicket> tickets)
+        {
+            var ticket = tickets.FirstOrDefault(t => t.RoomID == 1 && t.Balance > 0);
+            ImgVefree.gameObject.SetActive(ticket != null);
+            TxtVefree.text = ticket == null ? string.Empty : "+" + ticket.Balance + " free";
+            return ticket == null ? 0 : ticket.Balance;
         }
 
         public void QuickSpinOn()

@@ -10,7 +10,7 @@ namespace Normelor.Slot.VuongQuocNormelorNew
     /// The VQR New screen: takes the hub's pushes (ISlotGame), shows each spin's result and drives
     /// SlotManager's sub-games (normal spin, auto spin, free spins, bonus).
     /// </summary>
-    public class ViewManager : MonoBehaviour, ISlotGame, IShowMessage
+    public class ViewManager : SlotMessages, ISlotGame
     {
         public ViewContainer Container;
 
@@ -296,28 +296,6 @@ namespace Normelor.Slot.VuongQuocNormelorNew
                 SpinManager.Instance.StopTimeOut();
                 SpinManager.Instance.ForceStopSpin();
             }
-        }
-
-        #endregion
-
-        #region IShowMessage
-
-        public void ShowMessage(string message, float time = 3f)
-        {
-            GameManager.Instance.ShowMessage(message, time);
-        }
-
-        public void HideMessage()
-        {
-            if (GameManager.Instance.Message != null)
-            {
-                GameManager.Instance.Message.Hide();
-            }
-        }
-
-        public void ClearMessage()
-        {
-            HideMessage();
         }
 
         #endregion
