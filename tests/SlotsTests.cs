@@ -363,6 +363,42 @@ namespace Tests
         }
 
         [Fact]
+        public void VqrNewHistoryCountsTheBonusInTheWinAndTheJackpotListNamesTheWinner()
+        {
+            using (var p = LoggedIn())
+            {
+                var scene = new VqrNewScene();
+                var root = scene.Slot.gameObject;
+                Add<VQRNew.VQRNew_Statistic>(root, "Statistic");
+                var pages = Add<VQRNew.StatisticManager>(root, "Pages");
+                pages.ListJackpotEntry = Enumerable.Range(1, 10).Select(i => Add<VQRNew.JackPotEntry>(pages.gameObject, "Jackpot" + i)).ToArray();
+                pages.ListHistoryEntry = Enumerable.Range(1, 10).Select(i => Add<VQRNew.VQRHistoryEntry>(pages.gameObject, "History" + i)).ToArray();
+                scene.JoinRoom(p, 1);
+                scene.SpinAndWait(p, Jackpot);
+                p.Server.NextReels.Enqueue(Bonus);
+                scene.Container.BtnSpin.onClick.Invoke();
+                Assert.True(Host.RunUntil(() => p.Server.SlotSpins.Count == 2));
+
+                scene.Header.BtnHistory.onClick.Invoke();
+                var row = pages.ListHistoryEntry[0];
+                Assert.True(Host.RunUntil(() => row.TxtResult.text.Length > 0));
+                var bonusSpin = p.Server.SlotSpins[1];
+                long bonus = bonusSpin.BonusData.Split(';').Sum(b => long.Parse(b.Split(',')[3]));
+                Assert.Equal("20 dòng", row.TxtResult.text);
+                Assert.Equal(Utils.NumberGroup(bonusSpin.Prize + bonus), row.TxtWin.text);
+                Assert.Equal("2.000", row.TxtNormelor.text);
+
+                scene.Header.BtnJackpot.onClick.Invoke();
+                var entry = pages.ListJackpotEntry[0];
+                Assert.True(Host.RunUntil(() => entry.TxtUsername.text.Length > 0));
+                Assert.Equal("player1", entry.TxtUsername.text);
+                Assert.Equal("1", entry.TxtJackNum.text);
+                Assert.Equal(p.Server.SlotSpins[0].Slots, entry.SlotData);
+                Assert.False(pages.ListJackpotEntry[1].gameObject.activeSelf && pages.ListJackpotEntry[1].TxtUsername.text.Length > 0);
+            }
+        }
+
+        [Fact]
         public void VqrNewSpinInAMultiSlotGoesToSpinMultiWithTheMerchantId()
         {
             using (var p = LoggedIn())
