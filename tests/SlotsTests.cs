@@ -249,6 +249,23 @@ namespace Tests
             Assert.Equal(50000 - 20000 + 4000, balance.GetValue());
         }
 
+        /// <summary>A multi-slot tile with the children ScriptButtonSlot looks up.</summary>
+        static ScriptButtonSlot Tile(GameObject root, string name)
+        {
+            var tile = FirstScene.Child<Button>(root, name).gameObject;
+            foreach (var text in new[] { "TxtPrizeValue", "TxtBet", "Effect/ImgEffectJackpot/TxtJackpot", "Effect/ImgEffectBigwin/TxtBigwin", "Effect/ImgEffectFree/TxtFreeCount" })
+            {
+                At(tile, text).AddComponent<Text>();
+            }
+            At(tile, "TxtJackpot").AddComponent<Text>();
+            At(tile, "TxtJackpot").AddComponent<TextNumberHelper>();
+            var status = At(tile, "BtnStatus").AddComponent<Button>();
+            status.targetGraphic = status.gameObject.AddComponent<Image>();
+            At(tile, "ImgFocus");
+            At(tile, "Effect/ImgEffectBonus");
+            return tile.AddComponent<ScriptButtonSlot>();
+        }
+
         static void WaitConnected(SlotHub hub)
         {
             Assert.True(Host.RunUntil(() => hub.State == BestHTTP.SignalR.ConnectionStates.Connected));
@@ -560,6 +577,41 @@ namespace Tests
                     typeof(Ocean.SoundManager), typeof(Ocean.TopHeaderManager), typeof(Ocean.MenuManager), typeof(Ocean.SelectRoomManager));
                 RoomJoinAndSpin(p, slot.Hub, Ocean.SelectRoomManager.Instance, slot.Container, Ocean.TopHeaderManager.Instance.TxtNormelorNumber, "OceanOld");
                 Assert.Equal(2, slot.RoomId);
+            }
+        }
+    
+        [Fact]
+        public void MultiSlotSpinsAMinimizedGameThroughItsHubAsMerchant999UntilAJackpot()
+        {
+            using (var p = LoggedIn())
+            {
+                new GameObject("QuickLink").AddComponent<QuickLinkLoader>();
+                var root = new GameObject("MultiSlot");
+                root.SetActive(false);
+                var multi = Fill(root.AddComponent<MultiSlotManager>());
+                multi.BtnVqr = Tile(root, "BtnVqr");
+                multi.BtnOlympia = Tile(root, "BtnOlympia");
+                multi.BtnOcean = Tile(root, "BtnOcean");
+                multi.BtnDancing = Tile(root, "BtnDancing");
+                root.SetActive(true);
+                var slot = RoomScene<Vqr.VuongQuocNormelorManager>(typeof(Vqr.VQRHub), typeof(Vqr.ViewManager), typeof(Vqr.ViewContainer),
+                    typeof(Vqr.SoundManager), typeof(Vqr.TopHeaderManager), typeof(Vqr.MenuManager), typeof(Vqr.SelectRoomManager), typeof(Vqr.FreeSpinManager));
+                WaitConnected(slot.Hub);
+                Vqr.SelectRoomManager.Instance.BtnRooms[0].onClick.Invoke();
+                Assert.True(Host.RunUntil(() => multi.VqrData != null));
+                multi.BtnVqr.GetComponent<Button>().onClick.Invoke();
+                Assert.Equal(999, slot.MerchantId);
+
+                p.Server.NextReels.Enqueue(Lose);
+                p.Server.NextReels.Enqueue(ThreeFours);
+                p.Server.NextReels.Enqueue(Jackpot);
+                p.Server.NextReels.Enqueue(Lose);
+                multi.BtnVqr.Status = ESlotState.Minimize;
+                multi.SetBtnChoseSlotState(SlotGame.VQR, true);
+                Assert.True(Host.RunUntil(() => p.Server.SlotSpins.Count == 3 && multi.BtnVqr.Status == ESlotState.Minimize, 30));
+                Host.Run(300);
+                Assert.Equal(3, p.Server.SlotSpins.Count);
+                Assert.All(p.Server.SlotCalls.Where(c => c.StartsWith("VQR.Spin")), c => Assert.Equal("VQR.SpinMulti(\"" + string.Join(",", Enumerable.Range(1, 20)) + "\",999)", c));
             }
         }
     }

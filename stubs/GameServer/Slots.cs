@@ -23,6 +23,7 @@ namespace GameServer
         public long BonusPrize;
         public int BonusTurn;
         public bool AutoSpin;
+        public int[] Lines = new int[0];
     }
 
     /// <summary>One spin as the history and statistic pages list it.</summary>
@@ -242,6 +243,7 @@ namespace GameServer
                 SlotMessage(connection, game, 2, "Số dư không đủ", 0, cost);
                 return null;
             }
+            seat.Lines = lines;
             if (ticket) seat.Tickets--;
             if (free) seat.FreeSpins--;
             account.NormelorBalance -= cost;
@@ -317,7 +319,9 @@ namespace GameServer
                 { "SlotInfo", SlotInfo(seat) },
                 { "AutoSpin", seat.AutoSpin },
                 { "RoomID", seat.Room },
-                { "BetValue", seat.Bet }
+                { "BetValue", seat.Bet },
+                { "Lines", string.Join(",", seat.Lines.Length > 0 ? seat.Lines : Enumerable.Range(1, 20).ToArray()) },
+                { "TotalLine", seat.Lines.Length > 0 ? seat.Lines.Length : 25 }
             };
             if (spin != null) player["SpinData"] = spin;
             return player;
