@@ -614,5 +614,23 @@ namespace Tests
                 Assert.All(p.Server.SlotCalls.Where(c => c.StartsWith("VQR.Spin")), c => Assert.Equal("VQR.SpinMulti(\"" + string.Join(",", Enumerable.Range(1, 20)) + "\",999)", c));
             }
         }
+    
+        [Fact]
+        public void DancingSpinRefusedForMoneyStopsTheReelsAndShowsTheMessage()
+        {
+            using (var p = LoggedIn())
+            {
+                var slot = DancingScene();
+                WaitConnected(slot.Hub);
+                Assert.True(Host.RunUntil(() => slot.GamePlayer != null));
+                Assert.Equal(10000, Dancing.MenuManager.Instance.GetBetValue());
+                slot.Container.BtnSpin.onClick.Invoke();
+                Assert.True(Host.RunUntil(() => slot.View.IsStop && !slot.View.IsOnSpinDone && slot.Container.BtnSpin.interactable, 20));
+                Assert.Equal("Dancing.Spin(1,10000,25)", p.Server.SlotCalls.Last());
+                Assert.Empty(p.Server.SlotSpins);
+                Assert.Equal("Số dư không đủ", p.Scene.Game.Message.TxtMessage.text);
+                Assert.Equal(50000, GameManager.Instance.AccountInfo.NormelorBalance);
+            }
+        }
     }
 }

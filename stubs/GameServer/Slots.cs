@@ -209,11 +209,14 @@ namespace GameServer
             }
         }
 
-        /// <summary>The message a game shows: Dancing's is (text, id), the others' ({Id, Content, param}, time).</summary>
+        /// <summary>
+        /// The message a game shows for 3 seconds: Dancing's is (text, id), the others' ({Id, Content, param},
+        /// time), the time in milliseconds for Olympia and in seconds for the VQR games.
+        /// </summary>
         void SlotMessage(Connection connection, string game, int id, string text, params long[] prms)
         {
             if (game == "Dancing") connection.Send("gameHub", "message", text, -id);
-            else connection.Send("gameHub", "message", new { Id = id, Content = text, param = prms }, 3);
+            else connection.Send("gameHub", "message", new { Id = id, Content = text, param = prms }, game == "Olympia" ? 3000 : 3);
         }
 
         /// <summary>

@@ -126,7 +126,7 @@ namespace Normelor.Slot
 
         public void Message(string message, int timeout, int id)
         {
-            Message(id, message, timeout * 1000);
+            Message(id, message, timeout);
         }
     }
 }

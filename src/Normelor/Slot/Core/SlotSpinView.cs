@@ -26,6 +26,8 @@ namespace Normelor.Slot
         public int FreeSpins;
         public float NextSpinDelay = 1f;
 
+        private bool _refused;
+
         protected TSlot Slot
         {
             get { return SlotManager<TSlot>.Instance; }
@@ -148,9 +150,10 @@ namespace Normelor.Slot
         /// </summary>
         public void Message(int id, string message, int timeout)
         {
-            ShowMessage(message, timeout / 1000f);
+            ShowMessage(message, Seconds(timeout));
             if (!IsStop)
             {
+                _refused = true;
                 StopRefusedSpin();
                 StopAutoSpin();
             }
@@ -170,12 +173,21 @@ namespace Normelor.Slot
         }
 
         /// <summary>
-        /// Called by the reels when they stopped: the win is shown, then OnShowWinDone goes on.
+        /// Called by the reels when they stopped: the win is shown, then OnShowWinDone goes on; a refused
+        /// spin has no win and goes on at once.
         /// </summary>
         public void OnSpinDone()
         {
             IsStop = true;
-            ShowWin();
+            if (_refused)
+            {
+                _refused = false;
+                OnShowWinDone();
+            }
+            else
+            {
+                ShowWin();
+            }
         }
 
         /// <summary>One auto spin used from the game's count, shown on its text; false when none is left.</summary>
@@ -188,6 +200,12 @@ namespace Normelor.Slot
             times--;
             text.setCustomValue(times.ToString());
             return true;
+        }
+
+        /// <summary>A message's time as the game's hub gives it, in seconds.</summary>
+        protected virtual float Seconds(int timeout)
+        {
+            return timeout;
         }
 
         protected virtual void StopReels(List<int> items)

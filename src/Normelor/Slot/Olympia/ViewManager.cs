@@ -69,6 +69,12 @@ namespace Normelor.Slot.Olympia
             FreeSpinManager.Instance.ShowFreeSpinResult(Slot.GamePlayer.SlotInfo);
         }
 
+        /// <summary>Olympia's hub gives a message's time in milliseconds.</summary>
+        protected override float Seconds(int timeout)
+        {
+            return timeout / 1000f;
+        }
+
         protected override void StopRefusedSpin()
         {
             SpinManager.Instance.ForceStopSpin();
