@@ -153,8 +153,7 @@ namespace Normelor.Slot.VuongQuocNormelorNew
             Slot.GamePlayer = game;
             var spin = game.SpinData;
             Container.TxtMaPhien.text = "#" + spin.SpinID;
-            long totalBet = (long)MenuManager.Instance.BetValue * Mathf.Max(1, LastLines.Count);
-            IsBigwinX8000 = spin.TotalPrizeValue >= totalBet * 8000;
+            IsBigwinX8000 = spin.TotalPrizeValue >= (long)MenuManager.Instance.BetValue * 8000;
             CountJackpot = spin.IsJackpot ? Mathf.Max(1, spin.PrizeLines.Count(l => l.PrizeID == 4)) : 0;
             CanPlayBonus = !string.IsNullOrEmpty(spin.GoldMinerData);
             if (IsFreeSpin)
@@ -193,12 +192,11 @@ namespace Normelor.Slot.VuongQuocNormelorNew
                     DrawLine.Instance.ShowLine(line.LineID);
                 }
             }
-            long totalBet = (long)MenuManager.Instance.BetValue * Mathf.Max(1, LastLines.Count);
             if (spin.IsJackpot)
             {
                 StartCoroutine(EffectManager.Instance.ShowEffectJackpot(spin.TotalPrizeValue));
             }
-            else if (spin.TotalPrizeValue >= totalBet * 100)
+            else if (spin.TotalPrizeValue >= (long)MenuManager.Instance.BetValue * 100)
             {
                 StartCoroutine(EffectManager.Instance.ShowEffectBigwin(spin.TotalPrizeValue));
             }
