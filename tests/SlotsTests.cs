@@ -301,6 +301,36 @@ namespace Tests
         }
 
         [Fact]
+        public void VqrNewEvenLinesChosenAreSpunAndPricedAtTheirCount()
+        {
+            using (var p = LoggedIn())
+            {
+                var scene = new VqrNewScene();
+                var panel = FirstScene.Panel("PanelLines", scene.Slot.gameObject, false);
+                var lines = Fill(panel.AddComponent<VQRNew.SelectLinesManager>());
+                lines.PanelContent.AddComponent<RectTransform>();
+                lines.PrefabBtn = FirstScene.Child<Button>(panel, "Line").gameObject.AddComponent<VQRNew.LineObject>();
+                lines.PrefabBtn.lineImage = lines.PrefabBtn.gameObject.AddComponent<Image>();
+                lines.ListImageLineActive = Sprites(20);
+                lines.ListImageLineInActive = Sprites(20);
+                lines.ViewManager = scene.Slot.View;
+                scene.Container.PanelSelectLines = panel;
+                scene.JoinRoom(p, 1);
+
+                scene.Container.BtnLines.onClick.Invoke();
+                Host.Run(2);
+                lines.BtnChan.onClick.Invoke();
+                lines.BtnClose.onClick.Invoke();
+                Assert.False(panel.activeSelf);
+                Assert.Equal("10", scene.Container.TxtLineNumber.text);
+                Assert.Equal("1.000", scene.Container.TxtTotalBet.text);
+                scene.SpinAndWait(p, Lose);
+                Assert.Equal("VQRNew.Spin(\"2,4,6,8,10,12,14,16,18,20\")", p.Server.SlotCalls.Last());
+                Assert.Equal(50000 - 1000, GameManager.Instance.AccountInfo.NormelorBalance);
+            }
+        }
+
+        [Fact]
         public void VqrNewSpinRefusedForMoneyStopsTheReelsAndGivesTheButtonsBack()
         {
             using (var p = LoggedIn())
