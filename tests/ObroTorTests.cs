@@ -13,7 +13,7 @@ namespace Tests
     {
 #if OBROTOR_SCENE
         // The scene's tests: the game needs Connector.8's Fishing2 calls and CytaLor.MyTween/TweenPathScale
-        // (issue 10) and QuickLinkLoader (issues 3, 7) in the build.
+        // (issue 10) in the build.
         const string Root = "Assets/BanCa/ObroTor/TmpResources/";
 
         /// <summary>The game's bundle: each prefab with the components its scripts look for.</summary>
