@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Example;
 using ExitGames.Client.Photon;
 using ObroTor;
 using UnityEngine;
@@ -122,7 +123,13 @@ namespace Tests
             canvas.GetComponent<RectTransform>().sizeDelta = new Vector2(1280, 720);
             new GameObject("Progress", typeof(Text), typeof(ProgressUI));
             new GameObject("EventSystem", typeof(UnityEngine.EventSystems.EventSystem));
-            new GameObject("QuickLink", typeof(QuickLinkLoader));
+            var quickLink = new GameObject("QuickLink").AddComponent<QuickLinkLoader>();
+            foreach (var panel in typeof(QuickLinkLoader).GetFields().Where(f => f.FieldType == typeof(GameObject)))
+                panel.SetValue(quickLink, FirstScene.Panel(panel.Name, quickLink.gameObject, false));
+            quickLink.ObjProfile.AddComponent<PanelProfile>();
+            quickLink.ObjQuickLinkBtn.AddComponent<QuickLinkButton>();
+            quickLink.ObjQuickLink.AddComponent<QuickLinkManager>();
+            quickLink.ObjNotify.AddComponent<NotifyHeaderManager>();
             var root = new GameObject("ObroTor");
             root.SetActive(false);
             root.AddComponent<ObroTorMainApplication>();

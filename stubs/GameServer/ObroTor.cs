@@ -82,7 +82,7 @@ namespace GameServer
                 GameFeature = new { PlaygameStatus = 2, UserProfileStatus = 2, HistoryPlayStatus = 2, RankStatus = 2, HelpStatus = 2, LobbyShopStatus = 2, InGameShopStatus = 2 },
                 ClientGameConfig = new { GemMinToShot = (int)ObroTorGunMoney[0], GemMinToExchangeToNormelor = 1000, NormelorMinToExchangeToGem = 1000, ListShopValueGemtorik = new[] { 1000, 5000 }, ListShopValueRiktoGem = new[] { 1000, 5000 }, TimeExistLobby = 600 },
                 JackpotTakeRatePerGun = ObroTorGunMoney.Select(m => 1000).ToArray(),
-                TargetObjectItemInfo = new[] { ObroTorTargetSeconds },
+                TargetObjectItemInfo = new[] { ObroTorTargetSeconds, ObroTorTargetSeconds },
                 ListDoubleFishAmount = ObroTorDoubleAmount,
                 TimeExistLobby = 600
             };
