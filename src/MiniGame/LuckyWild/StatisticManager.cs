@@ -42,7 +42,7 @@ namespace MiniGame.LuckyWild
         public Text TxtNotify;
 
         public GameObject Loading;
-        public PagesManager PagesManage;
+        public PageManager PagesManage;
 
         private List<LWRankModel> _rankResponse = new List<LWRankModel>();
         private List<LWHistoryModel> _historyResponse = new List<LWHistoryModel>();

@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Globalization;
+using System.Linq;
 using System.Security.Cryptography;
 using System.Text;
 using UnityEngine;
@@ -135,6 +136,12 @@ public static partial class Utils
     {
         if (content == null || vip > 0) return content;
         return content.Replace("<", "‹").Replace(">", "›");
+    }
+
+    /// <summary>Reads a comma list of numbers ("3,7,1") into the list, at most count of them.</summary>
+    public static void ConvertSlot(string data, List<int> list, int count)
+    {
+        foreach (var item in (data ?? string.Empty).Split(',').Take(count)) list.Add(int.Parse(item));
     }
 
     public static void Log(string message)

@@ -9,8 +9,6 @@ using UnityEngine;
 using Assets.Scripts.Model.LuckyWild;
 using BestHTTP.SignalR.Messages;
 using DraleTiaPlugin.Hubs;
-using UI.LuckyWild;
-using Utils = Assets.Scripts.Utils;
 
 using Action = System.Action;
 

@@ -11,6 +11,7 @@ public class QuickLinkManager : BSingleton<QuickLinkManager>
     public GameObject PanelListJackpot;
     public GameObject PanelListSlotJackpot;
     public GameObject PanelListFishingJackpot;
+    public GameObject LuckyWild;
     public readonly Dictionary<GameManager.EMiniGame, GameObject> MiniGames = new Dictionary<GameManager.EMiniGame, GameObject>();
 
     public void ShowListJackpot()
