@@ -4,7 +4,7 @@ using UnityEngine;
 
 
 
-namespace BanCa
+namespace CytaLor
 {
 /// <summary>
 /// Per-player state in a room. actorName can be set only through the constructor.

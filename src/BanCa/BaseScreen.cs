@@ -1,6 +1,6 @@
 using UnityEngine;
 
-namespace BanCa
+namespace CytaLor
 {
 	/// <summary>
 	/// Base for every screen. OnBack and HandleClickYesPopup are empty hooks, so the base calls

@@ -2,7 +2,7 @@ using Newtonsoft.Json;
 using UnityEngine;
 using UnityEngine.UI;
 
-namespace BanCa
+namespace CytaLor
 {
     /// <summary>
     /// Shows the play history and the cash-in and cash-out history, one panel and scroll view per

@@ -4,7 +4,7 @@ using UnityEngine.Events;
 using ExitGames.Client.Photon;
 using System.Collections.Generic;
 using DG.Tweening;
-namespace BanCa
+namespace CytaLor
 {
 	/// <summary>
 	/// Match HUD. Awake publishes this object through the static instance, so the last one to wake

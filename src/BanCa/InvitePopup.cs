@@ -1,7 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 
-namespace BanCa
+namespace CytaLor
 {
     /// <summary>
     /// Invitation popup with OK and Cancel buttons that closes itself as a cancel once Config

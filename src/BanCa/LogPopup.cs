@@ -1,7 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 
-namespace BanCa
+namespace CytaLor
 {
     /// <summary>
     /// Empty popup whose behaviour comes entirely from BasePopup.

@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Lean;
 
-namespace BanCa
+namespace CytaLor
 {
     /// <summary>
     /// Timed prompt showing either OK/Cancel or a single Accept button. It counts down and runs the

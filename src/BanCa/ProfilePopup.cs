@@ -3,7 +3,7 @@ using Newtonsoft.Json;
 using UnityEngine;
 using UnityEngine.UI;
 
-namespace BanCa
+namespace CytaLor
 {
     /// <summary>
     /// Player profile showing balances, VIP, today's catch counts per fish and avatar selection.

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-namespace BanCa
+namespace CytaLor
 {
 /// <summary>
 /// Plain data for one room entry; fields start at their language defaults.

@@ -3,7 +3,7 @@ using UnityEngine.Events;
 using UnityEngine.UI;
 using UnityEngine.SceneManagement;
 
-namespace BanCa
+namespace CytaLor
 {
 /// <summary>
 /// Both flags are inverted: 1 means off, and 0 means on.

@@ -6,7 +6,7 @@ using UnityEngine.UI;
 using UnityEngine.SceneManagement;
 using Newtonsoft.Json;
 
-namespace BanCa
+namespace CytaLor
 {
 /// <summary>
 /// Currency exchange. Tab 0 converts normelor to gem using the valueGem presets; tab 1 converts gem to

@@ -8,7 +8,7 @@ using UnityEngine.SceneManagement;
  using Lean;
 
 
-namespace BanCa
+namespace CytaLor
 {
 /// <summary>
 /// Shows a localized phrase or raw text, then hides after 1.5 seconds.

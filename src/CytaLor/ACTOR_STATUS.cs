@@ -4,6 +4,7 @@ namespace CytaLor{
 	public enum ACTOR_STATUS{
 		WAITING,
 		PLAYING,
-		PLAY_AGAIN
+		PLAY_AGAIN,
+		NONE
 	}	
 }

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using DG.Tweening;
 using UnityEngine;
 using UnityEngine.UI;
+using CaKiemUtils = CytaLor.CytaLorUtils;
 namespace CytaLor
 {
     /// <summary>

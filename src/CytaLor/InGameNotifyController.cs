@@ -5,7 +5,6 @@ using System.Text;
 using UnityEngine;
 using UnityEngine.UI;
 using Lean;
-using EldedexGlobalDefines;
 
 namespace CytaLor
 {

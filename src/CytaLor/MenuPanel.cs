@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using UnityEngine.SocialPlatforms.Impl;
 using ExitGames.Client.Photon;
 using UnityEngine.UI;
 using System.Collections.Generic;

@@ -42,7 +42,7 @@ namespace CytaLor
 			} 
 			else {
 				isLoop = true;
-				loopType = loop;
+				loopType = (LoopType)loop;
 			}
 		}
 

@@ -2,7 +2,6 @@ using UnityEngine;
 using System;
 using System.Collections.Generic;
 using ExitGames.Client.Photon;
-using EldedexGlobalDefines;
 using Newtonsoft.Json;
 using Lean;
 
@@ -156,7 +155,7 @@ namespace CytaLor
             long newGem = (long)operationResponse[1];
             long newBalance = (long)operationResponse[2];
 
-            ScreenManager.getInst().shopPopup.UpdateNewBalance(newGem, newBalance);
+            ScreenManager.getInst().shopPopup.UpdateNewBalance(newBalance, newGem);
             ScreenManager.getInst().HiddenLoadingScreen();
             ScreenManager.getInst().ShowCommandPopup(COMMAND_SERVER.CONTENT_SERVER_SUCCESS.ToString());
 

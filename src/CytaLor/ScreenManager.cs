@@ -551,7 +551,7 @@ namespace CytaLor
 
         #region Command Popup
 
-        public void ShowCommandPopup(string content, COMMAND_SERVER commandServer)
+        public void ShowCommandPopup(string content, COMMAND_SERVER commandServer = COMMAND_SERVER.NONE)
         {
             int index = 8;
             if (Config.isBuildBundle && !isLoadSuccess[index])

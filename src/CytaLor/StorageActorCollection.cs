@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using BaseCallBack.CrossPlatformInput.PlatformSpecific;
 
 namespace CytaLor
 {

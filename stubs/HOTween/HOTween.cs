@@ -195,7 +195,7 @@ namespace Holoville.HOTween.Plugins
     /// <summary>A path through points, travelled at even speed along its straight segments.</summary>
     public class PlugVector3Path : ABSTweenPlugin
     {
-        readonly Vector3[] points;
+        Vector3[] points;
         readonly bool isRelative;
 
         public PlugVector3Path(Vector3[] path) : this(path, false, PathType.Linear) { }
@@ -204,6 +204,17 @@ namespace Holoville.HOTween.Plugins
         {
             points = path;
             this.isRelative = isRelative;
+        }
+
+        /// <summary>Joins the last point back to the first.</summary>
+        public PlugVector3Path ClosePath()
+        {
+            if (points.Length > 0)
+            {
+                Array.Resize(ref points, points.Length + 1);
+                points[points.Length - 1] = points[0];
+            }
+            return this;
         }
 
         internal Vector3 At(float k, Vector3 start)

@@ -91,7 +91,7 @@ namespace UnityEngine
 
     public static partial class SleepTimeout { public const int NeverSleep = -1; public const int SystemSetting = -2; }
 
-    public enum KeyCode { None, Backspace = 8, Tab = 9, Return = 13, Escape = 27, Space = 32, Mouse0 = 323 }
+    public enum KeyCode { None, Backspace = 8, Tab = 9, Return = 13, Escape = 27, Space = 32, KeypadEnter = 271, RightControl = 305, LeftControl = 306, RightCommand = 309, LeftCommand = 310, Mouse0 = 323 }
 
     public static partial class Input
     {

@@ -7,6 +7,8 @@ using UnityEngine;
 using DraleTiaPlugin.Connector;
 using ObroTor;
 using Assets.Scripts.Model.CardGameJackpot;
+using ScreenManager = CytaLor.ScreenManager;
+using AppUtils = CytaLor.AppUtils;
 
 namespace Assets.Scripts.Server
 {
