@@ -15,12 +15,17 @@ public class GetGameData : MonoBehaviour
         if (BDontDestroySingleton<GameManager>.Instance.IsUseAlphaConfig) {
 			Config.Version_code = 10;
 			GetAipUrlServer._instance.SetServer(SERVER_CONNECT.ALPHA);
-			Config.CONFIG_URL = "http://apifishing.alpha.game-backend.example/appmobile/api/Config/getConfig";
+			Config.CONFIG_URL = BDontDestroySingleton<GameManager>.Instance.FishConfigUrl;
 		} else {
 			Config.Version_code = 11;
 			GetAipUrlServer._instance.SetServer(SERVER_CONNECT.NORMELOR);
-			Config.CONFIG_URL = "http://serverfishing.game-backend.example/game/api/config/getConfig";
+			Config.CONFIG_URL = BDontDestroySingleton<GameManager>.Instance.FishConfigUrl;
 		}
+		// The fish game plays as the portal's logged-in account.
+		AccountModel account = BDontDestroySingleton<GameManager>.Instance.AccountInfo;
+		MainPlayerInfo._instance.id = account.AccountID;
+		MainPlayerInfo._instance.username = account.UserName;
+		MainPlayerInfo._instance.nickname = account.NickName;
 		// GetConfigFail is handed to the loading screen as its failure action.
 		ScreenManager.getInst().ShowLoadingScreen(GetConfigFail);
 		BDontDestroySingleton<GameManager>.Instance.Connector.GetUrlAPI((responseData) => {

@@ -152,6 +152,13 @@ namespace Holoville.HOTween
                 var to = parms.relative ? from + (Vector3)end : (Vector3)end;
                 return k => set(from + (to - from) * k);
             }
+            if (start is Quaternion)
+            {
+                var from = ((Quaternion)start).eulerAngles;
+                var to = end is Quaternion ? ((Quaternion)end).eulerAngles : (Vector3)end;
+                if (parms.relative) to += from;
+                return k => set(Quaternion.Euler(from + (to - from) * k));
+            }
             if (start is Color)
             {
                 var from = (Color)start;

@@ -40,6 +40,23 @@ namespace UnityEngine
         }
     }
 
+    public partial class Transform
+    {
+        /// <summary>A UI object's RectTransform takes the place of its Transform, as in Unity: same parent, children and pose.</summary>
+        internal void HandOverTo(RectTransform rect)
+        {
+            rect.localPosition = localPosition;
+            rect.localScale = localScale;
+            rect.localRotation = localRotation;
+            rect._parent = _parent;
+            if (_parent != null) _parent.children[_parent.children.IndexOf(this)] = rect;
+            foreach (var child in children) child._parent = rect;
+            rect.children.AddRange(children);
+            children.Clear();
+            _parent = null;
+        }
+    }
+
     public partial struct Quaternion
     {
         /// <summary>In the screen's plane: the turn about z that points the up axis along upwards.</summary>

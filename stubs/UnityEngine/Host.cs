@@ -208,6 +208,7 @@ namespace UnityEngine
         static GameObject CopyTree(GameObject source, Dictionary<object, object> map)
         {
             var g = new GameObject(source.name) { active = source.active, tag = source.tag, layer = source.layer };
+            if (source.transform is RectTransform) g.AddComponent<RectTransform>();
             map[source] = g;
             var st = source.transform;
             g.transform.localPosition = st.localPosition;

@@ -96,6 +96,7 @@ namespace UnityEngine
             var c = (Component)Activator.CreateInstance(type, true);
             c.gameObject = this;
             c.name = name;
+            if (c is RectTransform rect && !(components[0] is RectTransform)) { transform.HandOverTo(rect); components[0] = rect; return rect; }
             components.Add(c);
             Host.Serialize(c);
             Host.Added(c);

@@ -1,0 +1,291 @@
+using System.Linq;
+using CytaLor;
+using Example;
+using ExitGames.Client.Photon;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>The fish game CytaLor's scene as its scene file lays it out: managers, screens, popups, prefabs.</summary>
+    class FishScene
+    {
+        public GameObject Root;
+        public ScreenManager Screens;
+        public MenuPanel Menu;
+        public InGameUI InGame;
+        public GameLogic Logic;
+        public InGameControl InGameControl;
+        public GameObject FishPrefab;
+
+        public static FishScene Create()
+        {
+            var s = new FishScene { Root = new GameObject("BanCa") };
+            var root = s.Root;
+            root.SetActive(false);
+            var canvas = FirstScene.Panel("Canvas", root, true);
+            canvas.AddComponent<RectTransform>().sizeDelta = new Vector2(1280, 720);
+            var constant = root.AddComponent<Constant>();
+            constant.canvas = canvas.AddComponent<Canvas>();
+            root.AddComponent<UnityEngine.EventSystems.EventSystem>();
+            root.AddComponent<Camera>();
+            root.AddComponent<PhotonServer>();
+            root.AddComponent<ReceiveResponse>();
+            root.AddComponent<SendRequest>();
+            root.AddComponent<GetAipUrlServer>();
+            root.AddComponent<ModeController>();
+            root.AddComponent<OutGameControl>();
+            root.AddComponent<CountTimeInGame>();
+            root.AddComponent<DetectorControler>();
+            var audio = root.AddComponent<AudioManager>();
+            audio.backgroundAudio = root.AddComponent<AudioSource>();
+            audio.nomalGameAudio = audio.explosiveJackpot = new[] { new AudioClip { length = 60 } };
+            audio.effectAudio = audio.otherEffect = audio.fishEffect = audio.bigFishEffect = audio.jackpotEffect = root.AddComponent<AudioSource>();
+            root.AddComponent<BackgroundContent>().bg = new Texture[] { new Texture2D(4, 4), new Texture2D(4, 4), new Texture2D(4, 4) };
+            var prefabs = root.AddComponent<PrefabsControl>();
+            s.FishPrefab = MakeFishPrefab(root);
+            prefabs.fish = Enumerable.Repeat(s.FishPrefab, 16).ToArray();
+            prefabs.bullet = BulletPrefab(root);
+            prefabs.snare = Prefab<SnareView>(root, "Snare");
+            prefabs.coin = Prefab<CoinView>(root, "Coin");
+            prefabs.gun = GunPrefab(root);
+
+            var screens = s.Screens = root.AddComponent<ScreenManager>();
+            screens.syncTime = FirstScene.Panel("SyncTime", root, true).AddComponent<SyncTimeControl>();
+            screens.abovePopup = FirstScene.Panel("Above", root, true);
+            screens.belowPopup = FirstScene.Panel("Below", root, true);
+            screens.mark = FirstScene.Panel("Mark", root, false);
+            var loading = screens.loadingPanel = FirstScene.Panel("Loading", root, false).AddComponent<LoadingPanel>();
+            loading.loadingImage = FirstScene.Panel("Spin", loading.gameObject, true);
+            loading.description = FirstScene.Child<Text>(loading.gameObject, "Text");
+            screens.confirmPopup = FirstScene.Panel("ConfirmPopup", root, false).AddComponent<ConfirmPopup>();
+            screens.commandPopup = FirstScene.Panel("CommandPopup", root, false).AddComponent<CommandPopup>();
+            screens.commandPopup.contentLbl = FirstScene.Child<Text>(screens.commandPopup.gameObject, "Content").gameObject.AddComponent<Lean.LeanLocalizedText>();
+            screens.onlinePopup = FirstScene.Panel("OnlinePopup", root, false).AddComponent<OnlinePopup>();
+            screens.shopPopup = FirstScene.Panel("ShopPopup", root, false).AddComponent<ShopPopup>();
+            screens.rankPopup = FirstScene.Panel("RankPopup", root, false).AddComponent<RankPopup>();
+            screens.historyPopup = FirstScene.Panel("HistoryPopup", root, false).AddComponent<HistoryPopup>();
+            screens.profilePopup = FirstScene.Panel("ProfilePopup", root, false).AddComponent<ProfilePopup>();
+            screens.helpPopup = FirstScene.Panel("HelpPopup", root, false).AddComponent<HelpPopup>();
+            screens.settingSoundPopup = FirstScene.Panel("SettingSoundPopup", root, false).AddComponent<SettingSoundPopup>();
+            screens.getGameData = root.AddComponent<GetGameData>();
+            screens.effectTreasure = FirstScene.Panel("EffectTreasure", root, false).AddComponent<EffectTreasure>();
+
+            var menu = s.Menu = screens.menuPanel = FirstScene.Panel("Menu", root, true).AddComponent<MenuPanel>();
+            menu.scaleBackround = menu.gameObject.AddComponent<ScaleBackGround>();
+            menu.midLobbyObject = FirstScene.Panel("Mid", menu.gameObject, true);
+            menu.listRoomPlay = FirstScene.Panel("Rooms", menu.gameObject, false);
+            menu.btnBack = FirstScene.Panel("Back", menu.gameObject, false);
+            menu.selectChallengePopup = FirstScene.Panel("Battle", menu.gameObject, false).AddComponent<SelectChallengePopup>();
+            menu.sellectNomalRoomPopup = FirstScene.Panel("Normal", menu.gameObject, false).AddComponent<SellectNomalRoomPopup>();
+            var scroll = menu.sellectNomalRoomPopup.gameObject.AddComponent<ScaleBtnBattle>();
+            scroll.positionScroll = new System.Collections.Generic.List<float> { 0, -300, -600 };
+            scroll.scroll = FirstScene.Panel("Scroll", menu.gameObject, true).AddComponent<RectTransform>();
+            menu.sellectNomalRoomPopup.roomValueText = new[] { Label(menu.gameObject, "R1"), Label(menu.gameObject, "R2"), Label(menu.gameObject, "R3") };
+            menu.sellectNomalRoomPopup.jackpotValueText = new[] { Label(menu.gameObject, "J1"), Label(menu.gameObject, "J2"), Label(menu.gameObject, "J3") };
+            foreach (var jackpot in menu.sellectNomalRoomPopup.jackpotValueText) jackpot.gameObject.AddComponent<TextNumberUpHelper>();
+
+            var game = FirstScene.Panel("InGame", root, false);
+            var ui = s.InGame = screens.inGamePanel = game.AddComponent<InGameUI>();
+            s.Logic = ui.gameLogic = game.AddComponent<GameLogic>();
+            s.InGameControl = s.Logic.inGameControl = game.AddComponent<InGameControl>();
+            s.InGameControl.inGameUI = ui;
+            s.Logic.inGameUI = ui;
+            s.Logic.fishPack = FirstScene.Panel("Fish", game, true);
+            ui.actorPack = FirstScene.Panel("Actors", game, true);
+            ui.bulletPack = FirstScene.Panel("Bullets", game, true);
+            ui.syncTime = screens.syncTime;
+            ui.shotController = FirstScene.Panel("ShotController", game, true).AddComponent<ShotController>();
+            ui.clickAutoButton = FirstScene.Child<Toggle>(game, "Auto");
+            ui.jackpotValue = Label(game, "Jackpot");
+            ui.jackpotValue.gameObject.AddComponent<TextNumberUpHelper>();
+            ui.effectManager = FirstScene.Panel("EffectManager", game, true).AddComponent<EffectManager>();
+            ui.effectManager.tweenManager = ui.effectManager.gameObject.AddComponent<TweenManager>();
+            ui.effectManager.coinParent = FirstScene.Panel("Coins", game, true);
+            ui.battleUI = FirstScene.Panel("BattleUI", game, true).AddComponent<BattleUI>();
+            ui.roomNotify = FirstScene.Panel("RoomNotifyControl", game, true).AddComponent<RoomNotifyControl>();
+            ui.globalNofify = FirstScene.Panel("Notify", game, true).AddComponent<InGameNotifyController>();
+            ui.backGround = FirstScene.Panel("BackGroundInGameControl", game, true).AddComponent<BackGroundInGameControl>();
+            ui.titleRoom = FirstScene.Panel("TitleNameRoomControl", game, true).AddComponent<TitleNameRoomControl>();
+            ui.listBtnInGame = FirstScene.Panel("ListBtnInGame", game, true).AddComponent<ListBtnInGame>();
+            ui.infoActorViewArray = Enumerable.Range(1, 4).Select(i => Prefab<InfoActorView>(game, "Info" + i).GetComponent<InfoActorView>()).ToArray();
+            screens.waitingPanel = FirstScene.Panel("Waiting", root, false).AddComponent<WaitingPanel>();
+            screens.offGamePanel = FirstScene.Panel("Offline", root, false).AddComponent<OfflineControlUI>();
+            menu.screenCode = SCREEN_CODE.MENU_SCREEN;
+            ui.screenCode = SCREEN_CODE.IN_GAME_SCREEN;
+            screens.waitingPanel.screenCode = SCREEN_CODE.WAITING_ROOM_SCREEN;
+            screens.offGamePanel.screenCode = SCREEN_CODE.OFFLINE;
+            ui.listBtnInGame.chatInGameManager = FirstScene.Panel("Chat", game, true).AddComponent<CytaLor.ChatInGameManager>();
+            WireUi(root);
+            root.SetActive(true);
+            return s;
+        }
+
+        static Text Label(GameObject parent, string name) { return FirstScene.Child<Text>(parent, name); }
+
+        /// <summary>
+        /// Gives each unset field of the game's components what the scene gives it: a child object or UI
+        /// component, the scene's one component of that type (or a new one), and filled art and position lists.
+        /// </summary>
+        static void WireUi(GameObject root)
+        {
+            for (int pass = 0; pass < 3; pass++)
+            {
+                foreach (var component in root.GetComponentsInChildren<MonoBehaviour>(true).Where(c => c.GetType().Namespace == "CytaLor"))
+                {
+                    foreach (var field in component.GetType().GetFields(System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance))
+                    {
+                        var type = field.FieldType;
+                        var value = field.GetValue(component);
+                        if (type == typeof(Sprite[]) && ((Sprite[])value).Length == 0) field.SetValue(component, Enumerable.Range(0, 16).Select(i => new Sprite()).ToArray());
+                        else if (type == typeof(Vector3[]) && ((Vector3[])value).Length == 0) field.SetValue(component, new Vector3[16]);
+                        if (value as Object || type.IsArray) continue;
+                        if (type == typeof(GameObject)) field.SetValue(component, FirstScene.Panel(field.Name, component.gameObject, false));
+                        else if (type == typeof(Sprite)) field.SetValue(component, new Sprite());
+                        else if (type.Namespace == "CytaLor" && typeof(Component).IsAssignableFrom(type))
+                            field.SetValue(component, root.GetComponentsInChildren<Component>(true).FirstOrDefault(c => type.IsInstanceOfType(c) && c != component)
+                                ?? FirstScene.Panel(field.Name, component.gameObject, true).AddComponent(type));
+                        else if (typeof(Component).IsAssignableFrom(type) && (type.Namespace == "UnityEngine.UI" || type.Namespace == "Lean" || type == typeof(RectTransform)))
+                        {
+                            var child = FirstScene.Panel(field.Name, component.gameObject, true);
+                            var rect = child.AddComponent<RectTransform>();
+                            field.SetValue(component, type == typeof(RectTransform) ? rect : child.AddComponent(type));
+                        }
+                    }
+                }
+            }
+        }
+
+        static GameObject Prefab<T>(GameObject root, string name) where T : Component
+        {
+            var go = FirstScene.Panel(name, root, false);
+            go.AddComponent<RectTransform>();
+            go.AddComponent<T>();
+            return go;
+        }
+
+        static GameObject MakeFishPrefab(GameObject root)
+        {
+            var go = Prefab<Fish>(root, "FishPrefab");
+            var fish = go.GetComponent<Fish>();
+            fish.rectTransform = go.GetComponent<RectTransform>();
+            fish.rigid2d = go.AddComponent<Rigidbody2D>();
+            var body = FirstScene.Panel("Body", go, true);
+            body.AddComponent<RectTransform>();
+            fish.fishImage = new[] { body.AddComponent<Image>() };
+            fish.animator = new[] { body.AddComponent<Animator>() };
+            fish.sizeMove = new[] { Vector2.one };
+            fish.moveSpeed = fish.dieSpeed = new[] { 1f };
+            return go;
+        }
+
+        static GameObject BulletPrefab(GameObject root)
+        {
+            var go = Prefab<Bullet>(root, "BulletPrefab");
+            var bullet = go.GetComponent<Bullet>();
+            bullet.trans = go.GetComponent<RectTransform>();
+            bullet.bulletCollider = go.AddComponent<CircleCollider2D>();
+            bullet.bulletImage = FirstScene.Child<Image>(go, "Image");
+            bullet.bulletSprite = new Sprite[8];
+            return go;
+        }
+
+        static GameObject GunPrefab(GameObject root)
+        {
+            var go = Prefab<Actor>(root, "Gun");
+            go.AddComponent<OfflineActor>();
+            var view = go.AddComponent<ActorView>();
+            view.trans = go.GetComponent<RectTransform>();
+            go.GetComponent<Actor>().actorView = view;
+            return go;
+        }
+    }
+
+    public class CytaLorTests
+    {
+        static FishScene Enter(Portal p)
+        {
+            p.Login("player1", "123456");
+            FishHunterApiConfig.Instance.gameData = null;
+            MainPlayerInfo._instance.gem = 0;
+            while (GameManager.Instance.AvatarSprites.Count < 10) GameManager.Instance.AvatarSprites.Add(new Sprite());
+            var scene = FishScene.Create();
+            Assert.True(Host.RunUntil(() => FishHunterApiConfig.Instance.gameData != null && MainPlayerInfo._instance.gem > 0));
+            return scene;
+        }
+
+        [Fact]
+        public void EnteringTheGameLoadsItsWebDataAndTheAccountsGem()
+        {
+            using (var p = new Portal())
+            {
+                Enter(p);
+                var account = GameManager.Instance.AccountInfo;
+                Assert.Equal(p.Server.GemOf(p.Server.AccountNamed("player1")), MainPlayerInfo._instance.gem);
+                Assert.Equal(account.AccountID, MainPlayerInfo._instance.id);
+                Assert.Equal(p.Server.BaseUrl + "FishGameData", FishHunterApiConfig.Instance.apiUrlConfig.GET_GAME_DATA_URL);
+                Assert.Equal(GameServer.Server.FishMulti, FishHunterApiConfig.Instance.gameData.fishMultiMoney);
+            }
+        }
+
+        static FishScene Lobby(Portal p)
+        {
+            var scene = Enter(p);
+            scene.Menu.ShowListRoom();
+            Assert.True(Host.RunUntil(() => scene.Menu.sellectNomalRoomPopup.gameObject.activeSelf));
+            return scene;
+        }
+
+        [Fact]
+        public void TheNormalRoomsButtonConnectsLogsInAndShowsTheRooms()
+        {
+            using (var p = new Portal())
+            {
+                var scene = Lobby(p);
+                Assert.True(PhotonServer.Instance.isConnect);
+                Assert.Equal(GameServer.Server.FishRoomBase, Config.GetInstance().configSetting.baseMoneyArray);
+                Assert.Equal(Utils.NumberGroup(GameServer.Server.FishRoomBase[2]), scene.Menu.sellectNomalRoomPopup.roomValueText[2].text);
+                var jackpot = scene.Menu.sellectNomalRoomPopup.jackpotValueText[0].GetComponent<TextNumberUpHelper>();
+                Assert.True(Host.RunUntil(() => jackpot.GetValue() == p.Server.Fish.Jackpots[0]));
+            }
+        }
+
+        static FishScene Room(Portal p)
+        {
+            var scene = Lobby(p);
+            scene.Menu.sellectNomalRoomPopup.ClickPlay(0);
+            Host.Run(1);
+            Assert.True(Host.RunUntil(() => MainPlayerInfo._instance.actor != null && scene.Logic.listFish.Count > 0));
+            return scene;
+        }
+
+        [Fact]
+        public void AShotReachesTheServerAndAKillPaysTheShooter()
+        {
+            using (var p = new Portal())
+            {
+                var scene = Room(p);
+                Host.Run(2);
+                var me = MainPlayerInfo._instance.actor;
+                var gemBefore = me.GetMoney();
+                var fish = scene.Logic.listFish[0];
+                int hitsToKill = GameServer.Server.FishMulti[fish.fishType - 1];
+                for (int i = 0; i < hitsToKill; i++)
+                {
+                    me.Shot();
+                    var bullet = scene.Logic.listBullet.Last();
+                    Host.Run(3);
+                    scene.Logic.FishCollider(fish, bullet);
+                    Host.Run(3);
+                }
+                var price = GameServer.Server.FishGunMoney[0] * GameServer.Server.FishRoomBase[0];
+                var account = p.Server.AccountNamed("player1");
+                Assert.Equal(hitsToKill, p.Server.Fish.Received.Count(r => (int)r[200] == 5 && ((string)r[1]).StartsWith(me.property.sittingId + ",")));
+                Assert.DoesNotContain(fish, scene.Logic.listFish);
+                Assert.Equal(gemBefore - hitsToKill * price + hitsToKill * price, p.Server.GemOf(account));
+                Assert.Equal(p.Server.GemOf(account), me.GetMoney());
+            }
+        }
+    }
+}
