@@ -255,8 +255,8 @@ namespace Tests
         {
             var scene = Lobby(p);
             scene.Menu.sellectNomalRoomPopup.ClickPlay(0);
-            Host.Run(1);
             Assert.True(Host.RunUntil(() => MainPlayerInfo._instance.actor != null && scene.Logic.listFish.Count > 0));
+            Host.Run(2);
             return scene;
         }
 
@@ -266,7 +266,6 @@ namespace Tests
             using (var p = new Portal())
             {
                 var scene = Room(p);
-                Host.Run(2);
                 var me = MainPlayerInfo._instance.actor;
                 var gemBefore = me.GetMoney();
                 var fish = scene.Logic.listFish[0];
@@ -285,6 +284,80 @@ namespace Tests
                 Assert.DoesNotContain(fish, scene.Logic.listFish);
                 Assert.Equal(gemBefore - hitsToKill * price + hitsToKill * price, p.Server.GemOf(account));
                 Assert.Equal(p.Server.GemOf(account), me.GetMoney());
+            }
+        }
+
+        [Fact]
+        public void TheGunButtonsChangeTheGunThroughTheServerAndWrapFromSevenToOne()
+        {
+            using (var p = new Portal())
+            {
+                var scene = Room(p);
+                var me = MainPlayerInfo._instance.actor;
+                scene.InGameControl.ChangeGunButtonClick(false);
+                Assert.True(Host.RunUntil(() => me.property.currentGunID == 7));
+                Assert.Equal(7, p.Server.Fish.PlayerOf("player1").Gun);
+                scene.InGameControl.ChangeGunButtonClick(true);
+                Assert.True(Host.RunUntil(() => me.property.currentGunID == 1));
+            }
+        }
+
+        [Fact]
+        public void LeavingTheRoomReturnsToTheRoomListWithTheServersBalance()
+        {
+            using (var p = new Portal())
+            {
+                var scene = Room(p);
+                scene.InGame.HandleClickYesPopup();
+                Assert.True(Host.RunUntil(() => ScreenManager.getInst().GetCurrentScreenCode() == SCREEN_CODE.MENU_SCREEN));
+                Assert.Null(MainPlayerInfo._instance.actor);
+                Assert.False(scene.InGame.gameObject.activeSelf);
+                Assert.Null(p.Server.Fish.PlayerOf("player1").Room);
+                Assert.Equal(p.Server.GemOf(p.Server.AccountNamed("player1")), MainPlayerInfo._instance.gem);
+            }
+        }
+
+        [Fact]
+        public void AFishTheServerSendsTwiceIsQueuedOnceAndAnUnknownRoadFallsBackTo301()
+        {
+            using (var p = new Portal())
+            {
+                var scene = Room(p);
+                var time = AppUtils.GetFormatTime(GameControl.getInst().GetCurrentTimeServer() + 60000);
+                var fish = "900,2," + time + ",999,0,1";
+                scene.InGameControl.CreateFish(new[] { fish, fish });
+                var queue = (System.Collections.Generic.List<FishProperty>)typeof(InGameControl).GetField("listCreateFish", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(scene.InGameControl);
+                Assert.Single(queue.Where(f => f.fishId == 900));
+                Assert.Equal(new[] { 1 }, queue.Single(f => f.fishId == 900).pathArray);
+                Assert.False(scene.Logic.IsExistFish(900));
+            }
+        }
+
+        [Fact]
+        public void PathsAbove43MirrorTheirTwinBackwards()
+        {
+            using (var p = new Portal())
+            {
+                Enter(p);
+                PathStore.GetInstance();
+                var path = new PathData(1, 10, 0).listTarget;
+                var twin = new PathData(86, 10, 0).listTarget;
+                Assert.Equal(Enumerable.Reverse(path), twin);
+            }
+        }
+
+        [Fact]
+        public void AWebReplyThatTimedOutOrFailedIsRefusedWithTheCallersCommand()
+        {
+            using (var p = new Portal())
+            {
+                var scene = Enter(p);
+                Assert.False(AppUtils.CheckErrorFromServerAPI(new ResponseData { isTimeOut = true }, COMMAND_SERVER.GET_GAME_DATA_FAIL));
+                Assert.True(scene.Screens.commandPopup.gameObject.activeSelf);
+                Assert.Equal("NOT_CONNECT_AUTHEN_SERVER", scene.Screens.commandPopup.contentLbl.GetComponent<Text>().text);
+                Assert.False(AppUtils.CheckErrorFromServerAPI(new ResponseData { statusCodeFishingJoy = 401, data = "{\"Description\":\"Hết phiên\"}" }, COMMAND_SERVER.NONE));
+                Assert.Equal("Hết phiên", scene.Screens.commandPopup.contentLbl.GetComponent<Text>().text);
+                Assert.True(AppUtils.CheckErrorFromServerAPI(new ResponseData { statusCodeFishingJoy = 200, data = "{}" }));
             }
         }
     }

@@ -442,10 +442,10 @@ public class InGameControl : GameControl {
 
         // Only the presence of key 3 chooses the popup flag. Its value is never read.
         if (!operationResponse.Parameters.ContainsKey(3)) {
-            ScreenManager.getInst().ShowEndGamePopup(ListNickName, ListMoney, ListPoint, ListRank, false);
+            ScreenManager.getInst().ShowEndGamePopup(ListNickName, ListPoint, ListMoney, ListRank, false);
         }
         else {
-            ScreenManager.getInst().ShowEndGamePopup(ListNickName, ListMoney, ListPoint, ListRank, true);
+            ScreenManager.getInst().ShowEndGamePopup(ListNickName, ListPoint, ListMoney, ListRank, true);
         }
         inGameUI.CancelShoot();
         gameLogic.ClearBullet();
