@@ -11,32 +11,14 @@ namespace CytaLor
         public bool isTimeOut;
     }
 
-    /// <summary>The room and gun settings the fish server sends at login (key 8).</summary>
-    public class ConfigSetting
+    /// <summary>
+    /// The room and gun settings the fish server sends at login (key 8): the second fish game's
+    /// settings and the special gun of the special turn.
+    /// </summary>
+    public class ConfigSetting : ObroTor.ConfigSetting
     {
-        public int sitting_1_id;
-        public int sitting_2_id;
-        public int sitting_3_id;
-        public int sitting_4_id;
-        public int gun_id_1;
-        public int gun_id_2;
-        public int gun_id_3;
-        public int gun_id_4;
-        public int gun_id_5;
-        public int gun_id_6;
-        public int gun_id_7;
         public int gun_id_special;
-        public long gun_id_1_money;
-        public long gun_id_2_money;
-        public long gun_id_3_money;
-        public long gun_id_4_money;
-        public long gun_id_5_money;
-        public long gun_id_6_money;
-        public long gun_id_7_money;
         public long gun_id_special_money;
-        public int bulletTime;
-        public int[] baseMoneyArray;
-        public int[] battleBetArray;
     }
 
     /// <summary>The game's data from the web: speeds, exchange ratios, gun and fish multipliers, prizes.</summary>
