@@ -46,7 +46,7 @@ namespace Tests
             var prefabs = root.AddComponent<PrefabsControl>();
             s.FishPrefab = MakeFishPrefab(root);
             prefabs.fish = Enumerable.Repeat(s.FishPrefab, 16).ToArray();
-            prefabs.bullet = BulletPrefab(root);
+            prefabs.bullet = BulletPrefab<Bullet>(root);
             prefabs.snare = Prefab<SnareView>(root, "Snare");
             prefabs.coin = Prefab<CoinView>(root, "Coin");
             prefabs.gun = GunPrefab(root);
@@ -86,7 +86,7 @@ namespace Tests
             menu.sellectNomalRoomPopup.jackpotValueText = new[] { Label(menu.gameObject, "J1"), Label(menu.gameObject, "J2"), Label(menu.gameObject, "J3") };
             foreach (var jackpot in menu.sellectNomalRoomPopup.jackpotValueText) jackpot.gameObject.AddComponent<TextNumberUpHelper>();
 
-            var game = FirstScene.Panel("InGame", root, false);
+            var game = FirstScene.Panel("InGame", root, true);
             var ui = s.InGame = screens.inGamePanel = game.AddComponent<InGameUI>();
             s.Logic = ui.gameLogic = game.AddComponent<GameLogic>();
             s.InGameControl = s.Logic.inGameControl = game.AddComponent<InGameControl>();
@@ -111,7 +111,17 @@ namespace Tests
             ui.listBtnInGame = FirstScene.Panel("ListBtnInGame", game, true).AddComponent<ListBtnInGame>();
             ui.infoActorViewArray = Enumerable.Range(1, 4).Select(i => Prefab<InfoActorView>(game, "Info" + i).GetComponent<InfoActorView>()).ToArray();
             screens.waitingPanel = FirstScene.Panel("Waiting", root, false).AddComponent<WaitingPanel>();
-            screens.offGamePanel = FirstScene.Panel("Offline", root, false).AddComponent<OfflineControlUI>();
+            var offline = screens.offGamePanel = FirstScene.Panel("Offline", root, false).AddComponent<OfflineControlUI>();
+            offline.offlineLogic = offline.gameObject.AddComponent<OfflineLogic>();
+            offline.offlineLogic.inGameUI = offline;
+            offline.offlineLogic.inGameControl = offline.gameObject.AddComponent<OfflineInGameControl>();
+            offline.offlineLogic.fishPack = FirstScene.Panel("OfflineFish", offline.gameObject, true);
+            offline.player = OfflineActor(offline.gameObject, "Player");
+            offline.playerAI = OfflineActor(offline.gameObject, "AI");
+            offline.infoActorView = Prefab<InfoActorView>(offline.gameObject, "InfoPlayer").GetComponent<InfoActorView>();
+            offline.infoActorViewAI = Prefab<InfoActorView>(offline.gameObject, "InfoAI").GetComponent<InfoActorView>();
+            offline.effectManager = ui.effectManager;
+            prefabs.bulletOffline = BulletPrefab<OfflineBullet>(root);
             menu.screenCode = SCREEN_CODE.MENU_SCREEN;
             ui.screenCode = SCREEN_CODE.IN_GAME_SCREEN;
             screens.waitingPanel.screenCode = SCREEN_CODE.WAITING_ROOM_SCREEN;
@@ -180,15 +190,27 @@ namespace Tests
             return go;
         }
 
-        static GameObject BulletPrefab(GameObject root)
+        static GameObject BulletPrefab<T>(GameObject root) where T : Bullet
         {
-            var go = Prefab<Bullet>(root, "BulletPrefab");
-            var bullet = go.GetComponent<Bullet>();
+            var go = Prefab<T>(root, typeof(T).Name + "Prefab");
+            var bullet = go.GetComponent<T>();
             bullet.trans = go.GetComponent<RectTransform>();
             bullet.bulletCollider = go.AddComponent<CircleCollider2D>();
             bullet.bulletImage = FirstScene.Child<Image>(go, "Image");
             bullet.bulletSprite = new Sprite[8];
             return go;
+        }
+
+        static OfflineActor OfflineActor(GameObject parent, string name)
+        {
+            var go = Prefab<OfflineActor>(parent, name);
+            go.SetActive(true);
+            var actor = go.GetComponent<OfflineActor>();
+            actor.trans = go.GetComponent<RectTransform>();
+            actor.actorView = go.AddComponent<ActorView>();
+            actor.actorView.trans = actor.trans;
+            actor.bulletPack = FirstScene.Panel("Bullets", go, true);
+            return actor;
         }
 
         static GameObject GunPrefab(GameObject root)
@@ -284,6 +306,37 @@ namespace Tests
                 Assert.DoesNotContain(fish, scene.Logic.listFish);
                 Assert.Equal(gemBefore - hitsToKill * price + hitsToKill * price, p.Server.GemOf(account));
                 Assert.Equal(p.Server.GemOf(account), me.GetMoney());
+            }
+        }
+
+        [Fact]
+        public void TheOfflineGameAgainstTheAiSpendsAndWinsWithoutTheServer()
+        {
+            using (var p = new Portal())
+            {
+                var scene = Lobby(p);
+                scene.Menu.Show(LOBBY_TYPE.NONE);
+                Assert.True(Host.RunUntil(() => !PhotonServer.Instance.isConnect));
+                var sent = p.Server.Fish.Received.Count;
+                scene.Menu.StartGameOff();
+                var offline = scene.Screens.offGamePanel;
+                Assert.Equal(SCREEN_CODE.OFFLINE, ScreenManager.getInst().GetCurrentScreenCode());
+                Assert.True(offline.playerAI.isAutoShooting);
+                Assert.True(Host.RunUntil(() => offline.offlineLogic.listFish.Count > 0));
+                Host.Run(2);
+                var fish = offline.offlineLogic.listFish[0];
+                var player = offline.player;
+                int shots = 0;
+                while (offline.offlineLogic.listFish.Contains(fish) && shots < 200)
+                {
+                    player.ShotKeyBoard();
+                    shots++;
+                    offline.offlineLogic.FishCollider(fish, offline.offlineLogic.listBullet.Last(b => b.userId == (int)player.property.peerId));
+                }
+                Assert.DoesNotContain(fish, offline.offlineLogic.listFish);
+                var multi = FishHunterApiConfig.Instance.gameData.fishMultiMoney[fish.fishType - 1];
+                Assert.Equal(OfflineConfig.START_MONEY - shots * 500 + 500 * multi, OfflineMainPlayerInfo._instance.money);
+                Assert.Equal(sent, p.Server.Fish.Received.Count);
             }
         }
 

@@ -80,7 +80,12 @@ namespace CytaLor
             if (spawned.TryGetValue(obj, out prefab))
             {
                 spawned.Remove(obj);
-                pooled[prefab].Add(obj);
+                List<GameObject> list;
+                if (!pooled.TryGetValue(prefab, out list))
+                {
+                    pooled[prefab] = list = new List<GameObject>();
+                }
+                list.Add(obj);
                 obj.SetActive(false);
             }
             else
