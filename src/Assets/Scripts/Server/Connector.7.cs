@@ -9,19 +9,9 @@ using Assets.Scripts.Model.Tournament.PokerTournament;
 using Assets.Scripts.Model.Tournament.SamTruyenTour;
 using Assets.Scripts.Model.XoSo;
 using BestHTTP;
-using Common.Models.Services;
-using Common.Models.TienLen;
 using CytaLor;
-using CommonScript.Tienlen;
-using Mkey;
-using multigame.CAKIEM;
-using multigame.CAKIEM.Games.Chemcanh;
-using multigame.CAKIEM.Games.MauBinh;
-using multigame.CAKIEM.Games.TienLenFast.Xam;
 using Newtonsoft.Json;
-using RS.BCL;
 using DraleTiaPlugin.Connector;
-using Sfs2X.Entities.Data;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Random = UnityEngine.Random;
@@ -661,7 +651,7 @@ namespace Assets.Scripts.Server
         /// Both the client type and the server target are added as enum values. RequestProcess
         /// decides how they are serialized.
         /// </summary>
-        public void GetIPServer(Common.Models.Message.SOURCEID clientType,SERVER_CONNECT serverConnect, Action<ResponseData> callBack = null)
+        public void GetIPServer(global::Common.Models.Message.SOURCEID clientType,SERVER_CONNECT serverConnect, Action<ResponseData> callBack = null)
         {
             Hashtable parms = new Hashtable();
             // The keys "clientType" and "Server" are case-sensitive strings that must match what
