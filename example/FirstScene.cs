@@ -22,6 +22,7 @@ namespace Example
             scene.Game.Message = Panel("Message", root, false).AddComponent<FlashMessageManager>();
             scene.Game.Message.TxtMessage = Child<Text>(scene.Game.Message.gameObject, "Text");
             scene.Game.Loading = Panel("Loading", root, false);
+            for (int i = 0; i < 10; i++) scene.Game.AvatarSprites.Add(new Sprite { name = "Avatar" + i });
 
             var canvas = new GameObject("Canvas");
             scene.Menu = canvas.AddComponent<MenuManager>();

@@ -16,13 +16,65 @@ namespace Tests
     {
         const BindingFlags Fields = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
 
+        /// <summary>
+        /// The children a component looks up by path when it wakes, as its prefab holds them: "Path/Child" or
+        /// "Path/Child:Type" (the component the code reads there).
+        /// </summary>
+        public static readonly Dictionary<Type, string[]> Prefabs = new Dictionary<Type, string[]>();
+
+        /// <summary>The components and children of plain GameObject fields (by field name), as their prefabs hold them.</summary>
+        public static readonly Dictionary<string, string[]> FieldPrefabs = new Dictionary<string, string[]>();
+
+        /// <summary>How many items a list field holds in its scene, where the code needs an exact count (by field name).</summary>
+        public static readonly Dictionary<string, int> ListCounts = new Dictionary<string, int>();
+
+        static void AddPrefabChildren(GameObject go, Type type, int listCount, int depth, HashSet<Type> building)
+        {
+            for (var t = type; t != null; t = t.BaseType)
+            {
+                if (Prefabs.TryGetValue(t, out var paths)) AddPaths(go, paths, listCount, depth, building);
+            }
+        }
+
+        static void AddPaths(GameObject go, string[] paths, int listCount, int depth, HashSet<Type> building)
+        {
+            {
+                foreach (var spec in paths)
+                {
+                    var parts = spec.Split(':');
+                    var node = go.transform;
+                    foreach (var name in parts[0].Split('/').Where(n => n != "."))
+                    {
+                        var next = node.Find(name);
+                        if (next == null)
+                        {
+                            var child = new GameObject(name);
+                            child.transform.SetParent(node, false);
+                            next = child.transform;
+                        }
+                        node = next;
+                    }
+                    if (parts.Length < 2) continue;
+                    var componentType = AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetTypes().FirstOrDefault(x => x.Name == parts[1] && typeof(Component).IsAssignableFrom(x))).First(x => x != null);
+                    if (node.gameObject.GetComponent(componentType) != null) continue;
+                    var active = node.gameObject.activeSelf;
+                    node.gameObject.SetActive(false);
+                    var component = node.gameObject.AddComponent(componentType);
+                    AddPrefabChildren(node.gameObject, componentType, listCount, depth, building);
+                    if (depth > 0) Wire(component, listCount, depth - 1, new HashSet<Type>(building) { componentType });
+                    node.gameObject.SetActive(active);
+                }
+            }
+        }
+
         public static T Build<T>(string name = null, int listCount = 6, Transform parent = null) where T : Component
         {
             var go = new GameObject(name ?? typeof(T).Name);
             go.SetActive(false);
             if (parent != null) go.transform.SetParent(parent);
             var component = go.AddComponent<T>();
-            Wire(component, listCount, 2, new HashSet<Type> { typeof(T) });
+            AddPrefabChildren(go, typeof(T), listCount, 4, new HashSet<Type> { typeof(T) });
+            Wire(component, listCount, 4, new HashSet<Type> { typeof(T) });
             go.SetActive(true);
             return component;
         }
@@ -48,7 +100,7 @@ namespace Tests
             if (element != null)
             {
                 if (!Buildable(element, building)) return null;
-                var count = typeof(Sprite).IsAssignableFrom(element) ? 52 : listCount;
+                var count = ListCounts.TryGetValue(name, out var exact) ? exact : typeof(Sprite).IsAssignableFrom(element) ? 52 : listCount;
                 var items = Enumerable.Range(0, count).Select(i => Make(element, name + i, parent, listCount, depth, building)).ToList();
                 if (type.IsArray)
                 {
@@ -63,14 +115,28 @@ namespace Tests
             if (!Buildable(type, building)) return null;
             if (type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type))
             {
+                var existing = parent.Find(name);
+                if (existing != null)
+                {
+                    if (type == typeof(GameObject)) return existing.gameObject;
+                    return existing.GetComponent(type) ?? existing.gameObject.AddComponent(type);
+                }
                 var child = new GameObject(name);
                 child.SetActive(false);
                 child.transform.SetParent(parent, false);
+                if (type == typeof(GameObject) && FieldPrefabs.TryGetValue(name.TrimEnd("0123456789".ToCharArray()), out var fieldPaths)) AddPaths(child, fieldPaths, listCount, depth, building);
                 object result = child;
                 if (type == typeof(Transform) || type == typeof(RectTransform)) result = child.transform;
                 else if (type != typeof(GameObject))
                 {
                     var component = child.AddComponent(type);
+                    if (component is UnityEngine.UI.InputField field)
+                    {
+                        // Unity's input field comes with its placeholder and text.
+                        field.placeholder = Make(typeof(UnityEngine.UI.Text), "Placeholder", child.transform, 0, 0, building) as UnityEngine.UI.Text;
+                        field.textComponent = Make(typeof(UnityEngine.UI.Text), "Text", child.transform, 0, 0, building) as UnityEngine.UI.Text;
+                    }
+                    AddPrefabChildren(child, type, listCount, depth, building);
                     if (depth > 0) Wire(component, listCount, depth - 1, new HashSet<Type>(building) { type });
                     result = component;
                 }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using BestHTTP.Cookies;
 using BestHTTP.SignalR;
 using BestHTTP.SignalR.Hubs;
@@ -11,8 +12,9 @@ namespace DraleTiaPlugin.Hubs
 {
     /// <summary>
     /// A SignalR hub of the portal as a component: InitClient opens the connection with the session cookie and
-    /// hands its events to the listener (the hub itself); On registers a typed handler for a server message,
-    /// Call invokes a server method. The server's "message" push goes to OnMessageServer.
+    /// hands its events to the listener (the hub itself); On registers a typed handler for a server message
+    /// (kept across reconnects, and taken even before the connection exists), Call invokes a server method.
+    /// The server's "message" push goes to OnMessageServer.
     /// </summary>
     public class BaseHub : MonoBehaviour
     {
@@ -20,6 +22,7 @@ namespace DraleTiaPlugin.Hubs
 
         private Connection _connection;
         private Hub _hub;
+        private readonly Dictionary<string, OnMethodCallCallbackDelegate> _handlers = new Dictionary<string, OnMethodCallCallbackDelegate>();
         private bool _reconnect = true;
 
         public BaseHub(string hubName)
@@ -57,12 +60,16 @@ namespace DraleTiaPlugin.Hubs
             _connection.OnStateChanged += (c, oldState, newState) => listener.OnStateChanged(oldState, newState);
             _connection.OnReconnecting += c => { if (_reconnect) listener.OnReconnecting(); };
             _connection.OnReconnected += c => listener.OnReconnected();
-            _hub.On("message", (hub, call) =>
+            if (!_handlers.ContainsKey("message"))
             {
-                var message = Arg<MessageObj>(call, 0);
-                if (call.Arguments.Length > 1) listener.OnMessageServer(message, Arg<int>(call, 1));
-                else listener.OnMessageServer(message);
-            });
+                _handlers["message"] = (hub, call) =>
+                {
+                    var message = Arg<MessageObj>(call, 0);
+                    if (call.Arguments.Length > 1) listener.OnMessageServer(message, Arg<int>(call, 1));
+                    else listener.OnMessageServer(message);
+                };
+            }
+            foreach (var handler in _handlers) _hub.On(handler.Key, handler.Value);
             IsInit = true;
             _connection.Open();
         }
@@ -93,37 +100,44 @@ namespace DraleTiaPlugin.Hubs
 
         public void Off(string method)
         {
+            _handlers.Remove(method);
             if (_hub != null) _hub.Off(method);
+        }
+
+        private void Register(string method, OnMethodCallCallbackDelegate handler)
+        {
+            _handlers[method] = handler;
+            if (_hub != null) _hub.On(method, handler);
         }
 
         public void On(string method, Action callback)
         {
-            _hub.On(method, (hub, call) => callback());
+            Register(method, (hub, call) => callback());
         }
 
         public void On<T1>(string method, Action<T1> callback)
         {
-            _hub.On(method, (hub, call) => callback(Arg<T1>(call, 0)));
+            Register(method, (hub, call) => callback(Arg<T1>(call, 0)));
         }
 
         public void On<T1, T2>(string method, Action<T1, T2> callback)
         {
-            _hub.On(method, (hub, call) => callback(Arg<T1>(call, 0), Arg<T2>(call, 1)));
+            Register(method, (hub, call) => callback(Arg<T1>(call, 0), Arg<T2>(call, 1)));
         }
 
         public void On<T1, T2, T3>(string method, Action<T1, T2, T3> callback)
         {
-            _hub.On(method, (hub, call) => callback(Arg<T1>(call, 0), Arg<T2>(call, 1), Arg<T3>(call, 2)));
+            Register(method, (hub, call) => callback(Arg<T1>(call, 0), Arg<T2>(call, 1), Arg<T3>(call, 2)));
         }
 
         public void On<T1, T2, T3, T4>(string method, Action<T1, T2, T3, T4> callback)
         {
-            _hub.On(method, (hub, call) => callback(Arg<T1>(call, 0), Arg<T2>(call, 1), Arg<T3>(call, 2), Arg<T4>(call, 3)));
+            Register(method, (hub, call) => callback(Arg<T1>(call, 0), Arg<T2>(call, 1), Arg<T3>(call, 2), Arg<T4>(call, 3)));
         }
 
         public void On<T1, T2, T3, T4, T5>(string method, Action<T1, T2, T3, T4, T5> callback)
         {
-            _hub.On(method, (hub, call) => callback(Arg<T1>(call, 0), Arg<T2>(call, 1), Arg<T3>(call, 2), Arg<T4>(call, 3), Arg<T5>(call, 4)));
+            Register(method, (hub, call) => callback(Arg<T1>(call, 0), Arg<T2>(call, 1), Arg<T3>(call, 2), Arg<T4>(call, 3), Arg<T5>(call, 4)));
         }
 
         private static T Arg<T>(MethodCallMessage call, int index)
