@@ -3,7 +3,9 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Net.Http;
 using Assets.Scripts.Manager.CommonCardGame;
+using Assets.Scripts.Manager.Lieng;
 using Assets.Scripts.Manager.Poker;
+using Assets.Scripts.Manager.XiTo;
 using Assets.Scripts.Manager.ThreeCard;
 using BestHTTP.SignalR;
 using BestHTTP.SignalR.Hubs;
@@ -147,6 +149,84 @@ namespace Tests
                 Assert.Equal(GameManager.Instance.AccountInfo.AccountID, table.Session.GameLoop.ListWinnerIDs[0]);
                 Assert.Equal(chips + 100, server.Seats.First(s => s.Account.UserName == "player1").Chips);
                 Assert.Equal(1900, server.Seats.First(s => s.Account.UserName == "player2").Chips);
+            }
+        }
+
+        [Fact]
+        public void LeavingATableReturnsToTheRoomListAndTheChips()
+        {
+            using (var p = new Portal())
+            {
+                p.Login("player1", "123456");
+                p.Scene.Menu.ChooseGame(GameManager.EGame.BaCay);
+                var rooms = GameScene();
+                var table = SceneBuilder.Build<ThreeCardManager>(listCount: 8);
+                Assert.True(Host.RunUntil(() => GameManager.Instance.CurGameHub.State == ConnectionStates.Connected));
+                rooms.ListRoomVip[1].GetComponent<Button>().onClick.Invoke();
+                Assert.True(Host.RunUntil(() => table.PanelGame.activeSelf));
+                Assert.Equal(50000 - 20000, p.Server.AccountNamed("player1").NormelorBalance);
+
+                table.BtnBack.onClick.Invoke();
+                Assert.True(Host.RunUntil(() => !table.PanelGame.activeSelf));
+                Assert.True(rooms.transform.GetChild(0).gameObject.activeSelf);
+                Assert.Empty(p.Server.Tables);
+                Assert.Equal(50000, p.Server.AccountNamed("player1").NormelorBalance);
+            }
+        }
+
+        [Fact]
+        public void XiToTableNeedsMoreThanTenBetsAndItsBarSendsTheBets()
+        {
+            using (var p = new Portal())
+            {
+                p.Login("player2", "abc123");
+                p.Scene.Menu.ChooseGame(GameManager.EGame.XiTo);
+                var rooms = GameScene();
+                rooms.Init(GameManager.EGame.XiTo, GameManager.EMoneyType.Normelor);
+                var xiTo = SceneBuilder.Build<XiToManager>();
+                var bar = SceneBuilder.Build<XiToButtonManager>();
+                Assert.True(Host.RunUntil(() => xiTo.Hub != null && xiTo.Hub.State == ConnectionStates.Connected));
+
+                rooms.ListRoomVip[1].GetComponent<Button>().onClick.Invoke();
+                Assert.StartsWith("Bạn không thể vào bàn. Bạn cần tối thiểu 10000 NORMELOR", GameManager.Instance.Message.TxtMessage.text);
+                rooms.ListRoomVip[0].GetComponent<Button>().onClick.Invoke();
+                Assert.True(BSingleton<BuyChipManager>.Instance.transform.GetChild(0).gameObject.activeSelf);
+
+                bar.BtnCall.onClick.Invoke();
+                bar.BtnFold.onClick.Invoke();
+                Assert.True(Host.RunUntil(() => p.Server.CardCalls.Count(c => c[1] == "xitoHub" && c[2] == "Bet") == 2));
+                Assert.Equal(new[] { ((int)Assets.Scripts.Model.XiTo.PokerActions.Call).ToString(), ((int)Assets.Scripts.Model.XiTo.PokerActions.Fold).ToString() },
+                    p.Server.CardCalls.Where(c => c[2] == "Bet").Select(c => c[3]).ToArray());
+            }
+        }
+
+        [Fact]
+        public void LiengRaiseSendsTheChosenBetRoundedToTheStep()
+        {
+            using (var p = new Portal())
+            {
+                p.Login("player1", "123456");
+                p.Scene.Menu.ChooseGame(GameManager.EGame.Lieng);
+                var lieng = SceneBuilder.Build<LiengManager>();
+                var betting = SceneBuilder.Build<LiengBettingManager>();
+                Assert.True(Host.RunUntil(() => lieng.Hub != null && lieng.Hub.State == ConnectionStates.Connected));
+                betting.Init(100, 100, 1100, Assets.Scripts.Model.Lieng.LiengActionName.TO);
+                betting.SdBetting.value = 0.37f;
+                betting.BtnConfirm.onClick.Invoke();
+                Assert.True(Host.RunUntil(() => p.Server.CardCalls.Any(c => c[1] == "liengHub" && c[2] == "Bet")));
+                var bet = p.Server.CardCalls.Single(c => c[2] == "Bet");
+                Assert.Equal("500", bet[3]);
+                Assert.Equal(((int)Assets.Scripts.Model.Lieng.LiengActionName.TO).ToString(), bet[4]);
+            }
+        }
+
+        [Fact]
+        public void SeatsTurnSoThePlayerSitsAtTheBottom()
+        {
+            using (var p = new Portal())
+            {
+                var table = new GameObject("BaCay").AddComponent<ThreeCardManager>();
+                Assert.Equal(new[] { 5, 6, 7, 1, 2, 4 }, new[] { 0, 1, 2, 4, 5, 7 }.Select(pos => table.ConvertPosFromServer(pos, 3)).ToArray());
             }
         }
     }

@@ -43,6 +43,8 @@ namespace Tests
             Scene.Login.BtnLogin.onClick.Invoke();
             Assert.True(Host.RunUntil(() => !Scene.Game.Loading.activeSelf));
             Host.Run(5);
+            // A login that went through also loads the account; its answer is awaited so it cannot land in a later step.
+            if (LoginSuccess > 0) Assert.True(Host.RunUntil(() => AccountInfo >= LoginSuccess));
         }
 
         public void Dispose()

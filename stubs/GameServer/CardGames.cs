@@ -40,13 +40,14 @@ namespace GameServer
         public List<int> Community = new List<int>();
         public List<long> Winners = new List<long>();
         public readonly List<CardSeat> Seats = new List<CardSeat>();
-        public readonly List<object[]> Log = new List<object[]>();
     }
 
     public partial class Server
     {
         const int TurnSeconds = 15;
         public readonly List<CardTable> Tables = new List<CardTable>();
+        /// <summary>Every card-hub call: the caller's user name, the hub, the method and its arguments.</summary>
+        public readonly List<string[]> CardCalls = new List<string[]>();
         long nextTableId;
 
         static readonly string[] CardHubs = { "bacayhub", "baicaohub", "pokerHub", "xitoHub", "liengHub", "talaHub", "mauBinhHub" };
@@ -66,7 +67,7 @@ namespace GameServer
             if (account == null) throw new Exception("Chưa đăng nhập");
             var table = TableOf(account);
             var seat = table == null ? null : table.Seats.First(s => s.Account == account);
-            if (table != null) table.Log.Add(new object[] { account.AccountID, method }.Concat(args.Select(a => (object)a.ToString())).ToArray());
+            CardCalls.Add(new[] { account.UserName, hub, method }.Concat(args.Select(a => a.ToString())).ToArray());
             switch (method)
             {
                 case "PingPong":

@@ -79,6 +79,8 @@ namespace GameServer
 
         public int SentAvatar(string userName) { lock (gate) return accounts[userName].AvatarID; }
 
+        public Account AccountNamed(string userName) { lock (gate) return accounts[userName]; }
+
         void Listen()
         {
             var probe = new TcpListener(IPAddress.Loopback, 0);

@@ -217,6 +217,22 @@ public partial class GameManager : BDontDestroySingleton<GameManager>
         LoadScene("MenuScene");
     }
 
+    /// <summary>The server stopped the game's hub: back to the lobby, with its reason.</summary>
+    public void StopGame(string reason)
+    {
+        if (CurGameHub != null) CurGameHub.Reset();
+        OnGameClosed();
+        ShowMessage(reason, 3);
+    }
+
+    /// <summary>The server ended the session (the account logged in elsewhere): out of the game and logged out.</summary>
+    public void ForceLogout(string reason)
+    {
+        StopGame(reason);
+        Connector.Logout();
+        UserState = EUserState.NotLogin;
+    }
+
     public void QuitApp()
     {
         Application.Quit();

@@ -13,6 +13,7 @@ public class LiengManager : BSingleton<LiengManager>
     private void Start()
     {
         Hub = (LiengHub)GameManager.Instance.CurGameHub;
+        Hub.Init();
     }
 
     public void ShowWinJacpot(string jackpotMessage)

@@ -588,7 +588,7 @@ namespace Assets.Scripts.Manager.MauBinh
 
         public void StopActionTimer()
         {
-
+            foreach (var p in PlayerManagers) p.HideTimer();
         }
 
         /// <summary>
@@ -685,16 +685,17 @@ namespace Assets.Scripts.Manager.MauBinh
 
         public void Error(string message, int par1, int par2)
         {
-
+            FlashMessage.ShowMessage(message, 3);
         }
 
         public void StopHub(string message)
         {
+            BDontDestroySingleton<GameManager>.Instance.StopGame(message);
         }
 
         public void ForceLogout(string message)
         {
-
+            BDontDestroySingleton<GameManager>.Instance.ForceLogout(message);
         }
         #endregion
 

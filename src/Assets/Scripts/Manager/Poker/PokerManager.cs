@@ -652,7 +652,8 @@ namespace Assets.Scripts.Manager.Poker
 
         public void PlayerCheckAuto(PokerAuto pokerAuto)
         {
-
+            this._myPlayer.Auto = pokerAuto;
+            this.ButtonManager.ShowAuto(this._myPlayer.AutoList, pokerAuto);
         }
 
         public void PlayerFlipCards(long accountId, List<Card> cards)
@@ -745,10 +746,12 @@ namespace Assets.Scripts.Manager.Poker
 
         public void StopHub(string reason)
         {
+            BDontDestroySingleton<GameManager>.Instance.StopGame(reason);
         }
 
         public void ForceLogout(string reason)
         {
+            BDontDestroySingleton<GameManager>.Instance.ForceLogout(reason);
         }
 
         private IEnumerator IeFlyCard(Vector3 toPos, float endScale, float zRotation, float duration)

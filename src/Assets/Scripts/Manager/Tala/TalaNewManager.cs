@@ -932,7 +932,7 @@ namespace Assets.Scripts.Manager.Tala
 
         public void PlayerMessage( string message )
         {
-
+            FlashMessage.ShowMessage( message , 3 ) ;
         }
 
         public void Error( string message , int remain , int timeout )

@@ -818,12 +818,12 @@ namespace Assets.Scripts.Manager.ThreeCard
 
         public void StopHub(string param1)
         {
-            
+            BDontDestroySingleton<GameManager>.Instance.StopGame(param1);
         }
 
         public void ForceLogout(string param1)
         {
-            
+            BDontDestroySingleton<GameManager>.Instance.ForceLogout(param1);
         }
 
         #region Coroutine

@@ -13,6 +13,7 @@ public class XiToManager : BSingleton<XiToManager>
     private void Start()
     {
         Hub = (XiToHub)GameManager.Instance.CurGameHub;
+        Hub.Init();
     }
 
     public void ShowWinJacpot(string jackpotMessage)
