@@ -29,6 +29,7 @@ namespace Example
             scene.Game.MenuManager = scene.Menu;
 
             var login = Panel("PanelLogin", canvas, true);
+            scene.Menu.PanelLogin = login;
             scene.Login = login.AddComponent<LoginManager>();
             scene.Login.TxtUserName = Child<InputField>(login, "TxtUserName");
             scene.Login.TxtPassword = Child<InputField>(login, "TxtPassword");

@@ -162,6 +162,7 @@ namespace BestHTTP.SignalR.Hubs
         public bool Call(string method, OnMethodResultDelegate onResult, OnMethodFailedDelegate onError, params object[] args)
         {
             if (Connection == null || Connection.State != ConnectionStates.Connected || Connection.Server == null) return false;
+            if (args == null) args = new object[] { null };
             var message = new ClientMessage(this, method, args);
             var wire = args.Select(a => a == null ? JValue.CreateNull() : JToken.Parse(JsonConvert.SerializeObject(a))).ToArray();
             object result = null;

@@ -26,6 +26,8 @@ namespace GameServer
         public long CoinBalance;
         public int AvatarID;
         public int VipMemberType;
+        [JsonIgnore] public long VipPoint;
+        public object Profile { get { return new { TotalVipPoint = VipPoint }; } }
         [JsonIgnore] public string Password;
         [JsonIgnore] public bool UsesOtp;
         [JsonIgnore] public int FailedLogins;
@@ -53,7 +55,7 @@ namespace GameServer
         public static Server Start()
         {
             var server = new Server();
-            server.AddAccount("player1", "123456", 50000, 2000);
+            server.AddAccount("player1", "123456", 50000, 2000).VipPoint = 100;
             server.AddAccount("player2", "abc123", 1200, 0);
             server.AddAccount("otpuser", "123456", 300, 0).UsesOtp = true;
             server.Listen();

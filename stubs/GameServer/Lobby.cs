@@ -1,7 +1,9 @@
-// Stand-in for the game server's lobby API: jackpot lists, banks and bank top-up, avatar change.
+// Stand-in for the game server's lobby API: jackpot lists, banks and bank top-up, avatar change, and the chat hub.
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using BestHTTP.SignalR;
+using Newtonsoft.Json.Linq;
 
 namespace GameServer
 {
@@ -19,6 +21,10 @@ namespace GameServer
         public readonly List<Jackpot> FishingJackpots = new List<Jackpot>();
         public readonly List<string[]> Banks = new List<string[]> { new[] { "Vietcombank", "VCB" }, new[] { "Techcombank", "TCB" }, new[] { "BIDV", "BIDV" } };
         public string LastPaymentUrl;
+        const int ChatVipPoints = 20;
+        const int ChatHistory = 50;
+        readonly Dictionary<string, List<object>> chatLines = new Dictionary<string, List<object>>();
+        readonly Dictionary<string, HashSet<Connection>> chatMembers = new Dictionary<string, HashSet<Connection>>();
 
         void AddLobbyRoutes()
         {
@@ -33,6 +39,7 @@ namespace GameServer
             routes["GetListFishingJackpot"] = r => Grow(FishingJackpots);
             routes["GetListBank"] = r => Banks.Select(b => new { BankName = b[0], BankCode = b[1] }).ToList();
             routes["BankTopup"] = BankTopup;
+            AddHub("chatHub", Chat);
             routes["UpdateAvatar"] = r =>
             {
                 if (r.Account == null) { r.Status = 401; return "Phiên đăng nhập đã hết hạn"; }
@@ -61,6 +68,39 @@ namespace GameServer
             if (!long.TryParse(r["amount"], out amount) || amount < 10000) return "Số tiền không hợp lệ";
             LastPaymentUrl = BaseUrl + "BankPayment?bank=" + r["BankCode"] + "&amount=" + amount + "&order=" + NewToken();
             return new { ResponseStatus = 1, Message = LastPaymentUrl };
+        }
+
+        /// <summary>
+        /// The chat: a channel is joined by RegisterChat (its last lines come back), refused with -200 when not
+        /// logged in, -600 for no channel, -511 below the VIP points; a line sent goes to every member.
+        /// </summary>
+        object Chat(Connection c, string method, JToken[] args)
+        {
+            var account = AccountOf(c);
+            var channel = (string)args[args.Length - 1] ?? string.Empty;
+            switch (method)
+            {
+                case "RegisterChat":
+                    if (account == null) return -200;
+                    if (channel.Trim().Length == 0) return -600;
+                    if (account.VipPoint < ChatVipPoints) return -511;
+                    if (!chatMembers.ContainsKey(channel)) chatMembers[channel] = new HashSet<Connection>();
+                    chatMembers[channel].Add(c);
+                    c.Send("chatHub", "listLastMessages", chatLines.TryGetValue(channel, out var lines) ? lines : new List<object>(), channel);
+                    return 1;
+                case "UnregisterChat":
+                    if (chatMembers.ContainsKey(channel)) chatMembers[channel].Remove(c);
+                    return null;
+                case "SendMessage":
+                    if (account == null || !chatMembers.TryGetValue(channel, out var members) || !members.Contains(c)) return false;
+                    var line = new { i = channel, n = account.NickName, c = (string)args[0], v = account.VipMemberType, a = 0 };
+                    if (!chatLines.ContainsKey(channel)) chatLines[channel] = new List<object>();
+                    chatLines[channel].Add(line);
+                    if (chatLines[channel].Count > ChatHistory) chatLines[channel].RemoveAt(0);
+                    foreach (var member in members) member.Send("chatHub", "receiveMessage", new List<object> { line });
+                    return true;
+            }
+            return null;
         }
     }
 }

@@ -65,7 +65,12 @@ namespace UnityEngine
             Frame++;
             Time.frameCount = Frame;
             Time.time += Time.deltaTime;
-            while (mainThread.TryDequeue(out var action)) action();
+            while (mainThread.TryDequeue(out var action))
+            {
+                // As in Unity, an exception in a callback is logged and the frame goes on.
+                try { action(); }
+                catch (Exception ex) { Debug.LogException(ex); }
+            }
             foreach (var b in Behaviours())
             {
                 if (!b.started)

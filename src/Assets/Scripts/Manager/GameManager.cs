@@ -159,6 +159,7 @@ public partial class GameManager : BDontDestroySingleton<GameManager>
     public void LoginOK()
     {
         Connector.IsLogin = true;
+        UserState = EUserState.NotChooseGame;
         HideLoading();
         if (LoginManager.Instance != null) LoginManager.Instance.gameObject.SetActive(false);
         OnLogin();
