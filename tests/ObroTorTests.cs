@@ -12,9 +12,6 @@ namespace Tests
 {
     public class ObroTorTests
     {
-#if OBROTOR_SCENE
-        // The scene's tests: the game needs Connector.8's Fishing2 calls and CytaLor.MyTween/TweenPathScale
-        // (issue 10) in the build.
         const string Root = "Assets/BanCa/ObroTor/TmpResources/";
 
         /// <summary>The game's bundle: each prefab with the components its scripts look for.</summary>
@@ -343,7 +340,6 @@ namespace Tests
                 Assert.Equal(0, ObroTorMainPlayerInfo.Instance.InGameBalance);
             }
         }
-#endif
 
         [Fact]
         public void FishStringsParseAndAnUnknownRoadFallsBackTo301()

@@ -152,6 +152,13 @@ namespace Holoville.HOTween
                 var to = parms.relative ? from + (Vector3)end : (Vector3)end;
                 return k => set(from + (to - from) * k);
             }
+            if (start is Quaternion)
+            {
+                var from = ((Quaternion)start).eulerAngles;
+                var to = end is Quaternion ? ((Quaternion)end).eulerAngles : (Vector3)end;
+                if (parms.relative) to += from;
+                return k => set(Quaternion.Euler(from + (to - from) * k));
+            }
             if (start is Color)
             {
                 var from = (Color)start;
@@ -195,7 +202,7 @@ namespace Holoville.HOTween.Plugins
     /// <summary>A path through points, travelled at even speed along its straight segments.</summary>
     public class PlugVector3Path : ABSTweenPlugin
     {
-        readonly Vector3[] points;
+        Vector3[] points;
         readonly bool isRelative;
 
         public PlugVector3Path(Vector3[] path) : this(path, false, PathType.Linear) { }
@@ -204,6 +211,17 @@ namespace Holoville.HOTween.Plugins
         {
             points = path;
             this.isRelative = isRelative;
+        }
+
+        /// <summary>Joins the last point back to the first.</summary>
+        public PlugVector3Path ClosePath()
+        {
+            if (points.Length > 0)
+            {
+                Array.Resize(ref points, points.Length + 1);
+                points[points.Length - 1] = points[0];
+            }
+            return this;
         }
 
         internal Vector3 At(float k, Vector3 start)

@@ -1,6 +1,6 @@
-// Stand-in for the Unity members the fish game ObroTor uses: 2D colliders and ray casts (there is no physics:
-// a ray hits nothing, and a test calls OnTriggerEnter2D as the engine would), touches (none), particle
-// systems, a bundle's sub-assets and all its assets, and the button states.
+// Stand-in for the Unity members the fish game ObroTor uses beyond CytaLor's: 2D ray casts (there is no physics:
+// a ray hits nothing, and a test calls OnTriggerEnter2D as the engine would), touches (none), a bundle's
+// sub-assets and all its assets, and the button states.
 using System;
 using UnityEngine.EventSystems;
 
@@ -39,21 +39,6 @@ namespace UnityEngine
         public T[] LoadAllAssets<T>() where T : Object { return System.Linq.Enumerable.ToArray(System.Linq.Enumerable.OfType<T>(Content.Values)); }
     }
 
-    public partial class Collider2D : Behaviour
-    {
-        public Vector2 offset;
-    }
-
-    public partial class BoxCollider2D : Collider2D
-    {
-        public Vector2 size;
-    }
-
-    public partial class ParticleSystem : Component
-    {
-        public bool isPlaying;
-        public void Play() { isPlaying = true; }
-    }
 }
 
 namespace UnityEngine.EventSystems

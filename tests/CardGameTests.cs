@@ -1,0 +1,233 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Net.Http;
+using Assets.Scripts.Manager.CommonCardGame;
+using Assets.Scripts.Manager.Lieng;
+using Assets.Scripts.Manager.Poker;
+using Assets.Scripts.Manager.XiTo;
+using Assets.Scripts.Manager.ThreeCard;
+using BestHTTP.SignalR;
+using BestHTTP.SignalR.Hubs;
+using Example;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Tests
+{
+    public class CardGameTests
+    {
+        static CardGameTests()
+        {
+            SceneBuilder.Prefabs[typeof(ThreeCardPlayerManager)] = new[]
+            {
+                "BasicPlayer/Avatar:Image", "ImgLeaveRoom:Image", "ImgChicken:Image", "ImgDealer:Image", "ImgBetPrivate:ThreeCardBetOtherView",
+                "BasicPlayer/BGInfo:Image", "BasicPlayer/BGInfo/TxtUsername:Text", "BasicPlayer/BGInfo/TxtCoin:Text", "RotationEff", "BasicPlayer/EmptyPlayer",
+                "BaCayCard:ThreeCardCardManager", "BaCayCardHide", "BettingPrivate:ThreeCardBetOtherManager", "CardGameTimer:CardGameTimer",
+                "CardGameChip:CardGameChip", "BaCayPlayerEffect:AnimationControl", "BaCayPlayerEffect/WinEffect/Text:Text", "TxtCoinFly:Text",
+                "UltimateWinEffect", "ChatMessage:Image", "ChatMessage/Text:Text", "ChatEmotion:Image", "WinJackpot"
+            };
+            SceneBuilder.Prefabs[typeof(ChatContend)] = new[] { ".:Text" };
+            SceneBuilder.Prefabs[typeof(PokerPlayerManager)] = new[] { "BgInfo:Image" };
+            SceneBuilder.ListCounts["ComCards"] = 5;
+            foreach (var pool in new[] { "PoolCardObj", "CardTemp" }) SceneBuilder.FieldPrefabs[pool] = new[] { ".:Image" };
+            foreach (var pool in new[] { "PoolChipObj", "PoolChipPlayer", "ChipTemp" }) SceneBuilder.FieldPrefabs[pool] = new[] { ".:Image", ".:CardGameChip" };
+        }
+
+        /// <summary>The shared overlays of a game scene: QuickLinkLoader with its prefabs, the header, the room list, the buy-in dialog.</summary>
+        static ChooseRoomManager GameScene()
+        {
+            var canvas = new GameObject("Canvas");
+            canvas.AddComponent<Canvas>();
+            canvas.AddComponent<CanvasScaler>();
+            var loader = SceneBuilder.Build<QuickLinkLoader>();
+            loader.ObjQuickLink.AddComponent<QuickLinkManager>();
+            loader.ObjQuickLinkBtn.AddComponent<Button>();
+            loader.ObjQuickLinkBtn.AddComponent<QuickLinkButton>();
+            loader.ObjProfile.AddComponent<PanelProfile>();
+            loader.ObjMessage.AddComponent<FlashMessageManager>();
+            loader.ObjMessageConfirm.AddComponent<MessageConfirm>();
+            loader.ObjMessageConfirmYesNo.AddComponent<MessageConfirm>();
+            loader.ObjNotify.AddComponent<NotifyHeaderManager>();
+            SceneBuilder.Build<Assets.Scripts.Manager.Lobby.HeaderManager>(parent: canvas.transform);
+            SceneBuilder.Build<CardGameBackgroundManager>(parent: canvas.transform);
+            SceneBuilder.Build<BuyChipManager>(parent: canvas.transform);
+            return SceneBuilder.Build<ChooseRoomManager>(parent: canvas.transform, listCount: 4);
+        }
+
+        /// <summary>Another player at the table: a second client that logs in over the web API and talks to the hub.</summary>
+        class OtherPlayer
+        {
+            public readonly Hub Hub;
+            public readonly List<string> Received = new List<string>();
+
+            public OtherPlayer(Portal p, string hubName, string user, string password)
+            {
+                var http = new HttpClient(new HttpClientHandler { UseCookies = false });
+                var form = new FormUrlEncodedContent(new Dictionary<string, string> { { "username", user }, { "password", password }, { "passwordMD5", Utils.MD5(password) } });
+                var answer = http.PostAsync(p.Server.BaseUrl + "LoginUrl", form).Result;
+                var cookie = answer.Headers.GetValues("Set-Cookie").First().Split(';')[0].Split('=');
+                Hub = new Hub(hubName);
+                var connection = new Connection(new Uri(p.Server.BaseUrl + hubName), Hub) { AuthenCookie = new BestHTTP.Cookies.Cookie(cookie[0], cookie[1]) };
+                Hub.OnMethodCall += (hub, call) => Received.Add(call.Method);
+                connection.Open();
+                Assert.True(Host.RunUntil(() => connection.State == ConnectionStates.Connected));
+            }
+
+            public void Call(string method, params object[] args)
+            {
+                Assert.True(Hub.Call(method, args));
+                Host.Run(2);
+            }
+        }
+
+        [Fact]
+        public void BaCayRoomJoinAndARoundToThePrize()
+        {
+            using (var p = new Portal())
+            {
+                p.Login("player1", "123456");
+                p.Scene.Menu.ChooseGame(GameManager.EGame.BaCay);
+                var rooms = GameScene();
+                var table = SceneBuilder.Build<ThreeCardManager>(listCount: 8);
+                Assert.True(Host.RunUntil(() => GameManager.Instance.CurGameHub.State == ConnectionStates.Connected));
+                Assert.Equal("100", rooms.ListRoomVip[0].TxtValue.text);
+
+                rooms.ListRoomVip[0].GetComponent<Button>().onClick.Invoke();
+                Assert.True(Host.RunUntil(() => table.PanelGame.activeSelf));
+                var server = p.Server.Tables.Single();
+                Assert.Equal(100, server.MinBet);
+                Assert.Equal(1, server.MoneyType);
+
+                var other = new OtherPlayer(p, "bacayhub", "player2", "abc123");
+                other.Call("PlayNow", 100, 1);
+                Assert.True(Host.RunUntil(() => other.Received.Contains("startBettingTime")));
+                other.Call("Bet", 500);
+                Assert.True(Host.RunUntil(() => other.Received.Contains("startAnimationTime")));
+                table.Hub.FlipCard();
+                other.Call("Flip");
+                Assert.True(Host.RunUntil(() => other.Received.Contains("showPrize")));
+                var mine = server.Seats.First(s => s.Account.UserName == "player1");
+                var theirs = server.Seats.First(s => s.Account.UserName == "player2");
+                var won = GameServer.Server.BaCayScore("bacayhub", theirs.Cards) > GameServer.Server.BaCayScore("bacayhub", mine.Cards);
+                Assert.Equal(won ? 2000 - 500 : 2000 + 500, mine.Chips);
+            }
+        }
+
+        [Fact]
+        public void PokerHandFromBuyInToTheWinnersChips()
+        {
+            using (var p = new Portal())
+            {
+                p.Login("player1", "123456");
+                p.Scene.Menu.ChooseGame(GameManager.EGame.Poker);
+                Assert.Same(GameManager.Instance.PokerHub, GameManager.Instance.CurGameHub);
+                var rooms = GameScene();
+                var table = SceneBuilder.Build<PokerManager>();
+                Host.Run(2);
+
+                rooms.ListRoomVip[0].GetComponent<Button>().onClick.Invoke();
+                var buyIn = BSingleton<BuyChipManager>.Instance;
+                Assert.True(buyIn.transform.GetChild(0).gameObject.activeSelf);
+                Assert.True(Host.RunUntil(() => GameManager.Instance.PokerHub.State == ConnectionStates.Connected));
+                buyIn.BtnAgree.onClick.Invoke();
+                Assert.True(Host.RunUntil(() => table.PanelGame.activeSelf));
+                var server = p.Server.Tables.Single();
+                var chips = server.Seats.Single().Chips;
+                Assert.InRange(chips, 2000, 20000);
+                Assert.Equal(buyIn.TxtChips.text, Utils.NumberGroup(chips));
+
+                var other = new OtherPlayer(p, "pokerHub", "player2", "abc123");
+                other.Call("PlayNow", 100, 1, 2000L, false);
+                Assert.True(Host.RunUntil(() => table.ButtonManager.BtnCall.gameObject.activeSelf && table.ButtonManager.BtnCall.interactable));
+                Assert.Equal("50", table.ButtonManager.TxtCall.text);
+                table.ButtonManager.BtnCall.onClick.Invoke();
+                Assert.True(Host.RunUntil(() => other.Received.Count(m => m == "StartActions") >= 2));
+                other.Call("Bet", 0L, 5);
+                Assert.True(Host.RunUntil(() => table.Session.GameLoop.ListWinnerIDs.Count == 1));
+                Assert.Equal(GameManager.Instance.AccountInfo.AccountID, table.Session.GameLoop.ListWinnerIDs[0]);
+                Assert.Equal(chips + 100, server.Seats.First(s => s.Account.UserName == "player1").Chips);
+                Assert.Equal(1900, server.Seats.First(s => s.Account.UserName == "player2").Chips);
+            }
+        }
+
+        [Fact]
+        public void LeavingATableReturnsToTheRoomListAndTheChips()
+        {
+            using (var p = new Portal())
+            {
+                p.Login("player1", "123456");
+                p.Scene.Menu.ChooseGame(GameManager.EGame.BaCay);
+                var rooms = GameScene();
+                var table = SceneBuilder.Build<ThreeCardManager>(listCount: 8);
+                Assert.True(Host.RunUntil(() => GameManager.Instance.CurGameHub.State == ConnectionStates.Connected));
+                rooms.ListRoomVip[1].GetComponent<Button>().onClick.Invoke();
+                Assert.True(Host.RunUntil(() => table.PanelGame.activeSelf));
+                Assert.Equal(50000 - 20000, p.Server.AccountNamed("player1").NormelorBalance);
+
+                table.BtnBack.onClick.Invoke();
+                Assert.True(Host.RunUntil(() => !table.PanelGame.activeSelf));
+                Assert.True(rooms.transform.GetChild(0).gameObject.activeSelf);
+                Assert.Empty(p.Server.Tables);
+                Assert.Equal(50000, p.Server.AccountNamed("player1").NormelorBalance);
+            }
+        }
+
+        [Fact]
+        public void XiToTableNeedsMoreThanTenBetsAndItsBarSendsTheBets()
+        {
+            using (var p = new Portal())
+            {
+                p.Login("player2", "abc123");
+                p.Scene.Menu.ChooseGame(GameManager.EGame.XiTo);
+                var rooms = GameScene();
+                rooms.Init(GameManager.EGame.XiTo, GameManager.EMoneyType.Normelor);
+                var xiTo = SceneBuilder.Build<XiToManager>();
+                var bar = SceneBuilder.Build<XiToButtonManager>();
+                Assert.True(Host.RunUntil(() => xiTo.Hub != null && xiTo.Hub.State == ConnectionStates.Connected));
+
+                rooms.ListRoomVip[1].GetComponent<Button>().onClick.Invoke();
+                Assert.StartsWith("Bạn không thể vào bàn. Bạn cần tối thiểu 10000 NORMELOR", GameManager.Instance.Message.TxtMessage.text);
+                rooms.ListRoomVip[0].GetComponent<Button>().onClick.Invoke();
+                Assert.True(BSingleton<BuyChipManager>.Instance.transform.GetChild(0).gameObject.activeSelf);
+
+                bar.BtnCall.onClick.Invoke();
+                bar.BtnFold.onClick.Invoke();
+                Assert.True(Host.RunUntil(() => p.Server.CardCalls.Count(c => c[1] == "xitoHub" && c[2] == "Bet") == 2));
+                Assert.Equal(new[] { ((int)Assets.Scripts.Model.XiTo.PokerActions.Call).ToString(), ((int)Assets.Scripts.Model.XiTo.PokerActions.Fold).ToString() },
+                    p.Server.CardCalls.Where(c => c[2] == "Bet").Select(c => c[3]).ToArray());
+            }
+        }
+
+        [Fact]
+        public void LiengRaiseSendsTheChosenBetRoundedToTheStep()
+        {
+            using (var p = new Portal())
+            {
+                p.Login("player1", "123456");
+                p.Scene.Menu.ChooseGame(GameManager.EGame.Lieng);
+                var lieng = SceneBuilder.Build<LiengManager>();
+                var betting = SceneBuilder.Build<LiengBettingManager>();
+                Assert.True(Host.RunUntil(() => lieng.Hub != null && lieng.Hub.State == ConnectionStates.Connected));
+                betting.Init(100, 100, 1100, Assets.Scripts.Model.Lieng.LiengActionName.TO);
+                betting.SdBetting.value = 0.37f;
+                betting.BtnConfirm.onClick.Invoke();
+                Assert.True(Host.RunUntil(() => p.Server.CardCalls.Any(c => c[1] == "liengHub" && c[2] == "Bet")));
+                var bet = p.Server.CardCalls.Single(c => c[2] == "Bet");
+                Assert.Equal("500", bet[3]);
+                Assert.Equal(((int)Assets.Scripts.Model.Lieng.LiengActionName.TO).ToString(), bet[4]);
+            }
+        }
+
+        [Fact]
+        public void SeatsTurnSoThePlayerSitsAtTheBottom()
+        {
+            using (var p = new Portal())
+            {
+                var table = new GameObject("BaCay").AddComponent<ThreeCardManager>();
+                Assert.Equal(new[] { 5, 6, 7, 1, 2, 4 }, new[] { 0, 1, 2, 4, 5, 7 }.Select(pos => table.ConvertPosFromServer(pos, 3)).ToArray());
+            }
+        }
+    }
+}
