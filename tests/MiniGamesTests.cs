@@ -284,6 +284,7 @@ namespace Tests
                 Assert.True(Host.RunUntil(() => names().SequenceEqual(new[] { "b" })));
                 Assert.Equal("900", board.contentBXH.GetComponentInChildren<TopEventHiLoLine>().txtWinValue.text);
                 board.calendar.ChooseDay(today.Day, today.Month, today.Year);
+                Assert.True(Host.RunUntil(() => names().SequenceEqual(new[] { "a" })));
                 board.btntotal.onClick.Invoke();
                 Assert.True(Host.RunUntil(() => names().SequenceEqual(new[] { "b", "a" })));
                 Assert.True(board.typeReward2.activeSelf && !board.typeReward1.activeSelf);
@@ -320,6 +321,72 @@ namespace Tests
                 events.calendar.ChooseDay(day.AddDays(-1).Day, day.AddDays(-1).Month, day.AddDays(-1).Year);
                 Assert.True(Host.RunUntil(() => events.TxtMyTicket.text == string.Empty));
                 Assert.Equal(day.AddDays(-1).ToString("MM/dd/yyyy"), events.TxtDay.text);
+            }
+        }
+
+        [Fact]
+        public void SicboRealBetSettlesAndTheTrialKeepsItsOwnBalance()
+        {
+            using (var p = new Portal())
+            {
+                p.Login("player1", "123456");
+                Make<QuickLinkLoader>().gameObject.SetActive(true); new GameObject("Canvas").AddComponent<Canvas>();
+                var s = Make<SicBoManager>();
+                for (int i = 0; i < 6; i++) { s.lsSpriteDice.Add(new Sprite()); s.effectManagaer.lsDot.Add(new Sprite()); }
+                s.effectManagaer.gameObject.AddComponent<Animator>(); s.effectManagaer.gameObject.AddComponent<AnimationControl>();
+                foreach (var id in new[] { 2, 14, 33, 49 })
+                {
+                    var g = Make<SicboBetGateElement>(s.betManager.gameObject);
+                    g.gameObject.AddComponent<Button>(); g.GateID = id; foreach (var l in new[]{g.chipManager.lsChip1K,g.chipManager.lsChip10K,g.chipManager.lsChip100K,g.chipManager.lsChip1M}) for (int k=0;k<10;k++) l.Add(new GameObject("c")); g.MaxBetValue = 1000000;
+                    s.betManager.lsBetGate.Add(g);
+                }
+                s.isReal.isOn = true;
+                s.gameObject.SetActive(true);
+                Host.Run(5);
+                s.BetValue = 1000;
+                foreach (var g in s.betManager.lsBetGate) g.ButtonBet.onClick.Invoke();
+                foreach (var face in new[] { 2, 2, 5 }) p.Server.NextRolls.Enqueue(face);
+                s.betManager.btnPlay.onClick.Invoke();
+                Assert.True(Host.RunUntil(() => s.effectManagaer.txtResult.text == "9"));
+                Assert.Equal(66000, GameManager.Instance.AccountInfo.NormelorBalance);
+                s.isReal.isOn = false;
+                Host.Run(2);
+                Assert.Equal(100000000, s.trialManager.balance);
+            }
+        }
+
+        [Fact]
+        public void RouletteRealBetSettlesAndTheTrialPaysItsTable()
+        {
+            using (var p = new Portal())
+            {
+                p.Login("player1", "123456");
+                Make<QuickLinkLoader>().gameObject.SetActive(true); new GameObject("Canvas").AddComponent<Canvas>();
+                var go = new GameObject("R"); go.SetActive(false);
+                go.AddComponent<RouletteConfigBetGate>();
+                var s = go.AddComponent<RouletteManager>(); Wire(s, 2);
+                for (int i = 0; i < 3; i++) s.spinManager.lsSpriteResult.Add(new Sprite());
+                foreach (var id in new[] { 37, 48 })
+                {
+                    var g = Make<RouletteBetGateElement>(s.betManager.gameObject);
+                    g.gameObject.AddComponent<Button>(); g.GateID = id; g.betManager = s.betManager;
+                    for (int k = 0; k < 7; k++) g.lsSpriteChip.Add(new Sprite());
+                    s.betManager.lsGate.Add(g);
+                }
+                s.isReal.isOn = true;
+                go.SetActive(true);
+                Host.Run(5);
+                foreach (var g in s.betManager.lsGate) g.ButtonBet.onClick.Invoke();
+                Host.Run(20);
+                p.Server.NextRolls.Enqueue(37);
+                s.betManager.btnPlay.onClick.Invoke();
+                Assert.True(Host.RunUntil(() => s.spinManager.txtResult.text == "0", 30));
+                Assert.Equal(84000, GameManager.Instance.AccountInfo.NormelorBalance);
+                s.isReal.isOn = false;
+                Host.Run(2);
+                Assert.Equal(200000000, s.trialManager.balance);
+                var res = s.trialManager.BetEvent(new List<RouletteBetManager.DataLastBet> { new RouletteBetManager.DataLastBet(48, 1000) }, 1000, 1);
+                Assert.Equal(2000, res.totalPrizeValue);
             }
         }
     }
