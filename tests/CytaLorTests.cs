@@ -64,6 +64,12 @@ namespace Tests
             screens.commandPopup.contentLbl = FirstScene.Child<Text>(screens.commandPopup.gameObject, "Content").gameObject.AddComponent<Lean.LeanLocalizedText>();
             screens.onlinePopup = FirstScene.Panel("OnlinePopup", root, false).AddComponent<OnlinePopup>();
             screens.shopPopup = FirstScene.Panel("ShopPopup", root, false).AddComponent<ShopPopup>();
+            var tabs = screens.shopPopup.tabManager = screens.shopPopup.gameObject.AddComponent<TabManager>();
+            tabs.tabs = Enumerable.Range(0, 3).Select(i => FirstScene.Panel("Tab" + i, screens.shopPopup.gameObject, true).AddComponent<TabElement>()).ToArray();
+            for (int i = 0; i < 3; i++) tabs.tabs[i].id = i;
+            tabs.currentTab = tabs.tabs[0];
+            screens.shopPopup.input = FirstScene.Panel("Amount", screens.shopPopup.gameObject, true);
+            screens.shopPopup.input.AddComponent<InputField>();
             screens.rankPopup = FirstScene.Panel("RankPopup", root, false).AddComponent<RankPopup>();
             screens.historyPopup = FirstScene.Panel("HistoryPopup", root, false).AddComponent<HistoryPopup>();
             screens.profilePopup = FirstScene.Panel("ProfilePopup", root, false).AddComponent<ProfilePopup>();
@@ -337,6 +343,28 @@ namespace Tests
                 var multi = FishHunterApiConfig.Instance.gameData.fishMultiMoney[fish.fishType - 1];
                 Assert.Equal(OfflineConfig.START_MONEY - shots * 500 + 500 * multi, OfflineMainPlayerInfo._instance.money);
                 Assert.Equal(sent, p.Server.Fish.Received.Count);
+            }
+        }
+
+        [Fact]
+        public void InTheLobbyNormelorBuysGemOnTheWebWithTheCaptcha()
+        {
+            using (var p = new Portal())
+            {
+                Enter(p);
+                var account = p.Server.AccountNamed("player1");
+                long normelor = account.NormelorBalance, gem = p.Server.GemOf(account);
+                ScreenManager.getInst().ShowShopPopup();
+                var shop = ScreenManager.getInst().shopPopup;
+                var key = typeof(Assets.Scripts.Server.Connector).GetField("_captcha", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+                Assert.True(Host.RunUntil(() => shop.captchaImage.texture != null));
+                Host.Run(30);
+                shop.captchaInput.text = p.Server.CaptchaText((string)key.GetValue(GameManager.Instance.Connector));
+                shop.input.GetComponent<InputField>().text = "1.000";
+                shop.OnConfirmValue();
+                Assert.True(Host.RunUntil(() => MainPlayerInfo._instance.gem == gem + 1000));
+                Assert.Equal(normelor - 1000, account.NormelorBalance);
+                Assert.Equal(gem + 1000, p.Server.GemOf(account));
             }
         }
 

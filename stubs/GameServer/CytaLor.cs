@@ -61,7 +61,7 @@ namespace GameServer
                 { "GET_DEAD_FISH_IN_DAY", BaseUrl + "FishDeadToday" },
                 { "CHANGE_NORMELOR_TO_GEM", BaseUrl + "FishNormelorToGem" },
                 { "CHANGE_GEM_TO_NORMELOR", BaseUrl + "FishGemToNormelor" },
-                { "GET_SHOP_CAPTCHA", BaseUrl + "GetCaptchaUrl" },
+                { "GET_SHOP_CAPTCHA", BaseUrl + "FishShopCaptcha" },
                 { "VERIFY_SHOP_CAPTCHA", BaseUrl + "FishVerifyCaptcha" }
             };
             routes["FishGameData"] = r => new
@@ -76,6 +76,12 @@ namespace GameServer
                     path = new Dictionary<string, object> { { "1", new { id = 1, x = new[] { -700, 0, 700 }, y = new[] { 0, 100, 0 }, radius = new[] { 0f, 0f }, duration = new[] { 10f, 10f } } } },
                     listRoad = new Dictionary<string, object> { { "301", new { id = 301, listRoad = new[] { 1 } } } }
                 })
+            };
+            routes["FishShopCaptcha"] = r =>
+            {
+                var key = NewToken();
+                captchas[key] = random.Next(100, 1000).ToString();
+                return new[] { key, Convert.ToBase64String(BlankPng(86, 40)) };
             };
             routes["FishUserInfo"] = r => Signed(r, a => new { error = 0, GemBalance = GemOf(a) });
             routes["FishIpServer"] = r => new { Ip = new Uri(BaseUrl).Authority };
