@@ -50,6 +50,13 @@ namespace Tests
             prefabs.snare = Prefab<SnareView>(root, "Snare");
             prefabs.coin = Prefab<CoinView>(root, "Coin");
             prefabs.gun = GunPrefab(root);
+            prefabs.itemHistory = Prefab<ItemHistory>(root, "ItemHistory");
+            prefabs.itemCash = Prefab<ItemHistory>(root, "ItemCash");
+            foreach (var item in new[] { prefabs.itemHistory, prefabs.itemCash })
+            {
+                item.AddComponent<Image>();
+                WireUi(item);
+            }
 
             var screens = s.Screens = root.AddComponent<ScreenManager>();
             screens.syncTime = FirstScene.Panel("SyncTime", root, true).AddComponent<SyncTimeControl>();
@@ -64,14 +71,14 @@ namespace Tests
             screens.commandPopup.contentLbl = FirstScene.Child<Text>(screens.commandPopup.gameObject, "Content").gameObject.AddComponent<Lean.LeanLocalizedText>();
             screens.onlinePopup = FirstScene.Panel("OnlinePopup", root, false).AddComponent<OnlinePopup>();
             screens.shopPopup = FirstScene.Panel("ShopPopup", root, false).AddComponent<ShopPopup>();
-            var tabs = screens.shopPopup.tabManager = screens.shopPopup.gameObject.AddComponent<TabManager>();
-            tabs.tabs = Enumerable.Range(0, 3).Select(i => FirstScene.Panel("Tab" + i, screens.shopPopup.gameObject, true).AddComponent<TabElement>()).ToArray();
-            for (int i = 0; i < 3; i++) tabs.tabs[i].id = i;
-            tabs.currentTab = tabs.tabs[0];
+            screens.shopPopup.tabManager = Tabs(screens.shopPopup.gameObject);
             screens.shopPopup.input = FirstScene.Panel("Amount", screens.shopPopup.gameObject, true);
             screens.shopPopup.input.AddComponent<InputField>();
             screens.rankPopup = FirstScene.Panel("RankPopup", root, false).AddComponent<RankPopup>();
-            screens.historyPopup = FirstScene.Panel("HistoryPopup", root, false).AddComponent<HistoryPopup>();
+            var history = screens.historyPopup = FirstScene.Panel("HistoryPopup", root, false).AddComponent<HistoryPopup>();
+            history.tabManager = Tabs(history.gameObject);
+            history.panel = Enumerable.Range(0, 3).Select(i => Prefab<GridLayoutGroup>(history.gameObject, "Panel" + i)).ToArray();
+            history.scroll = history.panel.Select(panel => panel.AddComponent<ScrollRect>()).ToArray();
             screens.profilePopup = FirstScene.Panel("ProfilePopup", root, false).AddComponent<ProfilePopup>();
             screens.helpPopup = FirstScene.Panel("HelpPopup", root, false).AddComponent<HelpPopup>();
             screens.settingSoundPopup = FirstScene.Panel("SettingSoundPopup", root, false).AddComponent<SettingSoundPopup>();
@@ -136,6 +143,15 @@ namespace Tests
             WireUi(root);
             root.SetActive(true);
             return s;
+        }
+
+        static TabManager Tabs(GameObject popup)
+        {
+            var tabs = popup.AddComponent<TabManager>();
+            tabs.tabs = Enumerable.Range(0, 3).Select(i => FirstScene.Panel("Tab" + i, popup, true).AddComponent<TabElement>()).ToArray();
+            for (int i = 0; i < 3; i++) tabs.tabs[i].id = i;
+            tabs.currentTab = tabs.tabs[0];
+            return tabs;
         }
 
         static Text Label(GameObject parent, string name) { return FirstScene.Child<Text>(parent, name); }
@@ -343,6 +359,26 @@ namespace Tests
                 var multi = FishHunterApiConfig.Instance.gameData.fishMultiMoney[fish.fishType - 1];
                 Assert.Equal(OfflineConfig.START_MONEY - shots * 500 + 500 * multi, OfflineMainPlayerInfo._instance.money);
                 Assert.Equal(sent, p.Server.Fish.Received.Count);
+            }
+        }
+
+        [Fact]
+        public void TheHistoryPopupListsTheKillsFromTheWeb()
+        {
+            using (var p = new Portal())
+            {
+                var scene = Room(p);
+                var fish = scene.Logic.listFish[0];
+                for (int i = 0; i < GameServer.Server.FishMulti[fish.fishType - 1]; i++)
+                {
+                    MainPlayerInfo._instance.actor.Shot();
+                    scene.Logic.FishCollider(fish, scene.Logic.listBullet.Last());
+                }
+                Assert.True(Host.RunUntil(() => !scene.Logic.listFish.Contains(fish)));
+                ScreenManager.getInst().ShowHistoryPopup();
+                var rows = scene.Screens.historyPopup.panel[0].transform;
+                Assert.True(Host.RunUntil(() => rows.childCount == 1));
+                Assert.Equal("Fish " + fish.fishType, rows.GetChild(0).GetComponent<ItemHistory>().detail.text);
             }
         }
 
