@@ -52,7 +52,10 @@ namespace Tests
             prefabs.gun = GunPrefab(root);
             prefabs.itemHistory = Prefab<ItemHistory>(root, "ItemHistory");
             prefabs.itemCash = Prefab<ItemHistory>(root, "ItemCash");
-            foreach (var item in new[] { prefabs.itemHistory, prefabs.itemCash })
+            prefabs.itemRankTopWin = Prefab<ItemRankTopWin>(root, "ItemRankTopWin");
+            prefabs.itemRankNormal = Prefab<ItemRankNormal>(root, "ItemRankNormal");
+            prefabs.itemRankBattle = Prefab<ItemRankBattle>(root, "ItemRankBattle");
+            foreach (var item in new[] { prefabs.itemHistory, prefabs.itemCash, prefabs.itemRankTopWin, prefabs.itemRankNormal, prefabs.itemRankBattle })
             {
                 item.AddComponent<Image>();
                 WireUi(item);
@@ -74,7 +77,10 @@ namespace Tests
             screens.shopPopup.tabManager = Tabs(screens.shopPopup.gameObject);
             screens.shopPopup.input = FirstScene.Panel("Amount", screens.shopPopup.gameObject, true);
             screens.shopPopup.input.AddComponent<InputField>();
-            screens.rankPopup = FirstScene.Panel("RankPopup", root, false).AddComponent<RankPopup>();
+            var rank = screens.rankPopup = FirstScene.Panel("RankPopup", root, false).AddComponent<RankPopup>();
+            rank.tabManager = Tabs(rank.gameObject);
+            rank.panel = Enumerable.Range(0, 3).Select(i => Prefab<GridLayoutGroup>(rank.gameObject, "Panel" + i)).ToArray();
+            rank.scroll = rank.panel.Select(panel => panel.AddComponent<ScrollRect>()).ToArray();
             var history = screens.historyPopup = FirstScene.Panel("HistoryPopup", root, false).AddComponent<HistoryPopup>();
             history.tabManager = Tabs(history.gameObject);
             history.panel = Enumerable.Range(0, 3).Select(i => Prefab<GridLayoutGroup>(history.gameObject, "Panel" + i)).ToArray();
@@ -362,23 +368,36 @@ namespace Tests
             }
         }
 
+        /// <summary>Shoots the room's first fish until the server kills it.</summary>
+        static Fish Kill(FishScene scene)
+        {
+            var fish = scene.Logic.listFish[0];
+            for (int i = 0; i < GameServer.Server.FishMulti[fish.fishType - 1]; i++)
+            {
+                MainPlayerInfo._instance.actor.Shot();
+                scene.Logic.FishCollider(fish, scene.Logic.listBullet.Last());
+            }
+            Assert.True(Host.RunUntil(() => !scene.Logic.listFish.Contains(fish)));
+            return fish;
+        }
+
         [Fact]
-        public void TheHistoryPopupListsTheKillsFromTheWeb()
+        public void TheHistoryAndRankPopupsListTheKillFromTheWeb()
         {
             using (var p = new Portal())
             {
                 var scene = Room(p);
-                var fish = scene.Logic.listFish[0];
-                for (int i = 0; i < GameServer.Server.FishMulti[fish.fishType - 1]; i++)
-                {
-                    MainPlayerInfo._instance.actor.Shot();
-                    scene.Logic.FishCollider(fish, scene.Logic.listBullet.Last());
-                }
-                Assert.True(Host.RunUntil(() => !scene.Logic.listFish.Contains(fish)));
+                var fish = Kill(scene);
                 ScreenManager.getInst().ShowHistoryPopup();
                 var rows = scene.Screens.historyPopup.panel[0].transform;
                 Assert.True(Host.RunUntil(() => rows.childCount == 1));
                 Assert.Equal("Fish " + fish.fishType, rows.GetChild(0).GetComponent<ItemHistory>().detail.text);
+
+                ScreenManager.getInst().ShowRankPopup();
+                var winners = scene.Screens.rankPopup.panel[2].transform;
+                Assert.True(Host.RunUntil(() => winners.childCount == 1));
+                var prize = GameServer.Server.FishMulti[fish.fishType - 1] * GameServer.Server.FishGunMoney[0] * GameServer.Server.FishRoomBase[0];
+                Assert.Equal("<color=#EEF426FF>" + Utils.NumberGroup(prize) + "</color>", winners.GetChild(0).GetComponent<ItemRankTopWin>().prizeValue.text);
             }
         }
 
