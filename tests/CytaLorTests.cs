@@ -50,6 +50,16 @@ namespace Tests
             prefabs.snare = Prefab<SnareView>(root, "Snare");
             prefabs.coin = Prefab<CoinView>(root, "Coin");
             prefabs.gun = GunPrefab(root);
+            prefabs.itemHistory = Prefab<ItemHistory>(root, "ItemHistory");
+            prefabs.itemCash = Prefab<ItemHistory>(root, "ItemCash");
+            prefabs.itemRankTopWin = Prefab<ItemRankTopWin>(root, "ItemRankTopWin");
+            prefabs.itemRankNormal = Prefab<ItemRankNormal>(root, "ItemRankNormal");
+            prefabs.itemRankBattle = Prefab<ItemRankBattle>(root, "ItemRankBattle");
+            foreach (var item in new[] { prefabs.itemHistory, prefabs.itemCash, prefabs.itemRankTopWin, prefabs.itemRankNormal, prefabs.itemRankBattle })
+            {
+                item.AddComponent<Image>();
+                WireUi(item);
+            }
 
             var screens = s.Screens = root.AddComponent<ScreenManager>();
             screens.syncTime = FirstScene.Panel("SyncTime", root, true).AddComponent<SyncTimeControl>();
@@ -64,8 +74,17 @@ namespace Tests
             screens.commandPopup.contentLbl = FirstScene.Child<Text>(screens.commandPopup.gameObject, "Content").gameObject.AddComponent<Lean.LeanLocalizedText>();
             screens.onlinePopup = FirstScene.Panel("OnlinePopup", root, false).AddComponent<OnlinePopup>();
             screens.shopPopup = FirstScene.Panel("ShopPopup", root, false).AddComponent<ShopPopup>();
-            screens.rankPopup = FirstScene.Panel("RankPopup", root, false).AddComponent<RankPopup>();
-            screens.historyPopup = FirstScene.Panel("HistoryPopup", root, false).AddComponent<HistoryPopup>();
+            screens.shopPopup.tabManager = Tabs(screens.shopPopup.gameObject);
+            screens.shopPopup.input = FirstScene.Panel("Amount", screens.shopPopup.gameObject, true);
+            screens.shopPopup.input.AddComponent<InputField>();
+            var rank = screens.rankPopup = FirstScene.Panel("RankPopup", root, false).AddComponent<RankPopup>();
+            rank.tabManager = Tabs(rank.gameObject);
+            rank.panel = Enumerable.Range(0, 3).Select(i => Prefab<GridLayoutGroup>(rank.gameObject, "Panel" + i)).ToArray();
+            rank.scroll = rank.panel.Select(panel => panel.AddComponent<ScrollRect>()).ToArray();
+            var history = screens.historyPopup = FirstScene.Panel("HistoryPopup", root, false).AddComponent<HistoryPopup>();
+            history.tabManager = Tabs(history.gameObject);
+            history.panel = Enumerable.Range(0, 3).Select(i => Prefab<GridLayoutGroup>(history.gameObject, "Panel" + i)).ToArray();
+            history.scroll = history.panel.Select(panel => panel.AddComponent<ScrollRect>()).ToArray();
             screens.profilePopup = FirstScene.Panel("ProfilePopup", root, false).AddComponent<ProfilePopup>();
             screens.helpPopup = FirstScene.Panel("HelpPopup", root, false).AddComponent<HelpPopup>();
             screens.settingSoundPopup = FirstScene.Panel("SettingSoundPopup", root, false).AddComponent<SettingSoundPopup>();
@@ -130,6 +149,15 @@ namespace Tests
             WireUi(root);
             root.SetActive(true);
             return s;
+        }
+
+        static TabManager Tabs(GameObject popup)
+        {
+            var tabs = popup.AddComponent<TabManager>();
+            tabs.tabs = Enumerable.Range(0, 3).Select(i => FirstScene.Panel("Tab" + i, popup, true).AddComponent<TabElement>()).ToArray();
+            for (int i = 0; i < 3; i++) tabs.tabs[i].id = i;
+            tabs.currentTab = tabs.tabs[0];
+            return tabs;
         }
 
         static Text Label(GameObject parent, string name) { return FirstScene.Child<Text>(parent, name); }
@@ -337,6 +365,61 @@ namespace Tests
                 var multi = FishHunterApiConfig.Instance.gameData.fishMultiMoney[fish.fishType - 1];
                 Assert.Equal(OfflineConfig.START_MONEY - shots * 500 + 500 * multi, OfflineMainPlayerInfo._instance.money);
                 Assert.Equal(sent, p.Server.Fish.Received.Count);
+            }
+        }
+
+        /// <summary>Shoots the room's first fish until the server kills it.</summary>
+        static Fish Kill(FishScene scene)
+        {
+            var fish = scene.Logic.listFish[0];
+            for (int i = 0; i < GameServer.Server.FishMulti[fish.fishType - 1]; i++)
+            {
+                MainPlayerInfo._instance.actor.Shot();
+                scene.Logic.FishCollider(fish, scene.Logic.listBullet.Last());
+            }
+            Assert.True(Host.RunUntil(() => !scene.Logic.listFish.Contains(fish)));
+            return fish;
+        }
+
+        [Fact]
+        public void TheHistoryAndRankPopupsListTheKillFromTheWeb()
+        {
+            using (var p = new Portal())
+            {
+                var scene = Room(p);
+                var fish = Kill(scene);
+                ScreenManager.getInst().ShowHistoryPopup();
+                var rows = scene.Screens.historyPopup.panel[0].transform;
+                Assert.True(Host.RunUntil(() => rows.childCount == 1));
+                Assert.Equal("Fish " + fish.fishType, rows.GetChild(0).GetComponent<ItemHistory>().detail.text);
+
+                ScreenManager.getInst().ShowRankPopup();
+                var winners = scene.Screens.rankPopup.panel[2].transform;
+                Assert.True(Host.RunUntil(() => winners.childCount == 1));
+                var prize = GameServer.Server.FishMulti[fish.fishType - 1] * GameServer.Server.FishGunMoney[0] * GameServer.Server.FishRoomBase[0];
+                Assert.Equal("<color=#EEF426FF>" + Utils.NumberGroup(prize) + "</color>", winners.GetChild(0).GetComponent<ItemRankTopWin>().prizeValue.text);
+            }
+        }
+
+        [Fact]
+        public void InTheLobbyNormelorBuysGemOnTheWebWithTheCaptcha()
+        {
+            using (var p = new Portal())
+            {
+                Enter(p);
+                var account = p.Server.AccountNamed("player1");
+                long normelor = account.NormelorBalance, gem = p.Server.GemOf(account);
+                ScreenManager.getInst().ShowShopPopup();
+                var shop = ScreenManager.getInst().shopPopup;
+                var key = typeof(Assets.Scripts.Server.Connector).GetField("_captcha", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+                Assert.True(Host.RunUntil(() => shop.captchaImage.texture != null));
+                Host.Run(30);
+                shop.captchaInput.text = p.Server.CaptchaText((string)key.GetValue(GameManager.Instance.Connector));
+                shop.input.GetComponent<InputField>().text = "1.000";
+                shop.OnConfirmValue();
+                Assert.True(Host.RunUntil(() => MainPlayerInfo._instance.gem == gem + 1000));
+                Assert.Equal(normelor - 1000, account.NormelorBalance);
+                Assert.Equal(gem + 1000, p.Server.GemOf(account));
             }
         }
 
