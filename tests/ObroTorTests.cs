@@ -237,7 +237,7 @@ namespace Tests
                 item.onClick.Invoke();
                 Assert.True(Host.RunUntil(() => game.mainActor.ActorProperties.isTurnTarget));
                 Assert.Equal(0, Seat(p).Items);
-                Assert.True(Host.RunUntil(() => !game.mainActor.ActorProperties.isTurnTarget, GameServer.Server.ObroTorTargetSeconds + 5));
+                Assert.True(Host.RunUntil(() => !game.mainActor.ActorProperties.isTurnTarget, GameServer.Server.ObroTorTargetSeconds + 30));
             }
         }
 

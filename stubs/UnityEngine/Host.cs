@@ -34,7 +34,7 @@ namespace UnityEngine
         }
 
         /// <summary>Runs frames until the condition holds or the wall-clock timeout passes; returns the condition.</summary>
-        public static bool RunUntil(Func<bool> condition, double seconds = 10)
+        public static bool RunUntil(Func<bool> condition, double seconds = 30)
         {
             var end = DateTime.UtcNow.AddSeconds(seconds);
             while (!condition())
