@@ -7,6 +7,7 @@ using Assets.Scripts.Manager.Lieng;
 using Assets.Scripts.Manager.Poker;
 using Assets.Scripts.Manager.XiTo;
 using Assets.Scripts.Manager.ThreeCard;
+using Assets.Scripts.Model.Chat;
 using BestHTTP.SignalR;
 using BestHTTP.SignalR.Hubs;
 using Example;
@@ -112,6 +113,28 @@ namespace Tests
                 var theirs = server.Seats.First(s => s.Account.UserName == "player2");
                 var won = GameServer.Server.BaCayScore("bacayhub", theirs.Cards) > GameServer.Server.BaCayScore("bacayhub", mine.Cards);
                 Assert.Equal(won ? 2000 - 500 : 2000 + 500, mine.Chips);
+            }
+        }
+
+        [Fact]
+        public void AJackpotNoticeShowsOnTheWinnersSeatOfTheOpenCardGame()
+        {
+            using (var p = new Portal())
+            {
+                p.Login("player1", "123456");
+                p.Scene.Menu.ChooseGame(GameManager.EGame.BaCay);
+                var rooms = GameScene();
+                var table = SceneBuilder.Build<ThreeCardManager>(listCount: 8);
+                Assert.True(Host.RunUntil(() => GameManager.Instance.CurGameHub.State == ConnectionStates.Connected));
+                rooms.ListRoomVip[0].GetComponent<Button>().onClick.Invoke();
+                Assert.True(Host.RunUntil(() => table.PanelGame.activeSelf));
+                var me = p.Server.Tables.Single().Seats.Single().Account;
+                var seat = table.PlayerManagers.First(x => x.AccountId == me.AccountID).transform.FindChild("WinJackpot").gameObject;
+
+                foreach (var c in p.Server.Connections.ToList())
+                    c.Send("chatHub", "notifyMessage", (object)new[] { new NotifyModel { GameID = 1003, Message = me.AccountID + "," + me.NickName + ",5000000" } });
+                Assert.True(Host.RunUntil(() => seat.activeSelf));
+                Assert.True(Host.RunUntil(() => !seat.activeSelf));
             }
         }
 
