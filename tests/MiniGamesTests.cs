@@ -389,5 +389,25 @@ namespace Tests
                 Assert.Equal(2000, res.totalPrizeValue);
             }
         }
+
+        [Fact]
+        public void TaiXiuChatJoinsItsChannelAndShowsTheLineSent()
+        {
+            using (var p = new Portal())
+            {
+                p.Login("player1", "123456");
+                Assert.True(Host.RunUntil(() => GameManager.Instance.ChatHub.IsInit));
+                var panel = Make<TaiXiuManager>();
+                var chat = panel.chatManager;
+                chat.inputChatMessage.placeholder = chat.inputChatMessage.gameObject.AddComponent<Text>();
+                panel.gameObject.SetActive(true);
+                Assert.True(Host.RunUntil(() => chat.inputChatMessage.interactable));
+
+                chat.inputChatMessage.text = "xin chao";
+                chat.btnSendChat.onClick.Invoke();
+                Assert.True(Host.RunUntil(() => chat.textchat.text.Contains("xin chao")));
+                Assert.Equal(string.Empty, chat.inputChatMessage.text);
+            }
+        }
     }
 }

@@ -18,7 +18,7 @@ namespace GameServer
         public static readonly long[] ObroTorGunMoney = { 10, 20, 50, 100, 200, 500, 1000, 2000, 5000 };
         public static readonly int[] ObroTorMultiplier = { 2, 3, 4, 5, 6, 7, 8, 9, 10, 12, 15, 18, 20, 25, 30, 40, 50 };
         public static readonly long[] ObroTorDoubleAmount = { 100, 500, 1000 };
-        public const int ObroTorTargetSeconds = 2;
+        public const int ObroTorTargetSeconds = 5;
         const int ObroTorFishPerRoom = 6;
 
         public ObroTorServer ObroTor { get; private set; }
