@@ -1,5 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
+using Assets.Scripts.Manager.Poker;
 using Assets.Scripts.Model.Tournament.PokerTournament;
 using DG.Tweening;
 using UnityEngine;

@@ -1,6 +1,7 @@
 using System.Collections;
 using System.Collections.Generic;
 using Assets.Scripts.Manager.CommonCardGame;
+using Assets.Scripts.Manager.Poker;
 using Assets.Scripts.Model.Tournament.PokerTournament;
 using DG.Tweening;
 using UnityEngine;

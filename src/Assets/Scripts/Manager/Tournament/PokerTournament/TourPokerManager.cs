@@ -3,9 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
-using Assets.Scripts.Entity;
 using Assets.Scripts.Manager.CommonCardGame;
-using Assets.Scripts.Manager.CommonCardGame.Game06;
 using Assets.Scripts.Manager.Lobby;
 using Assets.Scripts.Model.Tournament.PokerTournament;
 using Assets.Scripts.Server.Tournament;
@@ -378,7 +376,7 @@ namespace Assets.Scripts.Manager.Tournament.PokerTournament
             // The rank effect is shown only when the hand and board do not total exactly 7 cards.
             if (list.Count != 7)
             {
-                ShowSpecialCard((FamilyName) player.Rank);
+                ShowSpecialCard(player.BestHandInfo.Name);
             }
 
 
@@ -870,7 +868,7 @@ namespace Assets.Scripts.Manager.Tournament.PokerTournament
         }
 
         public IEnumerator IeMoveChipOne(Transform parent, long chip, Vector3 fromPos, Vector3 toPos, float scale,
-            float duration)
+            float duration = 0.5f)
         {
             // A zero or negative amount draws nothing.
             if (chip <= 0)

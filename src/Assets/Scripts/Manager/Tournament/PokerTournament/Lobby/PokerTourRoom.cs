@@ -1,4 +1,3 @@
-using Assets.Scripts.Communicate.Response;
 using Assets.Scripts.Model.Tournament.PokerTournament;
 using System.Collections;
 using System.Collections.Generic;
