@@ -80,6 +80,28 @@ namespace GameServer
                     }).ToList()
                 };
             };
+            routes["PokerChartsUrl"] = r =>
+            {
+                var date = DateTime.ParseExact(r["date"], new[] { "M/d/yyyy", "MM/dd/yyyy" }, System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None);
+                var type = PokerInt(r, "type");
+                var tours = PokerTours.Where(t => t.Status == 1 && (type == 1 ? t.Start.Date == date : type == 2 ? t.Start.Date >= date && t.Start.Date < date.AddDays(7)
+                    : type == 3 ? t.Start.Year == date.Year && t.Start.Month == date.Month : t.Start.Year == date.Year)).ToList();
+                var charts = tours.SelectMany(t => PokerRanking(t).Select(x => new { x.AccountID, x.Nickname, t.Id, Score = t.Entries.Count - x.Rank + 1 }))
+                    .GroupBy(x => x.AccountID).Select(g => new { AccountID = g.Key, g.First().Nickname, Score = g.Sum(x => x.Score), ToursData = string.Join(",", g.Select(x => x.Id)) })
+                    .OrderByDescending(x => x.Score).Select((x, i) => new { Position = i + 1, x.Nickname, x.Score, x.ToursData, x.AccountID }).ToList();
+                return new { Page = 1, PageSize = charts.Count, Total = charts.Count, Data = charts };
+            };
+            routes["PokerChartsDetailUrl"] = r =>
+            {
+                var ids = (r["TourData"] ?? string.Empty).Split(',').Where(x => x.Length > 0).Select(long.Parse).ToList();
+                var data = PokerTours.Where(t => ids.Contains(t.Id)).Select(t => new { t, row = PokerRanking(t).First(x => x.AccountID == PokerInt(r, "AccountID")) })
+                    .Select(x => new
+                    {
+                        TournamentID = x.t.Id, x.t.RoomID, BetValue = x.t.Fee, StartTime = x.t.Start, Score = x.t.Entries.Count - x.row.Rank + 1, x.row.Rank,
+                        Players = x.t.Entries.Count, IsVIP = x.t.Vip
+                    }).ToList();
+                return new { Page = 1, PageSize = data.Count, Total = data.Count, Data = data };
+            };
             routes["PokerJackpotUrl"] = r => new { JackPot = PokerTours.Sum(t => t.Fee * t.Entries.Values.Sum()) / 10 };
             routes["PokerTourProfileUrl"] = r =>
             {
@@ -127,6 +149,12 @@ namespace GameServer
                     tour.Stacks[account] -= amount;
                     c.Send(PokerHub, "FinishActions", account.AccountID, new { Action = (int)args[1], Amount = amount, BetInRound = 50 + amount }, (int)(150 + amount),
                         PokerPlayer(tour, account, 0));
+                    if ((int)args[1] == 5)
+                    {
+                        // Folding out of the last hand ends this stand-in's tournament: the standings go to the table.
+                        tour.Status = 1;
+                        c.Send(PokerHub, "TourFinished", PokerRanking(tour));
+                    }
                     return true;
                 case "RegisterAuto":
                 case "FlipCards":
