@@ -352,7 +352,7 @@ namespace Tests
                 Assert.True(offline.playerAI.isAutoShooting);
                 Assert.True(Host.RunUntil(() => offline.offlineLogic.listFish.Count > 0));
                 Host.Run(2);
-                var fish = offline.offlineLogic.listFish[0];
+                var fish = offline.offlineLogic.listFish.OrderBy(f => FishHunterApiConfig.Instance.gameData.fishMultiMoney[f.fishType - 1]).First();
                 var player = offline.player;
                 int shots = 0;
                 while (offline.offlineLogic.listFish.Contains(fish) && shots < 200)

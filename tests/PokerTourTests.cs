@@ -1,0 +1,303 @@
+using System.Collections.Generic;
+using System.Linq;
+using Assets.Scripts.Manager.Tournament.PokerTournament;
+using Assets.Scripts.Manager.Tournament.PokerTournament.Lobby;
+using Assets.Scripts.Model.Tournament.PokerTournament;
+using BestHTTP.SignalR;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Tests
+{
+    public class PokerTourTests
+    {
+        static PokerTourTests()
+        {
+            SceneBuilder.FieldPrefabs["PokerTourRoom"] = new[] { ".:Button", ".:PokerTourRoom" };
+            SceneBuilder.ListCounts["ListRoom"] = 0;
+            SceneBuilder.ListCounts["ComCards"] = 5;
+            SceneBuilder.Prefabs[typeof(PokerAchievementElement)] = new[] { ".:Button" };
+            SceneBuilder.Prefabs[typeof(PokerLobbyRankingElement)] = new[] { ".:Button" };
+            SceneBuilder.Prefabs[typeof(TourPokerPlayerManager)] = new[]
+            {
+                "BasicPlayer/Avatar:Image", "ImgLeaveRoom:Image", "ImgDealer:Image", "ImgDisconnect:Image", "CardDealer:Image", "BasicPlayer/BGInfo:Image",
+                "RotationEff", "BasicPlayer/EmptyPlayer", "PlayerChip:CardGameChip", "PokerCards:TourPokerCardPlayer", "CardGameTimer:CardGameTimer",
+                "PokerPlayerEffect:AnimationControl", "BasicPlayer/BGInfo/TxtUsername:Text", "BasicPlayer/BGInfo/TxtCoin:Text", "TxtCoinFly:Text",
+                "PokerPlayerEffect/RaiseEffect/Text:Text", "ChatMessage:Image", "ChatEmotion:Image", "ChatMessage/Text:Text", "BtnProfile:Button"
+            };
+        }
+
+        /// <summary>The poker tournament menu as the tournament lobby opens it, with the flash message QuickLinkLoader hands over.</summary>
+        static PokerMenuManager Menu()
+        {
+            GameManager.Instance.Message = SceneBuilder.Build<FlashMessageManager>();
+            var menu = SceneBuilder.Build<PokerMenuManager>();
+            menu.ScrollRoom.gameObject.AddComponent<GridLayoutGroup>();
+            menu.PokerTourRoom.SetActive(false);
+            var detail = SceneBuilder.Build<PokerTourRoomDetail>();
+            detail.gameObject.SetActive(false);
+            menu.PokerTourRoom.GetComponent<PokerTourRoom>().RoomDetail = detail;
+            Assert.True(Host.RunUntil(() => menu.ListRoom.Any(r => r.activeSelf)));
+            return menu;
+        }
+
+        static List<PokerTourRoom> Tiles(PokerMenuManager menu)
+        {
+            return menu.ListRoom.Where(r => r.activeSelf).Select(r => r.GetComponent<PokerTourRoom>()).ToList();
+        }
+
+        [Fact]
+        public void TournamentListShowsOngoingThenUpcomingByStart()
+        {
+            using (var p = new Portal())
+            {
+                p.Login("player1", "123456");
+                var menu = Menu();
+                var ongoing = p.Server.PokerTours.Single(t => t.Status == 0);
+                Assert.Equal(new[] { ongoing.Id }, Tiles(menu).Select(t => t.TournamentId));
+
+                menu.BtnCommingSoon.onClick.Invoke();
+                var upcoming = p.Server.PokerTours.Where(t => t.Status == -1).OrderBy(t => t.RemainTime).ThenBy(t => t.Fee).Select(t => t.Id);
+                Assert.Equal(upcoming, Tiles(menu).Select(t => t.TournamentId));
+                Assert.Equal("0", menu.TxtNumTour.text);
+            }
+        }
+
+        [Fact]
+        public void RegisteringFromTheDetailPaysTheFeeAndASecondTryIsRefused()
+        {
+            using (var p = new Portal())
+            {
+                p.Login("player1", "123456");
+                var menu = Menu();
+                menu.BtnCommingSoon.onClick.Invoke();
+                var tile = Tiles(menu).First(t => t.RoomType == Assets.Scripts.Manager.Tournament.ETourType.Room4);
+                tile.GetComponent<Button>().onClick.Invoke();
+                var detail = tile.RoomDetail;
+                Assert.True(Host.RunUntil(() => detail.gameObject.activeSelf && GameManager.Instance.PokerTourHub.State == ConnectionStates.Connected));
+                Assert.True(detail.BtnJoinGame.gameObject.activeSelf);
+
+                detail.BtnRegister.onClick.Invoke();
+                var tour = p.Server.PokerTours.Single(t => t.Id == tile.TournamentId);
+                Assert.True(Host.RunUntil(() => tour.Entries.Count == 1));
+                Assert.Equal(50000 - 10000, p.Server.AccountNamed("player1").NormelorBalance);
+
+                detail.BtnRegister.onClick.Invoke();
+                Assert.True(Host.RunUntil(() => GameManager.Instance.Message.TxtMessage.text == "Bạn đã đăng ký giải đấu"));
+                Assert.False(GameManager.Instance.PokerTourHub.TourHasError);
+                Assert.Equal(1, tour.Entries.Values.Single());
+            }
+        }
+
+        /// <summary>Registers player1 for the 10K tournament, joins its table as the lobby does and builds the table scene.</summary>
+        static TourPokerManager Table(Portal p, GameServer.PokerTour tour)
+        {
+            p.Login("player1", "123456");
+            var hub = GameManager.Instance.PokerTourHub;
+            hub.Init(Assets.Scripts.Manager.Tournament.ETourType.Room4, tour.Id);
+            Assert.True(Host.RunUntil(() => hub.State == ConnectionStates.Connected));
+            hub.PlayerRegister(tour.Id);
+            Assert.True(Host.RunUntil(() => tour.Entries.Count == 1));
+            hub.FakeSession(tour.RemainTime, tour.Id);
+            p.Scene.Menu.ChooseGame(GameManager.EGame.PokerTournament);
+
+            var canvas = new GameObject("Canvas");
+            canvas.AddComponent<Canvas>();
+            canvas.AddComponent<CanvasScaler>();
+            var loader = SceneBuilder.Build<QuickLinkLoader>();
+            loader.ObjQuickLink.AddComponent<QuickLinkManager>();
+            loader.ObjQuickLinkBtn.AddComponent<Button>();
+            loader.ObjQuickLinkBtn.AddComponent<QuickLinkButton>();
+            loader.ObjMessage.AddComponent<FlashMessageManager>();
+            loader.ObjProfile.AddComponent<PanelProfile>();
+            loader.ObjMessageConfirm.AddComponent<MessageConfirm>();
+            loader.ObjMessageConfirmYesNo.AddComponent<MessageConfirm>();
+            loader.ObjNotify.AddComponent<NotifyHeaderManager>();
+            SceneBuilder.Build<Assets.Scripts.Manager.Lobby.HeaderManager>(parent: canvas.transform);
+            SceneBuilder.Build<Assets.Scripts.Manager.CommonCardGame.CardGameBackgroundManager>(parent: canvas.transform);
+            SceneBuilder.Build<PopupTourPokerManager>(parent: canvas.transform, listCount: 3);
+            var table = SceneBuilder.Build<TourPokerManager>(listCount: 9);
+            Host.Run(2);
+            Assert.True(table.Session.IsFake);
+
+            hub.PlayNow();
+            Assert.True(Host.RunUntil(() => !table.Session.IsFake && table.ButtonManager.BtnCall.gameObject.activeSelf));
+            return table;
+        }
+
+        [Fact]
+        public void TableSeatsThePlayerTakesTheBlindsAndSendsACall()
+        {
+            using (var p = new Portal())
+            {
+                var tour = p.Server.PokerTours.First(t => t.RoomID == 4 && !t.Vip);
+                var table = Table(p, tour);
+                Assert.Equal(150, table.Session.TempPot);
+                table.ButtonManager.BtnCall.onClick.Invoke();
+                Assert.True(Host.RunUntil(() => p.Server.PokerCalls.Contains("Bet 50 3 " + tour.Id)));
+                Assert.True(Host.RunUntil(() => tour.Stacks.Values.Single() == 10000 - 50));
+            }
+        }
+
+        [Fact]
+        public void TheTournamentsEndShowsTheTopThreeBoardWithTheStandings()
+        {
+            using (var p = new Portal())
+            {
+                var tour = p.Server.PokerTours.First(t => t.RoomID == 4 && !t.Vip);
+                Table(p, tour).ButtonManager.BtnFold.onClick.Invoke();
+                var popup = BSingleton<PopupTourPokerManager>.Instance;
+                popup.PanelTop3.SetActive(false);
+                popup.PanelEndGame.SetActive(false);
+                Assert.True(Host.RunUntil(() => popup.PanelTop3.activeSelf));
+                Assert.False(popup.PanelEndGame.activeSelf);
+                Assert.Equal(1, tour.Status);
+                Assert.Equal(new[] { "player1", string.Empty, string.Empty }, popup.TxtTop3Names.Select(t => t.text));
+                Assert.Equal("1", popup.TxtMyRank.text);
+            }
+        }
+
+        /// <summary>A tournament that ended an hour ago, with these players' final chips.</summary>
+        static GameServer.PokerTour Finished(Portal p, params (string, long)[] stacks)
+        {
+            var finished = p.Server.AddPokerTour(3, -3600);
+            finished.Status = 1;
+            foreach (var (name, chips) in stacks)
+            {
+                finished.Entries[p.Server.AccountNamed(name)] = 1;
+                finished.Stacks[p.Server.AccountNamed(name)] = chips;
+            }
+            return finished;
+        }
+
+        [Fact]
+        public void DaysLeaderboardScoresTheDaysTournamentsAndARowOpensThePlayersTournaments()
+        {
+            using (var p = new Portal())
+            {
+                p.Login("player1", "123456");
+                var finished = Finished(p, ("player1", 4000L), ("player2", 26000L));
+                var scene = new GameObject("PanelRanking");
+                scene.SetActive(false);
+                var board = SceneBuilder.Build<PokerLobbyRankingManager>(listCount: 11, parent: scene.transform);
+                foreach (var tab in new[] { board.BtnDay, board.BtnWeek, board.BtnMonth, board.BtnYears }) tab.image = tab.gameObject.AddComponent<Image>();
+                scene.SetActive(true);
+                Assert.True(Host.RunUntil(() => board.TxtCurrentPage.text == "1"));
+                Assert.Equal(new[] { "player2", "<color=yellow>player1</color>" },
+                    board.ListRankingElements.Where(e => e.gameObject.activeSelf).Select(e => e.TxtNickname.text));
+                Assert.Equal("1", board.ListRankingElements[1].TxtScore.text);
+
+                var mine = board.ListRankingElements[1];
+                mine.GetComponent<Button>().onClick.Invoke();
+                Assert.True(Host.RunUntil(() => mine.DetailManager.ListRankingDetail[0].TxtTourId.text.Contains(finished.Id.ToString())));
+            }
+        }
+
+        [Fact]
+        public void MyHistoryListsMyTournamentsAndAFinishedOneOpensItsResultBoard()
+        {
+            using (var p = new Portal())
+            {
+                p.Login("player1", "123456");
+                var finished = Finished(p, ("player1", 4000L), ("player2", 26000L));
+                var history = SceneBuilder.Build<PokerAchievementManager>(listCount: 10);
+                Assert.True(Host.RunUntil(() => history.TxtCurrentPage.text == "1"));
+                var row = history.ListRoomElement[0];
+                Assert.Single(history.ListRoomElement, e => e.gameObject.activeSelf);
+                Assert.Equal("#" + finished.Id, row.TxtTourId.text);
+                Assert.Equal("2/2", row.TxtRank.text);
+                Assert.False(history.BtnNext.interactable);
+
+                row.GetComponent<Button>().onClick.Invoke();
+                Assert.True(Host.RunUntil(() => row.RoomResult.gameObject.activeSelf && row.RoomResult.TxtClo2.text.Length > 0));
+                Assert.Equal("player2\n\r<color=yellow>player1\n\r</color>", row.RoomResult.TxtClo2.text);
+                Assert.Equal(Utils.NumberGroup(26000) + "\n\r" + Utils.NumberGroup(4000) + "\n\r", row.RoomResult.TxtClo6.text);
+            }
+        }
+
+        [Fact]
+        public void RegistrationRefusalsShowTheServersReasonAndOnlyAGoneTournamentFlagsAnError()
+        {
+            using (var p = new Portal())
+            {
+                p.Login("player2", "abc123");
+                GameManager.Instance.Message = SceneBuilder.Build<FlashMessageManager>();
+                var hub = GameManager.Instance.PokerTourHub;
+                var refusals = new[]
+                {
+                    (p.Server.PokerTours.First(t => t.RoomID == 4).Id, "Tài khoản không đủ số dư", false),
+                    (p.Server.PokerTours.Single(t => t.Status == 0).Id, "Hết thời gian đăng ký giải đấu", false),
+                    (999L, "Giải đấu không tồn tại", true)
+                };
+                foreach (var (id, text, gone) in refusals)
+                {
+                    hub.Init(Assets.Scripts.Manager.Tournament.ETourType.Room4, id);
+                    Assert.True(Host.RunUntil(() => hub.State == ConnectionStates.Connected));
+                    hub.PlayerRegister(id);
+                    Assert.True(Host.RunUntil(() => GameManager.Instance.Message.TxtMessage.text == text));
+                    Assert.Equal(gone, hub.TourHasError);
+                }
+                Assert.Equal(1200, p.Server.AccountNamed("player2").NormelorBalance);
+            }
+        }
+
+        [Fact]
+        public void VipPopupOffersARebuyAfterTheFirstEntryAndTheRebuyPaysAgain()
+        {
+            using (var p = new Portal())
+            {
+                p.Login("player1", "123456");
+                var vip = p.Server.PokerTours.Single(t => t.Vip);
+                var hub = GameManager.Instance.PokerTourHub;
+                hub.Init(Assets.Scripts.Manager.Tournament.ETourType.Room4, vip.Id);
+                Assert.True(Host.RunUntil(() => hub.State == ConnectionStates.Connected));
+                hub.PlayerRegister(vip.Id);
+                Assert.True(Host.RunUntil(() => vip.Entries.Count == 1));
+
+                var scene = new GameObject("PanelVip");
+                scene.SetActive(false);
+                var popup = SceneBuilder.Build<PokerRoomVipDetail>(parent: scene.transform);
+                foreach (var tab in new[] { popup.BtnInfo, popup.BtnParticipants, popup.BtnRule }) tab.image = tab.gameObject.AddComponent<Image>();
+                popup.gameObject.SetActive(false);
+                scene.SetActive(true);
+                GameManager.Instance.Connector.GetPokerRoomVipDetail(vip.Id, popup.MappingRoomInfo);
+                Assert.True(Host.RunUntil(() => popup.TxtRemainEnter.text == "1"));
+                Assert.True(popup.BtnRebuy.gameObject.activeSelf);
+                Assert.False(popup.BtnJoinGame.gameObject.activeSelf);
+
+                popup.BtnRebuy.onClick.Invoke();
+                Assert.True(Host.RunUntil(() => vip.Entries.Values.Single() == 2));
+                Assert.Equal(50000 - 2 * 10000, p.Server.AccountNamed("player1").NormelorBalance);
+            }
+        }
+
+        [Fact]
+        public void StandingsSortByRankThenByTheLargerPrize()
+        {
+            var standings = new List<Ranking>
+            {
+                new Ranking { AccountID = 1, Rank = 2, PrizeValue = 500 },
+                new Ranking { AccountID = 2, Rank = 1, PrizeValue = 100 },
+                new Ranking { AccountID = 3, Rank = 2, PrizeValue = 900 }
+            };
+            standings.Sort();
+            Assert.Equal(new[] { 2, 3, 1 }, standings.Select(r => r.AccountID));
+        }
+
+        [Fact]
+        public void ProfileShowsTheWinRateAndFallsBackToTheFirstAvatar()
+        {
+            using (var p = new Portal())
+            {
+                var profile = SceneBuilder.Build<TourPokerProfileManager>();
+                profile.ShowProfile(new PokerTournamentProfile { TotalTours = 8, WinnerTours = 3 }, new AccountModel { NickName = "player2", AvatarID = 99 });
+                Assert.Equal("37.5%", profile.TxtWinRate.text);
+                Assert.Same(GameManager.Instance.AvatarSprites[0], profile.ImgAvatar.sprite);
+                profile.ShowProfile(new PokerTournamentProfile(), new AccountModel { AvatarID = 2 });
+                Assert.Equal("0%", profile.TxtWinRate.text);
+                Assert.Same(GameManager.Instance.AvatarSprites[2], profile.ImgAvatar.sprite);
+            }
+        }
+    }
+}
