@@ -36,25 +36,12 @@ namespace Tests
             foreach (var pool in new[] { "PoolChipObj", "PoolChipPlayer", "ChipTemp" }) SceneBuilder.FieldPrefabs[pool] = new[] { ".:Image", ".:CardGameChip" };
         }
 
-        /// <summary>The shared overlays of a game scene: QuickLinkLoader with its prefabs, the header, the room list, the buy-in dialog.</summary>
+        /// <summary>A card game's scene: the table's overlays, the room list and the buy-in dialog.</summary>
         static ChooseRoomManager GameScene()
         {
-            var canvas = new GameObject("Canvas");
-            canvas.AddComponent<Canvas>();
-            canvas.AddComponent<CanvasScaler>();
-            var loader = SceneBuilder.Build<QuickLinkLoader>();
-            loader.ObjQuickLink.AddComponent<QuickLinkManager>();
-            loader.ObjQuickLinkBtn.AddComponent<Button>();
-            loader.ObjQuickLinkBtn.AddComponent<QuickLinkButton>();
-            loader.ObjProfile.AddComponent<PanelProfile>();
-            loader.ObjMessage.AddComponent<FlashMessageManager>();
-            loader.ObjMessageConfirm.AddComponent<MessageConfirm>();
-            loader.ObjMessageConfirmYesNo.AddComponent<MessageConfirm>();
-            loader.ObjNotify.AddComponent<NotifyHeaderManager>();
-            SceneBuilder.Build<Assets.Scripts.Manager.Lobby.HeaderManager>(parent: canvas.transform);
-            SceneBuilder.Build<CardGameBackgroundManager>(parent: canvas.transform);
-            SceneBuilder.Build<BuyChipManager>(parent: canvas.transform);
-            return SceneBuilder.Build<ChooseRoomManager>(parent: canvas.transform, listCount: 4);
+            var canvas = SceneBuilder.CardTableOverlays();
+            SceneBuilder.Build<BuyChipManager>(parent: canvas);
+            return SceneBuilder.Build<ChooseRoomManager>(parent: canvas, listCount: 4);
         }
 
         /// <summary>Another player at the table: a second client that logs in over the web API and talks to the hub.</summary>

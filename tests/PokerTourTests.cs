@@ -102,21 +102,8 @@ namespace Tests
             hub.FakeSession(tour.RemainTime, tour.Id);
             p.Scene.Menu.ChooseGame(GameManager.EGame.PokerTournament);
 
-            var canvas = new GameObject("Canvas");
-            canvas.AddComponent<Canvas>();
-            canvas.AddComponent<CanvasScaler>();
-            var loader = SceneBuilder.Build<QuickLinkLoader>();
-            loader.ObjQuickLink.AddComponent<QuickLinkManager>();
-            loader.ObjQuickLinkBtn.AddComponent<Button>();
-            loader.ObjQuickLinkBtn.AddComponent<QuickLinkButton>();
-            loader.ObjMessage.AddComponent<FlashMessageManager>();
-            loader.ObjProfile.AddComponent<PanelProfile>();
-            loader.ObjMessageConfirm.AddComponent<MessageConfirm>();
-            loader.ObjMessageConfirmYesNo.AddComponent<MessageConfirm>();
-            loader.ObjNotify.AddComponent<NotifyHeaderManager>();
-            SceneBuilder.Build<Assets.Scripts.Manager.Lobby.HeaderManager>(parent: canvas.transform);
-            SceneBuilder.Build<Assets.Scripts.Manager.CommonCardGame.CardGameBackgroundManager>(parent: canvas.transform);
-            SceneBuilder.Build<PopupTourPokerManager>(parent: canvas.transform, listCount: 3);
+            var canvas = SceneBuilder.CardTableOverlays();
+            SceneBuilder.Build<PopupTourPokerManager>(parent: canvas, listCount: 3);
             var table = SceneBuilder.Build<TourPokerManager>(listCount: 9);
             Host.Run(2);
             Assert.True(table.Session.IsFake);

@@ -67,6 +67,26 @@ namespace Tests
             }
         }
 
+        /// <summary>The overlays every card table's scene holds: QuickLinkLoader with its prefabs, the header and the table's background.</summary>
+        public static Transform CardTableOverlays()
+        {
+            var canvas = new GameObject("Canvas");
+            canvas.AddComponent<Canvas>();
+            canvas.AddComponent<UnityEngine.UI.CanvasScaler>();
+            var loader = Build<QuickLinkLoader>();
+            loader.ObjQuickLink.AddComponent<QuickLinkManager>();
+            loader.ObjQuickLinkBtn.AddComponent<UnityEngine.UI.Button>();
+            loader.ObjQuickLinkBtn.AddComponent<QuickLinkButton>();
+            loader.ObjProfile.AddComponent<PanelProfile>();
+            loader.ObjMessage.AddComponent<FlashMessageManager>();
+            loader.ObjMessageConfirm.AddComponent<MessageConfirm>();
+            loader.ObjMessageConfirmYesNo.AddComponent<MessageConfirm>();
+            loader.ObjNotify.AddComponent<NotifyHeaderManager>();
+            Build<Assets.Scripts.Manager.Lobby.HeaderManager>(parent: canvas.transform);
+            Build<Assets.Scripts.Manager.CommonCardGame.CardGameBackgroundManager>(parent: canvas.transform);
+            return canvas.transform;
+        }
+
         public static T Build<T>(string name = null, int listCount = 6, Transform parent = null) where T : Component
         {
             var go = new GameObject(name ?? typeof(T).Name);
