@@ -44,6 +44,19 @@ namespace Tests
             return SceneBuilder.Build<ChooseRoomManager>(parent: canvas, listCount: 4);
         }
 
+        /// <summary>player1 at a Ba Cay table of the room list's given Normelor room.</summary>
+        static ThreeCardManager SitAtBaCay(Portal p, int room, out ChooseRoomManager rooms)
+        {
+            p.Login("player1", "123456");
+            p.Scene.Menu.ChooseGame(GameManager.EGame.BaCay);
+            rooms = GameScene();
+            var table = SceneBuilder.Build<ThreeCardManager>(listCount: 8);
+            Assert.True(Host.RunUntil(() => GameManager.Instance.CurGameHub.State == ConnectionStates.Connected));
+            rooms.ListRoomVip[room].GetComponent<Button>().onClick.Invoke();
+            Assert.True(Host.RunUntil(() => table.PanelGame.activeSelf));
+            return table;
+        }
+
         /// <summary>Another player at the table: a second client that logs in over the web API and talks to the hub.</summary>
         class OtherPlayer
         {
@@ -75,15 +88,8 @@ namespace Tests
         {
             using (var p = new Portal())
             {
-                p.Login("player1", "123456");
-                p.Scene.Menu.ChooseGame(GameManager.EGame.BaCay);
-                var rooms = GameScene();
-                var table = SceneBuilder.Build<ThreeCardManager>(listCount: 8);
-                Assert.True(Host.RunUntil(() => GameManager.Instance.CurGameHub.State == ConnectionStates.Connected));
+                var table = SitAtBaCay(p, 0, out var rooms);
                 Assert.Equal("100", rooms.ListRoomVip[0].TxtValue.text);
-
-                rooms.ListRoomVip[0].GetComponent<Button>().onClick.Invoke();
-                Assert.True(Host.RunUntil(() => table.PanelGame.activeSelf));
                 var server = p.Server.Tables.Single();
                 Assert.Equal(100, server.MinBet);
                 Assert.Equal(1, server.MoneyType);
@@ -108,13 +114,7 @@ namespace Tests
         {
             using (var p = new Portal())
             {
-                p.Login("player1", "123456");
-                p.Scene.Menu.ChooseGame(GameManager.EGame.BaCay);
-                var rooms = GameScene();
-                var table = SceneBuilder.Build<ThreeCardManager>(listCount: 8);
-                Assert.True(Host.RunUntil(() => GameManager.Instance.CurGameHub.State == ConnectionStates.Connected));
-                rooms.ListRoomVip[0].GetComponent<Button>().onClick.Invoke();
-                Assert.True(Host.RunUntil(() => table.PanelGame.activeSelf));
+                var table = SitAtBaCay(p, 0, out _);
                 var me = p.Server.Tables.Single().Seats.Single().Account;
                 var seat = table.PlayerManagers.First(x => x.AccountId == me.AccountID).transform.FindChild("WinJackpot").gameObject;
 
@@ -167,13 +167,7 @@ namespace Tests
         {
             using (var p = new Portal())
             {
-                p.Login("player1", "123456");
-                p.Scene.Menu.ChooseGame(GameManager.EGame.BaCay);
-                var rooms = GameScene();
-                var table = SceneBuilder.Build<ThreeCardManager>(listCount: 8);
-                Assert.True(Host.RunUntil(() => GameManager.Instance.CurGameHub.State == ConnectionStates.Connected));
-                rooms.ListRoomVip[1].GetComponent<Button>().onClick.Invoke();
-                Assert.True(Host.RunUntil(() => table.PanelGame.activeSelf));
+                var table = SitAtBaCay(p, 1, out var rooms);
                 Assert.Equal(50000 - 20000, p.Server.AccountNamed("player1").NormelorBalance);
 
                 table.BtnBack.onClick.Invoke();
