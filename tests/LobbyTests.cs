@@ -69,6 +69,7 @@ namespace Tests
                 Assert.Equal(GameManager.EGame.POKER, GameManager.Instance.CurGame);
                 Assert.Equal(GameManager.EGame.Poker.ToString(), GameManager.Instance.ChatChannelCurGame);
                 Assert.Equal(GameManager.EUserState.NotChooseRoom, GameManager.Instance.UserState);
+                Assert.IsType<Assets.Scripts.Server.PokerHub>(GameManager.Instance.CurGameHub);
                 Assert.Equal(GameManager.EGame.Poker + "Scene", SceneManager.GetActiveScene().name);
             }
         }
