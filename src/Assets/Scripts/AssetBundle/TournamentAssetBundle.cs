@@ -1,6 +1,4 @@
 using System.Collections;
-using Assets.Scripts.MenuManager;
-using Assets.Scripts.Pages;
 using UnityEngine;
 using UnityEngine.UI;
 

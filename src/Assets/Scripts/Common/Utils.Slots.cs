@@ -21,7 +21,7 @@ public static partial class Utils
     }
 
     /// <summary>The index held within min..max.</summary>
-    public static int GetSafeIndex(int index, int min, int max)
+    public static int GetSafeIndex(this int index, int min, int max)
     {
         return Math.Max(min, Math.Min(max, index));
     }

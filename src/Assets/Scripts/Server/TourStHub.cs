@@ -2,9 +2,7 @@ using System.Collections;
 using System.Collections.Generic;
 using Assets.Scripts.Manager;
 using Assets.Scripts.Manager.Tournament;
-using Assets.Scripts.Manager.Tournament.StTour.Dialog;
 using Assets.Scripts.Manager.Tournament.StTour.Manager;
-using Assets.Scripts.Manager.Tournament.StTour.Popup;
 using Assets.Scripts.Model;
 using Assets.Scripts.Model.SlotTournament;
 using Assets.Scripts.Model.Tournament;
@@ -12,7 +10,6 @@ using Assets.Scripts.Model.Tournament.SamTruyenTour;
 using BestHTTP.SignalR.Messages;
 using BestHTTP.SignalR.Hubs;
 using Newtonsoft.Json;
-using Tour.Scripts.Model.Bai3Cay.Common;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 

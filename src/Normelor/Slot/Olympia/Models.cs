@@ -56,6 +56,7 @@ namespace Normelor.Slot.Olympia
         public long FreeSpinPrizeValue;
         public long TotalFreeSpinPrizeValue;
         public long X2StartValue;
+        public bool CanPlayX2Game;
     }
 
     /// <summary>

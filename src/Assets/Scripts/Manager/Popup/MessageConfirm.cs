@@ -6,7 +6,7 @@ using UnityEngine.UI;
 /// The shared confirm popup (GameManager.MessageConfirmer, MessageYesNoConfirmer): a text with an OK (yes)
 /// and, for the yes/no one, a cancel button; each closes the popup, then runs its action when one is given.
 /// </summary>
-public class MessageConfirm : MonoBehaviour
+public partial class MessageConfirm : MonoBehaviour
 {
     public Text TxtMessage;
     public Button BtnYes;

@@ -1,6 +1,5 @@
 using System.Collections;
 using System.Collections.Generic;
-using Assets.Scripts.Config.Tournament;
 using UnityEngine;
 
 namespace Assets.Scripts.Manager.Tournament
@@ -68,7 +67,7 @@ namespace Assets.Scripts.Manager.Tournament
                     yield break;
                 }
                 yield return StartCoroutine(AssetBundleManager.DownloadAssetBundle(_bundleVqrUrl, _vqrAssetHash));
-                AssetBundle ab = AssetBundleManager.GetAssetBundle(_bundleVqrUrl);
+                UnityEngine.AssetBundle ab = AssetBundleManager.GetAssetBundle(_bundleVqrUrl);
                 var abRequest = ab.LoadAssetAsync(VqrName, typeof(GameObject));
                 yield return abRequest;
                 GameObject obj = abRequest.asset as GameObject;
@@ -89,7 +88,7 @@ namespace Assets.Scripts.Manager.Tournament
                     yield break;
                 }
                     yield return StartCoroutine(AssetBundleManager.DownloadAssetBundle(_bundleStUrl, _stAssetHash));
-                AssetBundle ab = AssetBundleManager.GetAssetBundle(_bundleStUrl);
+                UnityEngine.AssetBundle ab = AssetBundleManager.GetAssetBundle(_bundleStUrl);
                 var abRequest = ab.LoadAssetAsync(StName, typeof(GameObject));
                 yield return abRequest;
                 GameObject obj = abRequest.asset as GameObject;

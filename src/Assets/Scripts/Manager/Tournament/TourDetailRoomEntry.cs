@@ -5,7 +5,6 @@ using UnityEngine.UI;
 
 namespace Assets.Scripts.Manager.Tournament
 {
-    using Logger = Normelor.Slot.Olympia.Logger;
 
     /// <summary>
     /// One row of a ranking table; Init blanks and hides it, the map methods fill and show it.

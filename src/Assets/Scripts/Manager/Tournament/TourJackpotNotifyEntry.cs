@@ -4,7 +4,6 @@ using UnityEngine.UI;
 
 namespace Assets.Scripts.Manager.Tournament
 {
-    using Logger = Normelor.Slot.Olympia.Logger;
 
     /// <summary>
     /// One row of jackpot history; unknown modes, games or rooms show as empty or a zero bet.

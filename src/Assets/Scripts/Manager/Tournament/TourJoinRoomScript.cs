@@ -7,7 +7,6 @@ using UnityEngine.UI;
 
 namespace Assets.Scripts.Manager.Tournament
 {
-    using Logger = Normelor.Slot.Olympia.Logger;
 
     /// <summary>
     /// Lobby card for one room: fee, prize estimate, player count and, in multiplayer mode, a

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Assets.Scripts.Common.Http;
 using Assets.Scripts.Config;
 using Assets.Scripts.Manager.Tournament.VqrTour.View;
 using Assets.Scripts.Model.Tournament;
@@ -7,7 +6,6 @@ using Assets.Scripts.Model.Tournament.HangvangTour;
 using Assets.Scripts.Server;
 using DG.Tweening;
 using Newtonsoft.Json;
-using Normelor.Slot.Api;
 using Normelor.Slot.Olympia;
 using UnityEngine;
 using UnityEngine.UI;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
-using Assets.Utils.Tournament;
 using Assets.Scripts.Model.Tournament.SamTruyenTour;
 using Assets.Scripts.Manager.Tournament.StTour.Manager;
 

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using Assets.Utils.Tournament;
 using Assets.Scripts.Model.Tournament;
 
 namespace Assets.Scripts.Manager.Tournament.StTour

@@ -139,7 +139,7 @@ namespace Assets.Scripts.Model.Tournament.HangvangTour
 	/// <summary>
 	/// Account details attached to a joined player, also used by the poker PlayerModel.
 	/// </summary>
-	public class AccountModel
+	public partial class AccountModel
 	{
 		public long AccountId
 		{

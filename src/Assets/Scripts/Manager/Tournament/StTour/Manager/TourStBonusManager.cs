@@ -5,6 +5,7 @@ using DG.Tweening;
 using System.Collections;
 using System.Collections.Generic;
 using Normelor.Slot.Olympia;
+using SoundManager = Assets.Scripts.Manager.Tournament.ST_SamTruyen.Manager.SoundManager;
 using Normelor;
 using Assets.Scripts.Model.Tournament.SamTruyenTour;
 

@@ -3,6 +3,7 @@ using System.Collections;
 using Assets.Scripts.Manager.Tournament.ST_SamTruyen.Manager;
 using DG.Tweening;
 using Normelor.Slot.Olympia;
+using SoundManager = Assets.Scripts.Manager.Tournament.ST_SamTruyen.Manager.SoundManager;
 using UnityEngine;
 
 namespace Assets.Scripts.Manager.Tournament.StTour.Manager

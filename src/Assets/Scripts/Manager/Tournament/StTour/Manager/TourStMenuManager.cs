@@ -2,6 +2,7 @@ using System;
 using Assets.Scripts.Manager;
 using Assets.Scripts.Manager.Tournament.ST_SamTruyen.Manager;
 using Normelor.Slot.Olympia;
+using SoundManager = Assets.Scripts.Manager.Tournament.ST_SamTruyen.Manager.SoundManager;
 using UnityEngine;
 
 namespace Assets.Scripts.Manager.Tournament.StTour.Manager

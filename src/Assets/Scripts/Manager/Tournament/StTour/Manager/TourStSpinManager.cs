@@ -2,6 +2,7 @@ using System.Collections;
 using System.Collections.Generic;
 using Assets.Scripts.Manager.Tournament.ST_SamTruyen.Manager;
 using Normelor.Slot.Olympia;
+using SoundManager = Assets.Scripts.Manager.Tournament.ST_SamTruyen.Manager.SoundManager;
 using UnityEngine;
 using UnityEngine.UI;
 

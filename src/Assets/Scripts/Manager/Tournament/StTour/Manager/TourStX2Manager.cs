@@ -2,14 +2,11 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using Normelor.Slot.Core;
 using Normelor.Slot.Olympia;
-using Assets.Scripts.Model.Core;
+using SoundManager = Assets.Scripts.Manager.Tournament.ST_SamTruyen.Manager.SoundManager;
 using Assets.Scripts.Manager.Tournament.StTour;
 using Assets.Scripts.Manager.Tournament.StTour.Manager;
 using Assets.Scripts.Model.Tournament.SamTruyenTour;
-using Assets.Scripts.Manager.Tournament.StTour.Data;
-using Assets.Utils.Tournament;
 
 namespace Assets.Scripts.Manager.Tournament.StTour.Manager
 {

@@ -1,5 +1,4 @@
 using System.Collections;
-using Normelor.Slot.Core;
 using UnityEngine;
 
 namespace Assets.Scripts.Manager.Tournament.StTour.View

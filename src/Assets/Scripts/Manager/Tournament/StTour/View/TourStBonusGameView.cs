@@ -1,6 +1,5 @@
 using System.Collections;
 using Assets.Scripts.Manager.Tournament.StTour.Manager;
-using Normelor.Slot.Core;
 using UnityEngine;
 
 namespace Assets.Scripts.Manager.Tournament.StTour.View

@@ -1,7 +1,6 @@
 using System.Collections;
 using Assets.Scripts.Manager.Tournament.StTour.Manager;
 using Assets.Scripts.Model.Tournament.SamTruyenTour;
-using Normelor.Slot.Core;
 using Normelor.Slot.Olympia;
 using UnityEngine;
 using UnityEngine.UI;

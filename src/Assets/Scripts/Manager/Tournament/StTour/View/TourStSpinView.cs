@@ -1,10 +1,9 @@
 using System.Collections;
 using System.Collections.Generic;
 using Normelor.Slot.Olympia;
+using SoundManager = Assets.Scripts.Manager.Tournament.ST_SamTruyen.Manager.SoundManager;
 using UnityEngine;
-using Assets.Scripts.Common.Utils;
 using Assets.Scripts.Common;
-using Assets.Scripts.Controllers;
 using Assets.Scripts.Model.Tournament.SamTruyenTour;
 using Assets.Scripts.Manager.Tournament.StTour.Manager;
 

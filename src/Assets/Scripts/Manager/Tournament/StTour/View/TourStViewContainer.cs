@@ -1,4 +1,5 @@
 using Normelor.Slot.Olympia;
+using TextValueUpDown = Normelor.Slot.VuongQuocNormelorNew.TextValueUpDown;
 using UnityEngine;
 using UnityEngine.UI;
 

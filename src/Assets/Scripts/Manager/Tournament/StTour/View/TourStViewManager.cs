@@ -9,9 +9,9 @@ namespace Assets.Scripts.Manager.Tournament.StTour.View
     using Assets.Scripts.Model.Tournament.SamTruyenTour;
     using Newtonsoft.Json;
     using Normelor.Slot.Olympia;
+    using SoundManager = Assets.Scripts.Manager.Tournament.ST_SamTruyen.Manager.SoundManager;
     using UnityEngine;
     using UnityEngine.Events;
-    using Logger = Normelor.Slot.Olympia.Logger;
 
     /// <summary>
     /// Screen controller for the tournament slot game; it also serves as the message sink

@@ -4,7 +4,6 @@ using UnityEngine;
 
 namespace Assets.Scripts.Manager.Tournament.StTour.View
 {
-    using Logger = Normelor.Slot.Olympia.Logger;
 
     /// <summary>
     /// Double-or-nothing round; it registers itself with the slot manager in Start so results can

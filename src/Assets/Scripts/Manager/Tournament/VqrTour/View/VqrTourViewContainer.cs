@@ -1,5 +1,6 @@
 using System.Collections;
 using Normelor.Slot.VuongQuocNormelor;
+using TextValueUpDown = Normelor.Slot.VuongQuocNormelorNew.TextValueUpDown;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -1,8 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using Assets.Scripts.Manager.Tournament.VqrTour.Manager;
-using Assets.Scripts.Manager.Tournament.VqrTour.Model;
-using Assets.Scripts.Util.JsonDataNetwork;
 using Normelor.Slot.VuongQuocNormelor;
 using UnityEngine;
 using Assets.Scripts.Model.Tournament;
