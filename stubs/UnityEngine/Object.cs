@@ -98,6 +98,7 @@ namespace UnityEngine
             var c = (Component)Activator.CreateInstance(type, true);
             c.gameObject = this;
             c.name = name;
+            if (c is Transform && components.Count > 0) return transform;
             components.Add(c);
             Host.Serialize(c);
             Host.Added(c);
