@@ -7,7 +7,7 @@ public class SlotManager<T> : MonoBehaviour , IShowMessage where T : MonoBehavio
 	public GameObject Loading;
 	
 	//Sub Game
-	private ISubGame CurSubGame = null;
+	protected ISubGame CurSubGame = null;
 	public ISubGame NormalSpinGame = null;
 	public ISubGame FreeSpinGame = null;
 	public ISubGame AutoSpinGame = null;

@@ -33,7 +33,6 @@ namespace Assets.Scripts.Manager.Tournament
         public Text TxtNumberPlayer;
         public List<RankEntry> RankEntries;
 
-        public ISubGame CurSubGame;
         public ETourMode CurMode;
         public int RoomId;
 

@@ -33,7 +33,6 @@ namespace Assets.Scripts.Manager.Tournament
 
         public VqrTourViewManager Views;
 
-        public ISubGame CurSubGame;
 
         public ETourMode CurMode;
 

@@ -767,7 +767,7 @@ namespace Assets.Scripts.Manager.Tournament.StTour.Manager
 
         private void ReturnLobby()
         {
-
+            TourStMenuManager.Instance.ReturnLobby();
         }
 
         /// <summary>

@@ -164,7 +164,6 @@ namespace Assets.Scripts.Manager.Tournament.StTour.Manager
                 AutoSpinTime = times;
                 SlotManager<TourSamTruyenManager>.Instance.Views.container.TxtNumAutoSpin.gameObject.SetActive(true);
                 SlotManager<TourSamTruyenManager>.Instance.Views.container.TxtNumAutoSpin.setCustomValue(times.ToString());
-                SlotManager<TourSamTruyenManager>.Instance.Views.container.TxtNumAutoSpin.setCustomValue("50");
             }
         }
 
