@@ -63,6 +63,7 @@ namespace GameServer
 
         partial void AddSlotTournamentRoutes()
         {
+            AddTourHubs();
             routes["JackpotInfoUrl"] = r => new { Config = JackpotHourGames.Select(JackpotHour).ToList() };
             routes["TourJackpotUrl"] = r => TourJackpot(false);
             routes["TourJackpotMultiUrl"] = r => TourJackpot(true);

@@ -6,8 +6,20 @@ using Assets.Scripts.Server;
 /// </summary>
 public partial class GameManager
 {
-    public TourStHub TourStHub;
-    public TourVqrHub TourVqrHub;
+    private TourStHub _tourStHub;
+    private TourVqrHub _tourVqrHub;
     public SlotHub CurSlotHub;
     public ETourGame CurTourGame;
+
+    /// <summary>The St tournament hub, on this persistent object.</summary>
+    public TourStHub TourStHub
+    {
+        get { return _tourStHub ?? (_tourStHub = gameObject.AddComponent<TourStHub>()); }
+    }
+
+    /// <summary>The Vqr tournament hub, on this persistent object.</summary>
+    public TourVqrHub TourVqrHub
+    {
+        get { return _tourVqrHub ?? (_tourVqrHub = gameObject.AddComponent<TourVqrHub>()); }
+    }
 }
