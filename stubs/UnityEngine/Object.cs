@@ -275,10 +275,16 @@ namespace UnityEngine
         public void StopCoroutine(string methodName) { }
         public void StopAllCoroutines() { foreach (var c in coroutines) c.done = true; }
 
-        public void Invoke(string methodName, float time) { StartCoroutine(Later(methodName, time, -1)); }
-        public void InvokeRepeating(string methodName, float time, float repeatRate) { StartCoroutine(Later(methodName, time, repeatRate)); }
-        public void CancelInvoke() { StopAllCoroutines(); }
-        public void CancelInvoke(string methodName) { StopAllCoroutines(); }
+        // Invokes by method name: cancelling one leaves the other invokes and the coroutines running, as in Unity.
+        readonly List<KeyValuePair<string, Coroutine>> invokes = new List<KeyValuePair<string, Coroutine>>();
+        public void Invoke(string methodName, float time) { invokes.Add(new KeyValuePair<string, Coroutine>(methodName, StartCoroutine(Later(methodName, time, -1)))); }
+        public void InvokeRepeating(string methodName, float time, float repeatRate) { invokes.Add(new KeyValuePair<string, Coroutine>(methodName, StartCoroutine(Later(methodName, time, repeatRate)))); }
+        public void CancelInvoke() { CancelInvoke(null); }
+        public void CancelInvoke(string methodName)
+        {
+            foreach (var invoke in invokes.Where(i => methodName == null || i.Key == methodName)) invoke.Value.done = true;
+            invokes.RemoveAll(i => i.Value.done);
+        }
         IEnumerator Later(string methodName, float time, float repeatRate)
         {
             yield return new WaitForSeconds(time);
