@@ -49,5 +49,49 @@ namespace Tests
                 Assert.Equal(ETourGame.St, GameManager.Instance.CurTourGame);
             }
         }
+        /// <summary>Opens a St room's dialog, its hub connected, as tapping the room card does.</summary>
+        static LobbyTournamentManager RoomDialog(Portal p, int room)
+        {
+            var lobby = OpenLobby(p);
+            lobby.BtnOracle.onClick.Invoke();
+            (room == 1 ? lobby.BtnRoom1 : room == 2 ? lobby.BtnRoom2 : lobby.BtnRoom3).onClick.Invoke();
+            Assert.True(Host.RunUntil(() => GameManager.Instance.CurSlotHub.IsInit));
+            Host.Run(3);
+            return lobby;
+        }
+
+        [Fact]
+        public void JoiningAStRoomPaysTheFeeForTheStakeAndOpensTheGame()
+        {
+            using (var p = LoggedIn())
+            {
+                var account = p.Server.AccountNamed("player1");
+                var before = account.NormelorBalance;
+                var lobby = RoomDialog(p, 2);
+                lobby.BtnJoinRoom.onClick.Invoke();
+                var hub = GameManager.Instance.TourStHub;
+                Assert.True(Host.RunUntil(() => hub.RoomInfo != null));
+                Assert.Equal(before - 50000, account.NormelorBalance);
+                Assert.Equal(2, hub.Roomid);
+                Assert.Equal(1000L * 20 * 50, hub.GameInfo.Balance);
+                Assert.Equal(GameManager.EGame.Tournament, GameManager.Instance.CurGame);
+                Assert.Equal("TournamentScene", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
+            }
+        }
+
+        [Fact]
+        public void ARoomTooDearIsRefusedWithAMessage()
+        {
+            using (var p = LoggedIn())
+            {
+                p.Server.AccountNamed("player1").NormelorBalance = 40000;
+                var lobby = RoomDialog(p, 2);
+                lobby.BtnJoinRoom.onClick.Invoke();
+                Assert.True(Host.RunUntil(() => p.Scene.Game.Message.TxtMessage.text != string.Empty));
+                Assert.Equal("Bạn không đủ tiền để vào phòng", p.Scene.Game.Message.TxtMessage.text);
+                Assert.Equal(40000, p.Server.AccountNamed("player1").NormelorBalance);
+                Assert.False(GameManager.Instance.TourStHub.IsInit);
+            }
+        }
     }
 }
