@@ -1,5 +1,9 @@
 using System.Linq;
 using Assets.Scripts.Manager.Tournament;
+using Assets.Scripts.Manager.Tournament.StTour;
+using Assets.Scripts.Manager.Tournament.StTour.Manager;
+using Assets.Scripts.Manager.Tournament.StTour.View;
+using SoundManager = Assets.Scripts.Manager.Tournament.ST_SamTruyen.Manager.SoundManager;
 using Example;
 using UnityEngine;
 using UnityEngine.UI;
@@ -9,6 +13,9 @@ namespace Tests
 {
     public class SlotTourTests
     {
+        // Reels (15 items, row by row): three 4s from the left on the middle line (line 1).
+        static readonly int[] ThreeFours = { 1, 2, 3, 1, 2, 4, 4, 4, 1, 2, 3, 1, 2, 3, 1 };
+
         static Portal LoggedIn()
         {
             var p = new Portal();
@@ -19,6 +26,7 @@ namespace Tests
         /// <summary>The tournament lobby, opened from the menu as the lobby's button does.</summary>
         static LobbyTournamentManager OpenLobby(Portal p)
         {
+            SceneBuilder.ListCounts["ListTextPrize"] = 5;
             // The game tabs carry their entry look; the mode buttons' third child marks the chosen mode.
             SceneBuilder.Prefabs[typeof(LobbyTournamentManager)] = new[]
             {
@@ -49,6 +57,7 @@ namespace Tests
                 Assert.Equal(ETourGame.St, GameManager.Instance.CurTourGame);
             }
         }
+
         /// <summary>Opens a St room's dialog, its hub connected, as tapping the room card does.</summary>
         static LobbyTournamentManager RoomDialog(Portal p, int room)
         {
@@ -91,6 +100,47 @@ namespace Tests
                 Assert.Equal("Bạn không đủ tiền để vào phòng", p.Scene.Game.Message.TxtMessage.text);
                 Assert.Equal(40000, p.Server.AccountNamed("player1").NormelorBalance);
                 Assert.False(GameManager.Instance.TourStHub.IsInit);
+            }
+        }
+        /// <summary>The St tournament's canvas as the tournament scene loads it: its managers, then the game.</summary>
+        static TourSamTruyenManager StScene()
+        {
+            // The bet and auto-spin counters are texts; each reel cell shows its item's image.
+            SceneBuilder.Prefabs[typeof(TourStViewContainer)] = new[] { "TxtBetValue:Text", "TxtTotalBetValue:Text", "TxtNumAutoSpin:Text" };
+            SceneBuilder.Prefabs[typeof(TourStSpinItemScript)] = new[] { ".:Image" };
+            SceneBuilder.Build<SoundManager>();
+            SceneBuilder.Build<TourStMenuManager>();
+            SceneBuilder.Build<TourStEffectManager>();
+            SceneBuilder.Build<TourStSpinManager>(listCount: 15);
+            SceneBuilder.Build<TourStX2Manager>(listCount: 4);
+            SceneBuilder.Build<TourStBonusManager>(listCount: 12);
+            var game = SceneBuilder.Build<TourSamTruyenManager>(listCount: 10);
+            Host.Run(5);
+            return game;
+        }
+
+        /// <summary>Joins St room 2 from the lobby and opens its game.</summary>
+        static TourSamTruyenManager JoinSt(Portal p)
+        {
+            var lobby = RoomDialog(p, 2);
+            lobby.BtnJoinRoom.onClick.Invoke();
+            Assert.True(Host.RunUntil(() => GameManager.Instance.TourStHub.RoomInfo != null));
+            return StScene();
+        }
+
+        [Fact]
+        public void AStSpinShowsItsPrizeAndUpdatesTheRank()
+        {
+            using (var p = LoggedIn())
+            {
+                var game = JoinSt(p);
+                p.Server.NextReels.Enqueue(ThreeFours);
+                game.Views.container.BtnXSpin.evtBtnDown.Invoke();
+                game.Views.container.BtnXSpin.evtBtnUp.Invoke();
+                Assert.True(Host.RunUntil(() => game.GamePlayer.SpinData != null && game.Views.container.TxtWin.text == 4000L.NumberGroup()));
+                Assert.Equal(1000L * 20 * 49 + 4000, game.GamePlayer.Balance);
+                Assert.True(Host.RunUntil(() => game.RankEntries[0].TxtScore.text == 4000L.NumberGroup()));
+                Assert.Equal("player1", game.RankEntries[0].TxtUsername.text);
             }
         }
     }
