@@ -3,6 +3,9 @@ using Assets.Scripts.Manager.Tournament;
 using Assets.Scripts.Manager.Tournament.StTour;
 using Assets.Scripts.Manager.Tournament.StTour.Manager;
 using Assets.Scripts.Manager.Tournament.StTour.View;
+using Assets.Scripts.Manager.Tournament.VqrTour;
+using Assets.Scripts.Manager.Tournament.VqrTour.Manager;
+using Assets.Scripts.Manager.Tournament.VqrTour.View;
 using SoundManager = Assets.Scripts.Manager.Tournament.ST_SamTruyen.Manager.SoundManager;
 using Example;
 using UnityEngine;
@@ -58,14 +61,13 @@ namespace Tests
             }
         }
 
-        /// <summary>Opens a St room's dialog, its hub connected, as tapping the room card does.</summary>
-        static LobbyTournamentManager RoomDialog(Portal p, int room)
+        /// <summary>Opens a room's dialog of the St (or Vqr) tab, its hub connected, as tapping the room card does.</summary>
+        static LobbyTournamentManager RoomDialog(Portal p, int room, bool st = true)
         {
             var lobby = OpenLobby(p);
-            lobby.BtnOracle.onClick.Invoke();
+            (st ? lobby.BtnOracle : lobby.BtnVqr).onClick.Invoke();
             (room == 1 ? lobby.BtnRoom1 : room == 2 ? lobby.BtnRoom2 : lobby.BtnRoom3).onClick.Invoke();
-            Assert.True(Host.RunUntil(() => GameManager.Instance.CurSlotHub.IsInit));
-            Host.Run(3);
+            Assert.True(Host.RunUntil(() => GameManager.Instance.CurSlotHub.State == BestHTTP.SignalR.ConnectionStates.Connected));
             return lobby;
         }
 
@@ -141,6 +143,26 @@ namespace Tests
                 Assert.Equal(1000L * 20 * 49 + 4000, game.GamePlayer.Balance);
                 Assert.True(Host.RunUntil(() => game.RankEntries[0].TxtScore.text == 4000L.NumberGroup()));
                 Assert.Equal("player1", game.RankEntries[0].TxtUsername.text);
+            }
+        }
+        [Fact]
+        public void AVqrSpinShowsItsPrize()
+        {
+            using (var p = LoggedIn())
+            {
+                var lobby = RoomDialog(p, 1, false);
+                lobby.BtnJoinRoom.onClick.Invoke();
+                Assert.True(Host.RunUntil(() => GameManager.Instance.TourVqrHub.RoomInfo != null));
+                SceneBuilder.Prefabs[typeof(VqrTourViewContainer)] = new[] { "TxtNumAutoSpin:Text" };
+                SceneBuilder.Prefabs[typeof(VqrTourSpinItemScript)] = new[] { ".:Image" };
+                SceneBuilder.Build<VqrTourSpinManager>(listCount: 15);
+                var game = SceneBuilder.Build<TourVqrManager>(listCount: 10);
+                Host.Run(5);
+                p.Server.NextReels.Enqueue(ThreeFours);
+                game.Views.container.BtnStartSpin.onClick.Invoke();
+                Assert.True(Host.RunUntil(() => game.Views.container.TxtWin.text == 400L.NumberGroup()));
+                Assert.True(Host.RunUntil(() => game.Views.container.TxtPrizeValue.GetValue() == 400));
+                Assert.Equal(100L * 20 * 49 + 400, game.GamePlayer.Balance);
             }
         }
     }

@@ -87,6 +87,11 @@ namespace Assets.Scripts.Manager.Tournament.VqrTour.View
         public bool IsAutoSpin;
         private SpinData _spinData;
 
+        public override void Start()
+        {
+            container.BtnStartSpin.ClickListener(StartSpin);
+        }
+
         public void Show()
         {
             container.PanelNormalPlay.SetActive(true);
