@@ -62,9 +62,10 @@ namespace Tests
         }
 
         /// <summary>Opens a room's dialog of the St (or Vqr) tab, its hub connected, as tapping the room card does.</summary>
-        static LobbyTournamentManager RoomDialog(Portal p, int room, bool st = true)
+        static LobbyTournamentManager RoomDialog(Portal p, int room, bool st = true, bool multi = false)
         {
             var lobby = OpenLobby(p);
+            (multi ? lobby.BtnModeMulti : lobby.BtnMode10).onClick.Invoke();
             (st ? lobby.BtnOracle : lobby.BtnVqr).onClick.Invoke();
             (room == 1 ? lobby.BtnRoom1 : room == 2 ? lobby.BtnRoom2 : lobby.BtnRoom3).onClick.Invoke();
             Assert.True(Host.RunUntil(() => GameManager.Instance.CurSlotHub.State == BestHTTP.SignalR.ConnectionStates.Connected));
@@ -122,9 +123,10 @@ namespace Tests
         }
 
         /// <summary>Joins St room 2 from the lobby and opens its game.</summary>
-        static TourSamTruyenManager JoinSt(Portal p)
+        static TourSamTruyenManager JoinSt(Portal p, bool multi = false)
         {
-            var lobby = RoomDialog(p, 2);
+            SceneBuilder.ListCounts["ListTextPrize"] = 5;
+            var lobby = RoomDialog(p, 2, true, multi);
             lobby.BtnJoinRoom.onClick.Invoke();
             Assert.True(Host.RunUntil(() => GameManager.Instance.TourStHub.RoomInfo != null));
             return StScene();
@@ -163,6 +165,49 @@ namespace Tests
                 Assert.True(Host.RunUntil(() => game.Views.container.TxtWin.text == 400L.NumberGroup()));
                 Assert.True(Host.RunUntil(() => game.Views.container.TxtPrizeValue.GetValue() == 400));
                 Assert.Equal(100L * 20 * 49 + 400, game.GamePlayer.Balance);
+            }
+        }
+        static void SpinSt(TourSamTruyenManager game)
+        {
+            game.Views.container.BtnXSpin.evtBtnDown.Invoke();
+            game.Views.container.BtnXSpin.evtBtnUp.Invoke();
+        }
+
+        [Fact]
+        public void TheCountdownEndingShowsTheScore()
+        {
+            using (var p = LoggedIn())
+            {
+                var game = JoinSt(p);
+                p.Server.NextReels.Enqueue(ThreeFours);
+                SpinSt(game);
+                Assert.True(Host.RunUntil(() => game.Views.container.TxtWin.text == 4000L.NumberGroup()));
+                var session = p.Server.TourSessions.Single(s => s.GameSessionId == game.RoomInfo.SessionData.SessionId);
+                p.Server.Clock = () => session.EndTime.AddSeconds(1);
+                p.Server.TourPushRanking(session);
+                Assert.True(Host.RunUntil(() => game.Views.container.PopupConfirm.TxtMessage.text != string.Empty));
+                Assert.Equal("Hết thời gian\nĐiểm của bạn: " + 4000L.NumberGroup(), game.Views.container.PopupConfirm.TxtMessage.text);
+                Assert.Equal("00:00:00", game.TxtCountDown.text);
+            }
+        }
+
+        [Fact]
+        public void OutOfPointsInAMultiplayerSessionOffersARebuy()
+        {
+            using (var p = LoggedIn())
+            {
+                var account = p.Server.AccountNamed("player1");
+                account.NormelorBalance = 1000000;
+                var before = account.NormelorBalance;
+                var game = JoinSt(p, true);
+                p.Server.TourPlayers[account.AccountID].Balance = 0;
+                SpinSt(game);
+                var popup = game.Views.container.PopupNotifyQuit;
+                Assert.True(Host.RunUntil(() => popup.TxtMessage.text != string.Empty));
+                Assert.EndsWith("Bạn có muốn chơi lại không?", popup.TxtMessage.text);
+                popup.BtnYes.onClick.Invoke();
+                Assert.True(Host.RunUntil(() => game.GamePlayer.Balance == 1000L * 20 * 50 && account.NormelorBalance == before - 2 * 50000));
+                Assert.Equal(1, p.Server.TourSessions.Single(s => s.Multi && s.RoomId == 2).Entries.Last().Retry);
             }
         }
     }
