@@ -207,7 +207,7 @@ namespace Tests
                 Assert.EndsWith("Bạn có muốn chơi lại không?", popup.TxtMessage.text);
                 popup.BtnYes.onClick.Invoke();
                 Assert.True(Host.RunUntil(() => game.GamePlayer.Balance == 1000L * 20 * 50 && account.NormelorBalance == before - 2 * 50000));
-                Assert.Equal(1, p.Server.TourSessions.Single(s => s.Multi && s.RoomId == 2).Entries.Last().Retry);
+                Assert.Equal(1, p.Server.TourSessions.Single(s => s.Multi && s.GameId == 2 && s.RoomId == 2).Entries.Last().Retry);
             }
         }
     }
