@@ -210,5 +210,18 @@ namespace Tests
                 Assert.Equal(1, p.Server.TourSessions.Single(s => s.Multi && s.GameId == 2 && s.RoomId == 2).Entries.Last().Retry);
             }
         }
+        [Fact]
+        public void TheFirstPrizeIsThePoolSplitByThePlayerCountsRate()
+        {
+            using (var p = LoggedIn())
+            {
+                var lobby = OpenLobby(p);
+                Assert.Equal(300000, lobby.PrizeByPlayers(1, 50000));
+                Assert.Equal(90000, lobby.PrizeByPlayers(2, 50000));
+                Assert.Equal(175000, lobby.PrizeByPlayers(5, 50000));
+                Assert.Equal(300000, lobby.PrizeByPlayers(10, 50000));
+                Assert.Equal(412500, lobby.PrizeByPlayers(15, 50000));
+            }
+        }
     }
 }
