@@ -21,21 +21,17 @@ namespace Assets.Scripts.Model.Tournament.SamTruyenTour
     /// <summary>
     /// Reply to a Sấm Truyền spin.
     /// </summary>
-    public class StResultSpin
+    public class StResultSpin : ResultSpinModel
     {
-        public int Code { get; set; }
-        public string Msg { get; set; }
-        public StJoinGameSucess ResultSpin { get; set; }
+        public new StJoinGameSucess ResultSpin { get; set; }
     }
 
     /// <summary>
     /// Reply to a Sấm Truyền bonus step or play-all.
     /// </summary>
-    public class StResultBonus
+    public class StResultBonus : ResultBonusModel
     {
-        public int Code { get; set; }
-        public string Msg { get; set; }
-        public StJoinGameSucess ResultBonus { get; set; }
+        public new StJoinGameSucess ResultBonus { get; set; }
     }
 
     /// <summary>
