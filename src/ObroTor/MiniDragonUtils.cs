@@ -11,7 +11,7 @@ namespace ObroTor
         /// The part at path ("A/B/C") under parent. A part the prefab lacks is added as a blank
         /// child, and a component it lacks is added to it.
         /// </summary>
-        public static T FindChildByName<T>(GameObject parent, string path) where T : Component
+        public static T FindChildByName<T>(this GameObject parent, string path) where T : Component
         {
             Transform current = parent.transform;
             foreach (string name in path.Split('/'))
@@ -19,9 +19,9 @@ namespace ObroTor
                 Transform child = current.Find(name);
                 if (child == null)
                 {
-                    child = CreateGameObjectNonPrefab(current.gameObject).transform;
-                    child.name = name;
-                    child.gameObject.name = name;
+                    GameObject part = CreateGameObjectNonPrefab(current.gameObject);
+                    part.name = name;
+                    child = part.transform;
                 }
                 current = child;
             }
@@ -34,7 +34,7 @@ namespace ObroTor
         }
 
         /// <summary>
-        /// An active copy of prefab under parent, keeping the prefab's local scale.
+        /// An active copy of prefab under parent, at its origin.
         /// </summary>
         public static GameObject createGO(GameObject prefab, GameObject parent)
         {
@@ -42,6 +42,17 @@ namespace ObroTor
             go.name = prefab.name;
             go.transform.localPosition = Vector3.zero;
             go.SetActive(true);
+            return go;
+        }
+
+        /// <summary>
+        /// An active copy of prefab under parent, at localPosition and turned by eulerAngles.
+        /// </summary>
+        public static GameObject createGO(GameObject prefab, GameObject parent, Vector3 localPosition, Vector3 eulerAngles)
+        {
+            GameObject go = createGO(prefab, parent);
+            go.transform.localPosition = localPosition;
+            go.transform.localEulerAngles = eulerAngles;
             return go;
         }
 
@@ -58,7 +69,7 @@ namespace ObroTor
         /// </summary>
         public static GameObject CreateGameObjectNonPrefab(GameObject parent)
         {
-            GameObject go = new GameObject("GameObject", typeof(RectTransform));
+            GameObject go = new GameObject("GameObject");
             go.transform.SetParent(parent.transform, false);
             go.transform.localPosition = Vector3.zero;
             go.transform.localScale = Vector3.one;
