@@ -105,6 +105,7 @@ namespace Tests
                 Assert.False(GameManager.Instance.TourStHub.IsInit);
             }
         }
+
         /// <summary>The St tournament's canvas as the tournament scene loads it: its managers, then the game.</summary>
         static TourSamTruyenManager StScene()
         {
@@ -147,6 +148,7 @@ namespace Tests
                 Assert.Equal("player1", game.RankEntries[0].TxtUsername.text);
             }
         }
+
         [Fact]
         public void AVqrSpinShowsItsPrize()
         {
@@ -167,6 +169,7 @@ namespace Tests
                 Assert.Equal(100L * 20 * 49 + 400, game.GamePlayer.Balance);
             }
         }
+
         static void SpinSt(TourSamTruyenManager game)
         {
             game.Views.container.BtnXSpin.evtBtnDown.Invoke();
@@ -210,6 +213,7 @@ namespace Tests
                 Assert.Equal(1, p.Server.TourSessions.Single(s => s.Multi && s.GameId == 2 && s.RoomId == 2).Entries.Last().Retry);
             }
         }
+
         [Fact]
         public void TheFirstPrizeIsThePoolSplitByThePlayerCountsRate()
         {
