@@ -227,5 +227,22 @@ namespace Tests
                 Assert.Equal(412500, lobby.PrizeByPlayers(15, 50000));
             }
         }
+        [Fact]
+        public void EndingTheGameLeavesTheRoomAndReturnsToTheMenu()
+        {
+            using (var p = LoggedIn())
+            {
+                var game = JoinSt(p);
+                SceneBuilder.Build<SlotTournamentManager>();
+                Host.Run(3);
+                game.Views.container.BtnEndGame.onClick.Invoke();
+                game.Views.container.PopupNotifyQuit.BtnYes.onClick.Invoke();
+                Assert.True(Host.RunUntil(() => p.Server.TourCalls.Contains("St.LeaveRoom()")));
+                Assert.Contains("St.RegLeaveRoom(True)", p.Server.TourCalls);
+                Assert.True(p.Server.TourSessions.Single(s => s.GameId == 2 && !s.Multi).Entries.Single().Finished);
+                Assert.False(GameManager.Instance.TourStHub.IsInit);
+                Assert.Equal("MenuScene", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
+            }
+        }
     }
 }
