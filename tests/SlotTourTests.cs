@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using Assets.Scripts.Manager.Tournament;
 using Assets.Scripts.Manager.Tournament.StTour;
@@ -6,6 +7,7 @@ using Assets.Scripts.Manager.Tournament.StTour.View;
 using Assets.Scripts.Manager.Tournament.VqrTour;
 using Assets.Scripts.Manager.Tournament.VqrTour.Manager;
 using Assets.Scripts.Manager.Tournament.VqrTour.View;
+using Assets.Scripts.Model.Tournament;
 using SoundManager = Assets.Scripts.Manager.Tournament.ST_SamTruyen.Manager.SoundManager;
 using Example;
 using UnityEngine;
@@ -242,6 +244,27 @@ namespace Tests
                 Assert.True(p.Server.TourSessions.Single(s => s.GameId == 2 && !s.Multi).Entries.Single().Finished);
                 Assert.False(GameManager.Instance.TourStHub.IsInit);
                 Assert.Equal("MenuScene", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
+            }
+        }
+        [Fact]
+        public void TheRankShowsTheTopFiveAndTheRowsAroundThePlayersCurrentEntry()
+        {
+            using (var p = LoggedIn())
+            {
+                var game = JoinSt(p);
+                var me = GameManager.Instance.AccountInfo.AccountID;
+                System.Func<int, List<DataUser>> ranking = mine => Enumerable.Range(1, 20).Select(i => new DataUser
+                {
+                    AccountId = i == mine || i == 3 ? me : -i, Nickname = "u" + i, Position = i, TotalScore = 100 - i, Retry = i == mine ? 1 : 0
+                }).ToList();
+                System.Func<string[]> rows = () => game.RankEntries.Skip(5).Select(r => r.TxtPos.text).ToArray();
+                game.UpdateRank(ranking(12));
+                Assert.Equal(new[] { "1", "2", "3", "4", "5" }, game.RankEntries.Take(5).Select(r => r.TxtPos.text));
+                Assert.Equal(new[] { "10", "11", "12", "13", "14" }, rows());
+                game.UpdateRank(ranking(19));
+                Assert.Equal(new[] { "16", "17", "18", "19", "20" }, rows());
+                game.UpdateRank(ranking(8));
+                Assert.Equal(new[] { "6", "7", "8", "9", "10" }, rows());
             }
         }
     }
