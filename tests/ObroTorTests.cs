@@ -234,6 +234,8 @@ namespace Tests
             {
                 var game = Join();
                 var item = Singleton<UIManager>.Instance.InGamePanel.transform.Find("TitleInGame/ImgRoomIdBox/BtnTarget").GetComponent<Button>();
+                // The item ignores a click in the first half second of play.
+                Host.RunUntil(() => Time.time > 0.5f);
                 item.onClick.Invoke();
                 Assert.True(Host.RunUntil(() => game.mainActor.ActorProperties.isTurnTarget));
                 Assert.Equal(0, Seat(p).Items);

@@ -2,15 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Assets.Scripts.Config;
-using Assets.Scripts.Config.Tournament;
-using Assets.Scripts.Lobby.Hubs;
-using Assets.Scripts.Lobby.InGame.Object;
-using Assets.Scripts.Manager.Tournament.Common.View;
 using Assets.Scripts.Manager.Tournament.StTour.Manager;
 using Assets.Scripts.Manager.Tournament.StTour.View;
 using Assets.Scripts.Model.Tournament;
 using Assets.Scripts.Model.Tournament.SamTruyenTour;
-using Assets.Scripts.Popup;
 using Assets.Scripts.Server;
 using DG.Tweening;
 using UnityEngine;
@@ -38,7 +33,6 @@ namespace Assets.Scripts.Manager.Tournament
         public Text TxtNumberPlayer;
         public List<RankEntry> RankEntries;
 
-        public ISubGame CurSubGame;
         public ETourMode CurMode;
         public int RoomId;
 

@@ -2,6 +2,7 @@ using System;
 using Assets.Scripts.Manager;
 using Assets.Scripts.Manager.Tournament.ST_SamTruyen.Manager;
 using Normelor.Slot.Olympia;
+using SoundManager = Assets.Scripts.Manager.Tournament.ST_SamTruyen.Manager.SoundManager;
 using UnityEngine;
 
 namespace Assets.Scripts.Manager.Tournament.StTour.Manager
@@ -163,7 +164,6 @@ namespace Assets.Scripts.Manager.Tournament.StTour.Manager
                 AutoSpinTime = times;
                 SlotManager<TourSamTruyenManager>.Instance.Views.container.TxtNumAutoSpin.gameObject.SetActive(true);
                 SlotManager<TourSamTruyenManager>.Instance.Views.container.TxtNumAutoSpin.setCustomValue(times.ToString());
-                SlotManager<TourSamTruyenManager>.Instance.Views.container.TxtNumAutoSpin.setCustomValue("50");
             }
         }
 

@@ -1,0 +1,271 @@
+using System.Collections.Generic;
+using System.Linq;
+using Assets.Scripts.Manager.Tournament;
+using Assets.Scripts.Manager.Tournament.StTour;
+using Assets.Scripts.Manager.Tournament.StTour.Manager;
+using Assets.Scripts.Manager.Tournament.StTour.View;
+using Assets.Scripts.Manager.Tournament.VqrTour;
+using Assets.Scripts.Manager.Tournament.VqrTour.Manager;
+using Assets.Scripts.Manager.Tournament.VqrTour.View;
+using Assets.Scripts.Model.Tournament;
+using SoundManager = Assets.Scripts.Manager.Tournament.ST_SamTruyen.Manager.SoundManager;
+using Example;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Tests
+{
+    public class SlotTourTests
+    {
+        // Reels (15 items, row by row): three 4s from the left on the middle line (line 1).
+        static readonly int[] ThreeFours = { 1, 2, 3, 1, 2, 4, 4, 4, 1, 2, 3, 1, 2, 3, 1 };
+
+        static Portal LoggedIn()
+        {
+            var p = new Portal();
+            p.Login("player1", "123456");
+            return p;
+        }
+
+        /// <summary>The tournament lobby, opened from the menu as the lobby's button does.</summary>
+        static LobbyTournamentManager OpenLobby(Portal p)
+        {
+            SceneBuilder.ListCounts["ListTextPrize"] = 5;
+            // The game tabs carry their entry look; the mode buttons' third child marks the chosen mode.
+            SceneBuilder.Prefabs[typeof(LobbyTournamentManager)] = new[]
+            {
+                "BtnVqr:ButtonEntry", "BtnOracle:ButtonEntry", "BtnPoker:ButtonEntry",
+                "BtnMode10/A", "BtnMode10/B", "BtnMode10/Marker", "BtnModeMulti/A", "BtnModeMulti/B", "BtnModeMulti/Marker", "TxtJackpot:TextNumberHelper"
+            };
+            var lobby = SceneBuilder.Build<LobbyTournamentManager>(listCount: 3);
+            lobby.gameObject.SetActive(false);
+            p.Scene.Menu.LobbyTournament = lobby;
+            p.Scene.Menu.ShowSlotTour();
+            Host.Run(5);
+            return lobby;
+        }
+
+        [Fact]
+        public void LobbyShowsTheJackpotAndBalanceAndChoosesTheVqrHub()
+        {
+            using (var p = LoggedIn())
+            {
+                var lobby = OpenLobby(p);
+                lobby.BtnMode10.onClick.Invoke();
+                Host.RunUntil(() => lobby.TxtJackpot.text == 1000000L.NumberGroup());
+                Assert.Equal(1000000L.NumberGroup(), lobby.TxtJackpot.text);
+                Assert.Equal(GameManager.Instance.AccountInfo.NormelorBalance.NumberGroup(), lobby.TxtBalance.text);
+                Assert.Same(GameManager.Instance.TourVqrHub, GameManager.Instance.CurSlotHub);
+                lobby.BtnOracle.onClick.Invoke();
+                Assert.Same(GameManager.Instance.TourStHub, GameManager.Instance.CurSlotHub);
+                Assert.Equal(ETourGame.St, GameManager.Instance.CurTourGame);
+            }
+        }
+
+        /// <summary>Opens a room's dialog of the St (or Vqr) tab, its hub connected, as tapping the room card does.</summary>
+        static LobbyTournamentManager RoomDialog(Portal p, int room, bool st = true, bool multi = false)
+        {
+            var lobby = OpenLobby(p);
+            (multi ? lobby.BtnModeMulti : lobby.BtnMode10).onClick.Invoke();
+            (st ? lobby.BtnOracle : lobby.BtnVqr).onClick.Invoke();
+            (room == 1 ? lobby.BtnRoom1 : room == 2 ? lobby.BtnRoom2 : lobby.BtnRoom3).onClick.Invoke();
+            Assert.True(Host.RunUntil(() => GameManager.Instance.CurSlotHub.State == BestHTTP.SignalR.ConnectionStates.Connected));
+            return lobby;
+        }
+
+        [Fact]
+        public void JoiningAStRoomPaysTheFeeForTheStakeAndOpensTheGame()
+        {
+            using (var p = LoggedIn())
+            {
+                var account = p.Server.AccountNamed("player1");
+                var before = account.NormelorBalance;
+                var lobby = RoomDialog(p, 2);
+                lobby.BtnJoinRoom.onClick.Invoke();
+                var hub = GameManager.Instance.TourStHub;
+                Assert.True(Host.RunUntil(() => hub.RoomInfo != null));
+                Assert.Equal(before - 50000, account.NormelorBalance);
+                Assert.Equal(2, hub.Roomid);
+                Assert.Equal(1000L * 20 * 50, hub.GameInfo.Balance);
+                Assert.Equal(GameManager.EGame.Tournament, GameManager.Instance.CurGame);
+                Assert.Equal("TournamentScene", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
+            }
+        }
+
+        [Fact]
+        public void ARoomTooDearIsRefusedWithAMessage()
+        {
+            using (var p = LoggedIn())
+            {
+                p.Server.AccountNamed("player1").NormelorBalance = 40000;
+                var lobby = RoomDialog(p, 2);
+                lobby.BtnJoinRoom.onClick.Invoke();
+                Assert.True(Host.RunUntil(() => p.Scene.Game.Message.TxtMessage.text != string.Empty));
+                Assert.Equal("Bạn không đủ tiền để vào phòng", p.Scene.Game.Message.TxtMessage.text);
+                Assert.Equal(40000, p.Server.AccountNamed("player1").NormelorBalance);
+                Assert.False(GameManager.Instance.TourStHub.IsInit);
+            }
+        }
+
+        /// <summary>The St tournament's canvas as the tournament scene loads it: its managers, then the game.</summary>
+        static TourSamTruyenManager StScene()
+        {
+            // The bet and auto-spin counters are texts; each reel cell shows its item's image.
+            SceneBuilder.Prefabs[typeof(TourStViewContainer)] = new[] { "TxtBetValue:Text", "TxtTotalBetValue:Text", "TxtNumAutoSpin:Text" };
+            SceneBuilder.Prefabs[typeof(TourStSpinItemScript)] = new[] { ".:Image" };
+            SceneBuilder.Build<SoundManager>();
+            SceneBuilder.Build<TourStMenuManager>();
+            SceneBuilder.Build<TourStEffectManager>();
+            SceneBuilder.Build<TourStSpinManager>(listCount: 15);
+            SceneBuilder.Build<TourStX2Manager>(listCount: 4);
+            SceneBuilder.Build<TourStBonusManager>(listCount: 12);
+            var game = SceneBuilder.Build<TourSamTruyenManager>(listCount: 10);
+            Host.Run(5);
+            return game;
+        }
+
+        /// <summary>Joins St room 2 from the lobby and opens its game.</summary>
+        static TourSamTruyenManager JoinSt(Portal p, bool multi = false)
+        {
+            SceneBuilder.ListCounts["ListTextPrize"] = 5;
+            var lobby = RoomDialog(p, 2, true, multi);
+            lobby.BtnJoinRoom.onClick.Invoke();
+            Assert.True(Host.RunUntil(() => GameManager.Instance.TourStHub.RoomInfo != null));
+            return StScene();
+        }
+
+        [Fact]
+        public void AStSpinShowsItsPrizeAndUpdatesTheRank()
+        {
+            using (var p = LoggedIn())
+            {
+                var game = JoinSt(p);
+                p.Server.NextReels.Enqueue(ThreeFours);
+                game.Views.container.BtnXSpin.evtBtnDown.Invoke();
+                game.Views.container.BtnXSpin.evtBtnUp.Invoke();
+                Assert.True(Host.RunUntil(() => game.GamePlayer.SpinData != null && game.Views.container.TxtWin.text == 4000L.NumberGroup()));
+                Assert.Equal(1000L * 20 * 49 + 4000, game.GamePlayer.Balance);
+                Assert.True(Host.RunUntil(() => game.RankEntries[0].TxtScore.text == 4000L.NumberGroup()));
+                Assert.Equal("player1", game.RankEntries[0].TxtUsername.text);
+            }
+        }
+
+        [Fact]
+        public void AVqrSpinShowsItsPrize()
+        {
+            using (var p = LoggedIn())
+            {
+                var lobby = RoomDialog(p, 1, false);
+                lobby.BtnJoinRoom.onClick.Invoke();
+                Assert.True(Host.RunUntil(() => GameManager.Instance.TourVqrHub.RoomInfo != null));
+                SceneBuilder.Prefabs[typeof(VqrTourViewContainer)] = new[] { "TxtNumAutoSpin:Text" };
+                SceneBuilder.Prefabs[typeof(VqrTourSpinItemScript)] = new[] { ".:Image" };
+                SceneBuilder.Build<VqrTourSpinManager>(listCount: 15);
+                var game = SceneBuilder.Build<TourVqrManager>(listCount: 10);
+                Host.Run(5);
+                p.Server.NextReels.Enqueue(ThreeFours);
+                game.Views.container.BtnStartSpin.onClick.Invoke();
+                Assert.True(Host.RunUntil(() => game.Views.container.TxtWin.text == 400L.NumberGroup()));
+                Assert.True(Host.RunUntil(() => game.Views.container.TxtPrizeValue.GetValue() == 400));
+                Assert.Equal(100L * 20 * 49 + 400, game.GamePlayer.Balance);
+            }
+        }
+
+        static void SpinSt(TourSamTruyenManager game)
+        {
+            game.Views.container.BtnXSpin.evtBtnDown.Invoke();
+            game.Views.container.BtnXSpin.evtBtnUp.Invoke();
+        }
+
+        [Fact]
+        public void TheCountdownEndingShowsTheScore()
+        {
+            using (var p = LoggedIn())
+            {
+                var game = JoinSt(p);
+                p.Server.NextReels.Enqueue(ThreeFours);
+                SpinSt(game);
+                Assert.True(Host.RunUntil(() => game.Views.container.TxtWin.text == 4000L.NumberGroup()));
+                var session = p.Server.TourSessions.Single(s => s.GameSessionId == game.RoomInfo.SessionData.SessionId);
+                p.Server.Clock = () => session.EndTime.AddSeconds(1);
+                p.Server.TourPushRanking(session);
+                Assert.True(Host.RunUntil(() => game.Views.container.PopupConfirm.TxtMessage.text != string.Empty));
+                Assert.Equal("Hết thời gian\nĐiểm của bạn: " + 4000L.NumberGroup(), game.Views.container.PopupConfirm.TxtMessage.text);
+                Assert.Equal("00:00:00", game.TxtCountDown.text);
+            }
+        }
+
+        [Fact]
+        public void OutOfPointsInAMultiplayerSessionOffersARebuy()
+        {
+            using (var p = LoggedIn())
+            {
+                var account = p.Server.AccountNamed("player1");
+                account.NormelorBalance = 1000000;
+                var before = account.NormelorBalance;
+                var game = JoinSt(p, true);
+                p.Server.TourPlayers[account.AccountID].Balance = 0;
+                SpinSt(game);
+                var popup = game.Views.container.PopupNotifyQuit;
+                Assert.True(Host.RunUntil(() => popup.TxtMessage.text != string.Empty));
+                Assert.EndsWith("Bạn có muốn chơi lại không?", popup.TxtMessage.text);
+                popup.BtnYes.onClick.Invoke();
+                Assert.True(Host.RunUntil(() => game.GamePlayer.Balance == 1000L * 20 * 50 && account.NormelorBalance == before - 2 * 50000));
+                Assert.Equal(1, p.Server.TourSessions.Single(s => s.Multi && s.GameId == 2 && s.RoomId == 2).Entries.Last().Retry);
+            }
+        }
+
+        [Fact]
+        public void TheFirstPrizeIsThePoolSplitByThePlayerCountsRate()
+        {
+            using (var p = LoggedIn())
+            {
+                var lobby = OpenLobby(p);
+                Assert.Equal(300000, lobby.PrizeByPlayers(1, 50000));
+                Assert.Equal(90000, lobby.PrizeByPlayers(2, 50000));
+                Assert.Equal(175000, lobby.PrizeByPlayers(5, 50000));
+                Assert.Equal(300000, lobby.PrizeByPlayers(10, 50000));
+                Assert.Equal(412500, lobby.PrizeByPlayers(15, 50000));
+            }
+        }
+        [Fact]
+        public void EndingTheGameLeavesTheRoomAndReturnsToTheMenu()
+        {
+            using (var p = LoggedIn())
+            {
+                var game = JoinSt(p);
+                SceneBuilder.Build<SlotTournamentManager>();
+                Host.Run(3);
+                game.Views.container.BtnEndGame.onClick.Invoke();
+                game.Views.container.PopupNotifyQuit.BtnYes.onClick.Invoke();
+                Assert.True(Host.RunUntil(() => p.Server.TourCalls.Contains("St.LeaveRoom()")));
+                Assert.Contains("St.RegLeaveRoom(True)", p.Server.TourCalls);
+                Assert.True(p.Server.TourSessions.Single(s => s.GameId == 2 && !s.Multi).Entries.Single().Finished);
+                Assert.False(GameManager.Instance.TourStHub.IsInit);
+                Assert.Equal("MenuScene", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
+            }
+        }
+        [Fact]
+        public void TheRankShowsTheTopFiveAndTheRowsAroundThePlayersCurrentEntry()
+        {
+            using (var p = LoggedIn())
+            {
+                var game = JoinSt(p);
+                var me = GameManager.Instance.AccountInfo.AccountID;
+                System.Func<int, List<DataUser>> ranking = mine => Enumerable.Range(1, 20).Select(i => new DataUser
+                {
+                    AccountId = i == mine || i == 3 ? me : -i, Nickname = "u" + i, Position = i, TotalScore = 100 - i, Retry = i == mine ? 1 : 0
+                }).ToList();
+                System.Func<string[]> rows = () => game.RankEntries.Skip(5).Select(r => r.TxtPos.text).ToArray();
+                game.UpdateRank(ranking(12));
+                Assert.Equal(new[] { "1", "2", "3", "4", "5" }, game.RankEntries.Take(5).Select(r => r.TxtPos.text));
+                Assert.Equal(new[] { "10", "11", "12", "13", "14" }, rows());
+                game.UpdateRank(ranking(19));
+                Assert.Equal(new[] { "16", "17", "18", "19", "20" }, rows());
+                game.UpdateRank(ranking(8));
+                Assert.Equal(new[] { "6", "7", "8", "9", "10" }, rows());
+            }
+        }
+    }
+}
