@@ -146,6 +146,18 @@ namespace Tests
             screens.waitingPanel.screenCode = SCREEN_CODE.WAITING_ROOM_SCREEN;
             screens.offGamePanel.screenCode = SCREEN_CODE.OFFLINE;
             ui.listBtnInGame.chatInGameManager = FirstScene.Panel("Chat", game, true).AddComponent<CytaLor.ChatInGameManager>();
+            var battle = menu.selectChallengePopup;
+            battle.lbValue = Enumerable.Range(1, 5).Select(i => Label(battle.gameObject, "Bet" + i)).ToArray();
+            var battleScroll = battle.gameObject.AddComponent<ScaleBtnBattle>();
+            battleScroll.positionScroll = Enumerable.Range(0, 5).Select(i => -300f * i).ToList();
+            battleScroll.scroll = FirstScene.Panel("BattleScroll", battle.gameObject, true).AddComponent<RectTransform>();
+            battleScroll.listParent = Enumerable.Range(1, 5).Select(i => FirstScene.Panel("BattleRoom" + i, battleScroll.scroll.gameObject, true)).ToList();
+            battleScroll.listLightEffect = FirstScene.Panel("Light", battle.gameObject, false).AddComponent<RectTransform>();
+            prefabs.waitingPlayerInfo = Prefab<WaitingPlayer>(root, "WaitingPlayer");
+            prefabs.topEndGamePlayerInfo = Prefab<TopEndGameInfoView>(root, "TopEndGamePlayerInfo");
+            Prefab<EndGamePopup>(screens.abovePopup, "EndGamePopup");
+            ui.battleUI.userInfoView = Enumerable.Range(1, 4).Select(i => FirstScene.Panel("Rank" + i, ui.battleUI.gameObject, false).AddComponent<BattleViewUserInfo>()).ToArray();
+            ui.battleUI.listPosSitting = Enumerable.Range(0, 4).Select(i => new Vector2(0, -40 * i)).ToList();
             WireUi(root);
             root.SetActive(true);
             return s;
@@ -379,6 +391,86 @@ namespace Tests
             }
             Assert.True(Host.RunUntil(() => !scene.Logic.listFish.Contains(fish)));
             return fish;
+        }
+
+        /// <summary>Another fish player: a second client that logs in over the web API and talks to the fish server's Photon peer.</summary>
+        class OtherFishPlayer : IPhotonPeerListener
+        {
+            public readonly PhotonPeer Peer;
+            public readonly System.Collections.Generic.List<int> Received = new System.Collections.Generic.List<int>();
+
+            public OtherFishPlayer(Portal p, string user, string password)
+            {
+                var http = new System.Net.Http.HttpClient(new System.Net.Http.HttpClientHandler { UseCookies = false });
+                var form = new System.Net.Http.FormUrlEncodedContent(new System.Collections.Generic.Dictionary<string, string> { { "username", user }, { "password", password }, { "passwordMD5", Utils.MD5(password) } });
+                var answer = http.PostAsync(p.Server.BaseUrl + "LoginUrl", form).Result;
+                var cookie = answer.Headers.GetValues("Set-Cookie").First().Split(';')[0].Split('=')[1];
+                Peer = new PhotonPeer(this, ConnectionProtocol.Udp);
+                Peer.Connect("127.0.0.1:5055", GameServer.Server.FishAppName);
+                Send(1, 1, user, 2, cookie);
+            }
+
+            public void Send(int code, params object[] keyValues)
+            {
+                var data = new System.Collections.Generic.Dictionary<byte, object> { { 200, code } };
+                for (int i = 0; i + 1 < keyValues.Length; i += 2) data[(byte)(int)keyValues[i]] = keyValues[i + 1];
+                Peer.OpCustom(100, data, true);
+                Peer.Service();
+            }
+
+            public void DebugReturn(DebugLevel level, string message) { }
+            public void OnOperationResponse(OperationResponse response) { Received.Add((int)response[200]); }
+            public void OnStatusChanged(StatusCode statusCode) { }
+            public void OnEvent(EventData eventData) { }
+        }
+
+        [Fact]
+        public void ABattleRoomWaitsForASecondPlayerAndEndsWithTheKillersWin()
+        {
+            using (var p = new Portal())
+            {
+                var scene = Enter(p);
+                var account = p.Server.AccountNamed("player1");
+                var gem = p.Server.GemOf(account);
+                scene.Menu.ClickBattleBtn();
+                var popup = scene.Menu.selectChallengePopup;
+                Assert.True(Host.RunUntil(() => popup.gameObject.activeSelf));
+                Host.Run(2);
+                popup.ClickPlay(1);
+                Assert.Equal(1, popup.GetComponent<ScaleBtnBattle>().checkPoint);
+                popup.ClickPlay(1);
+                var waiting = scene.Screens.waitingPanel;
+                Assert.True(Host.RunUntil(() => waiting.gameObject.activeSelf));
+                var stake = GameServer.Server.FishBattleBet[1];
+                Assert.Equal(AppUtils.formatMoney4(stake), waiting.lbMoney.text);
+                Assert.Equal(gem - stake, p.Server.GemOf(account));
+                Assert.True(waiting.iconSearch.activeSelf);
+
+                var other = new OtherFishPlayer(p, "player2", "abc123");
+                var gem2 = p.Server.GemOf(p.Server.AccountNamed("player2"));
+                other.Send(3, 1, 2, 2, 2, 3, 4);
+                Assert.True(Host.RunUntil(() => !waiting.iconSearch.activeSelf));
+                Assert.Contains(waiting.waitingPlayerObjects.GetComponentsInChildren<WaitingPlayer>(true), w => w.usernameLbl.text == "player2");
+
+                Assert.True(Host.RunUntil(() => ScreenManager.getInst().GetCurrentScreenCode() == SCREEN_CODE.IN_GAME_SCREEN && scene.Logic.listFish.Count > 0));
+                Assert.Equal(GAME_TYPE.BATTLE_GAME_TYPE, scene.Logic.gameType);
+                Host.Run(2);
+                Assert.Equal(stake, MainPlayerInfo._instance.actor.GetMoney());
+                var fish = Kill(scene);
+                var points = GameServer.Server.FishMulti[fish.fishType - 1] * GameServer.Server.FishGunMoney[0];
+                Assert.Equal("<color=#ffff00ff>player1</color>", scene.InGame.battleUI.userInfoView[0].userName.text);
+                Assert.Equal(AppUtils.formatMoney4(points), scene.InGame.battleUI.userInfoView[0].money.text);
+
+                var end = scene.Screens.abovePopup.transform.Find("EndGamePopup").GetComponent<EndGamePopup>();
+                Assert.True(Host.RunUntil(() => end.gameObject.activeSelf));
+                var results = end.content.GetComponentsInChildren<TopEndGameInfoView>(true).Select(v => v.playerCoin.text).ToList();
+                Assert.Equal(new[] { "+" + AppUtils.formatMoney4(stake), AppUtils.formatMoney4(-stake) }, results);
+                Assert.Equal(gem + stake, p.Server.GemOf(account));
+                Assert.Equal(gem + stake, MainPlayerInfo._instance.gem);
+                Assert.Equal(gem2 - stake, p.Server.GemOf(p.Server.AccountNamed("player2")));
+                other.Peer.Service();
+                Assert.Contains(0x12, other.Received);
+            }
         }
 
         [Fact]

@@ -423,6 +423,7 @@ public class InGameControl : GameControl {
         List<long> ListMoney = new List<long>();
         List<long> ListPoint = new List<long>();
         List<int> ListRank = new List<int>();
+        List<int> ListPlayerId = new List<int>();
 
         for (var i = 0; i < LeaderboardArray.Length; i++) {
             // Each leaderboard entry is "nickName,money,point,rank". The four lists stay
@@ -436,16 +437,18 @@ public class InGameControl : GameControl {
             ListMoney.Add(money);
             ListPoint.Add(point);
             ListRank.Add(rank);
+            Actor ranked = gameLogic.actorCollection.Find(actor => actor.property.nickName == nickName);
+            ListPlayerId.Add(ranked == null ? 0 : (int)ranked.property.peerId);
         }
         long gem = (long)operationResponse[2];
         MainPlayerInfo._instance.gem = gem;
 
         // Only the presence of key 3 chooses the popup flag. Its value is never read.
         if (!operationResponse.Parameters.ContainsKey(3)) {
-            ScreenManager.getInst().ShowEndGamePopup(ListNickName, ListPoint, ListMoney, ListRank, false);
+            ScreenManager.getInst().ShowEndGamePopup(ListNickName, ListPoint, ListMoney, ListPlayerId, false);
         }
         else {
-            ScreenManager.getInst().ShowEndGamePopup(ListNickName, ListPoint, ListMoney, ListRank, true);
+            ScreenManager.getInst().ShowEndGamePopup(ListNickName, ListPoint, ListMoney, ListPlayerId, true);
         }
         inGameUI.CancelShoot();
         gameLogic.ClearBullet();

@@ -1,11 +1,13 @@
 // Stand-in for the fish game CytaLor's servers: its web API (config, game data, gem balance, ranks, history,
 // exchange) on the game server's listener, and its Photon logic server ("BanCaServer") in process. Gem is the
 // game's own money per account; a room keeps its seats, fish and bullets; a fish dies when the hits on it reach
-// its multiplier, paying the gun's price times the multiplier.
+// its multiplier, paying the gun's price times the multiplier. A battle room stakes the room's bet: a short wait
+// once a second player is in, then a short battle whose kills score points; the most points take what is left.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
+using System.Threading.Tasks;
 using ExitGames.Client.Photon;
 using Newtonsoft.Json;
 
@@ -19,6 +21,10 @@ namespace GameServer
         public static readonly int[] FishRoomBase = { 10, 100, 1000 };
         public static readonly int[] FishMulti = { 2, 3, 4, 5, 6, 8, 10, 12, 15, 18, 20, 25, 30, 40, 50, 100 };
         public const int FishSpecialGun = 8;
+        public static readonly int[] FishSeats = { 2, 3, 5, 7 };
+        public static readonly int[] FishBattleBet = { 1000, 5000, 10000, 50000, 100000 };
+        public const int FishBattleWaitSeconds = 1;
+        public const int FishBattleSeconds = 2;
 
         readonly Dictionary<Account, long> gems = new Dictionary<Account, long>();
         readonly List<string[]> fishHistory = new List<string[]>();
@@ -143,7 +149,7 @@ namespace GameServer
         }
     }
 
-    /// <summary>The fish logic server: login, the rooms' lobby, normal rooms, shots, hits, guns, leaving, ping, exchange.</summary>
+    /// <summary>The fish logic server: login, the rooms' lobby, normal and battle rooms, shots, hits, guns, leaving, ping, exchange.</summary>
     public class FishServer : IPhotonServer
     {
         public class Player
@@ -153,6 +159,8 @@ namespace GameServer
             public Room Room;
             public int Seat;
             public int Gun = 1;
+            public long BattleMoney;
+            public long Points;
         }
 
         public class FishAlive
@@ -166,6 +174,9 @@ namespace GameServer
         {
             public long Id;
             public int Level;
+            public int Battle;
+            public bool Playing;
+            public DateTime StartAt;
             public readonly List<Player> Players = new List<Player>();
             public readonly List<FishAlive> Fish = new List<FishAlive>();
         }
@@ -236,7 +247,7 @@ namespace GameServer
                     case 1: Login(player, p); break;
                     case 121: Send(player, 121, 1, DateTime.Now.ToString(TimeFormat, CultureInfo.InvariantCulture), 2, p[1]); break;
                     case 0x16: Send(player, 0x26, 1, new[] { 1, 2, 3 }, 2, Jackpots.ToArray()); break;
-                    case 3: Join(player, (int)p[3]); break;
+                    case 3: if ((int)p[2] == 2) JoinBattle(player, (int)p[1]); else Join(player, (int)p[3]); break;
                     case 0x1C: Join(player, 1); break;
                     case 5: Shot(player, (string)p[1]); break;
                     case 8: Hit(player, (string)p[1]); break;
@@ -260,9 +271,9 @@ namespace GameServer
             player.Account = account;
             var setting = new Dictionary<string, object>
             {
-                { "sitting_1_id", 1 }, { "sitting_2_id", 2 }, { "sitting_3_id", 3 }, { "sitting_4_id", 4 },
+                { "sitting_1_id", Server.FishSeats[0] }, { "sitting_2_id", Server.FishSeats[1] }, { "sitting_3_id", Server.FishSeats[2] }, { "sitting_4_id", Server.FishSeats[3] },
                 { "gun_id_special", Server.FishSpecialGun }, { "gun_id_special_money", 0L }, { "bulletTime", 5 },
-                { "baseMoneyArray", Server.FishRoomBase }, { "battleBetArray", new[] { 1000, 5000, 10000, 50000, 100000 } }
+                { "baseMoneyArray", Server.FishRoomBase }, { "battleBetArray", Server.FishBattleBet }
             };
             for (int i = 0; i < Server.FishGunIds.Length; i++)
             {
@@ -276,19 +287,88 @@ namespace GameServer
         void Join(Player player, int level)
         {
             Leave(player);
-            var room = rooms.FirstOrDefault(r => r.Level == level && r.Players.Count < 4);
+            var room = rooms.FirstOrDefault(r => r.Battle == 0 && r.Level == level && r.Players.Count < 4);
             if (room == null)
             {
                 rooms.Add(room = new Room { Id = ++nextRoomId, Level = level });
                 for (int i = 0; i < 3; i++) room.Fish.Add(NewFish(i % Server.FishMulti.Length + 1));
             }
             player.Room = room;
-            player.Seat = Enumerable.Range(1, 4).First(s => room.Players.All(o => o.Seat != s));
+            player.Seat = Server.FishSeats.First(s => room.Players.All(o => o.Seat != s));
             player.Gun = 1;
             room.Players.Add(player);
             var roomJson = JsonConvert.SerializeObject(new { nameId = "room" + room.Id, roomId = room.Id, money = (long)Server.FishRoomBase[level - 1], isCanJoin = true, typeGame = 1, multiBaseMoney = Server.FishRoomBase[level - 1], roomStatus = 1 });
             Send(player, 3, 1, room.Players.Select(ActorJson).ToArray(), 2, room.Fish.Select(FishText).ToArray(), 3, roomJson, 4, Jackpots[level - 1], 5, room.Players.Select(o => 0f).ToArray());
             foreach (var other in room.Players.Where(o => o != player)) Send(other, 6, 1, ActorJson(player), 2, 0f);
+        }
+
+        long Stake(Room room) { return Server.FishBattleBet[room.Battle - 1]; }
+
+        /// <summary>A waiting battle room of the type (1 to 5) with a free seat, or a new one; the stake leaves the gem. The second player starts the countdown.</summary>
+        void JoinBattle(Player player, int type)
+        {
+            Leave(player);
+            if (type < 1 || type > Server.FishBattleBet.Length || server.GemOf(player.Account) < Server.FishBattleBet[type - 1]) return;
+            var room = rooms.FirstOrDefault(r => r.Battle == type && !r.Playing && r.Players.Count < 4);
+            if (room == null)
+            {
+                rooms.Add(room = new Room { Id = ++nextRoomId, Level = 1, Battle = type });
+            }
+            player.Room = room;
+            player.Seat = Server.FishSeats.First(s => room.Players.All(o => o.Seat != s));
+            player.Gun = 1;
+            player.BattleMoney = Stake(room);
+            player.Points = 0;
+            server.SetGem(player.Account, server.GemOf(player.Account) - Stake(room));
+            room.Players.Add(player);
+            if (room.Players.Count == 2)
+            {
+                var startAt = room.StartAt = DateTime.Now.AddSeconds(Server.FishBattleWaitSeconds);
+                Task.Delay(Server.FishBattleWaitSeconds * 1000).ContinueWith(_ => { lock (gate) if (room.StartAt == startAt) StartBattle(room); });
+            }
+            Send(player, 0x0E, Waiting(room, 4, Stake(room), 7, room.Id.ToString()));
+            foreach (var other in room.Players.Where(o => o != player)) Send(other, 0x0F, Waiting(room));
+        }
+
+        /// <summary>The waiting room's players: nicknames, gems, seconds to the start, vip levels, avatars.</summary>
+        object[] Waiting(Room room, params object[] more)
+        {
+            var left = room.Players.Count < 2 ? 0 : (int)Math.Ceiling(Math.Max(0, (room.StartAt - DateTime.Now).TotalSeconds));
+            return new object[] { 1, room.Players.Select(o => o.Account.NickName).ToArray(), 2, room.Players.Select(o => server.GemOf(o.Account)).ToArray(), 3, left,
+                5, room.Players.Select(o => 0).ToArray(), 6, room.Players.Select(o => o.Account.AvatarID).ToArray() }.Concat(more).ToArray();
+        }
+
+        void StartBattle(Room room)
+        {
+            if (!rooms.Contains(room) || room.Playing || room.Players.Count < 2) return;
+            room.Playing = true;
+            for (int i = 0; i < 3; i++) room.Fish.Add(NewFish(i % Server.FishMulti.Length + 1));
+            var roomJson = JsonConvert.SerializeObject(new { nameId = "battle" + room.Id, roomId = room.Id, money = Stake(room), isCanJoin = false, typeGame = 2, multiBaseMoney = 1, roomStatus = 2 });
+            foreach (var p in room.Players)
+                Send(p, 0x10, 1, room.Players.Select(ActorJson).ToArray(), 2, room.Fish.Select(FishText).ToArray(), 3, Server.FishBattleSeconds, 4, roomJson);
+            Task.Delay(Server.FishBattleSeconds * 1000).ContinueWith(_ => { lock (gate) EndBattle(room); });
+        }
+
+        /// <summary>Most points first, equal points share a rank; the first rank shares what is left of everyone's battle money.</summary>
+        void EndBattle(Room room)
+        {
+            if (!room.Playing || room.Players.Count == 0) return;
+            room.Playing = false;
+            var best = room.Players.Max(p => p.Points);
+            var winners = room.Players.Where(p => p.Points == best).ToList();
+            var pot = room.Players.Sum(p => p.BattleMoney);
+            var board = room.Players.OrderByDescending(p => p.Points).Select(p =>
+            {
+                var prize = winners.Contains(p) ? pot / winners.Count : 0;
+                server.SetGem(p.Account, server.GemOf(p.Account) + prize);
+                return string.Join(",", p.Account.NickName, prize - Stake(room), p.Points, 1 + room.Players.Count(o => o.Points > p.Points));
+            }).ToArray();
+            foreach (var p in room.Players)
+            {
+                if (winners.Count > 1) Send(p, 0x12, 1, board, 2, server.GemOf(p.Account), 3, true);
+                else Send(p, 0x12, 1, board, 2, server.GemOf(p.Account));
+                p.BattleMoney = 0;
+            }
         }
 
         FishAlive NewFish(int type) { return new FishAlive { Id = ++nextFishId, Type = type }; }
@@ -297,31 +377,37 @@ namespace GameServer
 
         string ActorJson(Player p)
         {
-            return JsonConvert.SerializeObject(new { actorName = p.Account.UserName, nickName = p.Account.NickName, money = server.GemOf(p.Account), peerId = p.Account.AccountID, sittingId = p.Seat, currentGunID = p.Gun, status = 1, viewerType = 0 });
+            return JsonConvert.SerializeObject(new { actorName = p.Account.UserName, nickName = p.Account.NickName, money = server.GemOf(p.Account), battleMoney = p.BattleMoney, peerId = p.Account.AccountID, sittingId = p.Seat, currentGunID = p.Gun, status = 1, viewerType = 0 });
         }
 
-        long Price(Player p) { return Server.FishGunMoney[p.Gun - 1] * Server.FishRoomBase[p.Room.Level - 1]; }
+        long Price(Player p) { return Server.FishGunMoney[p.Gun - 1] * (p.Room.Battle > 0 ? 1 : Server.FishRoomBase[p.Room.Level - 1]); }
 
-        /// <summary>"seat,vx,vy,gun,bulletId,time": the price leaves the shooter's gem and everyone in the room sees the shot.</summary>
+        long MoneyOf(Player p) { return p.Room.Battle > 0 ? p.BattleMoney : server.GemOf(p.Account); }
+
+        /// <summary>"seat,vx,vy,gun,bulletId,time": the price leaves the shooter's gem (battle money in a battle) and everyone in the room sees the shot.</summary>
         void Shot(Player player, string bullet)
         {
-            if (player.Room == null) return;
-            var gem = server.GemOf(player.Account);
-            if (gem < Price(player))
+            if (player.Room == null || (player.Room.Battle > 0 && !player.Room.Playing)) return;
+            var money = MoneyOf(player);
+            if (money < Price(player))
             {
-                Send(player, 0x29, 1, gem);
+                Send(player, 0x29, 1, money);
                 return;
             }
-            server.SetGem(player.Account, gem - Price(player));
-            Jackpots[player.Room.Level - 1] += Price(player) / 100;
-            foreach (var p in player.Room.Players) Send(p, 0x0A, 1, bullet, 2, server.GemOf(player.Account), 4, 0.5f);
+            if (player.Room.Battle > 0) player.BattleMoney -= Price(player);
+            else
+            {
+                server.SetGem(player.Account, money - Price(player));
+                Jackpots[player.Room.Level - 1] += Price(player) / 100;
+            }
+            foreach (var p in player.Room.Players) Send(p, 0x0A, 1, bullet, 2, MoneyOf(player), 4, 0.5f);
         }
 
-        /// <summary>"fishId,gun,bulletId": one more hit; at the fish's multiplier in hits it dies and pays the gun's price times the multiplier.</summary>
+        /// <summary>"fishId,gun,bulletId": one more hit; at the fish's multiplier in hits it dies and pays the gun's price times the multiplier (in a battle, to the battle money and the points).</summary>
         void Hit(Player player, string text)
         {
             var parts = text.Split(',');
-            var fish = player.Room == null ? null : player.Room.Fish.FirstOrDefault(f => f.Id == int.Parse(parts[0]));
+            var fish = player.Room == null || (player.Room.Battle > 0 && !player.Room.Playing) ? null : player.Room.Fish.FirstOrDefault(f => f.Id == int.Parse(parts[0]));
             if (fish == null)
             {
                 Send(player, 0x23, 1, int.Parse(parts[0]));
@@ -330,22 +416,30 @@ namespace GameServer
             var multi = Server.FishMulti[fish.Type - 1];
             if (++fish.Hits < multi) return;
             var win = Price(player) * multi;
-            server.SetGem(player.Account, server.GemOf(player.Account) + win);
             player.Room.Fish.Remove(fish);
-            long total;
-            Winnings.TryGetValue(player.Account, out total);
-            Winnings[player.Account] = total + win;
+            if (player.Room.Battle > 0)
+            {
+                player.BattleMoney += win;
+                player.Points += win;
+            }
+            else
+            {
+                server.SetGem(player.Account, server.GemOf(player.Account) + win);
+                long total;
+                Winnings.TryGetValue(player.Account, out total);
+                Winnings[player.Account] = total + win;
+                server.AddFishHistory(player.Account, "kill", win, "Fish " + fish.Type, server.GemOf(player.Account));
+            }
             Dictionary<int, int> k;
             if (!kills.TryGetValue(player.Account, out k)) kills[player.Account] = k = new Dictionary<int, int>();
             int count;
             k.TryGetValue(fish.Type, out count);
             k[fish.Type] = count + 1;
-            server.AddFishHistory(player.Account, "kill", win, "Fish " + fish.Type, server.GemOf(player.Account));
             var next = NewFish(fish.Type);
             player.Room.Fish.Add(next);
             foreach (var p in player.Room.Players)
             {
-                Send(p, 0x0B, 1, fish.Id, 2, (int)player.Account.AccountID, 3, server.GemOf(player.Account), 4, parts[2], 5, (int)Price(player), 7, Jackpots[player.Room.Level - 1]);
+                Send(p, 0x0B, 1, fish.Id, 2, (int)player.Account.AccountID, 3, MoneyOf(player), 4, parts[2], 5, (int)Price(player), 6, player.Points, 7, Jackpots[player.Room.Level - 1]);
                 Send(p, 9, 1, new[] { FishText(next) });
             }
         }
@@ -363,7 +457,14 @@ namespace GameServer
             if (room == null) return;
             room.Players.Remove(player);
             player.Room = null;
-            foreach (var p in room.Players) Send(p, 7, 1, ActorJson(player));
+            if (room.Battle > 0 && !room.Playing)
+            {
+                server.SetGem(player.Account, server.GemOf(player.Account) + player.BattleMoney);
+                player.BattleMoney = 0;
+                if (room.Players.Count < 2) room.StartAt = default(DateTime);
+                foreach (var p in room.Players) Send(p, 0x11, Waiting(room));
+            }
+            else foreach (var p in room.Players) Send(p, 7, 1, ActorJson(player));
             if (room.Players.Count == 0) rooms.Remove(room);
         }
 
