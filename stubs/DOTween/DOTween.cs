@@ -49,7 +49,7 @@ namespace DG.Tweening
             if (onComplete != null) onComplete();
         }
 
-        public void Kill(bool complete = false)
+        internal void Stop(bool complete)
         {
             if (complete && !IsComplete) { apply(1); IsComplete = true; if (onComplete != null) onComplete(); }
             killed = true;
@@ -59,6 +59,12 @@ namespace DG.Tweening
     }
 
     public partial class Tweener : Tween { }
+
+    /// <summary>As in DOTween, killing a tween not made (null) does nothing.</summary>
+    public static partial class TweenExtensions
+    {
+        public static void Kill(this Tween t, bool complete = false) { if (t != null) t.Stop(complete); }
+    }
 
     public static partial class TweenSettingsExtensions
     {

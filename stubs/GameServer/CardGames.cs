@@ -98,7 +98,7 @@ namespace GameServer
             }
             if (hub == "pokerHub") return PokerCall(table, seat, method, args);
             if (hub == "bacayhub" || hub == "baicaohub") return BaCayCall(table, seat, method, args);
-            return hub == "talaHub" && (method == "DanhBai" || method == "HaBai" || method == "KyGui" || method == "HaBaiInHand") ? (object)(seat.Cards.Count > 0) : null;
+            return hub == "talaHub" ? TalaCall(table, seat, method, args) : null;
         }
 
         static long Balance(Account a, int moneyType) { return moneyType == 1 ? a.NormelorBalance : a.CoinBalance; }
@@ -124,6 +124,7 @@ namespace GameServer
             {
                 if (hub == "pokerHub") StartPokerHand(table);
                 else if (hub == "bacayhub" || hub == "baicaohub") StartBaCay(table);
+                else if (hub == "talaHub") StartTala(table);
             }
             return true;
         }

@@ -1,0 +1,146 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Net.Http;
+using Assets.Scripts.Manager.CommonCardGame;
+using Assets.Scripts.Manager.Tala;
+using Assets.Scripts.Manager.Tala.Card;
+using BestHTTP.SignalR;
+using BestHTTP.SignalR.Hubs;
+using Example;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Tests
+{
+    public class TalaTests
+    {
+        static TalaTests()
+        {
+            var seat = new List<string>
+            {
+                "BasicPlayer/Avatar:Image", "ImgLeaveRoom:Image", "BasicPlayer/BGInfo:Image", "BasicPlayer/BGInfo/TxtUsername:Text", "BasicPlayer/BGInfo/TxtCoin:Text",
+                "RotationEff", "CardCount", "ObjHaDau", "BasicPlayer/EmptyPlayer", "CardGameTimer:CardGameTimer", "TaLaPlayerEffect:AnimationControl",
+                "TaLaPlayerEffect/LoseBg/LoseEffect:Image", "TalaSpecialLoseEffect:AnimationControl", "TalaUltimateWinEffect/ImgUltimateType:Image", "TxtCoinFly:Text",
+                "ChatMessage:Image", "ChatMessage/Text:Text", "ChatEmotion:Image", "WinJackpot", "TalaCards:TalaCardManager", "TalaPanelPhom/TxtScore:Text", "TalaPanelCardFight"
+            };
+            for (int i = 1; i <= 3; i++) seat.AddRange(new[] { "TalaPanelPhom/Phom" + i + ":TalaFamilyEntry", "TalaPanelCardEat/Card" + i + ":Image" });
+            for (int i = 1; i <= 6; i++) seat.Add("TalaPanelCardFight/Card" + i + ":Image");
+            SceneBuilder.Prefabs[typeof(TalaPlayerManager)] = seat.ToArray();
+            SceneBuilder.Prefabs[typeof(TalaCardManager)] = Enumerable.Range(1, 10).SelectMany(i => new[] { "Card" + i + "/BaiAn", "Card" + i + ":Image", "Card" + i + ":TalaMyCard" }).ToArray();
+            SceneBuilder.ListCounts["PlayerManagers"] = 4;
+            SceneBuilder.FieldPrefabs["CardTemp"] = new[] { ".:Image" };
+        }
+
+        /// <summary>The shared overlays of a game scene, as CardGameTests builds them.</summary>
+        static ChooseRoomManager GameScene()
+        {
+            var canvas = new GameObject("Canvas");
+            canvas.AddComponent<Canvas>();
+            canvas.AddComponent<CanvasScaler>();
+            var loader = SceneBuilder.Build<QuickLinkLoader>();
+            loader.ObjQuickLink.AddComponent<QuickLinkManager>();
+            loader.ObjQuickLinkBtn.AddComponent<Button>();
+            loader.ObjQuickLinkBtn.AddComponent<QuickLinkButton>();
+            loader.ObjProfile.AddComponent<PanelProfile>();
+            loader.ObjMessage.AddComponent<FlashMessageManager>();
+            loader.ObjMessageConfirm.AddComponent<MessageConfirm>();
+            loader.ObjMessageConfirmYesNo.AddComponent<MessageConfirm>();
+            loader.ObjNotify.AddComponent<NotifyHeaderManager>();
+            SceneBuilder.Build<Assets.Scripts.Manager.Lobby.HeaderManager>(parent: canvas.transform);
+            SceneBuilder.Build<CardGameBackgroundManager>(parent: canvas.transform);
+            SceneBuilder.Build<BuyChipManager>(parent: canvas.transform);
+            return SceneBuilder.Build<ChooseRoomManager>(parent: canvas.transform, listCount: 4);
+        }
+
+        /// <summary>The second player: a client logged in over the web API that calls the hub (as in CardGameTests).</summary>
+        class OtherPlayer
+        {
+            public readonly Hub Hub;
+            public readonly List<string> Received = new List<string>();
+
+            public OtherPlayer(Portal p, string hubName, string user, string password)
+            {
+                var http = new HttpClient(new HttpClientHandler { UseCookies = false });
+                var form = new FormUrlEncodedContent(new Dictionary<string, string> { { "username", user }, { "password", password }, { "passwordMD5", Utils.MD5(password) } });
+                var answer = http.PostAsync(p.Server.BaseUrl + "LoginUrl", form).Result;
+                var cookie = answer.Headers.GetValues("Set-Cookie").First().Split(';')[0].Split('=');
+                Hub = new Hub(hubName);
+                var connection = new Connection(new Uri(p.Server.BaseUrl + hubName), Hub) { AuthenCookie = new BestHTTP.Cookies.Cookie(cookie[0], cookie[1]) };
+                Hub.OnMethodCall += (hub, call) => Received.Add(call.Method);
+                connection.Open();
+                Assert.True(Host.RunUntil(() => connection.State == ConnectionStates.Connected));
+            }
+
+            public void Call(string method, params object[] args)
+            {
+                Assert.True(Hub.Call(method, args));
+                Host.Run(2);
+            }
+        }
+
+        static Image Discard(TalaPlayerManager seat, int n) { return seat.transform.Find("TalaPanelCardFight/Card" + n).GetComponent<Image>(); }
+
+        static void Fight(TalaNewManager table, int card)
+        {
+            TalaMyCard mine = null;
+            Assert.True(Host.RunUntil(() => table.BtnFight.gameObject.activeSelf && (mine = table.PlayerManagers[0].GetComponentsInChildren<TalaMyCard>(true).FirstOrDefault(c => c.Value == card && c.gameObject.activeSelf)) != null));
+            mine.BtnCard.onClick.Invoke();
+            table.BtnFight.onClick.Invoke();
+        }
+
+        [Fact]
+        public void TalaTurnDrawsFromThePileAndTheDiscardsShowOnTheTable()
+        {
+            using (var p = new Portal())
+            {
+                p.Login("player1", "123456");
+                p.Scene.Menu.ChooseGame(GameManager.EGame.Tala);
+                var rooms = GameScene();
+                var table = SceneBuilder.Build<TalaNewManager>(listCount: 4);
+                table.CardValues = new List<int>();
+                Assert.True(Host.RunUntil(() => GameManager.Instance.CurGameHub.State == ConnectionStates.Connected));
+                rooms.ListRoomVip[0].GetComponent<Button>().onClick.Invoke();
+                Assert.True(Host.RunUntil(() => table.PanelGame.activeSelf));
+
+                var other = new OtherPlayer(p, "talaHub", "player2", "abc123");
+                other.Call("PlayNow", 100, 1);
+                var server = p.Server.Tables.Single();
+                var me = server.Seats.First(s => s.Account.UserName == "player1");
+                var them = server.Seats.First(s => s.Account.UserName == "player2");
+                Assert.Equal(10, me.Cards.Count);
+                Assert.Equal(9, them.Cards.Count);
+                Assert.True(Host.RunUntil(() => table.TxtNumCardTake.text == "7"));
+
+                // The first player opens with a discard; it shows first in the own discard row.
+                var first = me.Cards[0];
+                Fight(table, first);
+                Assert.True(Host.RunUntil(() => Discard(table.PlayerManagers[0], 1).gameObject.activeSelf));
+                Assert.Same(table.CardSprites[first], Discard(table.PlayerManagers[0], 1).sprite);
+                Assert.Equal(9, me.Cards.Count);
+
+                // The other draws and discards: its card lands in its seat's row, the pile goes down by one.
+                other.Call("BocBai");
+                Assert.Equal(10, them.Cards.Count);
+                var theirs = them.Cards.Last();
+                other.Call("DanhBai", theirs);
+                var seat = table.PlayerManagers.First(m => m.AccountId == them.Account.AccountID);
+                Assert.True(Host.RunUntil(() => Discard(seat, 1).gameObject.activeSelf));
+                Assert.Same(table.CardSprites[theirs], Discard(seat, 1).sprite);
+                Assert.Equal("6", table.TxtNumCardTake.text);
+
+                // My turn: draw from the pile, then discard the drawn card.
+                Assert.True(Host.RunUntil(() => table.BtnTakeCard.gameObject.activeSelf));
+                table.BtnTakeCard.onClick.Invoke();
+                Assert.True(Host.RunUntil(() => me.Cards.Count == 10 && table.TxtNumCardTake.text == "5"));
+                var drawn = me.Cards.Last();
+                Fight(table, drawn);
+                Assert.True(Host.RunUntil(() => Discard(table.PlayerManagers[0], 2).gameObject.activeSelf));
+                Assert.Same(table.CardSprites[drawn], Discard(table.PlayerManagers[0], 2).sprite);
+                Assert.Equal(new[] { first, drawn }, p.Server.TalaHands[me].Rac);
+                Assert.Equal(them.Account.AccountID, server.Turn);
+            }
+        }
+    }
+}
