@@ -37,7 +37,7 @@ namespace Tests
         }
 
         /// <summary>A card game's scene: the table's overlays, the room list and the buy-in dialog.</summary>
-        static ChooseRoomManager GameScene()
+        internal static ChooseRoomManager GameScene()
         {
             var canvas = SceneBuilder.CardTableOverlays();
             SceneBuilder.Build<BuyChipManager>(parent: canvas);
@@ -58,7 +58,7 @@ namespace Tests
         }
 
         /// <summary>Another player at the table: a second client that logs in over the web API and talks to the hub.</summary>
-        class OtherPlayer
+        internal class OtherPlayer
         {
             public readonly Hub Hub;
             public readonly List<string> Received = new List<string>();

@@ -29,55 +29,7 @@ namespace Tests
             for (int i = 1; i <= 6; i++) seat.Add("TalaPanelCardFight/Card" + i + ":Image");
             SceneBuilder.Prefabs[typeof(TalaPlayerManager)] = seat.ToArray();
             SceneBuilder.Prefabs[typeof(TalaCardManager)] = Enumerable.Range(1, 10).SelectMany(i => new[] { "Card" + i + "/BaiAn", "Card" + i + ":Image", "Card" + i + ":TalaMyCard" }).ToArray();
-            SceneBuilder.ListCounts["PlayerManagers"] = 4;
             SceneBuilder.FieldPrefabs["CardTemp"] = new[] { ".:Image" };
-        }
-
-        /// <summary>The shared overlays of a game scene, as CardGameTests builds them.</summary>
-        static ChooseRoomManager GameScene()
-        {
-            var canvas = new GameObject("Canvas");
-            canvas.AddComponent<Canvas>();
-            canvas.AddComponent<CanvasScaler>();
-            var loader = SceneBuilder.Build<QuickLinkLoader>();
-            loader.ObjQuickLink.AddComponent<QuickLinkManager>();
-            loader.ObjQuickLinkBtn.AddComponent<Button>();
-            loader.ObjQuickLinkBtn.AddComponent<QuickLinkButton>();
-            loader.ObjProfile.AddComponent<PanelProfile>();
-            loader.ObjMessage.AddComponent<FlashMessageManager>();
-            loader.ObjMessageConfirm.AddComponent<MessageConfirm>();
-            loader.ObjMessageConfirmYesNo.AddComponent<MessageConfirm>();
-            loader.ObjNotify.AddComponent<NotifyHeaderManager>();
-            SceneBuilder.Build<Assets.Scripts.Manager.Lobby.HeaderManager>(parent: canvas.transform);
-            SceneBuilder.Build<CardGameBackgroundManager>(parent: canvas.transform);
-            SceneBuilder.Build<BuyChipManager>(parent: canvas.transform);
-            return SceneBuilder.Build<ChooseRoomManager>(parent: canvas.transform, listCount: 4);
-        }
-
-        /// <summary>The second player: a client logged in over the web API that calls the hub (as in CardGameTests).</summary>
-        class OtherPlayer
-        {
-            public readonly Hub Hub;
-            public readonly List<string> Received = new List<string>();
-
-            public OtherPlayer(Portal p, string hubName, string user, string password)
-            {
-                var http = new HttpClient(new HttpClientHandler { UseCookies = false });
-                var form = new FormUrlEncodedContent(new Dictionary<string, string> { { "username", user }, { "password", password }, { "passwordMD5", Utils.MD5(password) } });
-                var answer = http.PostAsync(p.Server.BaseUrl + "LoginUrl", form).Result;
-                var cookie = answer.Headers.GetValues("Set-Cookie").First().Split(';')[0].Split('=');
-                Hub = new Hub(hubName);
-                var connection = new Connection(new Uri(p.Server.BaseUrl + hubName), Hub) { AuthenCookie = new BestHTTP.Cookies.Cookie(cookie[0], cookie[1]) };
-                Hub.OnMethodCall += (hub, call) => Received.Add(call.Method);
-                connection.Open();
-                Assert.True(Host.RunUntil(() => connection.State == ConnectionStates.Connected));
-            }
-
-            public void Call(string method, params object[] args)
-            {
-                Assert.True(Hub.Call(method, args));
-                Host.Run(2);
-            }
         }
 
         static Image Discard(TalaPlayerManager seat, int n) { return seat.transform.Find("TalaPanelCardFight/Card" + n).GetComponent<Image>(); }
@@ -97,14 +49,14 @@ namespace Tests
             {
                 p.Login("player1", "123456");
                 p.Scene.Menu.ChooseGame(GameManager.EGame.Tala);
-                var rooms = GameScene();
+                var rooms = CardGameTests.GameScene();
                 var table = SceneBuilder.Build<TalaNewManager>(listCount: 4);
                 table.CardValues = new List<int>();
                 Assert.True(Host.RunUntil(() => GameManager.Instance.CurGameHub.State == ConnectionStates.Connected));
                 rooms.ListRoomVip[0].GetComponent<Button>().onClick.Invoke();
                 Assert.True(Host.RunUntil(() => table.PanelGame.activeSelf));
 
-                var other = new OtherPlayer(p, "talaHub", "player2", "abc123");
+                var other = new CardGameTests.OtherPlayer(p, "talaHub", "player2", "abc123");
                 other.Call("PlayNow", 100, 1);
                 var server = p.Server.Tables.Single();
                 var me = server.Seats.First(s => s.Account.UserName == "player1");
