@@ -49,7 +49,7 @@ namespace DG.Tweening
             if (onComplete != null) onComplete();
         }
 
-        public void Kill(bool complete = false)
+        internal void KillTween(bool complete)
         {
             if (complete && !IsComplete) { apply(1); IsComplete = true; if (onComplete != null) onComplete(); }
             killed = true;
@@ -70,6 +70,12 @@ namespace DG.Tweening
     }
 
     public delegate void TweenCallback();
+
+    public static partial class TweenExtensions
+    {
+        // As in DOTween, an extension: killing a tween not made yet (null) does nothing.
+        public static void Kill(this Tween t, bool complete = false) { if (t != null) t.KillTween(complete); }
+    }
 
     public static partial class ShortcutExtensions
     {

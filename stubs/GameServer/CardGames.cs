@@ -98,6 +98,7 @@ namespace GameServer
             }
             if (hub == "pokerHub") return PokerCall(table, seat, method, args);
             if (hub == "bacayhub" || hub == "baicaohub") return BaCayCall(table, seat, method, args);
+            if (hub == "mauBinhHub") return MauBinhCall(table, seat, method, args);
             return hub == "talaHub" && (method == "DanhBai" || method == "HaBai" || method == "KyGui" || method == "HaBaiInHand") ? (object)(seat.Cards.Count > 0) : null;
         }
 
@@ -124,6 +125,7 @@ namespace GameServer
             {
                 if (hub == "pokerHub") StartPokerHand(table);
                 else if (hub == "bacayhub" || hub == "baicaohub") StartBaCay(table);
+                else if (hub == "mauBinhHub") StartMauBinh(table);
             }
             return true;
         }
