@@ -98,6 +98,7 @@ namespace GameServer
             }
             if (hub == "pokerHub") return PokerCall(table, seat, method, args);
             if (hub == "bacayhub" || hub == "baicaohub") return BaCayCall(table, seat, method, args);
+            if (hub == "mauBinhHub") return MauBinhCall(table, seat, method, args);
             return hub == "talaHub" ? TalaCall(table, seat, method, args) : null;
         }
 
@@ -125,6 +126,7 @@ namespace GameServer
                 if (hub == "pokerHub") StartPokerHand(table);
                 else if (hub == "bacayhub" || hub == "baicaohub") StartBaCay(table);
                 else if (hub == "talaHub") StartTala(table);
+                else if (hub == "mauBinhHub") StartMauBinh(table);
             }
             return true;
         }
