@@ -1,6 +1,7 @@
 // Stand-in for the game server's card-game hubs: tables per hub and bet, seats taken by PlayNow, the common
-// card-game calls, a Ba Cay round and a Poker hand played from what the players send, and the Xi To, Lieng,
-// Tala and Mau Binh moves recorded and answered. It is not the real server: a plain dealer with its own deck.
+// card-game calls, a Ba Cay round and a Poker hand played from what the players send (Tala and Mau Binh in
+// their own files), and the Xi To and Lieng moves recorded and answered. It is not the real server: a plain
+// dealer with its own deck.
 using System;
 using System.Collections.Generic;
 using System.Linq;
