@@ -110,6 +110,24 @@ namespace Tests
         }
 
         [Fact]
+        public void ABetFromAnotherPlayerWaitsUntilTheConfirmToggleAcceptsIt()
+        {
+            using (var p = new Portal())
+            {
+                var table = SitAtBaCay(p, 0, out _);
+                var other = new OtherPlayer(p, "bacayhub", "player2", "abc123");
+                other.Call("PlayNow", 100, 1);
+                Assert.True(Host.RunUntil(() => other.Received.Contains("startBettingTime")));
+                other.Call("BetOthers", GameManager.Instance.AccountInfo.AccountID, 200);
+                Assert.True(Host.RunUntil(() => table.BetOtherLogs.Count == 1));
+                Assert.DoesNotContain("acceptedBet", other.Received);
+
+                table.ButtonManager.TgConfirmBetOther.isOn = true;
+                Assert.True(Host.RunUntil(() => other.Received.Contains("acceptedBet") && table.BetOtherLogs.Count == 0));
+            }
+        }
+
+        [Fact]
         public void AJackpotNoticeShowsOnTheWinnersSeatOfTheOpenCardGame()
         {
             using (var p = new Portal())

@@ -360,7 +360,7 @@ namespace GameServer
                         var from = t.Seats.First(s => s.Account.AccountID == (long)args[0]);
                         int amount;
                         if (!from.BetsOffered.TryGetValue(seat.Account.AccountID, out amount)) throw new Exception("Không có lời mời cược");
-                        from.Connection.Send(t.Hub, "acceptedBet", seat.Account.AccountID, from.Account.AccountID, (bool)args[1], amount);
+                        foreach (var s in t.Seats) s.Connection.Send(t.Hub, "acceptedBet", seat.Account.AccountID, from.Account.AccountID, (bool)args[1], amount);
                         return true;
                     }
                 case "Flip":
