@@ -260,6 +260,23 @@ namespace Tests
         }
 
         [Fact]
+        public void TheBetSliderSnapsToTwoMinBetsAndStopsAtItsBounds()
+        {
+            using (new Portal())
+            {
+                var bar = SceneBuilder.Build<TourPokerBettingManager>();
+                Host.Run(2);
+                bar.Init(50, 200, 1000, 600, PokerActions.Raise);
+                Assert.Equal(new[] { "200", "400", "600", "800" }, new[] { bar.TxtBetValue1, bar.TxtQMax, bar.TxtHMax, bar.Txt3QMax }.Select(t => t.text));
+                foreach (var (slider, shown) in new[] { (0.3f, 400L), (0.33f, 500L), (1f, 1000L) })
+                {
+                    bar.SdBetting.value = slider;
+                    Assert.Equal(shown.NumberGroup(), bar.TxtBetValue1.text);
+                }
+            }
+        }
+
+        [Fact]
         public void StandingsSortByRankThenByTheLargerPrize()
         {
             var standings = new List<Ranking>
