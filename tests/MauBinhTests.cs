@@ -1,11 +1,8 @@
-using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Net.Http;
 using Assets.Scripts.Manager.CommonCardGame;
 using Assets.Scripts.Manager.MauBinh;
 using BestHTTP.SignalR;
-using BestHTTP.SignalR.Hubs;
 using Example;
 using UnityEngine;
 using UnityEngine.UI;

@@ -1,12 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Net.Http;
 using Assets.Scripts.Manager.CommonCardGame;
 using Assets.Scripts.Manager.Tala;
 using Assets.Scripts.Manager.Tala.Card;
 using BestHTTP.SignalR;
-using BestHTTP.SignalR.Hubs;
 using Example;
 using UnityEngine;
 using UnityEngine.UI;
