@@ -260,6 +260,26 @@ namespace Tests
         }
 
         [Fact]
+        public void TheTournamentGridShowsEightAPageAndTheRestOnTheNext()
+        {
+            using (var p = new Portal())
+            {
+                for (int i = 0; i < 8; i++) p.Server.AddPokerTour(4, 600 + i);
+                var grid = SceneBuilder.Build<PokerGridRoomManager>(listCount: 8);
+                Assert.True(Host.RunUntil(() => grid.TxtCurrentPage.text == "1"));
+                Assert.All(grid.ListRoomElement, e => Assert.True(e.gameObject.activeSelf));
+                Assert.True(grid.BtnNext.interactable);
+                Assert.False(grid.BtnPre.interactable);
+
+                grid.BtnNext.onClick.Invoke();
+                Assert.Equal("2", grid.TxtCurrentPage.text);
+                Assert.Equal(p.Server.PokerTours.Count - 8, grid.ListRoomElement.Count(e => e.gameObject.activeSelf));
+                Assert.False(grid.BtnNext.interactable);
+                Assert.True(grid.BtnPre.interactable);
+            }
+        }
+
+        [Fact]
         public void TheBetSliderSnapsToTwoMinBetsAndStopsAtItsBounds()
         {
             using (new Portal())
