@@ -121,6 +121,8 @@ namespace Tests
                 var tour = p.Server.PokerTours.First(t => t.RoomID == 4 && !t.Vip);
                 var table = Table(p, tour);
                 Assert.Equal(150, table.Session.TempPot);
+                // Seat 1 beside the player's seat 0 sits in the last slot, counted the other way round.
+                Assert.Equal(p.Server.AccountNamed("player2").AccountID, table.PlayerManagers[5].AccountId);
                 table.ButtonManager.BtnCall.onClick.Invoke();
                 Assert.True(Host.RunUntil(() => p.Server.PokerCalls.Contains("Bet 50 3 " + tour.Id)));
                 Assert.True(Host.RunUntil(() => tour.Stacks.Values.Single() == 10000 - 50));
