@@ -24,6 +24,7 @@ namespace Tests
                 "ChatMessage:Image", "ChatMessage/Text:Text", "ChatEmotion:Image", "WinJackpot", "TalaCards:TalaCardManager", "TalaPanelPhom/TxtScore:Text", "TalaPanelCardFight"
             };
             for (int i = 1; i <= 3; i++) seat.AddRange(new[] { "TalaPanelPhom/Phom" + i + ":TalaFamilyEntry", "TalaPanelCardEat/Card" + i + ":Image" });
+            for (int i = 1; i <= 3; i++) for (int j = 1; j <= 4; j++) seat.Add("TalaPanelPhom/Phom" + i + "/Card" + j + ":Image");
             for (int i = 1; i <= 6; i++) seat.Add("TalaPanelCardFight/Card" + i + ":Image");
             SceneBuilder.Prefabs[typeof(TalaPlayerManager)] = seat.ToArray();
             SceneBuilder.Prefabs[typeof(TalaCardManager)] = Enumerable.Range(1, 10).SelectMany(i => new[] { "Card" + i + "/BaiAn", "Card" + i + ":Image", "Card" + i + ":TalaMyCard" }).ToArray();
@@ -90,6 +91,67 @@ namespace Tests
                 Assert.Same(table.CardSprites[drawn], Discard(table.PlayerManagers[0], 2).sprite);
                 Assert.Equal(new[] { first, drawn }, p.Server.TalaHands[me].Rac);
                 Assert.Equal(them.Account.AccountID, server.Turn);
+            }
+        }
+
+        [Fact]
+        public void TalaLayingDownMeldsThenTheLastDiscardShowsTheWinnerAndMoney()
+        {
+            using (var p = new Portal())
+            {
+                p.Login("player1", "123456");
+                p.Scene.Menu.ChooseGame(GameManager.EGame.Tala);
+                var rooms = CardGameTests.GameScene();
+                var table = SceneBuilder.Build<TalaNewManager>(listCount: 4);
+                table.CardValues = new List<int>();
+                Assert.True(Host.RunUntil(() => GameManager.Instance.CurGameHub.State == ConnectionStates.Connected));
+                rooms.ListRoomVip[0].GetComponent<Button>().onClick.Invoke();
+                Assert.True(Host.RunUntil(() => table.PanelGame.activeSelf));
+
+                // Mine: A-2-3 of suit 0 and 5-6-7 of suit 1 with loose cards; theirs: no meld; then my 10th and the pile.
+                var mine = new[] { 0, 1, 2, 17, 18, 19, 35, 48, 11 };
+                var theirs = new[] { 4, 6, 8, 21, 23, 25, 27, 29, 31 };
+                var pile = new[] { 40, 42, 44, 46, 50, 13, 33 };
+                p.Server.NextTalaDeck = mine.Concat(theirs).Concat(new[] { 37 }).Concat(pile).ToList();
+                var other = new CardGameTests.OtherPlayer(p, "talaHub", "player2", "abc123");
+                other.Call("PlayNow", 100, 1);
+                var me = p.Server.Tables.Single().Seats.First(s => s.Account.UserName == "player1");
+                var them = p.Server.Tables.Single().Seats.First(s => s.Account.UserName == "player2");
+                var seat = table.PlayerManagers.First(m => m.AccountId == them.Account.AccountID);
+
+                // Three rounds of discards: I throw the 10th card, then each drawn one; they draw and throw.
+                Fight(table, 37);
+                for (int round = 0; round < 3; round++)
+                {
+                    other.Call("BocBai");
+                    other.Call("DanhBai", them.Cards.Last());
+                    Assert.True(Host.RunUntil(() => table.BtnTakeCard.gameObject.activeSelf));
+                    table.BtnTakeCard.onClick.Invoke();
+                    Assert.True(Host.RunUntil(() => me.Cards.Count == 10));
+                    if (round < 2) Fight(table, me.Cards.Last());
+                }
+
+                // The fourth turn: discarding waits for the lay-down, and the melds show in my seat.
+                Assert.True(Host.RunUntil(() => table.BtnAutoEnd.gameObject.activeSelf));
+                Assert.False(table.BtnFight.gameObject.activeSelf);
+                table.BtnAutoEnd.onClick.Invoke();
+                Assert.True(Host.RunUntil(() => me.Cards.Count == 4));
+                Assert.Equal(new[] { new[] { 0, 1, 2 }, new[] { 17, 18, 19 } }, p.Server.TalaHands[me].Ha.Select(m => m.OrderBy(c => c).ToArray()).OrderBy(m => m[0]));
+                var phom = table.PlayerManagers[0].transform.Find("TalaPanelPhom/Phom1");
+                Assert.True(Host.RunUntil(() => phom.GetChild(2).gameObject.activeSelf));
+                Fight(table, 13);
+                Assert.True(Host.RunUntil(() => Discard(table.PlayerManagers[0], 4).gameObject.activeSelf));
+
+                // They draw the last card, lay down nothing (mom) and discard: the result shows the winner and the money.
+                other.Call("BocBai");
+                other.Call("HaBai");
+                Assert.True(p.Server.TalaHands[them].Laid);
+                other.Call("DanhBai", 33);
+                Text fly = table.PlayerManagers[0].transform.Find("TxtCoinFly").GetComponent<Text>(), theirFly = seat.transform.Find("TxtCoinFly").GetComponent<Text>();
+                Assert.True(Host.RunUntil(() => fly.text == "+400" && theirFly.text == "-400"));
+                Assert.True(table.PlayerManagers[0].transform.Find("RotationEff").gameObject.activeSelf);
+                Assert.False(seat.transform.Find("RotationEff").gameObject.activeSelf);
+                Assert.Equal(new List<long> { me.Account.AccountID }, p.Server.Tables.Single().Winners);
             }
         }
     }

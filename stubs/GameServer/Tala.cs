@@ -23,12 +23,17 @@ namespace GameServer
         // Action codes of the client's TalaActionName.
         const int TalaBoc = 0, TalaDanh = 2, TalaHa = 3, TalaGui = 4, TalaU = 5;
         public readonly Dictionary<CardSeat, TalaHand> TalaHands = new Dictionary<CardSeat, TalaHand>();
+        /// <summary>The first cards of the next Tala deal, 9 to each seat in turn, the first player's 10th, then the pile (a test stacks the deck); the rest follow shuffled.</summary>
+        public List<int> NextTalaDeck;
 
         void StartTala(CardTable t)
         {
             t.Playing = true;
             t.LoopId++;
-            t.Deck = Shuffle().Take(13 * t.Seats.Count).ToList();
+            t.Deck = Shuffle();
+            if (NextTalaDeck != null) t.Deck = NextTalaDeck.Concat(t.Deck.Except(NextTalaDeck)).ToList();
+            NextTalaDeck = null;
+            t.Deck = t.Deck.Take(13 * t.Seats.Count).ToList();
             t.Winners.Clear();
             foreach (var s in t.Seats) { s.Playing = true; s.Cards = Enumerable.Range(0, 9).Select(i => Draw(t)).ToList(); TalaHands[s] = new TalaHand(); }
             var first = t.Seats[t.Dealer % t.Seats.Count];
