@@ -152,6 +152,45 @@ namespace Tests
             }
         }
 
+        /// <summary>Selects a St sub-game's card or target as a tap does: its listener reads which from the event system.</summary>
+        static void Select(TourSamTruyenManager game, GameObject item)
+        {
+            if (game.EventSys == null) game.EventSys = new GameObject("EventSystem").AddComponent<UnityEngine.EventSystems.EventSystem>();
+            game.EventSys.SetSelectedGameObject(item);
+        }
+
+        [Fact]
+        public void AStWinDoubledUpAndStoppedBanksTheDoubleAndReturnsToTheSpins()
+        {
+            using (var p = LoggedIn())
+            {
+                var game = JoinSt(p);
+                // The four cards are dealt from their prefab onto the scene's four places.
+                var x2 = TourStX2Manager.Instance;
+                x2.PrefabBtn.AddComponent<Button>();
+                x2.PrefabBtn.AddComponent<X2ItemObject>().ImgItem = x2.PrefabBtn.AddComponent<Image>();
+                x2.listObject = Enumerable.Range(0, 4).Select(i => new GameObject("Place" + i)).ToArray();
+                p.Server.NextReels.Enqueue(ThreeFours);
+                SpinSt(game);
+                Assert.True(Host.RunUntil(() => game.Views.container.TxtWin.text == 4000L.NumberGroup() && game.Views.container.BtnX2.interactable));
+                game.Views.container.BtnX2.onClick.Invoke();
+                Assert.True(Host.RunUntil(() => x2.TxtNotify.text == "CHỌN MỘT BIỂU TƯỢNG"));
+                Assert.True(game.Views.container.PanelX2Game.activeSelf);
+                // The dealt cards share the prefab's click event here, so the pick is the cards' listener itself.
+                Select(game, x2.PanelContent.GetComponentsInChildren<X2ItemObject>()[2].gameObject);
+                x2.ChoseX2Item();
+                Assert.True(Host.RunUntil(() => x2.TxtNotify.text == "CHÚC MỪNG BẠN!"));
+                Assert.Contains("St.PlayX2()", p.Server.TourCalls);
+                Assert.True(Host.RunUntil(() => x2.TxtstartBetValue.GetValue() == 8000 && x2.TxtX2Value.GetValue() == 16000));
+                x2.BtnStop.onClick.Invoke();
+                Assert.True(Host.RunUntil(() => x2.TxtResult.text == 8000L.NumberGroup()));
+                Assert.True(Host.RunUntil(() => !game.Views.container.PanelX2Game.activeSelf));
+                Assert.Equal(1000L * 20 * 49 + 8000, p.Server.TourPlayers[GameManager.Instance.AccountInfo.AccountID].Balance);
+                Assert.True(game.Views.spinView.IsPlaying());
+                Assert.True(game.Views.container.BtnStartSpin.interactable);
+            }
+        }
+
         [Fact]
         public void AVqrSpinShowsItsPrize()
         {
