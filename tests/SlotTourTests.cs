@@ -152,6 +152,34 @@ namespace Tests
             }
         }
 
+        [Fact]
+        public void AStSpinWithThreeBonusItemsOpensTheBonusGameWhosePlayAllPaysAndReturnsToTheSpins()
+        {
+            using (var p = LoggedIn())
+            {
+                // The bonus round's two mini-games as its prefab holds them.
+                SceneBuilder.Prefabs[typeof(TourStBonusManager)] = new[] { "PanelMinigame_1/Bocap:AnimationControl", "PanelMinigame_1/TxtHitPrize:Text",
+                    "PanelMinigame_1/TxtAward/TxtAwardPrize:TextNumberHelper", "PanelMinigame_1/ImgTimer/TxtTimer:Text", "PanelMinigame_1/BtnAuto:Button",
+                    "PanelMinigame_2/TxtAwarded:Text", "PanelResult/TxtResultValue:Text", "PanelResult/BtnClose:Button", "BtnLobby:Button" }
+                    .Concat(Enumerable.Range(1, 12).Select(i => "PanelMinigame_1/AttackPoints/Btn" + i + ":Button"))
+                    .Concat(Enumerable.Range(0, 3).SelectMany(i => new[] { "PanelMinigame_2/PanelContent/BtnItem_" + i + ":Button", "PanelMinigame_2/PanelContent/TxtMultiplier_" + i + ":Text", "PanelMinigame_2/PanelContent/Flame" + i })).ToArray();
+                var game = JoinSt(p);
+                var bonus = TourStBonusManager.Instance;
+                // Three 5s and no line: the first two reels hold 1s and 2s.
+                p.Server.NextReels.Enqueue(new[] { 1, 2, 5, 3, 4, 1, 2, 5, 3, 4, 1, 2, 5, 3, 4 });
+                SpinSt(game);
+                var auto = bonus.transform.Find("PanelMinigame_1/BtnAuto").gameObject;
+                Assert.True(Host.RunUntil(() => game.Views.container.PanelBonusGame.activeSelf && auto.activeSelf));
+                auto.GetComponent<Button>().onClick.Invoke();
+                Assert.True(Host.RunUntil(() => game.Views.container.TxtWin.text == 30000L.NumberGroup()));
+                Assert.Contains("St.PlayBonusAll()", p.Server.TourCalls);
+                Assert.Equal(1000L * 20 * 49 + 30000, p.Server.TourPlayers[GameManager.Instance.AccountInfo.AccountID].Balance);
+                Assert.True(Host.RunUntil(() => !game.Views.container.PanelBonusGame.activeSelf));
+                Assert.True(game.Views.spinView.IsPlaying());
+                Assert.True(game.Views.container.BtnStartSpin.interactable);
+            }
+        }
+
         /// <summary>Selects a St sub-game's card or target as a tap does: its listener reads which from the event system.</summary>
         static void Select(TourSamTruyenManager game, GameObject item)
         {

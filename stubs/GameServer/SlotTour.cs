@@ -253,9 +253,11 @@ namespace GameServer
             var spin = p.LastSpin == null ? null : JObject.FromObject(p.LastSpin);
             if (spin != null)
             {
-                spin["BonusStep"] = p.BonusStep;
+                // The client reads BonusStep as the steps played so far and BonusData as their prizes.
+                var played = p.BonusStep > 0 ? p.BonusStep - 1 : p.BonusPrizes.Count;
+                spin["BonusStep"] = played;
                 spin["IsBonus"] = p.BonusStep > 0;
-                spin["BonusData"] = new JArray(p.BonusPrizes.Select((v, i) => new JObject { ["Step"] = i + 1, ["Multiplier"] = i + 1, ["BonusPrize"] = v, ["FinishStep"] = p.BonusStep == 0 || i + 1 < p.BonusStep }));
+                spin["BonusData"] = new JArray(p.BonusPrizes.Take(played).Select((v, i) => new JObject { ["Step"] = i + 1, ["Multiplier"] = i + 1, ["BonusPrize"] = v, ["FinishStep"] = true }));
                 spin["X2Game"] = JObject.FromObject(new { StartBetValue = p.X2Start, PrizeValue = p.X2Prize, CurrentStep = p.X2Step, NextBetValue = p.X2Prize * 2, IsStop = p.X2Start == 0 });
             }
             return new
