@@ -153,6 +153,73 @@ namespace Tests
         }
 
         [Fact]
+        public void AStSpinWithThreeBonusItemsOpensTheBonusGameWhosePlayAllPaysAndReturnsToTheSpins()
+        {
+            using (var p = LoggedIn())
+            {
+                // The bonus round's two mini-games as its prefab holds them.
+                SceneBuilder.Prefabs[typeof(TourStBonusManager)] = new[] { "PanelMinigame_1/Bocap:AnimationControl", "PanelMinigame_1/TxtHitPrize:Text",
+                    "PanelMinigame_1/TxtAward/TxtAwardPrize:TextNumberHelper", "PanelMinigame_1/ImgTimer/TxtTimer:Text", "PanelMinigame_1/BtnAuto:Button",
+                    "PanelMinigame_2/TxtAwarded:Text", "PanelResult/TxtResultValue:Text", "PanelResult/BtnClose:Button", "BtnLobby:Button" }
+                    .Concat(Enumerable.Range(1, 12).Select(i => "PanelMinigame_1/AttackPoints/Btn" + i + ":Button"))
+                    .Concat(Enumerable.Range(0, 3).SelectMany(i => new[] { "PanelMinigame_2/PanelContent/BtnItem_" + i + ":Button", "PanelMinigame_2/PanelContent/TxtMultiplier_" + i + ":Text", "PanelMinigame_2/PanelContent/Flame" + i })).ToArray();
+                var game = JoinSt(p);
+                var bonus = TourStBonusManager.Instance;
+                // Three 5s and no line: the first two reels hold 1s and 2s.
+                p.Server.NextReels.Enqueue(new[] { 1, 2, 5, 3, 4, 1, 2, 5, 3, 4, 1, 2, 5, 3, 4 });
+                SpinSt(game);
+                var auto = bonus.transform.Find("PanelMinigame_1/BtnAuto").gameObject;
+                Assert.True(Host.RunUntil(() => game.Views.container.PanelBonusGame.activeSelf && auto.activeSelf));
+                auto.GetComponent<Button>().onClick.Invoke();
+                Assert.True(Host.RunUntil(() => game.Views.container.TxtWin.text == 30000L.NumberGroup()));
+                Assert.Contains("St.PlayBonusAll()", p.Server.TourCalls);
+                Assert.Equal(1000L * 20 * 49 + 30000, p.Server.TourPlayers[GameManager.Instance.AccountInfo.AccountID].Balance);
+                Assert.True(Host.RunUntil(() => !game.Views.container.PanelBonusGame.activeSelf));
+                Assert.True(game.Views.spinView.IsPlaying());
+                Assert.True(game.Views.container.BtnStartSpin.interactable);
+            }
+        }
+
+        /// <summary>Selects a St sub-game's card or target as a tap does: its listener reads which from the event system.</summary>
+        static void Select(TourSamTruyenManager game, GameObject item)
+        {
+            if (game.EventSys == null) game.EventSys = new GameObject("EventSystem").AddComponent<UnityEngine.EventSystems.EventSystem>();
+            game.EventSys.SetSelectedGameObject(item);
+        }
+
+        [Fact]
+        public void AStWinDoubledUpAndStoppedBanksTheDoubleAndReturnsToTheSpins()
+        {
+            using (var p = LoggedIn())
+            {
+                var game = JoinSt(p);
+                // The four cards are dealt from their prefab onto the scene's four places.
+                var x2 = TourStX2Manager.Instance;
+                x2.PrefabBtn.AddComponent<Button>();
+                x2.PrefabBtn.AddComponent<X2ItemObject>().ImgItem = x2.PrefabBtn.AddComponent<Image>();
+                x2.listObject = Enumerable.Range(0, 4).Select(i => new GameObject("Place" + i)).ToArray();
+                p.Server.NextReels.Enqueue(ThreeFours);
+                SpinSt(game);
+                Assert.True(Host.RunUntil(() => game.Views.container.TxtWin.text == 4000L.NumberGroup() && game.Views.container.BtnX2.interactable));
+                game.Views.container.BtnX2.onClick.Invoke();
+                Assert.True(Host.RunUntil(() => x2.TxtNotify.text == "CHỌN MỘT BIỂU TƯỢNG"));
+                Assert.True(game.Views.container.PanelX2Game.activeSelf);
+                // The dealt cards share the prefab's click event here, so the pick is the cards' listener itself.
+                Select(game, x2.PanelContent.GetComponentsInChildren<X2ItemObject>()[2].gameObject);
+                x2.ChoseX2Item();
+                Assert.True(Host.RunUntil(() => x2.TxtNotify.text == "CHÚC MỪNG BẠN!"));
+                Assert.Contains("St.PlayX2()", p.Server.TourCalls);
+                Assert.True(Host.RunUntil(() => x2.TxtstartBetValue.GetValue() == 8000 && x2.TxtX2Value.GetValue() == 16000));
+                x2.BtnStop.onClick.Invoke();
+                Assert.True(Host.RunUntil(() => x2.TxtResult.text == 8000L.NumberGroup()));
+                Assert.True(Host.RunUntil(() => !game.Views.container.PanelX2Game.activeSelf));
+                Assert.Equal(1000L * 20 * 49 + 8000, p.Server.TourPlayers[GameManager.Instance.AccountInfo.AccountID].Balance);
+                Assert.True(game.Views.spinView.IsPlaying());
+                Assert.True(game.Views.container.BtnStartSpin.interactable);
+            }
+        }
+
+        [Fact]
         public void AVqrSpinShowsItsPrize()
         {
             using (var p = LoggedIn())
