@@ -101,6 +101,7 @@ namespace GameServer
             AddMiniGameRoutes();
             AddCytaLorRoutes();
             AddObroTorRoutes();
+            AddLuckyWildRoutes();
             new Thread(Loop) { IsBackground = true }.Start();
         }
 
@@ -320,6 +321,7 @@ namespace GameServer
         partial void AddMiniGameRoutes();
         partial void AddCytaLorRoutes();
         partial void AddObroTorRoutes();
+        partial void AddLuckyWildRoutes();
 
         /// <summary>The open hub connections; a hub pushes to one with connection.Send(hub, method, args).</summary>
         public readonly List<Connection> Connections = new List<Connection>();

@@ -1,0 +1,117 @@
+// Stand-in for the Lucky Wild mini slot's server: the "miniGameHub" at LuckyWildHubUrl, with its jackpots per
+// money type and room, and its spins rolled on a 3x3 reel, charged and paid in Normelor (1) or Xu (2).
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using BestHTTP.SignalR;
+using Newtonsoft.Json.Linq;
+
+namespace GameServer
+{
+    public partial class Server
+    {
+        public const int LuckyWildNotEnoughMoney = -51, LuckyWildRefused = -99;
+        /// <summary>The reels of the next Lucky Wild spins (9 items 1..7, row by row), used before random ones.</summary>
+        public readonly Queue<int[]> NextLuckyWildReels = new Queue<int[]>();
+        /// <summary>The multipliers of the next wilds that win (2..5), used before random ones.</summary>
+        public readonly Queue<int> NextLuckyWildMultipliers = new Queue<int>();
+        /// <summary>Each Lucky Wild spin as pushed to the client.</summary>
+        public readonly List<JObject> LuckyWildSpins = new List<JObject>();
+        public readonly Dictionary<string, long> LuckyWildJackpots = new Dictionary<string, long>();
+        public readonly HashSet<string> LuckyWildHidden = new HashSet<string>();
+
+        const int LuckyWildWild = 1, LuckyWildJackpotItem = 7;
+
+        partial void AddLuckyWildRoutes()
+        {
+            hubs.TryGetValue("miniGameHub", out var otherMiniGameHub);
+            AddHub("miniGameHub", (connection, method, args) =>
+            {
+                if (connection.Uri.AbsolutePath.Trim('/') != "LuckyWildHubUrl")
+                {
+                    if (otherMiniGameHub == null) throw new Exception("Unknown mini game hub " + connection.Uri);
+                    return otherMiniGameHub(connection, method, args);
+                }
+                return LuckyWildCall(connection, method, args);
+            });
+        }
+
+        /// <summary>A room's jackpot: 5.000 times the room's bet at first, growing by a hundredth of the bets.</summary>
+        long LuckyWildJackpot(int moneyType, int room)
+        {
+            var key = moneyType + "/" + room;
+            if (!LuckyWildJackpots.TryGetValue(key, out var fund)) LuckyWildJackpots[key] = fund = RoomBet(room) * 5000;
+            return fund;
+        }
+
+        object LuckyWildCall(Connection connection, string method, JToken[] args)
+        {
+            var account = AccountOf(connection);
+            if (account == null) throw new Exception("Phiên đăng nhập đã hết hạn");
+            switch (method)
+            {
+                case "LWGetJackpot":
+                    int type = (int)args[0], room = (int)args[1];
+                    if (type < 1 || type > 2 || room < 1 || room > 3) return null;
+                    connection.Send("miniGameHub", "jackpotLW", new { JackpotFund = LuckyWildJackpot(type, room) });
+                    return null;
+                case "LWSpin":
+                    LuckyWildHidden.Remove(account.UserName);
+                    connection.Send("miniGameHub", "resultLWSpin", LuckyWildSpin(account, (int)args[0], (int)args[1]));
+                    return null;
+                case "LWHide":
+                    LuckyWildHidden.Add(account.UserName);
+                    return null;
+                default:
+                    return null;
+            }
+        }
+
+        /// <summary>
+        /// One spin at the room's bet (100, 1.000, 10.000), paid from the money type's balance. The middle row is
+        /// the pay line: three alike, a wild standing for any item, pay the bet x the item; each wild in a winning
+        /// line multiplies the win by its own 2..5. Three natural 7s win the room's jackpot instead.
+        /// </summary>
+        JObject LuckyWildSpin(Account account, int moneyType, int room)
+        {
+            if (moneyType < 1 || moneyType > 2 || room < 1 || room > 3) return JObject.FromObject(new { ResponseStatus = LuckyWildRefused });
+            long bet = RoomBet(room);
+            long balance = moneyType == 1 ? account.NormelorBalance : account.CoinBalance;
+            if (balance < bet) return JObject.FromObject(new { ResponseStatus = LuckyWildNotEnoughMoney, Balance = balance });
+            balance -= bet;
+            var key = moneyType + "/" + room;
+            LuckyWildJackpots[key] = LuckyWildJackpot(moneyType, room) + bet / 100;
+
+            var reels = NextLuckyWildReels.Count > 0 ? NextLuckyWildReels.Dequeue() : Enumerable.Range(0, 9).Select(i => random.Next(1, 8)).ToArray();
+            var line = reels.Skip(3).Take(3).ToArray();
+            var items = line.Where(i => i != LuckyWildWild).Distinct().ToList();
+            long prize = 0;
+            bool jackpot = false;
+            var wilds = new List<int>();
+            if (line.All(i => i == LuckyWildJackpotItem))
+            {
+                prize = LuckyWildJackpots[key];
+                LuckyWildJackpots[key] = bet * 5000;
+                jackpot = true;
+            }
+            else if (items.Count <= 1)
+            {
+                prize = bet * (items.Count == 0 ? LuckyWildJackpotItem : items[0]);
+                foreach (var wild in line.Where(i => i == LuckyWildWild))
+                    wilds.Add(NextLuckyWildMultipliers.Count > 0 ? NextLuckyWildMultipliers.Dequeue() : random.Next(2, 6));
+                prize *= wilds.Aggregate(1, (a, m) => a * m);
+            }
+            balance += prize;
+            if (moneyType == 1) account.NormelorBalance = balance;
+            else account.CoinBalance = balance;
+
+            var spin = JObject.FromObject(new
+            {
+                ResponseStatus = 1, SpinID = LuckyWildSpins.Count + 1, SlotData = string.Join(",", reels), BetValue = bet, PrizeValue = prize,
+                IsJackPot = jackpot ? 1 : 0, WildData = string.Join(",", wilds), WildMultiplier = wilds.Count > 0 ? wilds.Aggregate(1, (a, m) => a * m) : 0, Balance = balance
+            });
+            LuckyWildSpins.Add(spin);
+            return spin;
+        }
+    }
+}

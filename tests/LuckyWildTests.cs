@@ -1,0 +1,97 @@
+using System.Linq;
+using System.Reflection;
+using Example;
+using MiniGame.LuckyWild;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Tests
+{
+    public class LuckyWildTests
+    {
+        /// <summary>Gives each empty scene field of a UI kind (objects, texts, buttons, images, sounds) a child object, as the scene would.</summary>
+        static T Fill<T>(T component) where T : Component
+        {
+            foreach (var field in component.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public))
+            {
+                if (field.GetValue(component) as Object != null) continue;
+                var t = field.FieldType;
+                var child = new GameObject(field.Name);
+                child.transform.SetParent(component.transform);
+                if (t == typeof(GameObject)) field.SetValue(component, child);
+                else if (t == typeof(Text) || t == typeof(Button) || t == typeof(Image) || t == typeof(AudioSource) || t == typeof(Animator)) field.SetValue(component, child.AddComponent(t));
+                else if (t == typeof(TextNumberHelper)) { child.AddComponent<Text>(); field.SetValue(component, child.AddComponent<TextNumberHelper>()); }
+                else if (t == typeof(PageManager)) field.SetValue(component, child.AddComponent<PageManager>());
+                else Object.Destroy(child);
+            }
+            return component;
+        }
+
+        static T Part<T>(GameObject root) where T : Component
+        {
+            var part = new GameObject(typeof(T).Name);
+            part.transform.SetParent(root.transform);
+            return Fill(part.AddComponent<T>());
+        }
+
+        static Sprite[] Sprites(int n)
+        {
+            return Enumerable.Range(0, n).Select(i => new Sprite { name = "s" + i, rect = new Rect(0, 0, 10, 10) }).ToArray();
+        }
+
+        /// <summary>The quick-link panel holding the Lucky Wild panel (closed): manager, reels, sounds, effects and statistics.</summary>
+        static LuckyWildManager Scene()
+        {
+            var quickLink = new GameObject("QuickLink").AddComponent<QuickLinkManager>();
+            var root = new GameObject("LuckyWild");
+            root.SetActive(false);
+            root.transform.SetParent(quickLink.transform);
+            quickLink.LuckyWild = root;
+            var reels = new GameObject("Spin");
+            reels.transform.SetParent(root.transform);
+            var spin = reels.AddComponent<SpinManager>();
+            spin.ListSprite = Sprites(7);
+            spin.ListWildSprite = Sprites(5);
+            spin.PrimaryObj = Enumerable.Range(1, 3).Select(i => FirstScene.Panel("Primary" + i, reels, true)).ToArray();
+            spin.SecondaryObj = Enumerable.Range(1, 3).Select(i => FirstScene.Panel("Secondary" + i, reels, false)).ToArray();
+            foreach (var column in spin.SecondaryObj) FirstScene.Child<Image>(column, "BlurSpin");
+            spin.Items = Enumerable.Range(0, 9).Select(i => FirstScene.Child<Image>(reels, "Item" + i)).ToArray();
+            foreach (var item in spin.Items.Skip(3).Take(3)) item.gameObject.AddComponent<Animator>();
+            Fill(spin);
+            Part<SoundManager>(root);
+            Part<EffectManager>(root);
+            Part<StatisticManager>(root);
+            var manager = Fill(root.AddComponent<LuckyWildManager>());
+            return manager;
+        }
+
+        [Fact]
+        public void SpinChargesTheRoomBetStopsOnTheServersReelsAndShowsTheWin()
+        {
+            using (var p = new Portal())
+            {
+                p.Login("player1", "123456");
+                var game = Scene();
+                QuickLinkManager.Instance.LuckyWild.SetActive(true);
+                Assert.True(Host.RunUntil(() => GameManager.Instance.LuckyWildHub.State == BestHTTP.SignalR.ConnectionStates.Connected));
+                Assert.True(Host.RunUntil(() => game.TxtJackpot.GetValue() == 100 * 5000));
+
+                // Room 2 bets 1.000; the middle row 4, wild, 4 pays 4 x the bet x the wild's 3.
+                game.BtnRoom2.onClick.Invoke();
+                p.Server.NextLuckyWildReels.Enqueue(new[] { 2, 3, 5, 4, 1, 4, 6, 2, 3 });
+                p.Server.NextLuckyWildMultipliers.Enqueue(3);
+                game.BtnSpin.onClick.Invoke();
+                Assert.False(game.BtnSpin.interactable);
+                Assert.True(Host.RunUntil(() => game.BtnSpin.interactable, 60));
+
+                Assert.Equal("#1", game.TxtSession.text);
+                Assert.Same(SpinManager.Instance.ListSprite[0], SpinManager.Instance.Items[4].sprite);
+                Assert.Equal("3x", SpinManager.Instance.TxtWildMultiplier2.text);
+                Assert.Equal("12.000", game.TxtWinValue.text);
+                Assert.Equal(50000 - 1000 + 12000, GameManager.Instance.AccountInfo.NormelorBalance);
+                Assert.Equal(50000 - 1000 + 12000, p.Server.AccountNamed("player1").NormelorBalance);
+            }
+        }
+    }
+}
