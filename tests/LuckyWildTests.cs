@@ -75,9 +75,9 @@ namespace Tests
                 var game = Scene();
                 QuickLinkManager.Instance.LuckyWild.SetActive(true);
                 Assert.True(Host.RunUntil(() => GameManager.Instance.LuckyWildHub.State == BestHTTP.SignalR.ConnectionStates.Connected));
-                Assert.True(Host.RunUntil(() => game.TxtJackpot.GetValue() == 100 * 5000));
+                Assert.True(Host.RunUntil(() => game.TxtJackpot.GetValue() == 1000 * 5000));
 
-                // Room 2 bets 1.000; the middle row 4, wild, 4 pays 4 x the bet x the wild's 3.
+                // Room 2 bets 5.000; the middle row 4, wild, 4 pays 4 x the bet x the wild's 3.
                 game.BtnRoom2.onClick.Invoke();
                 p.Server.NextLuckyWildReels.Enqueue(new[] { 2, 3, 5, 4, 1, 4, 6, 2, 3 });
                 p.Server.NextLuckyWildMultipliers.Enqueue(3);
@@ -88,9 +88,9 @@ namespace Tests
                 Assert.Equal("#1", game.TxtSession.text);
                 Assert.Same(SpinManager.Instance.ListSprite[0], SpinManager.Instance.Items[4].sprite);
                 Assert.Equal("3x", SpinManager.Instance.TxtWildMultiplier2.text);
-                Assert.Equal("12.000", game.TxtWinValue.text);
-                Assert.Equal(50000 - 1000 + 12000, GameManager.Instance.AccountInfo.NormelorBalance);
-                Assert.Equal(50000 - 1000 + 12000, p.Server.AccountNamed("player1").NormelorBalance);
+                Assert.Equal("60.000", game.TxtWinValue.text);
+                Assert.Equal(50000 - 5000 + 60000, GameManager.Instance.AccountInfo.NormelorBalance);
+                Assert.Equal(50000 - 5000 + 60000, p.Server.AccountNamed("player1").NormelorBalance);
             }
         }
     }

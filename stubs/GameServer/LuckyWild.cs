@@ -21,6 +21,8 @@ namespace GameServer
         public readonly HashSet<string> LuckyWildHidden = new HashSet<string>();
 
         const int LuckyWildWild = 1, LuckyWildJackpotItem = 7;
+        /// <summary>Each room's bet, as the client's statistic pages show it.</summary>
+        static readonly long[] LuckyWildBets = { 0, 1000, 5000, 10000 };
 
         partial void AddLuckyWildRoutes()
         {
@@ -40,7 +42,7 @@ namespace GameServer
         long LuckyWildJackpot(int moneyType, int room)
         {
             var key = moneyType + "/" + room;
-            if (!LuckyWildJackpots.TryGetValue(key, out var fund)) LuckyWildJackpots[key] = fund = RoomBet(room) * 5000;
+            if (!LuckyWildJackpots.TryGetValue(key, out var fund)) LuckyWildJackpots[key] = fund = LuckyWildBets[room] * 5000;
             return fund;
         }
 
@@ -68,14 +70,14 @@ namespace GameServer
         }
 
         /// <summary>
-        /// One spin at the room's bet (100, 1.000, 10.000), paid from the money type's balance. The middle row is
+        /// One spin at the room's bet (1.000, 5.000, 10.000), paid from the money type's balance. The middle row is
         /// the pay line: three alike, a wild standing for any item, pay the bet x the item; each wild in a winning
         /// line multiplies the win by its own 2..5. Three natural 7s win the room's jackpot instead.
         /// </summary>
         JObject LuckyWildSpin(Account account, int moneyType, int room)
         {
             if (moneyType < 1 || moneyType > 2 || room < 1 || room > 3) return JObject.FromObject(new { ResponseStatus = LuckyWildRefused });
-            long bet = RoomBet(room);
+            long bet = LuckyWildBets[room];
             long balance = moneyType == 1 ? account.NormelorBalance : account.CoinBalance;
             if (balance < bet) return JObject.FromObject(new { ResponseStatus = LuckyWildNotEnoughMoney, Balance = balance });
             balance -= bet;
