@@ -204,9 +204,9 @@ namespace Tests
                 game.Views.container.BtnX2.onClick.Invoke();
                 Assert.True(Host.RunUntil(() => x2.TxtNotify.text == "CHỌN MỘT BIỂU TƯỢNG"));
                 Assert.True(game.Views.container.PanelX2Game.activeSelf);
-                // The dealt cards share the prefab's click event here, so the pick is the cards' listener itself.
-                Select(game, x2.PanelContent.GetComponentsInChildren<X2ItemObject>()[2].gameObject);
-                x2.ChoseX2Item();
+                var card = x2.PanelContent.GetComponentsInChildren<X2ItemObject>()[2].gameObject;
+                Select(game, card);
+                card.GetComponent<Button>().onClick.Invoke();
                 Assert.True(Host.RunUntil(() => x2.TxtNotify.text == "CHÚC MỪNG BẠN!"));
                 Assert.Contains("St.PlayX2()", p.Server.TourCalls);
                 Assert.True(Host.RunUntil(() => x2.TxtstartBetValue.GetValue() == 8000 && x2.TxtX2Value.GetValue() == 16000));

@@ -200,6 +200,8 @@ namespace UnityEngine
                 {
                     var v = f.GetValue(pair.Key);
                     if (v != null && map.TryGetValue(v, out var mapped)) v = mapped;
+                    // Listeners added at run time are not copied: each copy has its own events.
+                    else if (v is Events.UnityEventBase) v = Activator.CreateInstance(v.GetType());
                     f.SetValue(dst, v);
                 }
             }
