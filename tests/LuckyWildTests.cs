@@ -93,5 +93,27 @@ namespace Tests
                 Assert.Equal(50000 - 5000 + 60000, p.Server.AccountNamed("player1").NormelorBalance);
             }
         }
+
+        [Fact]
+        public void AutoSpinSpinsTheChosenCountDownAndStopEndsIt()
+        {
+            using (var p = new Portal())
+            {
+                p.Login("player1", "123456");
+                var game = Scene();
+                QuickLinkManager.Instance.LuckyWild.SetActive(true);
+                Assert.True(Host.RunUntil(() => GameManager.Instance.LuckyWildHub.State == BestHTTP.SignalR.ConnectionStates.Connected));
+                Assert.True(Host.RunUntil(() => game.TxtJackpot.GetValue() == 1000 * 5000));
+                game.BtnAuto10.onClick.Invoke();
+                Assert.True(Host.RunUntil(() => p.Server.LuckyWildSpins.Count == 2, 60));
+                Assert.Equal("8", game.TxtAutoTimes.text);
+
+                game.BtnStop.onClick.Invoke();
+                Assert.Equal("0", game.TxtAutoTimes.text);
+                Assert.True(Host.RunUntil(() => game.BtnSpin.interactable, 60));
+                Host.Run(200);
+                Assert.Equal(2, p.Server.LuckyWildSpins.Count);
+            }
+        }
     }
 }
