@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using Assets.Scripts.Manager.Tournament;
@@ -333,6 +334,26 @@ namespace Tests
                 Assert.Equal(new[] { "16", "17", "18", "19", "20" }, rows());
                 game.UpdateRank(ranking(8));
                 Assert.Equal(new[] { "6", "7", "8", "9", "10" }, rows());
+            }
+        }
+
+        [Fact]
+        public void TheNoticesListTheFinishedSessionsPrizesByRank()
+        {
+            using (var p = LoggedIn())
+            {
+                var end = DateTime.Now.AddHours(-1);
+                var session = new GameServer.TourSession { GameSessionId = 900, GameId = 2, RoomId = 2, StartTime = end.AddMinutes(-10), EndTime = end };
+                session.Entries.Add(new GameServer.TourEntry { Account = p.Server.AccountNamed("player2"), TotalScore = 100 });
+                session.Entries.Add(new GameServer.TourEntry { Account = p.Server.AccountNamed("player1"), TotalScore = 500 });
+                p.Server.TourSessions.Add(session);
+                var lobby = OpenLobby(p);
+                lobby.BtnNotify.onClick.Invoke();
+                Assert.True(Host.RunUntil(() => lobby.NotifyEntries[1].gameObject.activeSelf));
+                Assert.Equal(new[] { p.Server.AccountNamed("player1").NickName, "1", (2 * 50000L * 60 / 100).NumberGroup() },
+                    new[] { lobby.NotifyEntries[0].TxtNickname.text, lobby.NotifyEntries[0].TxtRank.text, lobby.NotifyEntries[0].TxtPrize.text });
+                Assert.Equal("2", lobby.NotifyEntries[1].TxtRank.text);
+                Assert.False(lobby.NotifyEntries[2].gameObject.activeSelf);
             }
         }
     }
