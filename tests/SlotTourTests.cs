@@ -356,5 +356,27 @@ namespace Tests
                 Assert.False(lobby.NotifyEntries[2].gameObject.activeSelf);
             }
         }
+
+        [Fact]
+        public void TheHistoryRowsShowThePlayersVqrSessionWithItsRankAndPrize()
+        {
+            using (var p = LoggedIn())
+            {
+                var end = DateTime.Now.AddHours(-1);
+                foreach (var game in new[] { 1, 2 })
+                {
+                    var session = new GameServer.TourSession { GameSessionId = 900 + game, GameId = game, RoomId = 1, StartTime = end.AddMinutes(-10), EndTime = end };
+                    session.Entries.Add(new GameServer.TourEntry { Account = p.Server.AccountNamed("player1"), TotalScore = 100 * game, JoinTime = end.AddMinutes(-9) });
+                    session.Entries.Add(new GameServer.TourEntry { Account = p.Server.AccountNamed("player2"), TotalScore = 150, JoinTime = end.AddMinutes(-8) });
+                    p.Server.TourSessions.Add(session);
+                }
+                var lobby = OpenLobby(p);
+                lobby.BtnMode10.onClick.Invoke();
+                lobby.BtnHistory.onClick.Invoke();
+                Assert.True(Host.RunUntil(() => lobby.HistoryEntries[0].TxtGameType.text.Contains("#901")));
+                Assert.Equal("2/2", lobby.HistoryEntries[0].TxtRank.text);
+                Assert.Equal((2 * 10000L * 20 / 100).NumberGroup(), lobby.HistoryEntries[0].TxtPrize.text);
+            }
+        }
     }
 }
