@@ -66,16 +66,23 @@ namespace Tests
             return manager;
         }
 
+        /// <summary>player1 opens the panel from the quick links: the hub connects and room 1's jackpot shows.</summary>
+        static LuckyWildManager Open(Portal p)
+        {
+            p.Login("player1", "123456");
+            var game = Scene();
+            QuickLinkManager.Instance.LuckyWild.SetActive(true);
+            Assert.True(Host.RunUntil(() => GameManager.Instance.LuckyWildHub.State == BestHTTP.SignalR.ConnectionStates.Connected));
+            Assert.True(Host.RunUntil(() => game.TxtJackpot.GetValue() == 1000 * 5000));
+            return game;
+        }
+
         [Fact]
         public void SpinChargesTheRoomBetStopsOnTheServersReelsAndShowsTheWin()
         {
             using (var p = new Portal())
             {
-                p.Login("player1", "123456");
-                var game = Scene();
-                QuickLinkManager.Instance.LuckyWild.SetActive(true);
-                Assert.True(Host.RunUntil(() => GameManager.Instance.LuckyWildHub.State == BestHTTP.SignalR.ConnectionStates.Connected));
-                Assert.True(Host.RunUntil(() => game.TxtJackpot.GetValue() == 1000 * 5000));
+                var game = Open(p);
 
                 // Room 2 bets 5.000; the middle row 4, wild, 4 pays 4 x the bet x the wild's 3.
                 game.BtnRoom2.onClick.Invoke();
@@ -99,11 +106,7 @@ namespace Tests
         {
             using (var p = new Portal())
             {
-                p.Login("player1", "123456");
-                var game = Scene();
-                QuickLinkManager.Instance.LuckyWild.SetActive(true);
-                Assert.True(Host.RunUntil(() => GameManager.Instance.LuckyWildHub.State == BestHTTP.SignalR.ConnectionStates.Connected));
-                Assert.True(Host.RunUntil(() => game.TxtJackpot.GetValue() == 1000 * 5000));
+                var game = Open(p);
                 game.BtnAuto10.onClick.Invoke();
                 Assert.True(Host.RunUntil(() => p.Server.LuckyWildSpins.Count == 2, 60));
                 Assert.Equal("8", game.TxtAutoTimes.text);

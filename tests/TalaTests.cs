@@ -41,19 +41,26 @@ namespace Tests
             table.BtnFight.onClick.Invoke();
         }
 
+        /// <summary>player1 at a Tala table of the room list's first Normelor room.</summary>
+        static TalaNewManager SitAtTala(Portal p)
+        {
+            p.Login("player1", "123456");
+            p.Scene.Menu.ChooseGame(GameManager.EGame.Tala);
+            var rooms = CardGameTests.GameScene();
+            var table = SceneBuilder.Build<TalaNewManager>(listCount: 4);
+            table.CardValues = new List<int>();
+            Assert.True(Host.RunUntil(() => GameManager.Instance.CurGameHub.State == ConnectionStates.Connected));
+            rooms.ListRoomVip[0].GetComponent<Button>().onClick.Invoke();
+            Assert.True(Host.RunUntil(() => table.PanelGame.activeSelf));
+            return table;
+        }
+
         [Fact]
         public void TalaTurnDrawsFromThePileAndTheDiscardsShowOnTheTable()
         {
             using (var p = new Portal())
             {
-                p.Login("player1", "123456");
-                p.Scene.Menu.ChooseGame(GameManager.EGame.Tala);
-                var rooms = CardGameTests.GameScene();
-                var table = SceneBuilder.Build<TalaNewManager>(listCount: 4);
-                table.CardValues = new List<int>();
-                Assert.True(Host.RunUntil(() => GameManager.Instance.CurGameHub.State == ConnectionStates.Connected));
-                rooms.ListRoomVip[0].GetComponent<Button>().onClick.Invoke();
-                Assert.True(Host.RunUntil(() => table.PanelGame.activeSelf));
+                var table = SitAtTala(p);
 
                 var other = new CardGameTests.OtherPlayer(p, "talaHub", "player2", "abc123");
                 other.Call("PlayNow", 100, 1);
@@ -99,14 +106,7 @@ namespace Tests
         {
             using (var p = new Portal())
             {
-                p.Login("player1", "123456");
-                p.Scene.Menu.ChooseGame(GameManager.EGame.Tala);
-                var rooms = CardGameTests.GameScene();
-                var table = SceneBuilder.Build<TalaNewManager>(listCount: 4);
-                table.CardValues = new List<int>();
-                Assert.True(Host.RunUntil(() => GameManager.Instance.CurGameHub.State == ConnectionStates.Connected));
-                rooms.ListRoomVip[0].GetComponent<Button>().onClick.Invoke();
-                Assert.True(Host.RunUntil(() => table.PanelGame.activeSelf));
+                var table = SitAtTala(p);
 
                 // Mine: A-2-3 of suit 0 and 5-6-7 of suit 1 with loose cards; theirs: no meld; then my 10th and the pile.
                 var mine = new[] { 0, 1, 2, 17, 18, 19, 35, 48, 11 };
