@@ -15,7 +15,6 @@ namespace Tests
         static PokerTourTests()
         {
             SceneBuilder.FieldPrefabs["PokerTourRoom"] = new[] { ".:Button", ".:PokerTourRoom" };
-            SceneBuilder.ListCounts["ListRoom"] = 0;
             SceneBuilder.ListCounts["ComCards"] = 5;
             SceneBuilder.Prefabs[typeof(PokerAchievementElement)] = new[] { ".:Button" };
             SceneBuilder.Prefabs[typeof(PokerLobbyRankingElement)] = new[] { ".:Button" };
@@ -32,7 +31,10 @@ namespace Tests
         static PokerMenuManager Menu()
         {
             GameManager.Instance.Message = SceneBuilder.Build<FlashMessageManager>();
+            // The menu's room list is a pool that starts empty.
+            SceneBuilder.ListCounts["ListRoom"] = 0;
             var menu = SceneBuilder.Build<PokerMenuManager>();
+            SceneBuilder.ListCounts.Remove("ListRoom");
             menu.ScrollRoom.gameObject.AddComponent<GridLayoutGroup>();
             menu.PokerTourRoom.SetActive(false);
             var detail = SceneBuilder.Build<PokerTourRoomDetail>();

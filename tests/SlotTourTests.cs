@@ -33,7 +33,6 @@ namespace Tests
         static LobbyTournamentManager OpenLobby(Portal p)
         {
             SceneBuilder.ListCounts["ListTextPrize"] = 5;
-            SceneBuilder.ListCounts.Remove("ListRoom");
             // The game tabs carry their entry look; the mode buttons' third child marks the chosen mode.
             SceneBuilder.Prefabs[typeof(LobbyTournamentManager)] = new[]
             {
