@@ -6,6 +6,7 @@ using Assets.Scripts.Manager.Tala;
 using Assets.Scripts.Manager.Tala.Card;
 using BestHTTP.SignalR;
 using Example;
+using GameServer;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -35,17 +36,52 @@ namespace Tests
 
         static void Fight(TalaNewManager table, int card)
         {
-            TalaMyCard mine = null;
-            Assert.True(Host.RunUntil(() => table.BtnFight.gameObject.activeSelf && (mine = table.PlayerManagers[0].GetComponentsInChildren<TalaMyCard>(true).FirstOrDefault(c => c.Value == card && c.gameObject.activeSelf)) != null));
-            mine.BtnCard.onClick.Invoke();
+            Assert.True(Host.RunUntil(() => table.BtnFight.gameObject.activeSelf));
+            Pick(table, card);
             table.BtnFight.onClick.Invoke();
         }
 
+        static void Pick(TalaNewManager table, int card)
+        {
+            TalaMyCard mine = null;
+            Assert.True(Host.RunUntil(() => (mine = table.PlayerManagers[0].GetComponentsInChildren<TalaMyCard>(true).FirstOrDefault(c => c.Value == card && c.gameObject.activeSelf)) != null));
+            mine.BtnCard.onClick.Invoke();
+        }
+
+        /// <summary>
+        /// With the stacked hands below, three rounds of discards up to player1's fourth turn, where the melds are laid:
+        /// I throw the 10th card, then each drawn one; they draw and throw. Mine: A-2-3 of suit 0 and 5-6-7 of suit 1 with
+        /// loose cards; theirs: no meld; then my 10th and the pile, whose sixth card is my fourth draw.
+        /// </summary>
+        static void ToTheLayDown(Portal p, TalaNewManager table, int fourthDraw, out CardSeat me, out CardSeat them, out CardGameTests.OtherPlayer other)
+        {
+            var mine = new[] { 0, 1, 2, 17, 18, 19, 35, 48, 11 };
+            var theirs = new[] { 4, 6, 8, 21, 23, 25, 27, 29, 31 };
+            var pile = new[] { 40, 42, 44, 46, 50, fourthDraw, 33 };
+            p.Server.NextTalaDeck = mine.Concat(theirs).Concat(new[] { 37 }).Concat(pile).ToList();
+            other = new CardGameTests.OtherPlayer(p, "talaHub", "player2", "abc123");
+            other.Call("PlayNow", 100, 1);
+            var seats = p.Server.Tables.Single().Seats;
+            var my = me = seats.First(s => s.Account.UserName == "player1");
+            var their = them = seats.First(s => s.Account.UserName == "player2");
+            Fight(table, 37);
+            for (int round = 0; round < 3; round++)
+            {
+                other.Call("BocBai");
+                other.Call("DanhBai", their.Cards.Last());
+                Assert.True(Host.RunUntil(() => table.BtnTakeCard.gameObject.activeSelf));
+                table.BtnTakeCard.onClick.Invoke();
+                Assert.True(Host.RunUntil(() => my.Cards.Count == 10));
+                if (round < 2) Fight(table, my.Cards.Last());
+            }
+            Assert.True(Host.RunUntil(() => table.BtnAutoEnd.gameObject.activeSelf));
+        }
+
         /// <summary>player1 at a Tala table of the room list's first Normelor room.</summary>
-        static TalaNewManager SitAtTala(Portal p)
+        static TalaNewManager SitAtTala(Portal p, GameManager.EGame game = GameManager.EGame.Tala)
         {
             p.Login("player1", "123456");
-            p.Scene.Menu.ChooseGame(GameManager.EGame.Tala);
+            p.Scene.Menu.ChooseGame(game);
             var rooms = CardGameTests.GameScene();
             var table = SceneBuilder.Build<TalaNewManager>(listCount: 4);
             table.CardValues = new List<int>();
@@ -108,31 +144,10 @@ namespace Tests
             {
                 var table = SitAtTala(p);
 
-                // Mine: A-2-3 of suit 0 and 5-6-7 of suit 1 with loose cards; theirs: no meld; then my 10th and the pile.
-                var mine = new[] { 0, 1, 2, 17, 18, 19, 35, 48, 11 };
-                var theirs = new[] { 4, 6, 8, 21, 23, 25, 27, 29, 31 };
-                var pile = new[] { 40, 42, 44, 46, 50, 13, 33 };
-                p.Server.NextTalaDeck = mine.Concat(theirs).Concat(new[] { 37 }).Concat(pile).ToList();
-                var other = new CardGameTests.OtherPlayer(p, "talaHub", "player2", "abc123");
-                other.Call("PlayNow", 100, 1);
-                var me = p.Server.Tables.Single().Seats.First(s => s.Account.UserName == "player1");
-                var them = p.Server.Tables.Single().Seats.First(s => s.Account.UserName == "player2");
+                ToTheLayDown(p, table, 13, out var me, out var them, out var other);
                 var seat = table.PlayerManagers.First(m => m.AccountId == them.Account.AccountID);
 
-                // Three rounds of discards: I throw the 10th card, then each drawn one; they draw and throw.
-                Fight(table, 37);
-                for (int round = 0; round < 3; round++)
-                {
-                    other.Call("BocBai");
-                    other.Call("DanhBai", them.Cards.Last());
-                    Assert.True(Host.RunUntil(() => table.BtnTakeCard.gameObject.activeSelf));
-                    table.BtnTakeCard.onClick.Invoke();
-                    Assert.True(Host.RunUntil(() => me.Cards.Count == 10));
-                    if (round < 2) Fight(table, me.Cards.Last());
-                }
-
                 // The fourth turn: discarding waits for the lay-down, and the melds show in my seat.
-                Assert.True(Host.RunUntil(() => table.BtnAutoEnd.gameObject.activeSelf));
                 Assert.False(table.BtnFight.gameObject.activeSelf);
                 table.BtnAutoEnd.onClick.Invoke();
                 Assert.True(Host.RunUntil(() => me.Cards.Count == 4));
@@ -152,6 +167,83 @@ namespace Tests
                 Assert.True(table.PlayerManagers[0].transform.Find("RotationEff").gameObject.activeSelf);
                 Assert.False(seat.transform.Find("RotationEff").gameObject.activeSelf);
                 Assert.Equal(new List<long> { me.Account.AccountID }, p.Server.Tables.Single().Winners);
+            }
+        }
+
+        [Fact]
+        public void TalaEatingTheLastDiscardTakesItFromTheirRowIntoTheHand()
+        {
+            using (var p = new Portal())
+            {
+                var table = SitAtTala(p);
+
+                // Mine holds two tens (35, 48); theirs the ten 9.
+                var mine = new[] { 0, 1, 2, 17, 18, 19, 35, 48, 11 };
+                var theirs = new[] { 4, 6, 9, 21, 23, 25, 27, 29, 31 };
+                p.Server.NextTalaDeck = mine.Concat(theirs).Concat(new[] { 37 }).ToList();
+                var other = new CardGameTests.OtherPlayer(p, "talaHub", "player2", "abc123");
+                other.Call("PlayNow", 100, 1);
+                var me = p.Server.Tables.Single().Seats.First(s => s.Account.UserName == "player1");
+                var them = p.Server.Tables.Single().Seats.First(s => s.Account.UserName == "player2");
+                var seat = table.PlayerManagers.First(m => m.AccountId == them.Account.AccountID);
+
+                Fight(table, 37);
+                Assert.True(Host.RunUntil(() => Discard(table.PlayerManagers[0], 1).gameObject.activeSelf));
+                other.Call("BocBai");
+                other.Call("DanhBai", 9);
+                Assert.True(Host.RunUntil(() => Discard(seat, 1).gameObject.activeSelf && table.BtnEatCard.gameObject.activeSelf));
+                table.BtnEatCard.onClick.Invoke();
+                Assert.True(Host.RunUntil(() => !Discard(seat, 1).gameObject.activeSelf && table.BtnFight.gameObject.activeSelf));
+                Assert.Contains(9, me.Cards);
+                Assert.Equal("6", table.TxtNumCardTake.text);
+                var eaten = table.PlayerManagers[0].GetComponentsInChildren<TalaMyCard>(true).Single(c => c.Value == 9 && c.gameObject.activeSelf);
+                Assert.True(eaten.IsBaiAn);
+                Assert.True(eaten.transform.GetChild(0).gameObject.activeSelf);
+            }
+        }
+
+        [Fact]
+        public void TalaSoloHandAllInMeldsDeclaresUAndTakesFiveBets()
+        {
+            using (var p = new Portal())
+            {
+                var table = SitAtTala(p, GameManager.EGame.TalaSolo);
+
+                // Mine: A-4 of suit 0, 7-9 of suit 1 and three tens, the last one as the 10th card.
+                var mine = new[] { 0, 1, 2, 3, 19, 20, 21, 9, 22 };
+                var theirs = new[] { 4, 6, 8, 24, 26, 28, 30, 32, 34 };
+                p.Server.NextTalaDeck = mine.Concat(theirs).Concat(new[] { 35 }).ToList();
+                var other = new CardGameTests.OtherPlayer(p, "talaHub", "player2", "abc123");
+                other.Call("PlayNow", 100, 1);
+                var me = p.Server.Tables.Single().Seats.First(s => s.Account.UserName == "player1");
+
+                Assert.True(Host.RunUntil(() => table.BtnUltimateWin.gameObject.activeSelf));
+                table.BtnUltimateWin.onClick.Invoke();
+                // In the two-player game the other sits opposite, in seat 2.
+                Text fly = table.PlayerManagers[0].transform.Find("TxtCoinFly").GetComponent<Text>(), theirFly = table.PlayerManagers[2].transform.Find("TxtCoinFly").GetComponent<Text>();
+                Assert.True(Host.RunUntil(() => fly.text == "+500" && theirFly.text == "-500"));
+                Assert.Equal(new List<long> { me.Account.AccountID }, p.Server.Tables.Single().Winners);
+            }
+        }
+
+        [Fact]
+        public void TalaLayingDownChosenMeldsThenAddingTheDrawnCardToOne()
+        {
+            using (var p = new Portal())
+            {
+                var table = SitAtTala(p);
+                ToTheLayDown(p, table, 3, out var me, out _, out _);
+
+                foreach (var card in new[] { 0, 1, 2, 17, 18, 19 }) Pick(table, card);
+                table.BtnEnd.onClick.Invoke();
+                Assert.True(Host.RunUntil(() => me.Cards.Count == 4 && table.BtnSendCard.gameObject.activeSelf));
+                Pick(table, 3);
+                table.BtnSendCard.onClick.Invoke();
+                Assert.True(Host.RunUntil(() => me.Cards.Count == 3));
+                Assert.Contains(new List<int> { 0, 1, 2, 3 }, p.Server.TalaHands[me].Ha);
+                var phom = table.PlayerManagers[0].transform.Find("TalaPanelPhom/Phom1");
+                Assert.True(Host.RunUntil(() => phom.GetChild(3).gameObject.activeSelf));
+                Assert.Same(table.CardSprites[3], phom.GetChild(3).GetComponent<Image>().sprite);
             }
         }
     }

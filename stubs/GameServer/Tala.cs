@@ -1,6 +1,7 @@
 // Stand-in for the Tala game on "talaHub": 9 cards each and a 10th to the first player when two sit, a pile of 13
 // cards a player less those dealt, turns of draw then discard, melds (phom: three or four of a rank, or a run of
-// three or more in a suit, ace low) laid down before the fourth discard, cards laid off onto laid melds, a win
+// three or more in a suit, ace low) laid down before the fourth discard, the last discard eaten into a meld in the
+// next player's hand, cards laid off onto laid melds, a win
 // declared with the hand in melds, and the result by the points left in hand (lowest wins, no meld is mom).
 using System;
 using System.Collections.Generic;
@@ -16,12 +17,13 @@ namespace GameServer
         public List<int> Rac = new List<int>();
         public List<List<int>> Ha = new List<List<int>>();
         public List<int> Gui = new List<int>();
+        public List<int> An = new List<int>();
     }
 
     public partial class Server
     {
         // Action codes of the client's TalaActionName.
-        const int TalaBoc = 0, TalaDanh = 2, TalaHa = 3, TalaGui = 4, TalaU = 5;
+        const int TalaBoc = 0, TalaAn = 1, TalaDanh = 2, TalaHa = 3, TalaGui = 4, TalaU = 5;
         public readonly Dictionary<CardSeat, TalaHand> TalaHands = new Dictionary<CardSeat, TalaHand>();
         /// <summary>The first cards of the next Tala deal, 9 to each seat in turn, the first player's 10th, then the pile (a test stacks the deck); the rest follow shuffled.</summary>
         public List<int> NextTalaDeck;
@@ -55,7 +57,8 @@ namespace GameServer
                 players[s.Account.AccountID.ToString()] = JToken.FromObject(new
                 {
                     AccountId = s.Account.AccountID, Account = AccountJson(s.Account), Status = s.Playing ? 1 : 2, s.Position,
-                    HandCards = s.Cards.Select(c => Card(shown ? c : -1)).ToList(), BaiRac = h.Rac.Select(Card).ToList(),
+                    HandCards = s.Cards.Select(c => shown ? TalaCard(c, h.An.Contains(c)) : Card(-1)).ToList(),
+                    BaiRac = h.Rac.Where(c => !TalaHands.Values.Any(o => o.An.Contains(c))).Select(Card).ToList(),
                     BaiHa = h.Ha.Select(m => new { Cards = m.Select(Card).ToList() }).ToList(), BaiGui = h.Gui
                 });
             }
@@ -73,7 +76,11 @@ namespace GameServer
             var h = TalaHands[seat];
             t.Turn = seat.Account.AccountID;
             var actions = new List<int>();
-            if (!h.Drew) actions.Add(TalaBoc);
+            if (!h.Drew)
+            {
+                actions.Add(TalaBoc);
+                if (TalaEats(t, seat) >= 0) actions.Add(TalaAn);
+            }
             else
             {
                 if (seat.Cards.Count == 10 && TalaMelds(seat.Cards).Sum(m => m.Count) >= 9) actions.Add(TalaU);
@@ -98,6 +105,18 @@ namespace GameServer
                     foreach (var s in t.Seats) s.Connection.Send(t.Hub, "bocBai", s == seat ? TalaSession(t, s) : null, id);
                     TalaTurn(t, seat);
                     return null;
+                case "AnBai":
+                    {
+                        var card = TalaEats(t, seat);
+                        if (h.Drew || card < 0) return null;
+                        seat.Cards.Add(card);
+                        h.An.Add(card);
+                        h.Drew = true;
+                        var last = TalaPrevious(t, seat).Account.AccountID;
+                        foreach (var s in t.Seats) s.Connection.Send(t.Hub, "anBai", s == seat ? TalaSession(t, s) : null, card, id, last);
+                        TalaTurn(t, seat);
+                        return null;
+                    }
                 case "DanhBai":
                     {
                         var card = (int)args[0];
@@ -176,6 +195,23 @@ namespace GameServer
             for (int i = 0; i < order.Count; i++) foreach (var s in t.Seats) s.Connection.Send(t.Hub, "updateAccount", AccountJson(order[i].Account), (int)money[i]);
             foreach (var s in t.Seats) s.Playing = false;
             t.Dealer = t.Seats.IndexOf(order[0]);
+        }
+
+        static CardSeat TalaPrevious(CardTable t, CardSeat seat) { return t.Seats[(t.Seats.IndexOf(seat) + t.Seats.Count - 1) % t.Seats.Count]; }
+
+        /// <summary>The previous player's last discard when it makes a meld with the seat's hand, else -1; it stays counted in that player's discards.</summary>
+        int TalaEats(CardTable t, CardSeat seat)
+        {
+            var rac = TalaHands[TalaPrevious(t, seat)].Rac;
+            if (rac.Count == 0 || TalaHands.Values.Any(o => o.An.Contains(rac.Last()))) return -1;
+            return TalaMelds(seat.Cards.Concat(new[] { rac.Last() }).ToList()).Any(m => m.Contains(rac.Last())) ? rac.Last() : -1;
+        }
+
+        static object TalaCard(int c, bool eaten)
+        {
+            var card = JObject.FromObject(Card(c));
+            card["IsBaiAn"] = eaten;
+            return card;
         }
 
         /// <summary>A card counts its rank: ace 1 .. king 13.</summary>
