@@ -14,6 +14,8 @@ using Example;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using TienLenCard = Assets.Scripts.Model.TienLenMienNam.Card;
+using Suite = Assets.Scripts.Model.TienLenMienNam.Suite;
 
 namespace Tests
 {
@@ -250,6 +252,15 @@ namespace Tests
                 var table = new GameObject("BaCay").AddComponent<ThreeCardManager>();
                 Assert.Equal(new[] { 5, 6, 7, 1, 2, 4 }, new[] { 0, 1, 2, 4, 5, 7 }.Select(pos => table.ConvertPosFromServer(pos, 3)).ToArray());
             }
+        }
+
+        [Fact]
+        public void TienLenCardsOrderByNumberThenBySuitValue()
+        {
+            Func<int, Suite, TienLenCard> card = (n, s) => new TienLenCard { CardNumber = n, CardSuite = s };
+            var hand = new List<TienLenCard> { card(5, Suite.CO), card(3, Suite.CO), card(5, Suite.RO), card(5, Suite.BICH) };
+            hand.Sort();
+            Assert.Equal(new[] { "3CO", "5BICH", "5RO", "5CO" }, hand.Select(c => c.CardNumber + c.CardSuite.ToString()));
         }
     }
 }

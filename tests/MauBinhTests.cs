@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Assets.Scripts.Manager.CommonCardGame;
 using Assets.Scripts.Manager.MauBinh;
+using Assets.Scripts.Model.MauBinh;
 using BestHTTP.SignalR;
 using Example;
 using UnityEngine;
@@ -92,6 +93,17 @@ namespace Tests
                 var hand = seat.transform.FindChild("MauBinhHandCard");
                 Assert.Same(table.CardSprites[swapped[0]], hand.FindChild("Chi1/Card").GetComponent<Image>().sprite);
                 Assert.Same(table.CardSprites[swapped[12]], hand.FindChild("Chi3/Card (12)").GetComponent<Image>().sprite);
+            }
+        }
+
+        [Fact]
+        public void OnlyWholeHandWinsGetTheirNameShown()
+        {
+            using (new Portal())
+            {
+                var table = new GameObject("MauBinh").AddComponent<MauBinhNewManager>();
+                Assert.Equal(string.Empty, table.ConvertMaubinhType(ResultType.Sanh));
+                Assert.Equal("Lục Phé Bôn", table.ConvertMaubinhType(ResultType.LucPheBon));
             }
         }
     }
