@@ -152,29 +152,92 @@ namespace Tests
             }
         }
 
+        /// <summary>Joins St with the bonus round's two mini-games as its prefab holds them, spins three 5s (and no line) and waits for the round to open.</summary>
+        static TourSamTruyenManager JoinStInBonus(Portal p)
+        {
+            SceneBuilder.Prefabs[typeof(TourStBonusManager)] = new[] { "PanelMinigame_1/Bocap:AnimationControl", "PanelMinigame_1/TxtHitPrize:Text",
+                "PanelMinigame_1/TxtAward/TxtAwardPrize:TextNumberHelper", "PanelMinigame_1/ImgTimer/TxtTimer:Text", "PanelMinigame_1/BtnAuto:Button",
+                "PanelMinigame_2/TxtAwarded:Text", "PanelResult/TxtResultValue:Text", "PanelResult/BtnClose:Button", "BtnLobby:Button" }
+                .Concat(Enumerable.Range(1, 12).Select(i => "PanelMinigame_1/AttackPoints/Btn" + i + ":Button"))
+                .Concat(Enumerable.Range(0, 3).SelectMany(i => new[] { "PanelMinigame_2/PanelContent/BtnItem_" + i + ":Button", "PanelMinigame_2/PanelContent/TxtMultiplier_" + i + ":Text", "PanelMinigame_2/PanelContent/Flame" + i })).ToArray();
+            var game = JoinSt(p);
+            // The round shows its auto-play button once it has started.
+            var auto = TourStBonusManager.Instance.transform.Find("PanelMinigame_1/BtnAuto").gameObject;
+            auto.SetActive(false);
+            p.Server.NextReels.Enqueue(new[] { 1, 2, 5, 3, 4, 1, 2, 5, 3, 4, 1, 2, 5, 3, 4 });
+            SpinSt(game);
+            Assert.True(Host.RunUntil(() => game.Views.container.PanelBonusGame.activeSelf && auto.activeSelf));
+            return game;
+        }
+
         [Fact]
         public void AStSpinWithThreeBonusItemsOpensTheBonusGameWhosePlayAllPaysAndReturnsToTheSpins()
         {
             using (var p = LoggedIn())
             {
-                // The bonus round's two mini-games as its prefab holds them.
-                SceneBuilder.Prefabs[typeof(TourStBonusManager)] = new[] { "PanelMinigame_1/Bocap:AnimationControl", "PanelMinigame_1/TxtHitPrize:Text",
-                    "PanelMinigame_1/TxtAward/TxtAwardPrize:TextNumberHelper", "PanelMinigame_1/ImgTimer/TxtTimer:Text", "PanelMinigame_1/BtnAuto:Button",
-                    "PanelMinigame_2/TxtAwarded:Text", "PanelResult/TxtResultValue:Text", "PanelResult/BtnClose:Button", "BtnLobby:Button" }
-                    .Concat(Enumerable.Range(1, 12).Select(i => "PanelMinigame_1/AttackPoints/Btn" + i + ":Button"))
-                    .Concat(Enumerable.Range(0, 3).SelectMany(i => new[] { "PanelMinigame_2/PanelContent/BtnItem_" + i + ":Button", "PanelMinigame_2/PanelContent/TxtMultiplier_" + i + ":Text", "PanelMinigame_2/PanelContent/Flame" + i })).ToArray();
-                var game = JoinSt(p);
-                var bonus = TourStBonusManager.Instance;
-                // Three 5s and no line: the first two reels hold 1s and 2s.
-                p.Server.NextReels.Enqueue(new[] { 1, 2, 5, 3, 4, 1, 2, 5, 3, 4, 1, 2, 5, 3, 4 });
-                SpinSt(game);
-                var auto = bonus.transform.Find("PanelMinigame_1/BtnAuto").gameObject;
-                Assert.True(Host.RunUntil(() => game.Views.container.PanelBonusGame.activeSelf && auto.activeSelf));
+                var game = JoinStInBonus(p);
+                var auto = TourStBonusManager.Instance.transform.Find("PanelMinigame_1/BtnAuto").gameObject;
                 auto.GetComponent<Button>().onClick.Invoke();
                 Assert.True(Host.RunUntil(() => game.Views.container.TxtWin.text == 30000L.NumberGroup()));
                 Assert.Contains("St.PlayBonusAll()", p.Server.TourCalls);
                 Assert.Equal(1000L * 20 * 49 + 30000, p.Server.TourPlayers[GameManager.Instance.AccountInfo.AccountID].Balance);
                 Assert.True(Host.RunUntil(() => !game.Views.container.PanelBonusGame.activeSelf));
+                Assert.True(game.Views.spinView.IsPlaying());
+                Assert.True(game.Views.container.BtnStartSpin.interactable);
+            }
+        }
+
+        [Fact]
+        public void AStSpinWithThreeFreeSpinItemsPlaysTheFiveFreeSpinsUnchargedAndReturnsToTheSpins()
+        {
+            using (var p = LoggedIn())
+            {
+                var game = JoinSt(p);
+                // The double-up's and the free spins' panels are closed until they open.
+                game.Views.container.PanelX2Game.SetActive(false);
+                game.Views.container.PanelFreeSpin.SetActive(false);
+                // Three 6s and no line, then five free spins that each pay 4000.
+                p.Server.NextReels.Enqueue(new[] { 1, 2, 6, 3, 4, 1, 2, 6, 3, 4, 1, 2, 6, 3, 4 });
+                for (int i = 0; i < 5; i++) p.Server.NextReels.Enqueue(ThreeFours);
+                SpinSt(game);
+                var player = p.Server.TourPlayers[GameManager.Instance.AccountInfo.AccountID];
+                var free = game.Views.freeSpinView;
+                Assert.True(Host.RunUntil(() => free.TextNormelor.text != string.Empty));
+                Assert.Equal(6, p.Server.TourCalls.Count(c => c == "St.Spin()"));
+                Assert.Equal(0, player.FreeSpin);
+                Assert.Equal(1000L * 20 * 49 + 5 * 4000, player.Balance);
+                Assert.Equal(20000L.NumberGroup() + " Điểm", free.TextNormelor.text);
+                Assert.True(Host.RunUntil(() => !game.Views.container.PanelFreeSpin.activeSelf));
+                Assert.True(game.Views.spinView.IsPlaying());
+                Assert.True(game.Views.container.BtnStartSpin.interactable);
+            }
+        }
+
+        [Fact]
+        public void AStBonusGamePickedTargetByTargetEndsInTheCoinGameWhoseMultiplierPaysTheRound()
+        {
+            using (var p = LoggedIn())
+            {
+                var game = JoinStInBonus(p);
+                var bonus = TourStBonusManager.Instance.transform;
+                // Each target hit pays until one misses; the miss opens the coin game with the prize won so far.
+                for (int i = 1; i <= 3; i++)
+                {
+                    var target = bonus.Find("PanelMinigame_1/AttackPoints/Btn" + i).GetComponent<Button>();
+                    Assert.True(Host.RunUntil(() => target.interactable));
+                    Select(game, target.gameObject);
+                    target.onClick.Invoke();
+                    Assert.True(Host.RunUntil(() => p.Server.TourCalls.Contains("St.PlayBonus(" + i + ")")));
+                }
+                Assert.True(Host.RunUntil(() => bonus.Find("PanelMinigame_2/TxtAwarded").GetComponent<Text>().text == 15000L.NumberGroup()));
+                bonus.Find("PanelMinigame_2/PanelContent/BtnItem_1").GetComponent<Button>().onClick.Invoke();
+                var result = bonus.Find("PanelResult/TxtResultValue").GetComponent<Text>();
+                Assert.True(Host.RunUntil(() => result.text == 15000L.NumberGroup() + " x 2 = " + 30000L.NumberGroup()));
+                Assert.Equal("X2", bonus.Find("PanelMinigame_2/PanelContent/TxtMultiplier_1").GetComponent<Text>().text);
+                Assert.Equal(30000L.NumberGroup(), game.Views.container.TxtWin.text);
+                Assert.Equal(1000L * 20 * 49 + 30000, p.Server.TourPlayers[GameManager.Instance.AccountInfo.AccountID].Balance);
+                bonus.Find("PanelResult/BtnClose").GetComponent<Button>().onClick.Invoke();
+                Assert.False(game.Views.container.PanelBonusGame.activeSelf);
                 Assert.True(game.Views.spinView.IsPlaying());
                 Assert.True(game.Views.container.BtnStartSpin.interactable);
             }

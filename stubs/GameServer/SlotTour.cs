@@ -34,7 +34,7 @@ namespace GameServer
         public readonly Dictionary<long, TourPlayer> TourPlayers = new Dictionary<long, TourPlayer>();
         public int TourSessionSize = 10;
         public int TourMaxEntries = 6;
-        const int TourLines = 20, TourBonusSteps = 3;
+        const int TourLines = 20, TourBonusSteps = 4;
 
         static readonly Dictionary<string, Tuple<int, bool>> TourHubs = new Dictionary<string, Tuple<int, bool>>
         {
@@ -78,7 +78,9 @@ namespace GameServer
                     return new { Code = 1, Msg = "", ResultSpin = TourSpin(player) };
                 case "PlayBonus":
                 case "PlayBonusAll":
-                    if (player == null || player.BonusStep == 0) return new { Code = -1000, Msg = "Không có lượt thưởng" };
+                    // A pick asks for the round's next step.
+                    if (player == null || player.BonusStep == 0 || method == "PlayBonus" && (int)args[0] != player.BonusStep)
+                        return new { Code = -1000, Msg = "Không có lượt thưởng" };
                     var steps = method == "PlayBonusAll" ? TourBonusSteps - player.BonusStep + 1 : 1;
                     for (int i = 0; i < steps; i++) TourBonusStep(player);
                     return new { Code = 1, Msg = "", ResultBonus = TourGame(player) };
@@ -202,11 +204,14 @@ namespace GameServer
                 positions.Add(string.Join(",", cells.Take(count).Select(c => c + 1)));
             }
             if (player.FreeSpin > 0 && player.FreeSpinCount >= player.FreeSpin) player.FreeSpin = player.FreeSpinCount = 0;
-            if (reels.Count(i => i == FreeSpinItem) >= 3) player.FreeSpin += 5;
+            bool wonFree = reels.Count(i => i == FreeSpinItem) >= 3;
+            if (wonFree) player.FreeSpin += 5;
             if (reels.Count(i => i == BonusItem) >= 3)
             {
                 player.BonusStep = 1;
-                player.BonusPrizes = Enumerable.Range(1, TourBonusSteps).Select(step => bet * step * 5).ToList();
+                // Two targets pay bet x step x 5, the third misses (0) and the coin game's prize is their sum times its multiplier.
+                var hits = new[] { bet * 5, bet * 10 };
+                player.BonusPrizes = hits.Concat(new[] { 0L, hits.Sum() * TourBonusMultiplier(room) }).ToList();
             }
             player.Balance += prize;
             player.Entry.TotalScore += prize;
@@ -217,7 +222,8 @@ namespace GameServer
             {
                 Slots = string.Join(",", reels), PrizesData = string.Join(";", prizes), PositionData = string.Join(";", positions), PrizeValue = prize,
                 GameStatus = player.X2Start > 0 ? 5 : player.BonusStep > 0 ? 3 : player.FreeSpin > 0 ? 2 : 1, GameType = player.Game,
-                IsFreeSpin = player.FreeSpin > 0, FreeSpin = player.FreeSpin, FreeSpinCount = player.FreeSpinCount,
+                // IsFreeSpin: this spin won free spins (the client then starts their round).
+                IsFreeSpin = wonFree, FreeSpin = player.FreeSpin, FreeSpinCount = player.FreeSpinCount,
                 IsBonus = player.BonusStep > 0, BonusStep = player.BonusStep, ItemBonus = 28 + room - 1,
                 BonusGameData = player.BonusStep > 0 ? string.Join(";", player.BonusPrizes) : string.Empty,
                 IsWinJackpot = false, JackpotValue = 0L, CreatedTime = Clock()
@@ -231,10 +237,15 @@ namespace GameServer
         void TourBonusStep(TourPlayer player)
         {
             var won = player.BonusPrizes[player.BonusStep - 1];
+            // The coin's prize is the round's total, of which the targets have paid their part.
+            if (player.BonusStep == TourBonusSteps) won -= player.BonusPrizes.Take(TourBonusSteps - 1).Sum();
             player.Balance += won;
             player.Entry.TotalScore += won;
             player.BonusStep = player.BonusStep == TourBonusSteps ? 0 : player.BonusStep + 1;
         }
+
+        /// <summary>The coin game's multiplier: the least of the room's three (its ItemBonus 28, 29 or 30 offers x3-x5, x2-x4 or x1-x3).</summary>
+        static int TourBonusMultiplier(int room) { return 4 - room; }
 
         void TourEndX2(TourPlayer player)
         {
@@ -257,7 +268,7 @@ namespace GameServer
                 var played = p.BonusStep > 0 ? p.BonusStep - 1 : p.BonusPrizes.Count;
                 spin["BonusStep"] = played;
                 spin["IsBonus"] = p.BonusStep > 0;
-                spin["BonusData"] = new JArray(p.BonusPrizes.Take(played).Select((v, i) => new JObject { ["Step"] = i + 1, ["Multiplier"] = i + 1, ["BonusPrize"] = v, ["FinishStep"] = true }));
+                spin["BonusData"] = new JArray(p.BonusPrizes.Take(played).Select((v, i) => new JObject { ["Step"] = i + 1, ["Multiplier"] = i == TourBonusSteps - 1 ? TourBonusMultiplier(p.Session.RoomId) : 1, ["BonusPrize"] = v, ["FinishStep"] = true }));
                 spin["X2Game"] = JObject.FromObject(new { StartBetValue = p.X2Start, PrizeValue = p.X2Prize, CurrentStep = p.X2Step, NextBetValue = p.X2Prize * 2, IsStop = p.X2Start == 0 });
             }
             return new
