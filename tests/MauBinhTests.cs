@@ -85,6 +85,8 @@ namespace Tests
                 Assert.Equal(myChips - 100, mine.Chips);
                 Assert.Equal(theirChips + 100, theirs.Chips);
                 var theirSeat = table.PlayerManagers.First(x => x.AccountId == theirs.Account.AccountID);
+                // Seated after me, the other player shows in the next seat.
+                Assert.Equal(1, table.PlayerManagers.IndexOf(theirSeat));
                 var theirCoin = theirSeat.transform.FindChild("BasicPlayer/BGInfo/TxtCoin").GetComponent<Text>();
                 var theirShown = theirs.Account.NormelorBalance;
                 Assert.True(Host.RunUntil(() => table.NotifyMessage.TxtMessage.text == "KẾT QUẢ"));

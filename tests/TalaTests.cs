@@ -147,6 +147,10 @@ namespace Tests
                 ToTheLayDown(p, table, 13, out var me, out var them, out var other);
                 var seat = table.PlayerManagers.First(m => m.AccountId == them.Account.AccountID);
 
+                // The last round began when their draw left a card a player on the pile.
+                Assert.Equal("1", table.TxtNumCardTake.text);
+                Assert.True(table.IsChot);
+
                 // The fourth turn: discarding waits for the lay-down, and the melds show in my seat.
                 Assert.False(table.BtnFight.gameObject.activeSelf);
                 table.BtnAutoEnd.onClick.Invoke();
