@@ -58,7 +58,7 @@ namespace GameServer
                 {
                     AccountId = s.Account.AccountID, Account = AccountJson(s.Account), Status = s.Playing ? 1 : 2, s.Position,
                     HandCards = s.Cards.Select(c => shown ? TalaCard(c, h.An.Contains(c)) : Card(-1)).ToList(),
-                    BaiRac = h.Rac.Where(c => !TalaHands.Values.Any(o => o.An.Contains(c))).Select(Card).ToList(),
+                    BaiRac = h.Rac.Where(c => !TalaEaten(t, c)).Select(Card).ToList(),
                     BaiHa = h.Ha.Select(m => new { Cards = m.Select(Card).ToList() }).ToList(), BaiGui = h.Gui
                 });
             }
@@ -203,9 +203,11 @@ namespace GameServer
         int TalaEats(CardTable t, CardSeat seat)
         {
             var rac = TalaHands[TalaPrevious(t, seat)].Rac;
-            if (rac.Count == 0 || TalaHands.Values.Any(o => o.An.Contains(rac.Last()))) return -1;
+            if (rac.Count == 0 || TalaEaten(t, rac.Last())) return -1;
             return TalaMelds(seat.Cards.Concat(new[] { rac.Last() }).ToList()).Any(m => m.Contains(rac.Last())) ? rac.Last() : -1;
         }
+
+        bool TalaEaten(CardTable t, int card) { return t.Seats.Any(o => TalaHands.TryGetValue(o, out var h) && h.An.Contains(card)); }
 
         static object TalaCard(int c, bool eaten)
         {
