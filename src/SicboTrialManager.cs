@@ -63,12 +63,10 @@ public class SicboTrialManager : MonoBehaviour
 
         if (isGetJackpot)
         {
-            // Picks one of four tiers at random; its amount is reported in the response and paid in.
+            // Picks one of four tiers at random, and its amount is reported in the response.
             int jackpot = GetJackpot();
             betRes.jackpotID = jackpot;
             betRes.jackpotPrizeValue = GetPrizeJackpot(jackpot);
-            balance += betRes.jackpotPrizeValue;
-            betRes.balance = balance;
         }
 
         return betRes;

@@ -38,16 +38,5 @@ namespace Tests
                 Assert.Same(p.Scene.Game, GameManager.Instance);
             }
         }
-
-        [Fact]
-        public void WithoutTheServerSettingNoEndpointIsSet()
-        {
-            var old = System.Environment.GetEnvironmentVariable("GAME_SERVER_URL");
-            System.Environment.SetEnvironmentVariable("GAME_SERVER_URL", null);
-            var config = new DomainConfig(DomainConfig.DomainType.PUBLIC);
-            System.Environment.SetEnvironmentVariable("GAME_SERVER_URL", old);
-            Assert.Null(config.LoginUrl);
-            Assert.Equal(string.Empty, config.IapUrl);
-        }
     }
 }

@@ -69,7 +69,6 @@ namespace DraleTiaPlugin.Connector
                 }
                 success(response);
             });
-            request.IsCookiesEnabled = isUseCookie;
             if (isUseCookie && AuthenCookie != null && !string.IsNullOrEmpty(AuthenCookie.Value))
             {
                 request.Cookies.Add(AuthenCookie);

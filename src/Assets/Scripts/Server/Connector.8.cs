@@ -115,19 +115,21 @@ namespace Assets.Scripts.Server
         public void GetHistoryGame(Action<CytaLor.ResponseData> callBack = null)
         {
             var data = new Hashtable();
-            RequestProcess(FishHunterApiConfig.Instance.apiUrlConfig.GET_HISTORY, data, true, callBack);
+            // The history endpoints post without the cookie flag, unlike the profile, jackpot and
+            // conversion requests.
+            RequestProcess(FishHunterApiConfig.Instance.apiUrlConfig.GET_HISTORY, data, false, callBack);
         }
 
         public void GetHistoryCashIn(Action<CytaLor.ResponseData> callBack = null)
         {
             var data = new Hashtable();
-            RequestProcess(FishHunterApiConfig.Instance.apiUrlConfig.GET_CASH_IN_URL, data, true, callBack);
+            RequestProcess(FishHunterApiConfig.Instance.apiUrlConfig.GET_CASH_IN_URL, data, false, callBack);
         }
 
         public void GetHistoryCashOut(Action<CytaLor.ResponseData> callBack = null)
         {
             var data = new Hashtable();
-            RequestProcess(FishHunterApiConfig.Instance.apiUrlConfig.GET_CASH_OUT_URL, data, true, callBack);
+            RequestProcess(FishHunterApiConfig.Instance.apiUrlConfig.GET_CASH_OUT_URL, data, false, callBack);
         }
 
         public void VerifyCaptcha(string userCaptcha, Action<CytaLor.ResponseData> callBack = null)
