@@ -35,7 +35,6 @@ namespace Tests
             root.AddComponent<SendRequest>();
             root.AddComponent<GetAipUrlServer>();
             root.AddComponent<ModeController>();
-            root.AddComponent<OutGameControl>();
             root.AddComponent<CountTimeInGame>();
             root.AddComponent<DetectorControler>();
             var audio = root.AddComponent<AudioManager>();
@@ -92,6 +91,7 @@ namespace Tests
             screens.effectTreasure = FirstScene.Panel("EffectTreasure", root, false).AddComponent<EffectTreasure>();
 
             var menu = s.Menu = screens.menuPanel = FirstScene.Panel("Menu", root, true).AddComponent<MenuPanel>();
+            menu.gameObject.AddComponent<OutGameControl>();
             menu.scaleBackround = menu.gameObject.AddComponent<ScaleBackGround>();
             menu.midLobbyObject = FirstScene.Panel("Mid", menu.gameObject, true);
             menu.listRoomPlay = FirstScene.Panel("Rooms", menu.gameObject, false);
@@ -346,6 +346,9 @@ namespace Tests
                 Assert.DoesNotContain(fish, scene.Logic.listFish);
                 Assert.Equal(gemBefore - hitsToKill * price + hitsToKill * price, p.Server.GemOf(account));
                 Assert.Equal(p.Server.GemOf(account), me.GetMoney());
+                // The dead fish goes back to the pool after its 1 s animation; the others swim on.
+                Host.Run(60);
+                Assert.DoesNotContain("Exception:", p.Errors.ToString());
             }
         }
 
@@ -542,6 +545,12 @@ namespace Tests
                 Assert.False(scene.InGame.gameObject.activeSelf);
                 Assert.Null(p.Server.Fish.PlayerOf("player1").Room);
                 Assert.Equal(p.Server.GemOf(p.Server.AccountNamed("player1")), MainPlayerInfo._instance.gem);
+                // Back to the lobby, which leaves the fish server, then to the battle rooms, which logs in again.
+                scene.Menu.Show(LOBBY_TYPE.NONE);
+                Assert.True(Host.RunUntil(() => !PhotonServer.Instance.isConnect));
+                scene.Menu.ClickBattleBtn();
+                Assert.True(Host.RunUntil(() => scene.Menu.selectChallengePopup.gameObject.activeSelf));
+                Assert.DoesNotContain("Exception:", p.Errors.ToString());
             }
         }
 

@@ -42,6 +42,7 @@ namespace Tests
             Add("Login/LoginPanel.prefab", typeof(LoginPanel));
             var inGame = Add("InGame/InGamePanel.prefab", typeof(InGamePanel));
             inGame.GetComponent<InGamePanel>().textTestData = MiniDragonUtils.FindChildByName<Text>(inGame, "TextTestData");
+            Part(inGame, "GlobalNotify/ContentGlobalNotify/ContentNotify/Image/GlobalNotifyLabel", typeof(Text));
             Part(inGame, "MiniGameX2", typeof(DoubleRewardUI));
             inGame.transform.Find("MiniGameX2").GetComponent<DoubleRewardUI>().textMoney = MiniDragonUtils.FindChildByName<Text>(inGame, "MiniGameX2/TextMoney");
             Part(inGame, "TitleInGame/ImgRoomIdBox/BtnTarget", typeof(Button), typeof(ItemUI));
@@ -262,12 +263,17 @@ namespace Tests
             {
                 var game = Join();
                 Kill(game, game.fishCollection[0]);
+                // A bullet still flies when the room is left.
                 var balance = game.mainActor.ActorProperties.money;
+                game.mainActor.Shot(TYPE_SHOT.NORMAL);
+                Assert.True(Host.RunUntil(() => game.mainActor.ActorProperties.money != balance));
+                balance = game.mainActor.ActorProperties.money;
                 Singleton<UIManager>.Instance.InGamePanel.EventSendBack();
                 Assert.True(Host.RunUntil(() => Singleton<ScreenManager>.Instance.currentScreen == SCREEN_CODE.LOBBY));
                 Assert.Null(p.Server.ObroTor.RoomOf("player1"));
                 Assert.Equal(balance, ObroTorMainPlayerInfo.Instance.InGameBalance);
                 Assert.Equal(50000, ObroTorMainPlayerInfo.Instance.OutGameBalance);
+                Assert.DoesNotContain("Exception:", p.Errors.ToString());
             }
         }
 

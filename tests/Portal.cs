@@ -17,9 +17,13 @@ namespace Tests
         public int LoginSuccess;
         public int AccountInfo;
         public int ConfigDone;
+        /// <summary>What the engine printed to stderr, where it logs the exceptions of a frame.</summary>
+        public readonly System.IO.StringWriter Errors = new System.IO.StringWriter();
+        readonly System.IO.TextWriter stderr = Console.Error;
 
         public Portal(bool serverUp = true)
         {
+            Console.SetError(System.IO.TextWriter.Synchronized(Errors));
             Host.Reset();
             Server = GameServer.Server.Start();
             Environment.SetEnvironmentVariable("GAME_SERVER_URL", serverUp ? Server.BaseUrl : "http://127.0.0.1:9/");
@@ -54,6 +58,7 @@ namespace Tests
             GameManager.OnGetConfigDone -= OnConfig;
             Server.Stop();
             Host.Reset();
+            Console.SetError(stderr);
         }
     }
 }

@@ -170,6 +170,8 @@ namespace GameServer
             var bytes = Encoding.UTF8.GetBytes(text);
             context.Response.StatusCode = request.Status;
             if (request.SetCookie != null) context.Response.Headers.Add("Set-Cookie", CookieName + "=" + request.SetCookie + "; path=/");
+            // Each answer closes its connection, so no kept-alive connection is dropped under a later request.
+            context.Response.KeepAlive = false;
             context.Response.ContentLength64 = bytes.Length;
             context.Response.OutputStream.Write(bytes, 0, bytes.Length);
             context.Response.Close();

@@ -23,6 +23,8 @@ namespace GameServer
         public string LastPaymentUrl;
         const int ChatVipPoints = 20;
         const int ChatHistory = 50;
+        /// <summary>The hub's notice channel, joined at connect whatever screen is open: it has no chat history.</summary>
+        const string NoticeChannel = "802972a5-8428-d8ba-2047-84221b7d2210";
         readonly Dictionary<string, List<object>> chatLines = new Dictionary<string, List<object>>();
         readonly Dictionary<string, HashSet<Connection>> chatMembers = new Dictionary<string, HashSet<Connection>>();
 
@@ -71,7 +73,7 @@ namespace GameServer
         }
 
         /// <summary>
-        /// The chat: a channel is joined by RegisterChat (its last lines come back), refused with -200 when not
+        /// The chat: a channel is joined by RegisterChat (a chat channel's last lines come back), refused with -200 when not
         /// logged in, -600 for no channel, -511 below the VIP points; a line sent goes to every member.
         /// </summary>
         object Chat(Connection c, string method, JToken[] args)
@@ -86,7 +88,7 @@ namespace GameServer
                     if (account.VipPoint < ChatVipPoints) return -511;
                     if (!chatMembers.ContainsKey(channel)) chatMembers[channel] = new HashSet<Connection>();
                     chatMembers[channel].Add(c);
-                    c.Send("chatHub", "listLastMessages", chatLines.TryGetValue(channel, out var lines) ? lines : new List<object>(), channel);
+                    if (channel != NoticeChannel) c.Send("chatHub", "listLastMessages", chatLines.TryGetValue(channel, out var lines) ? lines : new List<object>(), channel);
                     return 1;
                 case "UnregisterChat":
                     if (chatMembers.ContainsKey(channel)) chatMembers[channel].Remove(c);

@@ -73,19 +73,20 @@ namespace UnityEngine
             }
             foreach (var b in Behaviours())
             {
-                if (!b.started)
+                if (!b.started && Live(b))
                 {
                     b.started = true;
                     Invoke(b, "Start");
                 }
             }
-            foreach (var b in Behaviours()) Invoke(b, "Update");
+            // As in Unity, what an earlier call of the frame deactivated or destroyed is not updated.
+            foreach (var b in Behaviours()) if (Live(b)) Invoke(b, "Update");
             foreach (var b in Behaviours())
             {
                 foreach (var c in b.coroutines.ToArray()) c.Step();
                 b.coroutines.RemoveAll(c => c.done);
             }
-            foreach (var b in Behaviours()) Invoke(b, "LateUpdate");
+            foreach (var b in Behaviours()) if (Live(b)) Invoke(b, "LateUpdate");
             foreach (var p in pendingDestroy.Where(p => p.Key <= Time.time).ToArray())
             {
                 pendingDestroy.Remove(p);
@@ -95,8 +96,10 @@ namespace UnityEngine
 
         static List<MonoBehaviour> Behaviours()
         {
-            return objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<MonoBehaviour>()).Where(b => b.enabled && !b.destroyed).ToList();
+            return objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<MonoBehaviour>()).Where(Live).ToList();
         }
+
+        static bool Live(MonoBehaviour b) { return b.enabled && !b.destroyed && b.gameObject.activeInHierarchy; }
 
         internal static IEnumerable<GameObject> AllObjects() { return objects.Where(g => !g.destroyed).ToList(); }
         internal static void Register(GameObject g) { objects.Add(g); }
@@ -202,6 +205,8 @@ namespace UnityEngine
                     if (v != null && map.TryGetValue(v, out var mapped)) v = mapped;
                     // Listeners added at run time are not copied: each copy has its own events.
                     else if (v is Events.UnityEventBase) v = Activator.CreateInstance(v.GetType());
+                    // Each copy has its own lists and arrays, holding the copies of what lies in the tree.
+                    else if (v is IList list && !(v is Object)) v = CopyList(list, map);
                     f.SetValue(dst, v);
                 }
             }
@@ -210,6 +215,18 @@ namespace UnityEngine
                     if (t.gameObject.activeInHierarchy)
                         foreach (var c in t.gameObject.components.ToArray()) Added(c);
             return original is GameObject ? (Object)copy : (Object)map[original];
+        }
+
+        static IList CopyList(IList list, Dictionary<object, object> map)
+        {
+            var copy = list is Array a ? Array.CreateInstance(a.GetType().GetElementType(), a.Length) : (IList)Activator.CreateInstance(list.GetType());
+            for (int i = 0; i < list.Count; i++)
+            {
+                var e = list[i];
+                if (e != null && map.TryGetValue(e, out var mapped)) e = mapped;
+                if (copy is Array) copy[i] = e; else copy.Add(e);
+            }
+            return copy;
         }
 
         static GameObject CopyTree(GameObject source, Dictionary<object, object> map)
