@@ -14,7 +14,8 @@ namespace DraleTiaPlugin.Hubs
     /// A SignalR hub of the portal as a component: InitClient opens the connection with the session cookie and
     /// hands its events to the listener (the hub itself); On registers a typed handler for a server message
     /// (kept across reconnects, and taken even before the connection exists), Call invokes a server method.
-    /// The server's "message" push goes to OnMessageServer.
+    /// The server's "message" push goes to OnMessageServer. A call made while the connection opens is sent
+    /// once it is connected.
     /// </summary>
     public class BaseHub : MonoBehaviour
     {
@@ -23,6 +24,7 @@ namespace DraleTiaPlugin.Hubs
         private Connection _connection;
         private Hub _hub;
         private readonly Dictionary<string, OnMethodCallCallbackDelegate> _handlers = new Dictionary<string, OnMethodCallCallbackDelegate>();
+        private readonly List<Func<bool>> _pending = new List<Func<bool>>();
         private bool _reconnect = true;
 
         public BaseHub(string hubName)
@@ -55,6 +57,9 @@ namespace DraleTiaPlugin.Hubs
             {
                 listener.OnConnected();
                 listener.InitDone();
+                var pending = _pending.ToArray();
+                _pending.Clear();
+                foreach (var call in pending) call();
             };
             _connection.OnClosed += c => listener.OnClosed();
             _connection.OnStateChanged += (c, oldState, newState) => listener.OnStateChanged(oldState, newState);
@@ -85,17 +90,27 @@ namespace DraleTiaPlugin.Hubs
             if (_connection != null) _connection.Close();
             _connection = null;
             _hub = null;
+            _pending.Clear();
             IsInit = false;
         }
 
         public bool Call(string method, OnMethodResultDelegate onResult, params object[] args)
         {
-            return _hub != null && _hub.Call(method, onResult, args);
+            return Send(() => _hub.Call(method, onResult, args));
         }
 
         public bool Call(string method, OnMethodResultDelegate onResult, OnMethodFailedDelegate onError, params object[] args)
         {
-            return _hub != null && _hub.Call(method, onResult, onError, args);
+            return Send(() => _hub.Call(method, onResult, onError, args));
+        }
+
+        /// <summary>A call while the connection opens waits for it; otherwise it goes at once.</summary>
+        private bool Send(Func<bool> call)
+        {
+            if (_hub == null) return false;
+            if (State >= ConnectionStates.Connected) return call();
+            _pending.Add(call);
+            return true;
         }
 
         public void Off(string method)
