@@ -1,8 +1,9 @@
+using Assets.Scripts.Manager.CommonCardGame;
 using Assets.Scripts.Server.CardGame;
 using UnityEngine;
 
 /// <summary>
-/// The Lieng table: its hub (created when the game is chosen), the card images, and the jackpot notice.
+/// The Lieng table: its hub (created when the game is chosen), its room list, the card images, and the jackpot notice.
 /// </summary>
 public class LiengManager : BSingleton<LiengManager>
 {
@@ -14,6 +15,8 @@ public class LiengManager : BSingleton<LiengManager>
     {
         Hub = (LiengHub)GameManager.Instance.CurGameHub;
         Hub.Init();
+        // The room list opens on Normelor when the balance exceeds 1000, as at the other tables.
+        ChooseRoomManager.Instance.Init(GameManager.Instance.CurGame, GameManager.Instance.AccountInfo.NormelorBalance > 1000 ? GameManager.EMoneyType.Normelor : GameManager.EMoneyType.Coin);
     }
 
     public void ShowWinJacpot(string jackpotMessage)

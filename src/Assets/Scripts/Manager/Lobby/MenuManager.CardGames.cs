@@ -37,6 +37,14 @@ public partial class MenuManager
             case GameManager.EGame.MauBinh:
                 manager.CurGameHub = manager.gameObject.AddComponent<MauBinhHub>();
                 break;
+            case GameManager.EGame.TLMN:
+            case GameManager.EGame.TLMNSolo:
+                manager.CurGameHub = manager.gameObject.AddComponent<TLMNHub>();
+                break;
+            case GameManager.EGame.SamLoc:
+            case GameManager.EGame.SamLocSolo:
+                manager.CurGameHub = manager.gameObject.AddComponent<SamLocHub>();
+                break;
         }
     }
 }

@@ -1,15 +1,18 @@
 using System.Collections.Generic;
 using Assets.Scripts.Model.SamLoc;
+using Assets.Scripts.Manager.CommonCardGame;
+using Assets.Scripts.Server.CardGame;
 using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// The Sam Loc table as its seats and hand reach it: the session, the card images, the cards played in the
-/// turn (drawn from a pool of played-card objects laid near a random spot of the table), the cards picked,
-/// the sort button, and the jackpot notice.
+/// The Sam Loc table as its seats and hand reach it: its hub (created when the game is chosen) and room list,
+/// the session, the card images, the cards played in the turn (drawn from a pool of played-card objects laid
+/// near a random spot of the table), the cards picked, the sort button, and the jackpot notice.
 /// </summary>
 public class SamLocManager : BSingleton<SamLocManager>
 {
+    public SamLocHub Hub;
     public GameSession Session;
     public Sprite[] CardSprites;
     public Sprite CardHide;
@@ -19,6 +22,14 @@ public class SamLocManager : BSingleton<SamLocManager>
     public List<SamlocPlayerManager> PlayerManagers;
     public List<SamLocCardFight> ListcardsInTurn = new List<SamLocCardFight>();
     public List<int> CardValues = new List<int>();
+
+    private void Start()
+    {
+        Hub = (SamLocHub)GameManager.Instance.CurGameHub;
+        Hub.Init();
+        // The room list opens on Normelor when the balance exceeds 1000, as at the other tables.
+        ChooseRoomManager.Instance.Init(GameManager.Instance.CurGame, GameManager.Instance.AccountInfo.NormelorBalance > 1000 ? GameManager.EMoneyType.Normelor : GameManager.EMoneyType.Coin);
+    }
 
     /// <summary>Where the cards of a new play gather: a random spot around the middle of the table.</summary>
     public Vector2 RandPosition()

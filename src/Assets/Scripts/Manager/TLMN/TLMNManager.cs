@@ -1,16 +1,19 @@
 using System.Collections.Generic;
 using Assets.Scripts.Manager.TLMN;
 using Assets.Scripts.Model.TienLenMienNam;
+using Assets.Scripts.Manager.CommonCardGame;
+using Assets.Scripts.Server.CardGame;
 using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// The Tien Len table as its seats and hand reach it: the session, the card images, the cards played in the
-/// turn (drawn from a pool of played-card objects laid near a random spot of the table), the cards picked,
-/// the sort button, and the jackpot notice.
+/// The Tien Len table as its seats and hand reach it: its hub (created when the game is chosen) and room list,
+/// the session, the card images, the cards played in the turn (drawn from a pool of played-card objects laid
+/// near a random spot of the table), the cards picked, the sort button, and the jackpot notice.
 /// </summary>
 public class TLMNManager : BSingleton<TLMNManager>
 {
+    public TLMNHub Hub;
     public GameSession Session;
     public Sprite[] CardSprites;
     public Sprite CardHide;
@@ -20,6 +23,14 @@ public class TLMNManager : BSingleton<TLMNManager>
     public List<TLMNPlayerManager> PlayerManagers;
     public List<TLMNCardFight> ListcardsInTurn = new List<TLMNCardFight>();
     public List<int> CardValues = new List<int>();
+
+    private void Start()
+    {
+        Hub = (TLMNHub)GameManager.Instance.CurGameHub;
+        Hub.Init();
+        // The room list opens on Normelor when the balance exceeds 1000, as at the other tables.
+        ChooseRoomManager.Instance.Init(GameManager.Instance.CurGame, GameManager.Instance.AccountInfo.NormelorBalance > 1000 ? GameManager.EMoneyType.Normelor : GameManager.EMoneyType.Coin);
+    }
 
     /// <summary>Where the cards of a new play gather: a random spot around the middle of the table.</summary>
     public Vector2 RandPosition()
