@@ -279,6 +279,7 @@ namespace Assets.Scripts.Manager.Poker
                 if (playerManager.AccountId == accountId)
                 {
                     playerManager.Refund(amount, chips);
+                    ChipRefunds[PlayerManagers.IndexOf(playerManager)].Show(accountId, amount);
                     break;
                 }
             }
@@ -389,7 +390,7 @@ namespace Assets.Scripts.Manager.Poker
                 {
                     if (player.AccountId == winnerId)
                     {
-                        player.Chip += this.CurrentPot;
+                        player.UpdateCoin(player.Chip + this.CurrentPot);
                         player.ShowCardResult(this.CommunityCardManager.RankCard.ranks);
                         break;
                     }
