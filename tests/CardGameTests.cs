@@ -107,7 +107,13 @@ namespace Tests
                 var mine = server.Seats.First(s => s.Account.UserName == "player1");
                 var theirs = server.Seats.First(s => s.Account.UserName == "player2");
                 var won = GameServer.Server.BaCayScore("bacayhub", theirs.Cards) > GameServer.Server.BaCayScore("bacayhub", mine.Cards);
-                Assert.Equal(won ? 2000 - 500 : 2000 + 500, mine.Chips);
+                // The owner's seat and the bettor's show the wallets with the bet won or lost, as the server keeps them.
+                Func<ThreeCardPlayerManager, string> coin = seat => seat.transform.FindChild("BasicPlayer/BGInfo/TxtCoin").GetComponent<Text>().text;
+                var theirSeat = table.PlayerManagers.First(x => x.AccountId == theirs.Account.AccountID);
+                Assert.True(Host.RunUntil(() => coin(theirSeat) == Utils.NumberGroup(won ? 1200 + 500 : 1200 - 500)));
+                Assert.Equal(Utils.NumberGroup(won ? 50000 - 500 : 50000 + 500), coin(table.PlayerManagers[0]));
+                Assert.Equal(won ? 50000 - 500 : 50000 + 500, mine.Account.NormelorBalance);
+                Assert.Equal(won ? 1200 + 500 : 1200 - 500, theirs.Account.NormelorBalance);
             }
         }
 
@@ -151,6 +157,7 @@ namespace Tests
             using (var p = new Portal())
             {
                 p.Login("player1", "123456");
+                var lobbyErrors = p.Errors.ToString().Length;
                 p.Scene.Menu.ChooseGame(GameManager.EGame.Poker);
                 Assert.Same(GameManager.Instance.PokerHub, GameManager.Instance.CurGameHub);
                 var rooms = GameScene();
@@ -179,6 +186,26 @@ namespace Tests
                 Assert.Equal(GameManager.Instance.AccountInfo.AccountID, table.Session.GameLoop.ListWinnerIDs[0]);
                 Assert.Equal(chips + 100, server.Seats.First(s => s.Account.UserName == "player1").Chips);
                 Assert.Equal(1900, server.Seats.First(s => s.Account.UserName == "player2").Chips);
+                // The winner's seat shows the pot added, and its refund chip goes to the pot.
+                Assert.True(Host.RunUntil(() => table.PlayerManagers[0].TxtCoin.text == Utils.NumberGroup(chips + 100)));
+                Host.Run(100);
+                Assert.DoesNotContain("Exception:", p.Errors.ToString().Substring(lobbyErrors));
+            }
+        }
+
+        [Fact]
+        public void PokerWithAtMostTwentyBetsSitsOnTheFirstClick()
+        {
+            using (var p = new Portal())
+            {
+                p.Login("player1", "123456");
+                p.Scene.Menu.ChooseGame(GameManager.EGame.Poker);
+                var rooms = GameScene();
+                var table = SceneBuilder.Build<PokerManager>();
+                Host.Run(2);
+                rooms.ListRoomVip[2].GetComponent<Button>().onClick.Invoke();
+                Assert.True(Host.RunUntil(() => table.PanelGame.activeSelf));
+                Assert.Equal(50000, p.Server.Tables.Single().Seats.Single().Chips);
             }
         }
 
@@ -188,7 +215,7 @@ namespace Tests
             using (var p = new Portal())
             {
                 var table = SitAtBaCay(p, 1, out var rooms);
-                Assert.Equal(50000 - 20000, p.Server.AccountNamed("player1").NormelorBalance);
+                Assert.Equal(50000, p.Server.AccountNamed("player1").NormelorBalance);
 
                 table.BtnBack.onClick.Invoke();
                 Assert.True(Host.RunUntil(() => !table.PanelGame.activeSelf));
@@ -206,10 +233,10 @@ namespace Tests
                 p.Login("player2", "abc123");
                 p.Scene.Menu.ChooseGame(GameManager.EGame.XiTo);
                 var rooms = GameScene();
-                rooms.Init(GameManager.EGame.XiTo, GameManager.EMoneyType.Normelor);
                 var xiTo = SceneBuilder.Build<XiToManager>();
                 var bar = SceneBuilder.Build<XiToButtonManager>();
                 Assert.True(Host.RunUntil(() => xiTo.Hub != null && xiTo.Hub.State == ConnectionStates.Connected));
+                Assert.Equal("Xì Tố", rooms.TxtGameName.text);
 
                 rooms.ListRoomVip[1].GetComponent<Button>().onClick.Invoke();
                 Assert.StartsWith("Bạn không thể vào bàn. Bạn cần tối thiểu 10000 NORMELOR", GameManager.Instance.Message.TxtMessage.text);
@@ -224,6 +251,31 @@ namespace Tests
             }
         }
 
+        [Theory]
+        [InlineData(GameManager.EGame.Lieng, typeof(LiengManager), "Liêng")]
+        [InlineData(GameManager.EGame.TLMN, typeof(TLMNManager), "TLMN - Đếm lá")]
+        [InlineData(GameManager.EGame.TLMNSolo, typeof(TLMNManager), "TLMN - Solo")]
+        [InlineData(GameManager.EGame.SamLoc, typeof(SamLocManager), "Sâm Lốc")]
+        [InlineData(GameManager.EGame.SamLocSolo, typeof(SamLocManager), "Sâm Lốc - Solo")]
+        public void TheTableFillsItsRoomListAndARoomSeatsThePlayer(GameManager.EGame game, Type manager, string title)
+        {
+            using (var p = new Portal())
+            {
+                p.Login("player1", "123456");
+                var lobbyErrors = p.Errors.ToString().Length;
+                p.Scene.Menu.ChooseGame(game);
+                var rooms = GameScene();
+                typeof(SceneBuilder).GetMethod("Build").MakeGenericMethod(manager).Invoke(null, new object[] { null, 0, null });
+                Host.Run(2);
+                Assert.Equal(title, rooms.TxtGameName.text);
+                rooms.ListRoomVip[1].GetComponent<Button>().onClick.Invoke();
+                Assert.True(Host.RunUntil(() => p.Server.Tables.Count == 1));
+                Assert.Equal(1000, p.Server.Tables[0].MinBet);
+                Assert.Equal("player1", p.Server.Tables[0].Seats.Single().Account.UserName);
+                Assert.DoesNotContain("Exception:", p.Errors.ToString().Substring(lobbyErrors));
+            }
+        }
+
         [Fact]
         public void LiengRaiseSendsTheChosenBetRoundedToTheStep()
         {
@@ -231,6 +283,7 @@ namespace Tests
             {
                 p.Login("player1", "123456");
                 p.Scene.Menu.ChooseGame(GameManager.EGame.Lieng);
+                GameScene();
                 var lieng = SceneBuilder.Build<LiengManager>();
                 var betting = SceneBuilder.Build<LiengBettingManager>();
                 Assert.True(Host.RunUntil(() => lieng.Hub != null && lieng.Hub.State == ConnectionStates.Connected));

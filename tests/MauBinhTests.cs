@@ -35,6 +35,7 @@ namespace Tests
             using (var p = new Portal())
             {
                 p.Login("player1", "123456");
+                var lobbyErrors = p.Errors.ToString().Length;
                 p.Scene.Menu.ChooseGame(GameManager.EGame.MauBinh);
                 var rooms = CardGameTests.GameScene();
                 var table = SceneBuilder.Build<MauBinhNewManager>(listCount: 4);
@@ -71,10 +72,11 @@ namespace Tests
                 Assert.False(table.ImgBinhLung.gameObject.activeSelf);
                 Assert.Equal(new[] { true, true, true, false, false }, table.MyCards.Take(5).Select(c => c.HighLight));
 
-                long myChips = mine.Chips, theirChips = theirs.Chips;
                 var seat = table.PlayerManagers.First(x => x.AccountId == mine.Account.AccountID);
                 var coin = seat.transform.FindChild("BasicPlayer/BGInfo/TxtCoin").GetComponent<Text>();
                 var shown = mine.Account.NormelorBalance;
+                Assert.Equal(50000, shown);
+                var theirShown = theirs.Account.NormelorBalance;
                 Assert.True(other.Hub.Call("KetThuc", theirCards));
                 Host.Run(2);
                 Assert.False(received.Contains("showAllResult"));
@@ -82,19 +84,19 @@ namespace Tests
                 Assert.True(Host.RunUntil(() => received.Contains("showAllResult")));
                 Assert.Equal(swapped, Newtonsoft.Json.Linq.JArray.Parse(p.Server.CardCalls.Last(c => c[0] == "player1" && c[2] == "KetThuc")[3]).Select(c => (int)c));
                 // player1 wins chi 1 (three kings over two pairs) and loses chi 2 and chi 3: one bet of 100 lost.
-                Assert.Equal(myChips - 100, mine.Chips);
-                Assert.Equal(theirChips + 100, theirs.Chips);
+                Assert.Equal(shown - 100, mine.Account.NormelorBalance);
+                Assert.Equal(theirShown + 100, theirs.Account.NormelorBalance);
                 var theirSeat = table.PlayerManagers.First(x => x.AccountId == theirs.Account.AccountID);
                 // Seated after me, the other player shows in the next seat.
                 Assert.Equal(1, table.PlayerManagers.IndexOf(theirSeat));
                 var theirCoin = theirSeat.transform.FindChild("BasicPlayer/BGInfo/TxtCoin").GetComponent<Text>();
-                var theirShown = theirs.Account.NormelorBalance;
                 Assert.True(Host.RunUntil(() => table.NotifyMessage.TxtMessage.text == "KẾT QUẢ"));
                 Assert.Equal(Utils.NumberGroup(shown - 100), coin.text);
                 Assert.Equal(Utils.NumberGroup(theirShown + 100), theirCoin.text);
                 var hand = seat.transform.FindChild("MauBinhHandCard");
                 Assert.Same(table.CardSprites[swapped[0]], hand.FindChild("Chi1/Card").GetComponent<Image>().sprite);
                 Assert.Same(table.CardSprites[swapped[12]], hand.FindChild("Chi3/Card (12)").GetComponent<Image>().sprite);
+                Assert.DoesNotContain("Exception:", p.Errors.ToString().Substring(lobbyErrors));
             }
         }
 

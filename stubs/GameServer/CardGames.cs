@@ -1,7 +1,7 @@
 // Stand-in for the game server's card-game hubs: tables per hub and bet, seats taken by PlayNow, the common
 // card-game calls, a Ba Cay round and a Poker hand played from what the players send (Tala and Mau Binh in
-// their own files), and the Xi To and Lieng moves recorded and answered. It is not the real server: a plain
-// dealer with its own deck.
+// their own files), the Xi To and Lieng moves recorded and answered, and TLMN and Sam Loc seats (no game dealt
+// there). It is not the real server: a plain dealer with its own deck.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -15,7 +15,9 @@ namespace GameServer
         public Connection Connection;
         public Account Account;
         public int Position;
+        /// <summary>The buy-in at the table; a seat joined without one (FromWallet) plays from the wallet.</summary>
         public long Chips;
+        public bool FromWallet;
         public long BetInRound;
         public bool Playing;
         public bool Folded;
@@ -51,7 +53,7 @@ namespace GameServer
         public readonly List<string[]> CardCalls = new List<string[]>();
         long nextTableId;
 
-        static readonly string[] CardHubs = { "bacayhub", "baicaohub", "pokerHub", "xitoHub", "liengHub", "talaHub", "mauBinhHub" };
+        static readonly string[] CardHubs = { "bacayhub", "baicaohub", "pokerHub", "xitoHub", "liengHub", "talaHub", "mauBinhHub", "tlmnHub", "samLocHub" };
 
         partial void AddCardGameRoutes()
         {
@@ -105,9 +107,16 @@ namespace GameServer
 
         static long Balance(Account a, int moneyType) { return moneyType == 1 ? a.NormelorBalance : a.CoinBalance; }
         static void Pay(Account a, int moneyType, long amount) { if (moneyType == 1) a.NormelorBalance += amount; else a.CoinBalance += amount; }
+        /// <summary>What a seat may bet: its chips, or the wallet for a seat that plays from it.</summary>
+        static long Money(CardTable t, CardSeat s) { return s.FromWallet ? Balance(s.Account, t.MoneyType) : s.Chips; }
+        /// <summary>Money won (or lost, when negative) at the table: into the chips, or the wallet for a seat that plays from it.</summary>
+        static void Win(CardTable t, CardSeat s, long amount) { if (s.FromWallet) Pay(s.Account, t.MoneyType, amount); else s.Chips += amount; }
         static object AccountJson(Account a) { return new { a.AccountID, a.UserName, a.NickName, a.AvatarID, a.NormelorBalance, a.CoinBalance }; }
 
-        /// <summary>Seats the player at a table of that hub and bet with a free seat (a new table when none has one).</summary>
+        /// <summary>
+        /// Seats the player at a table of that hub and bet with a free seat (a new table when none has one), with the buy-in
+        /// the client sends taken from the wallet; without one the seat plays from the wallet.
+        /// </summary>
         object PlayNow(string hub, Connection c, Account account, int minBet, int moneyType, long buyIn)
         {
             var old = TableOf(account);
@@ -115,9 +124,8 @@ namespace GameServer
             int size = hub == "pokerHub" ? 6 : hub == "bacayhub" || hub == "baicaohub" ? 8 : 4;
             var table = Tables.FirstOrDefault(t => t.Hub == hub && t.MinBet == minBet && t.MoneyType == moneyType && t.Seats.Count < size);
             if (table == null) Tables.Add(table = new CardTable { Hub = hub, MinBet = minBet, MoneyType = moneyType, Id = ++nextTableId });
-            if (buyIn <= 0) buyIn = Math.Min(Balance(account, moneyType), 20L * minBet);
             Pay(account, moneyType, -buyIn);
-            var seat = new CardSeat { Connection = c, Account = account, Chips = buyIn, Position = Enumerable.Range(0, size).First(p => table.Seats.All(s => s.Position != p)) };
+            var seat = new CardSeat { Connection = c, Account = account, Chips = buyIn, FromWallet = buyIn <= 0, Position = Enumerable.Range(0, size).First(p => table.Seats.All(s => s.Position != p)) };
             table.Seats.Add(seat);
             foreach (var s in table.Seats.Where(s => s != seat)) s.Connection.Send(hub, "playerJoin", Player(table, seat, s));
             var timer = new { TotalTime = TurnSeconds, Time = 0 };
@@ -197,18 +205,30 @@ namespace GameServer
             }
             var small = t.Seats[(t.Dealer + 1) % t.Seats.Count];
             var big = t.Seats[(t.Dealer + 2) % t.Seats.Count];
-            Put(small, t.MinBet / 2);
-            Put(big, t.MinBet);
+            // The new hand (Waiting), then the blinds as the seats' first bets.
+            t.Phase = 1;
+            Broadcast(t, (s, session) => s.Connection.Send(t.Hub, "ChangePhrase", TurnSeconds, session));
+            SendAction(t, small, 2, Put(small, t.MinBet / 2));
+            SendAction(t, big, 2, Put(big, t.MinBet));
             t.Phase = 2;
             Broadcast(t, (s, session) => s.Connection.Send(t.Hub, "ChangePhrase", TurnSeconds, session));
             NextTurn(t, t.Seats.IndexOf(big));
         }
 
-        static void Put(CardSeat s, long amount)
+        static long Put(CardSeat s, long amount)
         {
             amount = Math.Min(amount, s.Chips);
             s.Chips -= amount;
             s.BetInRound += amount;
+            return amount;
+        }
+
+        /// <summary>A seat's action as every seat sees it: the amount it put in now, its bet in the round and the pot.</summary>
+        void SendAction(CardTable t, CardSeat seat, int action, long amount)
+        {
+            var pot = t.Pot + t.Seats.Sum(s => s.BetInRound);
+            var detail = new { Action = action, Amount = amount, seat.BetInRound };
+            foreach (var s in t.Seats) s.Connection.Send(t.Hub, "FinishActions", seat.Account.AccountID, detail, (int)pot, Player(t, seat, s));
         }
 
         void Broadcast(CardTable t, Action<CardSeat, object> send) { foreach (var s in t.Seats) send(s, Session(t, s)); }
@@ -234,19 +254,18 @@ namespace GameServer
             long amount = (long)args[0];
             int action = (int)args[1];
             var high = t.Seats.Max(s => s.BetInRound);
+            long put = 0;
             if (action == 5) seat.Folded = true;
-            else if (action == 1 || action == 3) Put(seat, high - seat.BetInRound);
-            else if (action == 6) Put(seat, seat.Chips);
+            else if (action == 1 || action == 3) put = Put(seat, high - seat.BetInRound);
+            else if (action == 6) put = Put(seat, seat.Chips);
             else
             {
                 if (amount < high - seat.BetInRound + t.MinBet && amount < seat.Chips) throw new Exception("Mức cược không hợp lệ");
-                Put(seat, amount);
+                put = Put(seat, amount);
                 foreach (var s in t.Seats) s.Acted = false;
             }
             seat.Acted = true;
-            var pot = t.Pot + t.Seats.Sum(s => s.BetInRound);
-            var detail = new { Action = action, Amount = action == 5 ? 0 : seat.BetInRound, seat.BetInRound };
-            foreach (var s in t.Seats) s.Connection.Send(t.Hub, "FinishActions", seat.Account.AccountID, detail, (int)pot, Player(t, seat, s));
+            SendAction(t, seat, action, put);
             var live = t.Seats.Where(s => s.Playing && !s.Folded).ToList();
             if (live.Count == 1) { EndPokerHand(t, live); return true; }
             var top = t.Seats.Max(s => s.BetInRound);
@@ -273,9 +292,20 @@ namespace GameServer
             NextTurn(t, t.Dealer);
         }
 
-        /// <summary>The winners share the pot; the showdown is shown, then the table waits for the next hand.</summary>
+        /// <summary>
+        /// The bet that no one called goes back to its seat, and each winner gets its refund (of that bet, or of nothing); the
+        /// winners share the pot; the showdown is shown, then the table waits for the next hand.
+        /// </summary>
         void EndPokerHand(CardTable t, List<CardSeat> winners)
         {
+            var called = t.Seats.Select(s => s.BetInRound).OrderByDescending(b => b).Skip(1).FirstOrDefault();
+            foreach (var seat in t.Seats.Where(s => winners.Contains(s) || s.BetInRound > called).ToList())
+            {
+                var refund = Math.Max(0, seat.BetInRound - called);
+                seat.BetInRound -= refund;
+                seat.Chips += refund;
+                foreach (var s in t.Seats) s.Connection.Send(t.Hub, "refund", seat.Account.AccountID, refund, seat.Chips, t.Pot + t.Seats.Sum(x => x.BetInRound));
+            }
             t.Pot += t.Seats.Sum(s => s.BetInRound);
             foreach (var s in t.Seats) s.BetInRound = 0;
             foreach (var w in winners) w.Chips += t.Pot / winners.Count;
@@ -342,8 +372,9 @@ namespace GameServer
                 case "Bet":
                     {
                         var amount = (int)args[0];
-                        if (!t.Playing || seat == owner || amount < t.MinBet || amount > t.MinBet * 10 || amount > seat.Chips) throw new Exception("Mức cược không hợp lệ");
+                        if (!t.Playing || seat == owner || amount < t.MinBet || amount > t.MinBet * 10 || amount > Money(t, seat)) throw new Exception("Mức cược không hợp lệ");
                         seat.BetInRound = amount;
+                        Win(t, seat, -amount);
                         foreach (var s in t.Seats) s.Connection.Send(t.Hub, "updateBetting", AccountJson(seat.Account), amount);
                         if (t.Seats.Where(s => s != owner).All(s => s.BetInRound > 0)) Deal(t);
                         return true;
@@ -378,24 +409,29 @@ namespace GameServer
             Broadcast(t, (s, session) => s.Connection.Send(t.Hub, "startAnimationTime", session, timer));
         }
 
-        /// <summary>Each bettor wins its bet from the owner with a higher score, loses it with a lower or equal one.</summary>
+        /// <summary>
+        /// Each bettor wins its bet from the owner with a higher score, loses it with a lower or equal one; the bet taken when it
+        /// was placed comes back with the change, after the result is shown.
+        /// </summary>
         void ShowBaCayPrize(CardTable t)
         {
             var owner = t.Seats[t.Dealer % t.Seats.Count];
             var results = new List<object>();
+            var prizes = new Dictionary<CardSeat, long>();
             long ownerChange = 0;
             foreach (var s in t.Seats.Where(s => s != owner))
             {
                 var change = BaCayScore(t.Hub, s.Cards) > BaCayScore(t.Hub, owner.Cards) ? s.BetInRound : -s.BetInRound;
-                s.Chips += change;
+                prizes[s] = s.BetInRound + change;
                 ownerChange -= change;
                 results.Add(new { AccountID = s.Account.AccountID, Sum = BaCayScore(t.Hub, s.Cards), Rank = 0, Change = change, IsChickenKiller = false, OwnerText = "" });
             }
-            owner.Chips += ownerChange;
             results.Add(new { AccountID = owner.Account.AccountID, Sum = BaCayScore(t.Hub, owner.Cards), Rank = 0, Change = ownerChange, IsChickenKiller = false, OwnerText = "" });
             var timer = new { TotalTime = TurnSeconds, Time = TurnSeconds };
             Broadcast(t, (s, session) => s.Connection.Send(t.Hub, "showAllResult", session, timer));
             foreach (var s in t.Seats) s.Connection.Send(t.Hub, "showPrize", new { ResultList = results, BetOtherLogs = new object[0] });
+            prizes[owner] = ownerChange;
+            foreach (var prize in prizes) Win(t, prize.Key, prize.Value);
             t.Playing = false;
             foreach (var s in t.Seats) { s.Playing = false; s.BetInRound = 0; }
         }

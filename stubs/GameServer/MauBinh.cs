@@ -62,9 +62,9 @@ namespace GameServer
         void ShowMauBinhResult(CardTable t)
         {
             t.Phase = 3;
-            foreach (var s in t.Seats.Where(s => s.Playing)) s.Chips += MauBinhLines(t).Where(l => l.Item1 == s).Sum(l => l.Item4);
             foreach (var s in t.Seats) s.Connection.Send(t.Hub, "stopActionTimer");
             foreach (var s in t.Seats) s.Connection.Send(t.Hub, "showAllResult", MauBinhSession(t, s));
+            foreach (var s in t.Seats.Where(s => s.Playing)) Win(t, s, MauBinhLines(t).Where(l => l.Item1 == s).Sum(l => l.Item4));
             t.Playing = false;
             foreach (var s in t.Seats.Where(s => s.LeaveRegistered).ToList()) Leave(t, s, string.Empty);
             foreach (var s in t.Seats) s.Playing = false;

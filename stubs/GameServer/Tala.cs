@@ -182,7 +182,6 @@ namespace GameServer
                 AccountId = s.Account.AccountID, Username = s.Account.UserName, Money = money[i], Score = TalaPoints(s.Cards), OrderHaBai = i,
                 ResultFamily = s == u ? 2 : TalaHands[s].Ha.Count == 0 && s != order[0] ? 0 : 1
             }).ToList();
-            for (int i = 0; i < order.Count; i++) order[i].Chips += money[i];
             t.Winners = new List<long> { order[0].Account.AccountID };
             t.Playing = false;
             t.Turn = 0;
@@ -192,6 +191,7 @@ namespace GameServer
                 session["GameLoop"]["SessionResult"] = JToken.FromObject(new { PhomResultList = results, ResultFamily = u != null ? 2 : 1 });
                 s.Connection.Send(t.Hub, "showResult", session);
             }
+            for (int i = 0; i < order.Count; i++) Win(t, order[i], money[i]);
             for (int i = 0; i < order.Count; i++) foreach (var s in t.Seats) s.Connection.Send(t.Hub, "updateAccount", AccountJson(order[i].Account), (int)money[i]);
             foreach (var s in t.Seats) s.Playing = false;
             t.Dealer = t.Seats.IndexOf(order[0]);
