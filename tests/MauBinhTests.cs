@@ -6,6 +6,7 @@ using Assets.Scripts.Model.MauBinh;
 using BestHTTP.SignalR;
 using Example;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
 
@@ -39,6 +40,12 @@ namespace Tests
                 p.Scene.Menu.ChooseGame(GameManager.EGame.MauBinh);
                 var rooms = CardGameTests.GameScene();
                 var table = SceneBuilder.Build<MauBinhNewManager>(listCount: 4);
+                // The scene lays the zoom cards out in rows of five, 132 apart, and each carries the drag.
+                for (int i = 0; i < 13; i++)
+                {
+                    table.ZoomCards[i].transform.localPosition = new Vector3(132 * (i % 5), -200 * (i / 5));
+                    table.ZoomCards[i].gameObject.AddComponent<MauBinhCardDrag>();
+                }
                 Assert.True(Host.RunUntil(() => GameManager.Instance.CurGameHub.State == ConnectionStates.Connected));
                 rooms.ListRoomVip[0].GetComponent<Button>().onClick.Invoke();
                 Assert.True(Host.RunUntil(() => table.PanelGame.activeSelf));
@@ -71,6 +78,16 @@ namespace Tests
                 Assert.Equal(new[] { table.SprSam, table.SprDoi, table.SprMauThau }, table.ImgRanks.Select(i => i.sprite));
                 Assert.False(table.ImgBinhLung.gameObject.activeSelf);
                 Assert.Equal(new[] { true, true, true, false, false }, table.MyCards.Take(5).Select(c => c.HighLight));
+
+                // The last card dragged onto the one beside it: the two swap on screen and at the server.
+                var drag = table.ZoomCards[12].GetComponent<MauBinhCardDrag>();
+                drag.OnBeginDrag(new PointerEventData());
+                drag.OnDrag(new PointerEventData { delta = new Vector2(-132, 0) });
+                drag.OnEndDrag(new PointerEventData());
+                swapped = swapped.Take(11).Concat(new[] { swapped[12], swapped[11] }).ToList();
+                Assert.True(Host.RunUntil(() => mine.Cards.SequenceEqual(swapped) && table.BtnChangeChi.interactable));
+                Assert.Equal(swapped, table.MyCards.Select(c => c.OrdinalValue));
+                Assert.Equal(new[] { table.CardSprites[swapped[11]], table.CardSprites[swapped[12]] }, table.ZoomCards.Skip(11).Select(c => c.sprite));
 
                 var seat = table.PlayerManagers.First(x => x.AccountId == mine.Account.AccountID);
                 var coin = seat.transform.FindChild("BasicPlayer/BGInfo/TxtCoin").GetComponent<Text>();
