@@ -16,6 +16,8 @@ namespace Tests
         {
             SceneBuilder.FieldPrefabs["PokerTourRoom"] = new[] { ".:Button", ".:PokerTourRoom" };
             SceneBuilder.ListCounts["ComCards"] = 5;
+            foreach (var pool in new[] { "PoolChipObj", "PoolChipPlayer" }) SceneBuilder.FieldPrefabs[pool] = new[] { ".:Image", ".:CardGameChip" };
+            SceneBuilder.Prefabs[typeof(TourPokerManager)] = new[] { "TxtJackpot:TextNumberHelper" };
             SceneBuilder.Prefabs[typeof(PokerAchievementElement)] = new[] { ".:Button" };
             SceneBuilder.Prefabs[typeof(PokerLobbyRankingElement)] = new[] { ".:Button" };
             SceneBuilder.Prefabs[typeof(TourPokerPlayerManager)] = new[]
@@ -92,15 +94,19 @@ namespace Tests
             }
         }
 
-        /// <summary>Registers player1 for the 10K tournament, joins its table as the lobby does and builds the table scene.</summary>
-        static TourPokerManager Table(Portal p, GameServer.PokerTour tour)
+        /// <summary>
+        /// Registers player1 for a 10K tournament starting in a few seconds, joins its table as the lobby does, builds the table
+        /// scene and waits for the start.
+        /// </summary>
+        static TourPokerManager Table(Portal p, out GameServer.PokerTour tour)
         {
+            var started = tour = p.Server.AddPokerTour(4, 4);
             p.Login("player1", "123456");
             var hub = GameManager.Instance.PokerTourHub;
             hub.Init(Assets.Scripts.Manager.Tournament.ETourType.Room4, tour.Id);
             Assert.True(Host.RunUntil(() => hub.State == ConnectionStates.Connected));
             hub.PlayerRegister(tour.Id);
-            Assert.True(Host.RunUntil(() => tour.Entries.Count == 1));
+            Assert.True(Host.RunUntil(() => started.Entries.Count == 1));
             hub.FakeSession(tour.RemainTime, tour.Id);
             p.Scene.Menu.ChooseGame(GameManager.EGame.PokerTournament);
 
@@ -109,9 +115,8 @@ namespace Tests
             var table = SceneBuilder.Build<TourPokerManager>(listCount: 9);
             Host.Run(2);
             Assert.True(table.Session.IsFake);
-
-            hub.PlayNow();
             Assert.True(Host.RunUntil(() => !table.Session.IsFake && table.ButtonManager.BtnCall.gameObject.activeSelf));
+            Assert.Equal(0, started.Status);
             return table;
         }
 
@@ -120,14 +125,17 @@ namespace Tests
         {
             using (var p = new Portal())
             {
-                var tour = p.Server.PokerTours.First(t => t.RoomID == 4 && !t.Vip);
-                var table = Table(p, tour);
+                var table = Table(p, out var tour);
+                var me = p.Server.AccountNamed("player1");
                 Assert.Equal(150, table.Session.TempPot);
+                Assert.Equal(p.Server.PokerCards[me], table.Session.Players.Single(x => x.AccountId == me.AccountID).Cards.Select(c => c.OrdinalValue));
                 // Seat 1 beside the player's seat 0 sits in the last slot, counted the other way round.
                 Assert.Equal(p.Server.AccountNamed("player2").AccountID, table.PlayerManagers[5].AccountId);
+                Assert.Equal(10000 - 50, table.PlayerManagers[0].Chip);
                 table.ButtonManager.BtnCall.onClick.Invoke();
                 Assert.True(Host.RunUntil(() => p.Server.PokerCalls.Contains("Bet 50 3 " + tour.Id)));
-                Assert.True(Host.RunUntil(() => tour.Stacks.Values.Single() == 10000 - 50));
+                Assert.True(Host.RunUntil(() => tour.Stacks[me] == 10000 - 100 && table.PlayerManagers[0].Chip == tour.Stacks[me]));
+                Assert.DoesNotContain("Exception:", p.Errors.ToString());
             }
         }
 
@@ -136,8 +144,7 @@ namespace Tests
         {
             using (var p = new Portal())
             {
-                var tour = p.Server.PokerTours.First(t => t.RoomID == 4 && !t.Vip);
-                Table(p, tour).ButtonManager.BtnFold.onClick.Invoke();
+                Table(p, out var tour).ButtonManager.BtnFold.onClick.Invoke();
                 var popup = BSingleton<PopupTourPokerManager>.Instance;
                 popup.PanelTop3.SetActive(false);
                 popup.PanelEndGame.SetActive(false);

@@ -428,7 +428,8 @@ namespace Tests
                 foreach (var game in new[] { 1, 2 })
                 {
                     var session = new GameServer.TourSession { GameSessionId = 900 + game, GameId = game, RoomId = 1, StartTime = end.AddMinutes(-10), EndTime = end };
-                    session.Entries.Add(new GameServer.TourEntry { Account = p.Server.AccountNamed("player1"), TotalScore = 100 * game, JoinTime = end.AddMinutes(-9) });
+                    // The player played the Vqr session only.
+                    if (game == 1) session.Entries.Add(new GameServer.TourEntry { Account = p.Server.AccountNamed("player1"), TotalScore = 100, JoinTime = end.AddMinutes(-9) });
                     session.Entries.Add(new GameServer.TourEntry { Account = p.Server.AccountNamed("player2"), TotalScore = 150, JoinTime = end.AddMinutes(-8) });
                     p.Server.TourSessions.Add(session);
                 }

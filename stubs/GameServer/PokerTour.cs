@@ -1,10 +1,12 @@
 // Stand-in for the game server's poker tournaments: the tournaments it holds (room, fee, start, entries),
 // their web calls (lists, info, rankings, the player's history, jackpot, profile) and the tournament hub
-// "GameHub" (register with the server's refusal codes, a seat at a table with its blinds and first turn, bets,
-// auto actions, flipping cards, the tournament info). It is not the real server: one two-seat table per player.
+// "GameHub" (register with the server's refusal codes; at the start time a seat at a table with a hand dealt, its
+// blinds and first turn; bets off the stacks, auto actions, flipping cards, the tournament info). It is not the real
+// server: one two-seat table per player, the other seat held by player2.
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading.Tasks;
 using BestHTTP.SignalR;
 using Newtonsoft.Json.Linq;
 
@@ -30,8 +32,10 @@ namespace GameServer
         static readonly long[] PokerRoomFees = { 0, 50000, 100000, 200000, 10000, 500000 };
 
         public readonly List<PokerTour> PokerTours = new List<PokerTour>();
-        /// <summary>Each player's table: the seated accounts, the pot and the level's blinds.</summary>
+        /// <summary>Each player's table: the seated accounts, then each seat's cards and its bet in the round.</summary>
         public readonly Dictionary<Account, List<Account>> PokerTables = new Dictionary<Account, List<Account>>();
+        public readonly Dictionary<Account, List<int>> PokerCards = new Dictionary<Account, List<int>>();
+        readonly Dictionary<Account, long> pokerBets = new Dictionary<Account, long>();
         public readonly List<string> PokerCalls = new List<string>();
 
         /// <summary>Opens a tournament in a room (fee by room), starting in the given seconds.</summary>
@@ -39,7 +43,47 @@ namespace GameServer
         {
             var tour = new PokerTour { Id = 100 + PokerTours.Count, RoomID = roomId, Start = DateTime.Now.AddSeconds(startsIn), Fee = PokerRoomFees[roomId], Vip = vip };
             PokerTours.Add(tour);
+            if (startsIn > 0) Task.Delay(startsIn * 1000).ContinueWith(_ => { lock (gate) if (listener.IsListening) StartPokerTour(tour); });
             return tour;
+        }
+
+        /// <summary>The start: each registered player connected to the hub gets its table, its hand and the blinds, and the first turn.</summary>
+        void StartPokerTour(PokerTour tour)
+        {
+            if (tour.Status != -1) return;
+            tour.Status = 0;
+            foreach (var account in tour.Entries.Keys.ToList())
+            {
+                var c = Connections.FirstOrDefault(x => x[PokerHub] != null && AccountOf(x) == account);
+                if (c == null) continue;
+                var seated = PokerTables[account] = new List<Account> { account, accounts["player2"] };
+                var deck = Shuffle();
+                foreach (var a in seated)
+                {
+                    if (!tour.Stacks.ContainsKey(a)) tour.Stacks[a] = tour.Chips;
+                    PokerCards[a] = deck.Take(2).ToList();
+                    deck.RemoveRange(0, 2);
+                    pokerBets[a] = 0;
+                }
+                c.Send(PokerHub, "JoinRoom", PokerGameSession(tour, account));
+                var blinds = seated.Select((a, i) => new { AccountID = a.AccountID, Chips = PokerPut(tour, a, i == 0 ? 50 : 100) }).ToList();
+                c.Send(PokerHub, "PlayerBlind", blinds);
+                var toCall = pokerBets[seated[1]] - pokerBets[account];
+                c.Send(PokerHub, "StartActions", 15, new
+                {
+                    Account = account.AccountID, DefautAction = 3,
+                    Actions = new[] { new { Action = 3, Min = toCall, Max = toCall }, new { Action = 5, Min = 0L, Max = 0L }, new { Action = 6, Min = tour.Stacks[account], Max = tour.Stacks[account] } }
+                });
+            }
+        }
+
+        /// <summary>Takes a bet off the seat's stack (at most all of it) into its bet in the round; returns what was taken.</summary>
+        long PokerPut(PokerTour tour, Account account, long amount)
+        {
+            amount = Math.Min(amount, tour.Stacks[account]);
+            tour.Stacks[account] -= amount;
+            pokerBets[account] += amount;
+            return amount;
         }
 
         partial void AddPokerTournamentRoutes()
@@ -128,27 +172,10 @@ namespace GameServer
                     var code = PokerRegister(tour, account);
                     if (code != 0) c.Send(PokerHub, "ErrorMessage", new { c = code, p = new object[0] });
                     return code == 0;
-                case "PlayNow":
-                    if (tour == null || !tour.Entries.ContainsKey(account))
-                    {
-                        c.Send(PokerHub, "ErrorMessage", new { c = -22004, p = new object[0] });
-                        return false;
-                    }
-                    PokerTables[account] = new List<Account> { account, accounts["player2"] };
-                    var session = PokerGameSession(tour, account);
-                    c.Send(PokerHub, "JoinRoom", session);
-                    c.Send(PokerHub, "PlayerBlind", (object)new[] { new { AccountID = account.AccountID, Chips = 50L }, new { AccountID = accounts["player2"].AccountID, Chips = 100L } });
-                    c.Send(PokerHub, "StartActions", 15, new
-                    {
-                        Account = account.AccountID, DefautAction = 3,
-                        Actions = new[] { new { Action = 3, Min = 50L, Max = 50L }, new { Action = 5, Min = 0L, Max = 0L }, new { Action = 6, Min = tour.Stacks[account] - 50, Max = tour.Stacks[account] - 50 } }
-                    });
-                    return true;
                 case "Bet":
-                    var amount = (long)args[0];
-                    tour.Stacks[account] -= amount;
-                    c.Send(PokerHub, "FinishActions", account.AccountID, new { Action = (int)args[1], Amount = amount, BetInRound = 50 + amount }, (int)(150 + amount),
-                        PokerPlayer(tour, account, 0));
+                    var amount = PokerPut(tour, account, (long)args[0]);
+                    c.Send(PokerHub, "FinishActions", account.AccountID, new { Action = (int)args[1], Amount = amount, BetInRound = pokerBets[account] }, (int)PokerTables[account].Sum(a => pokerBets[a]),
+                        PokerPlayer(tour, account, 0, account));
                     if ((int)args[1] == 5)
                     {
                         // Folding out of the last hand ends this stand-in's tournament: the standings go to the table.
@@ -158,7 +185,7 @@ namespace GameServer
                     return true;
                 case "RegisterAuto":
                 case "FlipCards":
-                    if (method == "FlipCards") c.Send(PokerHub, "playerFlipCards", account.AccountID, (object)new[] { new { OrdinalValue = 50, CardNumber = 12, CardSuite = 1 }, new { OrdinalValue = 51, CardNumber = 12, CardSuite = 2 } });
+                    if (method == "FlipCards") c.Send(PokerHub, "playerFlipCards", account.AccountID, PokerCards[account].Select(o => Card(o)).ToList());
                     return true;
                 case "GetTournamentInfo":
                     return new
@@ -204,17 +231,17 @@ namespace GameServer
             {
                 GameSessionID = tour.Id * 1000 + 1, TournamentID = tour.Id, tour.RoomID, Phrase = 2, LevelId = 1, BigBlind = 100, Dealer = seated[0].AccountID,
                 SmallBlindId = seated[0].AccountID, BigBlindId = seated[1].AccountID, GameRunning = true, RemainTime = 15, CommunityCards = new object[0],
-                ListWinnerIDs = new long[0], Players = seated.Select((a, i) => PokerPlayer(tour, a, i)).ToList()
+                ListWinnerIDs = new long[0], Players = seated.Select((a, i) => PokerPlayer(tour, a, i, account)).ToList()
             };
         }
 
-        object PokerPlayer(PokerTour tour, Account account, int position)
+        /// <summary>A seat as the viewer sees it: its stack, and its cards face up only to itself.</summary>
+        object PokerPlayer(PokerTour tour, Account account, int position, Account viewer)
         {
-            tour.Stacks.TryGetValue(account, out var chips);
             return new
             {
                 AccountId = account.AccountID, Account = new { account.AccountID, account.NickName, account.AvatarID }, PlayerStatus = 2, Position = position,
-                Chips = chips == 0 ? tour.Chips : chips, Cards = new[] { new { OrdinalValue = 50, CardNumber = 12, CardSuite = 1 }, new { OrdinalValue = 51, CardNumber = 12, CardSuite = 2 } }, AutoList = new object[0]
+                Chips = tour.Stacks[account], Cards = PokerCards[account].Select(o => Card(account == viewer ? o : -1)).ToList(), AutoList = new object[0]
             };
         }
 

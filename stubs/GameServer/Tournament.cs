@@ -83,10 +83,10 @@ namespace GameServer
             }).ToList();
             routes["TourGetTopPlayerVqrUrl"] = topPlayers;
             routes["TourGetTopPlayerStUrl"] = topPlayers;
-            AddTourAccountHistory("TourAccountHistoryVqrUrl", 1, false);
-            AddTourAccountHistory("TourAccountHistoryVqrMultiUrl", 1, true);
-            AddTourAccountHistory("TourAccountHistoryStUrl", 2, false);
-            AddTourAccountHistory("TourAccountHistoryStMultiUrl", 2, true);
+            AddTourAccountHistory("TourAccountHistoryVqrUrl", false);
+            AddTourAccountHistory("TourAccountHistoryVqrMultiUrl", true);
+            AddTourAccountHistory("TourAccountHistoryStUrl", false);
+            AddTourAccountHistory("TourAccountHistoryStMultiUrl", true);
             // The client asks without its cookie: the notices are everyone's prizes, newest first.
             routes["TourAccountNotifyUrl"] = r => TourSessions.Where(s => TourStatus(s) == 1).OrderByDescending(s => s.EndTime)
                 .SelectMany(s => TourRanking(s).Select((e, i) => new { s, e, Position = i + 1 }))
@@ -157,9 +157,13 @@ namespace GameServer
             return s.Entries.Count * TourRoomFees[s.RoomId] * TourPrizeRates[position - 1] / 100;
         }
 
-        void AddTourAccountHistory(string route, int game, bool multi)
+        /// <summary>
+        /// A mode's history: the player's entries in both games, newest first. The Vqr and St routes answer the same rows,
+        /// which the lobby pairs by index.
+        /// </summary>
+        void AddTourAccountHistory(string route, bool multi)
         {
-            routes[route] = r => SignedIn(r, () => Page(r, TourSessions.Where(s => s.GameId == game && s.Multi == multi)
+            routes[route] = r => SignedIn(r, () => Page(r, TourSessions.Where(s => s.Multi == multi)
                 .SelectMany(s => TourRanking(s).Select((e, i) => new { s, e, Position = i + 1 }))
                 .Where(x => x.e.Account == r.Account)
                 .OrderByDescending(x => x.e.JoinTime)
