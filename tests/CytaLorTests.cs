@@ -291,6 +291,28 @@ namespace Tests
             }
         }
 
+        [Fact]
+        public void ASignUpWithThePortalSessionReachesTheFishServerAndLogsIn()
+        {
+            using (var p = new Portal())
+            {
+                var scene = Enter(p);
+                var register = FirstScene.Panel("RegisterPopup", scene.Root, true).AddComponent<RegisterPopup>();
+                register.usernameInput = FirstScene.Child<InputField>(register.gameObject, "Name");
+                register.passwordInput = FirstScene.Child<InputField>(register.gameObject, "Password");
+                register.passwordAgainInput = FirstScene.Child<InputField>(register.gameObject, "Again");
+                register.usernameInput.text = "fisher1";
+                register.passwordInput.text = register.passwordAgainInput.text = "secret";
+                Config.GetInstance().configSetting = null;
+                register.ClickRegister();
+                Assert.True(Host.RunUntil(() => p.Server.Fish.Received.Any(r => (int)r[200] == 2 && (string)r[1] == "fisher1")));
+                // The server answers as to a login: the fish game's settings, and the menu.
+                Assert.True(Host.RunUntil(() => Config.GetInstance().configSetting != null));
+                Assert.Equal(SCREEN_CODE.MENU_SCREEN, ScreenManager.getInst().GetCurrentScreenCode());
+                Assert.Equal(GameServer.Server.FishRoomBase, Config.GetInstance().configSetting.baseMoneyArray);
+            }
+        }
+
         static FishScene Lobby(Portal p)
         {
             var scene = Enter(p);

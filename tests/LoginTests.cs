@@ -10,6 +10,8 @@ namespace Tests
         {
             using (var p = new Portal())
             {
+                // No chat panel, from an earlier test either.
+                typeof(ChatContend).GetField("_instance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
                 p.Login("player1", "123456");
                 var account = GameManager.Instance.AccountInfo;
                 Assert.Equal("player1", account.UserName);
@@ -19,6 +21,10 @@ namespace Tests
                 Assert.False(string.IsNullOrEmpty(GameManager.Instance.Connector.AuthenCookie.Value));
                 Assert.False(p.Scene.Login.gameObject.activeSelf);
                 Assert.True(Host.RunUntil(() => p.AccountInfo == 1));
+                // The chat hub connects and joins its notice channel with no chat panel open.
+                Assert.True(Host.RunUntil(() => GameManager.Instance.ChatHub.State == BestHTTP.SignalR.ConnectionStates.Connected));
+                Host.Run(10);
+                Assert.DoesNotContain("Exception:", p.Errors.ToString());
             }
         }
 

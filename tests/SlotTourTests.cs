@@ -48,6 +48,32 @@ namespace Tests
         }
 
         [Fact]
+        public void TheTournamentButtonOpensTheLobbyAndTheSceneLoadsItsCanvas()
+        {
+            using (var p = LoggedIn())
+            {
+                var lobby = OpenLobby(p);
+                lobby.gameObject.SetActive(false);
+                var button = SceneBuilder.Build<Assets.Scripts.AssetBundle.TournamentAssetBundle>();
+                button.gameObject.AddComponent<Button>();
+                Host.Run(2);
+                button.GetComponent<Button>().onClick.Invoke();
+                Assert.True(lobby.gameObject.activeSelf);
+
+                // The tournament scene: its canvas comes in the Vqr bundle, whose version the manifest gives.
+                var bundle = new AssetBundle();
+                bundle.Content["vqrtourcanvas"] = new GameObject("vqrtourcanvas", typeof(Canvas));
+                WWW.Served[GameManager.Instance.DomainInfo.AssetBundleUrl + AssetBundleManager.UrlGameAsset() + "vqrtourcanvas"] = bundle;
+                SceneBuilder.CardTableOverlays();
+                new GameObject("QuickLinkCanvas", typeof(Canvas), typeof(CanvasScaler));
+                var scene = SceneBuilder.Build<SlotTournamentManager>();
+                scene.TourVqrCanvas = scene.TourStCanvas = null;
+                Assert.True(Host.RunUntil(() => scene.MainCamera.GetComponentInChildren<Canvas>() != null));
+                Assert.DoesNotContain("Exception:", p.Errors.ToString());
+            }
+        }
+
+        [Fact]
         public void LobbyShowsTheJackpotAndBalanceAndChoosesTheVqrHub()
         {
             using (var p = LoggedIn())

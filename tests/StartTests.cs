@@ -13,7 +13,11 @@ namespace Tests
             {
                 Assert.Same(p.Scene.Game, GameManager.Instance);
                 Assert.Same(GameManager.Instance, BDontDestroySingleton<GameManager>.Instance);
-                Assert.Equal(1, p.ConfigDone);
+                // The server's settings and the bundles' versions are loaded before the config is done.
+                Assert.True(Host.RunUntil(() => p.ConfigDone == 1));
+                Assert.Equal(0, GameManager.GameConfig.InReview);
+                Assert.True(GameManager.AssetBundleHash128.ContainsKey("vqrtourcanvas"));
+                Assert.DoesNotContain("Exception:", p.Errors.ToString());
                 Assert.Equal(p.Server.BaseUrl + "LoginUrl", GameManager.Instance.DomainInfo.LoginUrl);
                 Assert.Equal(p.Server.BaseUrl + "IapUrl/", GameManager.GameConfig.DomainConfig.IapUrl);
                 Assert.Equal(2, GameManager.GameConfig.IapConfig.Count);

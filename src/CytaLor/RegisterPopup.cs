@@ -63,6 +63,8 @@ namespace CytaLor
         public void GetCookie(string username, string password, System.Action<string> callback)
         {
             ScreenManager.getInst().ShowLoadingScreen();
+            var cookie = GameManager.Instance.Connector.AuthenCookie;
+            callback(cookie == null || cookie.Value == null ? string.Empty : cookie.Value);
         }
 
         /// <summary>

@@ -14,6 +14,7 @@ namespace DraleTiaPlugin.Connector
     public class BaseConnector : MonoBehaviour
     {
         public string AuthenCookieName = ".localhost";
+        public string AuthenCookieDomain;
         public Cookie AuthenCookie;
         public bool IsLogin;
 

@@ -241,10 +241,11 @@ namespace GameServer
                 Player player;
                 if (operationCode != 100 || !players.TryGetValue(peer, out player)) return;
                 int code = (int)p[200];
-                if (code != 1 && code != 121 && player.Account == null) return;
+                if (code != 1 && code != 2 && code != 121 && player.Account == null) return;
                 switch (code)
                 {
                     case 1: Login(player, p); break;
+                    case 2: Register(player, p); break;
                     case 121: Send(player, 121, 1, DateTime.Now.ToString(TimeFormat, CultureInfo.InvariantCulture), 2, p[1]); break;
                     case 0x16: Send(player, 0x26, 1, new[] { 1, 2, 3 }, 2, Jackpots.ToArray()); break;
                     case 3: if ((int)p[2] == 2) JoinBattle(player, (int)p[1]); else Join(player, (int)p[3]); break;
@@ -260,6 +261,19 @@ namespace GameServer
         }
 
         /// <summary>[1] user name, [2] the portal's session cookie: a live session of that user logs in.</summary>
+        /// <summary>A sign-up with the portal session: the name is taken and the account is logged in, as a login answers.</summary>
+        void Register(Player player, Dictionary<byte, object> p)
+        {
+            var account = server.AccountOfCookie(p[2] as string);
+            if (account == null)
+            {
+                Send(player, 0x1E, 1, 1, 2, 0L);
+                return;
+            }
+            Send(player, 2, 1, p[1]);
+            Login(player, new Dictionary<byte, object> { { 1, account.UserName }, { 2, p[2] } });
+        }
+
         void Login(Player player, Dictionary<byte, object> p)
         {
             var account = server.AccountOfCookie(p[2] as string);

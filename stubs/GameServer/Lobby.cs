@@ -1,4 +1,5 @@
-// Stand-in for the game server's lobby API: jackpot lists, banks and bank top-up, avatar change, and the chat hub.
+// Stand-in for the game server's lobby API: jackpot lists, banks and bank top-up, avatar change, the chat hub, the
+// client's settings (JsonConfigURL) and the game bundles' folder (its manifest and blank bundles).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -21,6 +22,8 @@ namespace GameServer
         public readonly List<Jackpot> FishingJackpots = new List<Jackpot>();
         public readonly List<string[]> Banks = new List<string[]> { new[] { "Vietcombank", "VCB" }, new[] { "Techcombank", "TCB" }, new[] { "BIDV", "BIDV" } };
         public string LastPaymentUrl;
+        /// <summary>The game bundles the content server holds; the manifest gives each a version.</summary>
+        public readonly List<string> AssetBundles = new List<string> { "vqrtourcanvas", "olympiatourcanvas" };
         const int ChatVipPoints = 20;
         const int ChatHistory = 50;
         /// <summary>The hub's notice channel, joined at connect whatever screen is open: it has no chat history.</summary>
@@ -42,6 +45,16 @@ namespace GameServer
             routes["GetListBank"] = r => Banks.Select(b => new { BankName = b[0], BankCode = b[1] }).ToList();
             routes["BankTopup"] = BankTopup;
             AddHub("chatHub", Chat);
+            routes["JsonConfigURL"] = r => new { Status = 1, ServerMessage = string.Empty, UpdateURL = string.Empty, IapVersion = 1, InReview = 0 };
+            routes["AssetBundleUrl"] = r =>
+            {
+                // The game bundles' folder: its manifest (named after the folder), and each bundle in it, blank.
+                var name = r.Path.Split('/').Last();
+                if (name == "GameAsset") return "AssetBundleManifest\n" + string.Join("\n", AssetBundles.Select(b => b + " " + Md5(b)));
+                if (AssetBundles.Contains(name)) return string.Empty;
+                r.Status = 404;
+                return "Not found";
+            };
             routes["UpdateAvatar"] = r =>
             {
                 if (r.Account == null) { r.Status = 401; return "Phiên đăng nhập đã hết hạn"; }

@@ -1,7 +1,11 @@
-// Stand-in for Unity's asset-bundle and animation types (Hash128, Caching, WWW, AssetBundle, Animator) and the
-// UI event interfaces (UnityEngine.EventSystems): nothing is downloaded, cached or animated here.
+// Stand-in for Unity's asset-bundle and animation types (Hash128, Caching, WWW, AssetBundle, AssetBundleManifest,
+// Animator) and the UI event interfaces (UnityEngine.EventSystems): bundles are fetched only from the stand-in servers
+// on this machine; nothing is cached or animated here.
 using System;
 using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text;
 using UnityEngine.EventSystems;
 
 namespace UnityEngine
@@ -29,7 +33,26 @@ namespace UnityEngine
         public T LoadAsset<T>(string name) where T : Object { return Content.TryGetValue(name, out var a) && a is T t ? t : Resources.Load<T>(name); }
         public Object LoadAsset(string name) { return Content.TryGetValue(name, out var a) ? a : Resources.Load(name); }
         public void Unload(bool unloadAllLoadedObjects) { }
-        public AssetBundleRequest LoadAssetAsync(string name, Type type) { return new AssetBundleRequest { asset = Resources.Load(name, type) }; }
+        public AssetBundleRequest LoadAssetAsync(string name, Type type) { return new AssetBundleRequest { asset = Content.TryGetValue(name, out var a) && type.IsInstanceOfType(a) ? a : Resources.Load(name, type) }; }
+
+        /// <summary>A downloaded bundle: the server stand-in's manifest ("AssetBundleManifest", then a "name hash" line a bundle), or a blank bundle.</summary>
+        internal static AssetBundle Read(byte[] data)
+        {
+            var bundle = new AssetBundle();
+            var lines = Encoding.UTF8.GetString(data).Split('\n').Select(l => l.Trim()).Where(l => l.Length > 0).ToList();
+            if (lines.Count > 0 && lines[0] == "AssetBundleManifest")
+                bundle.Content["AssetBundleManifest"] = new AssetBundleManifest(lines.Skip(1).Select(l => l.Split(' ')).ToDictionary(p => p[0], p => Hash128.Parse(p[1])));
+            return bundle;
+        }
+    }
+
+    public partial class AssetBundleManifest : Object
+    {
+        readonly Dictionary<string, Hash128> hashes;
+        AssetBundleManifest() : this(new Dictionary<string, Hash128>()) { }
+        internal AssetBundleManifest(Dictionary<string, Hash128> hashes) { this.hashes = hashes; }
+        public string[] GetAllAssetBundles() { return hashes.Keys.ToArray(); }
+        public Hash128 GetAssetBundleHash(string assetBundleName) { Hash128 hash; hashes.TryGetValue(assetBundleName, out hash); return hash; }
     }
 
     public partial class AssetBundleRequest : AsyncOperation
@@ -37,20 +60,34 @@ namespace UnityEngine
         public Object asset;
     }
 
-    /// <summary>A download that finishes at once with nothing: there is no content server for bundles and images.</summary>
+    /// <summary>A download that finishes at once: a bundle a test serves, or what a stand-in server on this machine answers.</summary>
     public partial class WWW : CustomYieldInstruction, IDisposable
     {
-        public WWW(string url) { this.url = url; }
+        static readonly System.Net.Http.HttpClient client = new System.Net.Http.HttpClient { Timeout = TimeSpan.FromSeconds(10) };
+        readonly byte[] data;
+
+        public WWW(string url)
+        {
+            this.url = url;
+            Uri uri;
+            if (Served.ContainsKey(url) || !Uri.TryCreate(url, UriKind.Absolute, out uri) || !uri.IsLoopback) return;
+            try
+            {
+                var response = client.GetAsync(uri).Result;
+                if (response.IsSuccessStatusCode) data = response.Content.ReadAsByteArrayAsync().Result;
+            }
+            catch (Exception) { }
+        }
         public static WWW LoadFromCacheOrDownload(string url, Hash128 hash) { return new WWW(url); }
         public static WWW LoadFromCacheOrDownload(string url, int version) { return new WWW(url); }
         public readonly string url;
         public bool isDone { get { return true; } }
         public float progress { get { return 1; } }
-        public string error { get { return "No content at " + url; } }
-        public byte[] bytes { get { return new byte[0]; } }
-        public string text { get { return string.Empty; } }
+        public string error { get { return data != null || Served.ContainsKey(url) ? null : "No content at " + url; } }
+        public byte[] bytes { get { return data ?? new byte[0]; } }
+        public string text { get { return Encoding.UTF8.GetString(bytes); } }
         public Texture2D texture { get { return new Texture2D(2, 2); } }
-        public AssetBundle assetBundle { get { AssetBundle b; return Served.TryGetValue(url, out b) ? b : null; } }
+        public AssetBundle assetBundle { get { AssetBundle b; return Served.TryGetValue(url, out b) ? b : data != null ? AssetBundle.Read(data) : null; } }
         /// <summary>Bundles served by URL (a test serves a game's bundle, as the content server would).</summary>
         public static readonly System.Collections.Generic.Dictionary<string, AssetBundle> Served = new System.Collections.Generic.Dictionary<string, AssetBundle>();
         public override bool keepWaiting { get { return false; } }

@@ -5,6 +5,7 @@ using Assets.Scripts.Config;
 using Assets.Scripts.Model;
 using Assets.Scripts.Model.CardGameJackpot;
 using Assets.Scripts.Server;
+using Newtonsoft.Json;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -135,8 +136,36 @@ public partial class GameManager : BDontDestroySingleton<GameManager>
     /// <summary>What each area's hubs do once the player is logged in.</summary>
     partial void OnLogin();
 
+    /// <summary>Loads the server's settings (JsonConfigURL) into GameConfig and the bundles' versions, then raises OnGetConfigDone.</summary>
     private void Start()
     {
+        Connector.GET(DomainInfo.JsonConfigURL, false, response =>
+        {
+            if (response.IsSuccess)
+            {
+                var server = JsonConvert.DeserializeObject<GameConfig>(response.DataAsText);
+                GameConfig.Status = server.Status;
+                GameConfig.ServerMessage = server.ServerMessage;
+                GameConfig.UpdateURL = server.UpdateURL;
+                GameConfig.IapVersion = server.IapVersion;
+                GameConfig.InReview = server.InReview;
+            }
+            StartCoroutine(LoadAssetBundleHash());
+        }, () => StartCoroutine(LoadAssetBundleHash()));
+    }
+
+    /// <summary>Fills AssetBundleHash128 from the game bundles' manifest: each bundle's name in lower case and its hash.</summary>
+    private IEnumerator LoadAssetBundleHash()
+    {
+        var url = DomainInfo.AssetBundleUrl + AssetBundleManager.UrlGameAsset() + "GameAsset";
+        yield return StartCoroutine(AssetBundleManager.DownloadAssetBundle(url, default(Hash128)));
+        var bundle = AssetBundleManager.GetAssetBundle(url);
+        if (bundle != null)
+        {
+            var manifest = bundle.LoadAsset<AssetBundleManifest>("AssetBundleManifest");
+            AssetBundleHash128 = new Dictionary<string, Hash128>();
+            foreach (var name in manifest.GetAllAssetBundles()) AssetBundleHash128[name.ToLower()] = manifest.GetAssetBundleHash(name);
+        }
         if (OnGetConfigDone != null) OnGetConfigDone();
     }
 
