@@ -17,9 +17,12 @@ namespace Tests
         public int LoginSuccess;
         public int AccountInfo;
         public int ConfigDone;
+        public readonly System.IO.StringWriter Errors = new System.IO.StringWriter();
+        readonly System.IO.TextWriter stderr = Console.Error;
 
         public Portal(bool serverUp = true)
         {
+            Console.SetError(System.IO.TextWriter.Synchronized(Errors));
             Host.Reset();
             Server = GameServer.Server.Start();
             Environment.SetEnvironmentVariable("GAME_SERVER_URL", serverUp ? Server.BaseUrl : "http://127.0.0.1:9/");
@@ -54,6 +57,7 @@ namespace Tests
             GameManager.OnGetConfigDone -= OnConfig;
             Server.Stop();
             Host.Reset();
+            Console.SetError(stderr);
         }
     }
 }

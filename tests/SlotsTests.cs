@@ -241,12 +241,18 @@ namespace Tests
             WaitConnected(hub);
             ((Button[])rooms.GetType().GetField("BtnRooms").GetValue(rooms))[1].onClick.Invoke();
             Assert.True(Host.RunUntil(() => !rooms.gameObject.activeSelf));
+            // A spin the balance cannot pay is refused with the message, and the spin button comes back.
+            p.Server.AccountNamed("player1").NormelorBalance = 10000;
+            container.BtnSpin.onClick.Invoke();
+            Assert.True(Host.RunUntil(() => p.Scene.Game.Message.TxtMessage.text.Contains("20.000") && container.BtnSpin.interactable));
+            p.Server.AccountNamed("player1").NormelorBalance = 50000;
             p.Server.NextReels.Enqueue(ThreeFours);
             container.BtnSpin.onClick.Invoke();
             Assert.True(Host.RunUntil(() => p.Server.SlotSpins.Count == 1 && container.BtnSpin.interactable));
             Assert.Equal(game + ".Spin(\"" + string.Join(",", Enumerable.Range(1, 20)) + "\")", p.Server.SlotCalls.Last());
             Assert.Equal("4.000", container.TxtWin.text);
             Assert.Equal(50000 - 20000 + 4000, balance.GetValue());
+            Assert.DoesNotContain("Exception:", p.Errors.ToString());
         }
 
         /// <summary>A multi-slot tile with the children ScriptButtonSlot looks up.</summary>

@@ -77,6 +77,7 @@ namespace Normelor.Slot
         protected override void StopRefusedSpin()
         {
             IsStop = true;
+            EnablePlayButtons();
         }
 
         public void JoinGame(GamePlayer game)
