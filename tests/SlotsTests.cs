@@ -281,6 +281,10 @@ namespace Tests
         {
             var p = new Portal();
             p.Login("player1", "123456");
+            // The lobby's chat, not in these scenes, fails on its history at login: only the slot's own errors count.
+            Assert.True(Host.RunUntil(() => GameManager.Instance.ChatHub.State == BestHTTP.SignalR.ConnectionStates.Connected));
+            Host.Run(2);
+            p.Errors.GetStringBuilder().Clear();
             return p;
         }
 
