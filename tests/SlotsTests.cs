@@ -236,6 +236,12 @@ namespace Tests
             return slot;
         }
 
+        static Vqr.VuongQuocNormelorManager VqrScene()
+        {
+            return RoomScene<Vqr.VuongQuocNormelorManager>(typeof(Vqr.VQRHub), typeof(Vqr.ViewManager), typeof(Vqr.ViewContainer), typeof(Vqr.SoundManager),
+                typeof(Vqr.TopHeaderManager), typeof(Vqr.MenuManager), typeof(Vqr.NormalGameManager), typeof(Vqr.SelectRoomManager), typeof(Vqr.FreeSpinManager));
+        }
+
         static void RoomJoinAndSpin(Portal p, SlotHub hub, Component rooms, VQRNew.ViewContainer container, TextNumberHelper balance, string game)
         {
             WaitConnected(hub);
@@ -601,10 +607,30 @@ namespace Tests
         {
             using (var p = LoggedIn())
             {
-                var slot = RoomScene<Vqr.VuongQuocNormelorManager>(typeof(Vqr.VQRHub), typeof(Vqr.ViewManager), typeof(Vqr.ViewContainer),
-                    typeof(Vqr.SoundManager), typeof(Vqr.TopHeaderManager), typeof(Vqr.MenuManager), typeof(Vqr.SelectRoomManager), typeof(Vqr.FreeSpinManager));
+                var slot = VqrScene();
                 RoomJoinAndSpin(p, slot.Hub, Vqr.SelectRoomManager.Instance, slot.Container, Vqr.TopHeaderManager.Instance.TxtNormelorNumber, "VQR");
                 Assert.Equal(1000, Vqr.MenuManager.Instance.BetValue);
+            }
+        }
+
+        [Fact]
+        public void VqrFreeSpinsEndInTheAutoSpinTheyInterrupted()
+        {
+            using (var p = LoggedIn())
+            {
+                var slot = VqrScene();
+                WaitConnected(slot.Hub);
+                Vqr.SelectRoomManager.Instance.BtnRooms[0].onClick.Invoke();
+                Assert.True(Host.RunUntil(() => slot.GamePlayer != null));
+                p.Server.NextReels.Enqueue(FreeSpins);
+                for (int i = 0; i < 10; i++) p.Server.NextReels.Enqueue(Lose);
+                slot.Container.BtnAutoSpin.onClick.Invoke();
+                Assert.True(Host.RunUntil(() => p.Server.SlotSpins.Count == 8, 60));
+                Assert.Equal(5, slot.View.CountFree);
+                Assert.True(slot.Container.BtnStopAutoSpin.gameObject.activeSelf);
+                slot.Container.BtnStopAutoSpin.onClick.Invoke();
+                Assert.True(Host.RunUntil(() => slot.Container.BtnSpin.interactable && slot.Container.BtnAutoSpin.gameObject.activeSelf));
+                Assert.DoesNotContain("Exception:", p.Errors.ToString());
             }
         }
 
@@ -634,8 +660,7 @@ namespace Tests
                 multi.BtnOcean = Tile(root, "BtnOcean");
                 multi.BtnDancing = Tile(root, "BtnDancing");
                 root.SetActive(true);
-                var slot = RoomScene<Vqr.VuongQuocNormelorManager>(typeof(Vqr.VQRHub), typeof(Vqr.ViewManager), typeof(Vqr.ViewContainer),
-                    typeof(Vqr.SoundManager), typeof(Vqr.TopHeaderManager), typeof(Vqr.MenuManager), typeof(Vqr.SelectRoomManager), typeof(Vqr.FreeSpinManager));
+                var slot = VqrScene();
                 WaitConnected(slot.Hub);
                 Vqr.SelectRoomManager.Instance.BtnRooms[0].onClick.Invoke();
                 Assert.True(Host.RunUntil(() => multi.VqrData != null));
