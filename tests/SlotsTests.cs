@@ -681,6 +681,27 @@ namespace Tests
         }
     
         [Fact]
+        public void DancingCrazyBonusPaysIntoTheHeadersBalance()
+        {
+            using (var p = LoggedIn())
+            {
+                var slot = DancingScene();
+                WaitConnected(slot.Hub);
+                Assert.True(Host.RunUntil(() => slot.GamePlayer != null));
+                Dancing.MenuManager.Instance.UpBetValue();
+                p.Server.NextReels.Enqueue(Bonus);
+                slot.Container.BtnSpin.onClick.Invoke();
+                Assert.True(Host.RunUntil(() => p.Server.SlotCalls.Last().StartsWith("Dancing.PlayCrazyBonusAll") && slot.Container.BtnSpin.interactable, 30));
+                long bonus = 100 * (55 - 4);
+                Assert.Equal(Utils.NumberGroup(bonus), slot.Container.TxtWin.text);
+                long balance = 50000 - 2500 + p.Server.SlotSpins[0].Prize + bonus;
+                Assert.True(Host.RunUntil(() => Dancing.TopHeaderManager.Instance.TxtNormelorNumber.GetValue() == balance));
+                Assert.True(slot.View.ViewNormal.IsPlaying());
+                Assert.DoesNotContain("Exception:", p.Errors.ToString());
+            }
+        }
+
+        [Fact]
         public void DancingSpinRefusedForMoneyStopsTheReelsAndShowsTheMessage()
         {
             using (var p = LoggedIn())

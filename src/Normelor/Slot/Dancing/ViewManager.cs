@@ -134,11 +134,13 @@ namespace Normelor.Slot.Dancing
         {
         }
 
-        /// <summary>The crazy bonus played out on the server: its prize is shown and the game goes back.</summary>
+        /// <summary>The crazy bonus played out on the server: its prize is shown, added to the balance, and the game goes back.</summary>
         public void ResultBonusGame(BonusGameData data)
         {
             Slot.BonusData = data;
             SetWinValue(data.AwardedPrizeValue);
+            Slot.AccountInfo.NormelorBalance += data.AwardedPrizeValue;
+            TopHeaderManager.Instance.ShowUpdateAccountInfo(Slot.AccountInfo);
             CanPlayBonus = false;
             Slot.OnCrazyGameEnd();
         }
