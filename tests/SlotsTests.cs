@@ -524,6 +524,47 @@ namespace Tests
         }
 
         [Fact]
+        public void OlympiaBonusPickedTargetByTargetEndsWithTheCoinAndPaysIntoTheBalance()
+        {
+            using (var p = LoggedIn())
+            {
+                var slot = OlympiaScene();
+                SceneBuilder.Prefabs[typeof(Olympia.BonusManager)] = new[] { "PanelMinigame_1/Bocap:AnimationControl", "PanelMinigame_1/TxtHitPrize:Text",
+                    "PanelMinigame_1/TxtAward/TxtAwardPrize:TextNumberHelper", "PanelMinigame_1/ImgTimer/TxtTimer:Text", "PanelMinigame_2/TxtAwarded:Text",
+                    "PanelResult/TxtResultValue:Text", "PanelResult/BtnClose:Button", "BtnLobby:Button" }
+                    .Concat(Enumerable.Range(1, 12).Select(i => "PanelMinigame_1/AttackPoints/Btn" + i + ":Button"))
+                    .Concat(Enumerable.Range(0, 3).SelectMany(i => new[] { "PanelMinigame_2/PanelContent/BtnItem_" + i + ":Button", "PanelMinigame_2/PanelContent/TxtMultiplier_" + i + ":Text", "PanelMinigame_2/PanelContent/Flame" + i })).ToArray();
+                var bonus = SceneBuilder.Build<Olympia.BonusManager>(parent: slot.transform).transform;
+                At(bonus.gameObject, "PanelMinigame_2").SetActive(false);
+                var result = At(bonus.gameObject, "PanelResult");
+                result.SetActive(false);
+                var events = new GameObject("EventSystem").AddComponent<UnityEngine.EventSystems.EventSystem>();
+                WaitConnected(slot.Hub);
+                Assert.True(Host.RunUntil(() => slot.GamePlayer != null));
+                p.Server.NextReels.Enqueue(Bonus);
+                slot.Container.BtnSpin.onClick.Invoke();
+                Assert.True(Host.RunUntil(() => slot.View.ViewBonus.IsPlaying(), 30));
+                for (int i = 1; i <= 4; i++)
+                {
+                    var target = bonus.Find("PanelMinigame_1/AttackPoints/Btn" + i).GetComponent<Button>();
+                    Assert.True(Host.RunUntil(() => target.interactable));
+                    events.SetSelectedGameObject(target.gameObject);
+                    target.onClick.Invoke();
+                }
+                Assert.True(Host.RunUntil(() => At(bonus.gameObject, "PanelMinigame_2").activeSelf));
+                bonus.Find("PanelMinigame_2/PanelContent/BtnItem_0").GetComponent<Button>().onClick.Invoke();
+                // Targets paying 100 to 400, times the coin's 3 (three 5s).
+                Assert.True(Host.RunUntil(() => result.activeSelf && bonus.Find("PanelResult/TxtResultValue").GetComponent<Text>().text == "1.000 x 3 = 3.000"));
+                long balance = 50000 - 2500 + p.Server.SlotSpins[0].Prize + 3000;
+                Assert.True(Host.RunUntil(() => Olympia.TopHeaderManager.Instance.TxtNormelorNumber.GetValue() == balance));
+                Assert.Equal(balance, p.Server.AccountNamed("player1").NormelorBalance);
+                bonus.Find("PanelResult/BtnClose").GetComponent<Button>().onClick.Invoke();
+                Assert.True(Host.RunUntil(() => slot.View.ViewNormal.IsPlaying() && slot.Container.BtnSpin.interactable));
+                Assert.DoesNotContain("Exception:", p.Errors.ToString());
+            }
+        }
+
+        [Fact]
         public void OlympiaLinesWrapWithinOneToTwentyFive()
         {
             using (var p = LoggedIn())

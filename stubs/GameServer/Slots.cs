@@ -22,6 +22,7 @@ namespace GameServer
         public int BonusMultiplier;
         public long BonusPrize;
         public int BonusTurn;
+        public long[] BonusPicks = new long[0];
         public bool AutoSpin;
         public int[] Lines = new int[0];
     }
@@ -70,6 +71,8 @@ namespace GameServer
         };
 
         const int JackpotItem = 7, FreeSpinItem = 6, BonusItem = 5;
+        /// <summary>Olympia's bonus: four target picks, then the coin that multiplies their sum (BonusPrizeID 28: coins x3, x4, x5).</summary>
+        const int OlympiaBonusPicks = 4, OlympiaCoins = 28;
 
         partial void AddSlotRoutes()
         {
@@ -291,6 +294,12 @@ namespace GameServer
                 seat.BonusTurn = 0;
                 var picks = Enumerable.Range(1, 10).Select(step => new[] { step, step == 4 ? 210 : step == 7 ? 200 : 211, 1, step == 4 ? 0 : (int)(bet * step) }).ToList();
                 seat.BonusPrize = picks.Sum(p => (long)p[3]);
+                if (game == "Olympia")
+                {
+                    seat.BonusMultiplier = Math.Min(bonusItems, 5);
+                    seat.BonusPicks = Enumerable.Range(1, OlympiaBonusPicks).Select(step => bet * step).ToArray();
+                    seat.BonusPrize = seat.BonusPicks.Sum() * seat.BonusMultiplier;
+                }
                 goldMiner = string.Join(";", picks.Select(p => string.Join(",", p)));
             }
             if (free) seat.FreeSpinPrize += prize;
@@ -327,6 +336,7 @@ namespace GameServer
                 { "TotalLine", seat.Lines.Length > 0 ? seat.Lines.Length : 25 }
             };
             if (spin != null) player["SpinData"] = spin;
+            if (seat.Game == "Olympia" && seat.BonusMultiplier > 0) player["BonusGame"] = OlympiaBonusGame(seat);
             return player;
         }
 
@@ -341,25 +351,44 @@ namespace GameServer
 
         /// <summary>
         /// The bonus game won by the last spin: each pick pays one step (all of them at once for the "All"
-        /// forms); when it ends its total is paid in and the game is closed.
+        /// forms); when it ends its total is paid in and the game is closed. Olympia's ends with its coin pick.
         /// </summary>
         object SlotBonus(Connection connection, Account account, SlotSeat seat, bool all)
         {
             if (seat.BonusMultiplier == 0) return null;
-            seat.BonusTurn = all ? 10 : seat.BonusTurn + 1;
-            bool done = seat.BonusTurn >= 10 || seat.Game == "VQRNew" || seat.Game == "Dancing";
+            bool olympia = seat.Game == "Olympia";
+            int turns = olympia ? OlympiaBonusPicks + 1 : 10;
+            seat.BonusTurn = all ? turns : seat.BonusTurn + 1;
+            bool done = seat.BonusTurn >= turns || seat.Game == "VQRNew" || seat.Game == "Dancing";
             long paid = seat.BonusPrize;
+            object result = olympia ? OlympiaBonusGame(seat) : new
+            {
+                CurrentTurn = seat.BonusTurn, TotalTurn = 10, PrizeValue = (int)(paid / 10), AwardedPrizeValue = done ? paid : 0, BonusPrizeID = done ? 1 : 0
+            };
             if (done)
             {
                 account.NormelorBalance += paid;
                 seat.BonusMultiplier = 0;
             }
-            connection.Send("gameHub", "resultBonusGame", new
-            {
-                CurrentTurn = seat.BonusTurn, TotalTurn = 10, PrizeValue = (int)(paid / 10), AwardedPrizeValue = done ? paid : 0, BonusPrizeID = done ? 1 : 0
-            });
+            connection.Send("gameHub", "resultBonusGame", result);
             if (done) connection.Send("gameHub", "updateSlotAccountInfo", SlotInfo(seat));
             return null;
+        }
+
+        /// <summary>
+        /// Olympia's bonus as the client reads it: one item per pick and a last one with the final win (the picks' sum
+        /// times the multiplier), the turn, this turn's prize and what the picks made so far.
+        /// </summary>
+        static object OlympiaBonusGame(SlotSeat seat)
+        {
+            int turn = seat.BonusTurn, n = seat.BonusPicks.Length;
+            var items = seat.BonusPicks.Select((v, i) => new { Id = i + 1, IsOpen = i < turn, PrizeValue = v, Multiplier = 1 }).ToList();
+            items.Add(new { Id = n + 1, IsOpen = turn > n, PrizeValue = seat.BonusPrize, Multiplier = seat.BonusMultiplier });
+            return new
+            {
+                BonusItemsData = items, CurrentTurn = turn, TotalTurn = n + 1, BonusPrizeID = OlympiaCoins, PrizeValue = turn >= 1 && turn <= n ? seat.BonusPicks[turn - 1] : 0,
+                AwardedPrizeValue = turn > n ? seat.BonusPrize : seat.BonusPicks.Take(turn).Sum()
+            };
         }
     }
 }
