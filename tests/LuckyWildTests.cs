@@ -20,9 +20,10 @@ namespace Tests
                 var child = new GameObject(field.Name);
                 child.transform.SetParent(component.transform);
                 if (t == typeof(GameObject)) field.SetValue(component, child);
-                else if (t == typeof(Text) || t == typeof(Button) || t == typeof(Image) || t == typeof(AudioSource) || t == typeof(Animator)) field.SetValue(component, child.AddComponent(t));
+                else if (t == typeof(Button)) { var button = child.AddComponent<Button>(); button.image = child.AddComponent<Image>(); field.SetValue(component, button); }
+                else if (t == typeof(Text) || t == typeof(Image) || t == typeof(AudioSource) || t == typeof(Animator)) field.SetValue(component, child.AddComponent(t));
                 else if (t == typeof(TextNumberHelper)) { child.AddComponent<Text>(); field.SetValue(component, child.AddComponent<TextNumberHelper>()); }
-                else if (t == typeof(PageManager)) field.SetValue(component, child.AddComponent<PageManager>());
+                else if (t == typeof(PageManager)) field.SetValue(component, Fill(child.AddComponent<PageManager>()));
                 else Object.Destroy(child);
             }
             return component;
@@ -69,7 +70,9 @@ namespace Tests
         /// <summary>player1 opens the panel from the quick links: the hub connects and room 1's jackpot shows.</summary>
         static LuckyWildManager Open(Portal p)
         {
-            p.Login("player1", "123456");
+            SlotsTests.Login(p);
+            // A new player's room and money type: the setting is static and outlives the last test's choice.
+            GameManager.AutoSlotMiniGames[GameManager.EMiniGame.LuckyWild] = new Assets.Scripts.Model.AutoMiniGame.AutoSlotMiniGame();
             var game = Scene();
             QuickLinkManager.Instance.LuckyWild.SetActive(true);
             Assert.True(Host.RunUntil(() => GameManager.Instance.LuckyWildHub.State == BestHTTP.SignalR.ConnectionStates.Connected));
@@ -98,6 +101,36 @@ namespace Tests
                 Assert.Equal("60.000", game.TxtWinValue.text);
                 Assert.Equal(50000 - 5000 + 60000, GameManager.Instance.AccountInfo.NormelorBalance);
                 Assert.Equal(50000 - 5000 + 60000, p.Server.AccountNamed("player1").NormelorBalance);
+            }
+        }
+
+        [Fact]
+        public void HistoryListsThePlayersSpinsAndRankTheJackpotsWon()
+        {
+            using (var p = new Portal())
+            {
+                var game = Open(p);
+                // A win of 4 x 1.000 times the wild's 3, then three 7s: room 1's jackpot and its two spins' hundredths.
+                p.Server.NextLuckyWildReels.Enqueue(new[] { 2, 3, 5, 4, 1, 4, 6, 2, 3 });
+                p.Server.NextLuckyWildMultipliers.Enqueue(3);
+                p.Server.NextLuckyWildReels.Enqueue(new[] { 2, 3, 5, 7, 7, 7, 6, 2, 3 });
+                for (int i = 1; i <= 2; i++)
+                {
+                    game.BtnSpin.onClick.Invoke();
+                    Assert.True(Host.RunUntil(() => p.Server.LuckyWildSpins.Count == i && game.BtnSpin.interactable, 60));
+                }
+                var pages = StatisticManager.Instance;
+                game.BtnHistory.onClick.Invoke();
+                Assert.True(Host.RunUntil(() => !pages.Loading.activeSelf));
+                Assert.Equal("2\n1\n", pages.TxtHistorySession.text);
+                Assert.Equal("5.000.020\n12.000\n", pages.TxtHistoryWin.text);
+                Assert.Equal("\n3x\n", pages.TxtHistoryMultiplier.text);
+
+                game.BtnRank.onClick.Invoke();
+                Assert.True(Host.RunUntil(() => !pages.Loading.activeSelf));
+                Assert.Equal("player1\n", pages.TxtRankName.text);
+                Assert.Equal("5.000.020\n", pages.TxtRankWin.text);
+                Assert.DoesNotContain("Exception:", p.Errors.ToString());
             }
         }
 

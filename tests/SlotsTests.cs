@@ -286,12 +286,17 @@ namespace Tests
         static Portal LoggedIn()
         {
             var p = new Portal();
+            Login(p);
+            return p;
+        }
+
+        /// <summary>player1 logs in; the lobby's chat, not in these scenes, fails on its history then: only the game's own errors count.</summary>
+        internal static void Login(Portal p)
+        {
             p.Login("player1", "123456");
-            // The lobby's chat, not in these scenes, fails on its history at login: only the slot's own errors count.
             Assert.True(Host.RunUntil(() => GameManager.Instance.ChatHub.State == BestHTTP.SignalR.ConnectionStates.Connected));
             Host.Run(2);
             p.Errors.GetStringBuilder().Clear();
-            return p;
         }
 
         [Fact]

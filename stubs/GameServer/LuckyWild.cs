@@ -1,5 +1,6 @@
 // Stand-in for the Lucky Wild mini slot's server: the "miniGameHub" at LuckyWildHubUrl, with its jackpots per
-// money type and room, and its spins rolled on a 3x3 reel, charged and paid in Normelor (1) or Xu (2).
+// money type and room, and its spins rolled on a 3x3 reel, charged and paid in Normelor (1) or Xu (2); and the
+// web API's history (the player's spins) and rank (the jackpots won) of a money type.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -8,6 +9,16 @@ using Newtonsoft.Json.Linq;
 
 namespace GameServer
 {
+    /// <summary>A Lucky Wild spin as the history and rank pages list it.</summary>
+    public class LuckyWildPlay
+    {
+        public string UserName, NickName;
+        public int MoneyType, Room, WildMultiplier;
+        public long SpinID, Prize;
+        public bool Jackpot;
+        public DateTime Time;
+    }
+
     public partial class Server
     {
         public const int LuckyWildNotEnoughMoney = -51, LuckyWildRefused = -99;
@@ -19,6 +30,7 @@ namespace GameServer
         public readonly List<JObject> LuckyWildSpins = new List<JObject>();
         public readonly Dictionary<string, long> LuckyWildJackpots = new Dictionary<string, long>();
         public readonly HashSet<string> LuckyWildHidden = new HashSet<string>();
+        readonly List<LuckyWildPlay> luckyWildPlays = new List<LuckyWildPlay>();
 
         const int LuckyWildWild = 1, LuckyWildJackpotItem = 7;
         /// <summary>Each room's bet, as the client's statistic pages show it.</summary>
@@ -36,6 +48,21 @@ namespace GameServer
                 }
                 return LuckyWildCall(connection, method, args);
             });
+            routes["GetHistoryLuckyWild"] = r => LuckyWildPlays(r, p => p.UserName == UserOf(r), p => p.SpinID).Select(p => new
+            {
+                p.SpinID, DateFormat = p.Time.ToString("dd/MM/yyyy HH:mm:ss"), RoomID = p.Room, PrizeValue = p.Prize, p.WildMultiplier
+            }).ToList();
+            routes["GetTopAccountLuckyWild"] = r => LuckyWildPlays(r, p => p.Jackpot, p => p.Prize).Select(p => new
+            {
+                DateFormat = p.Time.ToString("dd/MM/yyyy HH:mm:ss"), Nickname = p.NickName, RoomID = p.Room, PrizeValue = p.Prize, p.WildMultiplier
+            }).ToList();
+        }
+
+        /// <summary>The spins of the request's money type ("betType") that match, highest first by the given key, at most "topCount".</summary>
+        IEnumerable<LuckyWildPlay> LuckyWildPlays(Request r, Func<LuckyWildPlay, bool> match, Func<LuckyWildPlay, long> key)
+        {
+            int type = int.TryParse(r["betType"], out var t) ? t : 1, count = int.TryParse(r["topCount"], out var c) ? c : 100;
+            return luckyWildPlays.Where(p => p.MoneyType == type && match(p)).OrderByDescending(key).Take(count);
         }
 
         /// <summary>A room's jackpot: 5.000 times the room's bet at first, growing by a hundredth of the bets.</summary>
@@ -113,6 +140,11 @@ namespace GameServer
                 IsJackPot = jackpot ? 1 : 0, WildData = string.Join(",", wilds), WildMultiplier = wilds.Count > 0 ? wilds.Aggregate(1, (a, m) => a * m) : 0, Balance = balance
             });
             LuckyWildSpins.Add(spin);
+            luckyWildPlays.Add(new LuckyWildPlay
+            {
+                UserName = account.UserName, NickName = account.NickName, MoneyType = moneyType, Room = room, SpinID = LuckyWildSpins.Count,
+                Prize = prize, Jackpot = jackpot, WildMultiplier = (int)spin["WildMultiplier"], Time = DateTime.Now
+            });
             return spin;
         }
     }
