@@ -213,6 +213,15 @@ namespace Tests
             return slot;
         }
 
+        static Dancing.DancingManager DancingJoinedAtBet100()
+        {
+            var slot = DancingScene();
+            WaitConnected(slot.Hub);
+            Assert.True(Host.RunUntil(() => slot.GamePlayer != null));
+            Dancing.MenuManager.Instance.UpBetValue();
+            return slot;
+        }
+
         /// <summary>A room slot's scene (VQR, Ocean): its manager with hub, screen and container, the room list and the given parts.</summary>
         static T RoomScene<T>(Type hub, Type view, Type container, params Type[] parts) where T : Component
         {
@@ -632,10 +641,7 @@ namespace Tests
         {
             using (var p = LoggedIn())
             {
-                var slot = DancingScene();
-                WaitConnected(slot.Hub);
-                Assert.True(Host.RunUntil(() => slot.GamePlayer != null));
-                Dancing.MenuManager.Instance.UpBetValue();
+                var slot = DancingJoinedAtBet100();
                 p.Server.NextReels.Enqueue(Lose);
                 p.Server.NextReels.Enqueue(Jackpot);
                 for (int i = 0; i < 3; i++) p.Server.NextReels.Enqueue(Lose);
@@ -731,10 +737,7 @@ namespace Tests
         {
             using (var p = LoggedIn())
             {
-                var slot = DancingScene();
-                WaitConnected(slot.Hub);
-                Assert.True(Host.RunUntil(() => slot.GamePlayer != null));
-                Dancing.MenuManager.Instance.UpBetValue();
+                var slot = DancingJoinedAtBet100();
                 p.Server.NextReels.Enqueue(Bonus);
                 slot.Container.BtnSpin.onClick.Invoke();
                 Assert.True(Host.RunUntil(() => p.Server.SlotCalls.Last().StartsWith("Dancing.PlayCrazyBonusAll") && slot.Container.BtnSpin.interactable, 30));
