@@ -213,6 +213,15 @@ namespace Tests
             return slot;
         }
 
+        static Dancing.DancingManager DancingJoinedAtBet100()
+        {
+            var slot = DancingScene();
+            WaitConnected(slot.Hub);
+            Assert.True(Host.RunUntil(() => slot.GamePlayer != null));
+            Dancing.MenuManager.Instance.UpBetValue();
+            return slot;
+        }
+
         /// <summary>A room slot's scene (VQR, Ocean): its manager with hub, screen and container, the room list and the given parts.</summary>
         static T RoomScene<T>(Type hub, Type view, Type container, params Type[] parts) where T : Component
         {
@@ -236,17 +245,29 @@ namespace Tests
             return slot;
         }
 
+        static Vqr.VuongQuocNormelorManager VqrScene()
+        {
+            return RoomScene<Vqr.VuongQuocNormelorManager>(typeof(Vqr.VQRHub), typeof(Vqr.ViewManager), typeof(Vqr.ViewContainer), typeof(Vqr.SoundManager),
+                typeof(Vqr.TopHeaderManager), typeof(Vqr.MenuManager), typeof(Vqr.NormalGameManager), typeof(Vqr.SelectRoomManager), typeof(Vqr.FreeSpinManager));
+        }
+
         static void RoomJoinAndSpin(Portal p, SlotHub hub, Component rooms, VQRNew.ViewContainer container, TextNumberHelper balance, string game)
         {
             WaitConnected(hub);
             ((Button[])rooms.GetType().GetField("BtnRooms").GetValue(rooms))[1].onClick.Invoke();
             Assert.True(Host.RunUntil(() => !rooms.gameObject.activeSelf));
+            // A spin the balance cannot pay is refused with the message, and the spin button comes back.
+            p.Server.AccountNamed("player1").NormelorBalance = 10000;
+            container.BtnSpin.onClick.Invoke();
+            Assert.True(Host.RunUntil(() => p.Scene.Game.Message.TxtMessage.text.Contains("20.000") && container.BtnSpin.interactable));
+            p.Server.AccountNamed("player1").NormelorBalance = 50000;
             p.Server.NextReels.Enqueue(ThreeFours);
             container.BtnSpin.onClick.Invoke();
             Assert.True(Host.RunUntil(() => p.Server.SlotSpins.Count == 1 && container.BtnSpin.interactable));
             Assert.Equal(game + ".Spin(\"" + string.Join(",", Enumerable.Range(1, 20)) + "\")", p.Server.SlotCalls.Last());
             Assert.Equal("4.000", container.TxtWin.text);
             Assert.Equal(50000 - 20000 + 4000, balance.GetValue());
+            Assert.DoesNotContain("Exception:", p.Errors.ToString());
         }
 
         /// <summary>A multi-slot tile with the children ScriptButtonSlot looks up.</summary>
@@ -508,6 +529,47 @@ namespace Tests
         }
 
         [Fact]
+        public void OlympiaBonusPickedTargetByTargetEndsWithTheCoinAndPaysIntoTheBalance()
+        {
+            using (var p = LoggedIn())
+            {
+                var slot = OlympiaScene();
+                SceneBuilder.Prefabs[typeof(Olympia.BonusManager)] = new[] { "PanelMinigame_1/Bocap:AnimationControl", "PanelMinigame_1/TxtHitPrize:Text",
+                    "PanelMinigame_1/TxtAward/TxtAwardPrize:TextNumberHelper", "PanelMinigame_1/ImgTimer/TxtTimer:Text", "PanelMinigame_2/TxtAwarded:Text",
+                    "PanelResult/TxtResultValue:Text", "PanelResult/BtnClose:Button", "BtnLobby:Button" }
+                    .Concat(Enumerable.Range(1, 12).Select(i => "PanelMinigame_1/AttackPoints/Btn" + i + ":Button"))
+                    .Concat(Enumerable.Range(0, 3).SelectMany(i => new[] { "PanelMinigame_2/PanelContent/BtnItem_" + i + ":Button", "PanelMinigame_2/PanelContent/TxtMultiplier_" + i + ":Text", "PanelMinigame_2/PanelContent/Flame" + i })).ToArray();
+                var bonus = SceneBuilder.Build<Olympia.BonusManager>(parent: slot.transform).transform;
+                At(bonus.gameObject, "PanelMinigame_2").SetActive(false);
+                var result = At(bonus.gameObject, "PanelResult");
+                result.SetActive(false);
+                var events = new GameObject("EventSystem").AddComponent<UnityEngine.EventSystems.EventSystem>();
+                WaitConnected(slot.Hub);
+                Assert.True(Host.RunUntil(() => slot.GamePlayer != null));
+                p.Server.NextReels.Enqueue(Bonus);
+                slot.Container.BtnSpin.onClick.Invoke();
+                Assert.True(Host.RunUntil(() => slot.View.ViewBonus.IsPlaying(), 30));
+                for (int i = 1; i <= 4; i++)
+                {
+                    var target = bonus.Find("PanelMinigame_1/AttackPoints/Btn" + i).GetComponent<Button>();
+                    Assert.True(Host.RunUntil(() => target.interactable));
+                    events.SetSelectedGameObject(target.gameObject);
+                    target.onClick.Invoke();
+                }
+                Assert.True(Host.RunUntil(() => At(bonus.gameObject, "PanelMinigame_2").activeSelf));
+                bonus.Find("PanelMinigame_2/PanelContent/BtnItem_0").GetComponent<Button>().onClick.Invoke();
+                // Targets paying 100 to 400, times the coin's 3 (three 5s).
+                Assert.True(Host.RunUntil(() => result.activeSelf && bonus.Find("PanelResult/TxtResultValue").GetComponent<Text>().text == "1.000 x 3 = 3.000"));
+                long balance = 50000 - 2500 + p.Server.SlotSpins[0].Prize + 3000;
+                Assert.True(Host.RunUntil(() => Olympia.TopHeaderManager.Instance.TxtNormelorNumber.GetValue() == balance));
+                Assert.Equal(balance, p.Server.AccountNamed("player1").NormelorBalance);
+                bonus.Find("PanelResult/BtnClose").GetComponent<Button>().onClick.Invoke();
+                Assert.True(Host.RunUntil(() => slot.View.ViewNormal.IsPlaying() && slot.Container.BtnSpin.interactable));
+                Assert.DoesNotContain("Exception:", p.Errors.ToString());
+            }
+        }
+
+        [Fact]
         public void OlympiaLinesWrapWithinOneToTwentyFive()
         {
             using (var p = LoggedIn())
@@ -570,10 +632,7 @@ namespace Tests
         {
             using (var p = LoggedIn())
             {
-                var slot = DancingScene();
-                WaitConnected(slot.Hub);
-                Assert.True(Host.RunUntil(() => slot.GamePlayer != null));
-                Dancing.MenuManager.Instance.UpBetValue();
+                var slot = DancingJoinedAtBet100();
                 p.Server.NextReels.Enqueue(Lose);
                 p.Server.NextReels.Enqueue(Jackpot);
                 for (int i = 0; i < 3; i++) p.Server.NextReels.Enqueue(Lose);
@@ -591,10 +650,30 @@ namespace Tests
         {
             using (var p = LoggedIn())
             {
-                var slot = RoomScene<Vqr.VuongQuocNormelorManager>(typeof(Vqr.VQRHub), typeof(Vqr.ViewManager), typeof(Vqr.ViewContainer),
-                    typeof(Vqr.SoundManager), typeof(Vqr.TopHeaderManager), typeof(Vqr.MenuManager), typeof(Vqr.SelectRoomManager), typeof(Vqr.FreeSpinManager));
+                var slot = VqrScene();
                 RoomJoinAndSpin(p, slot.Hub, Vqr.SelectRoomManager.Instance, slot.Container, Vqr.TopHeaderManager.Instance.TxtNormelorNumber, "VQR");
                 Assert.Equal(1000, Vqr.MenuManager.Instance.BetValue);
+            }
+        }
+
+        [Fact]
+        public void VqrFreeSpinsEndInTheAutoSpinTheyInterrupted()
+        {
+            using (var p = LoggedIn())
+            {
+                var slot = VqrScene();
+                WaitConnected(slot.Hub);
+                Vqr.SelectRoomManager.Instance.BtnRooms[0].onClick.Invoke();
+                Assert.True(Host.RunUntil(() => slot.GamePlayer != null));
+                p.Server.NextReels.Enqueue(FreeSpins);
+                for (int i = 0; i < 10; i++) p.Server.NextReels.Enqueue(Lose);
+                slot.Container.BtnAutoSpin.onClick.Invoke();
+                Assert.True(Host.RunUntil(() => p.Server.SlotSpins.Count == 8, 60));
+                Assert.Equal(5, slot.View.CountFree);
+                Assert.True(slot.Container.BtnStopAutoSpin.gameObject.activeSelf);
+                slot.Container.BtnStopAutoSpin.onClick.Invoke();
+                Assert.True(Host.RunUntil(() => slot.Container.BtnSpin.interactable && slot.Container.BtnAutoSpin.gameObject.activeSelf));
+                Assert.DoesNotContain("Exception:", p.Errors.ToString());
             }
         }
 
@@ -624,8 +703,7 @@ namespace Tests
                 multi.BtnOcean = Tile(root, "BtnOcean");
                 multi.BtnDancing = Tile(root, "BtnDancing");
                 root.SetActive(true);
-                var slot = RoomScene<Vqr.VuongQuocNormelorManager>(typeof(Vqr.VQRHub), typeof(Vqr.ViewManager), typeof(Vqr.ViewContainer),
-                    typeof(Vqr.SoundManager), typeof(Vqr.TopHeaderManager), typeof(Vqr.MenuManager), typeof(Vqr.SelectRoomManager), typeof(Vqr.FreeSpinManager));
+                var slot = VqrScene();
                 WaitConnected(slot.Hub);
                 Vqr.SelectRoomManager.Instance.BtnRooms[0].onClick.Invoke();
                 Assert.True(Host.RunUntil(() => multi.VqrData != null));
@@ -645,6 +723,24 @@ namespace Tests
             }
         }
     
+        [Fact]
+        public void DancingCrazyBonusPaysIntoTheHeadersBalance()
+        {
+            using (var p = LoggedIn())
+            {
+                var slot = DancingJoinedAtBet100();
+                p.Server.NextReels.Enqueue(Bonus);
+                slot.Container.BtnSpin.onClick.Invoke();
+                Assert.True(Host.RunUntil(() => p.Server.SlotCalls.Last().StartsWith("Dancing.PlayCrazyBonusAll") && slot.Container.BtnSpin.interactable, 30));
+                long bonus = 100 * (55 - 4);
+                Assert.Equal(Utils.NumberGroup(bonus), slot.Container.TxtWin.text);
+                long balance = 50000 - 2500 + p.Server.SlotSpins[0].Prize + bonus;
+                Assert.True(Host.RunUntil(() => Dancing.TopHeaderManager.Instance.TxtNormelorNumber.GetValue() == balance));
+                Assert.True(slot.View.ViewNormal.IsPlaying());
+                Assert.DoesNotContain("Exception:", p.Errors.ToString());
+            }
+        }
+
         [Fact]
         public void DancingSpinRefusedForMoneyStopsTheReelsAndShowsTheMessage()
         {
