@@ -157,7 +157,6 @@ namespace Tests
             using (var p = new Portal())
             {
                 p.Login("player1", "123456");
-                var lobbyErrors = p.Errors.ToString().Length;
                 p.Scene.Menu.ChooseGame(GameManager.EGame.Poker);
                 Assert.Same(GameManager.Instance.PokerHub, GameManager.Instance.CurGameHub);
                 var rooms = GameScene();
@@ -189,7 +188,7 @@ namespace Tests
                 // The winner's seat shows the pot added, and its refund chip goes to the pot.
                 Assert.True(Host.RunUntil(() => table.PlayerManagers[0].TxtCoin.text == Utils.NumberGroup(chips + 100)));
                 Host.Run(100);
-                Assert.DoesNotContain("Exception:", p.Errors.ToString().Substring(lobbyErrors));
+                Assert.DoesNotContain("Exception:", p.Errors.ToString());
             }
         }
 
@@ -262,7 +261,6 @@ namespace Tests
             using (var p = new Portal())
             {
                 p.Login("player1", "123456");
-                var lobbyErrors = p.Errors.ToString().Length;
                 p.Scene.Menu.ChooseGame(game);
                 var rooms = GameScene();
                 typeof(SceneBuilder).GetMethod("Build").MakeGenericMethod(manager).Invoke(null, new object[] { null, 0, null });
@@ -272,7 +270,7 @@ namespace Tests
                 Assert.True(Host.RunUntil(() => p.Server.Tables.Count == 1));
                 Assert.Equal(1000, p.Server.Tables[0].MinBet);
                 Assert.Equal("player1", p.Server.Tables[0].Seats.Single().Account.UserName);
-                Assert.DoesNotContain("Exception:", p.Errors.ToString().Substring(lobbyErrors));
+                Assert.DoesNotContain("Exception:", p.Errors.ToString());
             }
         }
 

@@ -36,7 +36,6 @@ namespace Tests
             using (var p = new Portal())
             {
                 p.Login("player1", "123456");
-                var lobbyErrors = p.Errors.ToString().Length;
                 p.Scene.Menu.ChooseGame(GameManager.EGame.MauBinh);
                 var rooms = CardGameTests.GameScene();
                 var table = SceneBuilder.Build<MauBinhNewManager>(listCount: 4);
@@ -113,7 +112,7 @@ namespace Tests
                 var hand = seat.transform.FindChild("MauBinhHandCard");
                 Assert.Same(table.CardSprites[swapped[0]], hand.FindChild("Chi1/Card").GetComponent<Image>().sprite);
                 Assert.Same(table.CardSprites[swapped[12]], hand.FindChild("Chi3/Card (12)").GetComponent<Image>().sprite);
-                Assert.DoesNotContain("Exception:", p.Errors.ToString().Substring(lobbyErrors));
+                Assert.DoesNotContain("Exception:", p.Errors.ToString());
             }
         }
 
