@@ -95,7 +95,9 @@ namespace Assets.Scripts.AssetBundle
                 // _assetNumber comes from the last CheckIsCaching call; its value sets the share
                 // each file adds to progress.
                 _maxAssetNumber = _assetNumber;
-                StartCoroutine(ShowDownloading()); 
+                // A click while downloading keeps the running download's handle for cancel.
+                if (!_isDownloading)
+                    _downloadingAsset = StartCoroutine(ShowDownloading()); 
             }
         }
         
@@ -185,16 +187,16 @@ namespace Assets.Scripts.AssetBundle
                 _isDownloading = true;
                 if (!_isVqrCaching && !_isStCaching)
                 {
-                    yield return StartCoroutine(AssetBundleManager.DownloadAssetBundle(_bundleVqrUrl, _vqrAssetHash, UpdateProgress, DownloadAssetDone, DownloadAssetFail));
-                    yield return StartCoroutine(AssetBundleManager.DownloadAssetBundle(_bundleStUrl, _stAssetHash, UpdateProgress, DownloadAssetDone, DownloadAssetFail));
+                    yield return AssetBundleManager.DownloadAssetBundle(_bundleVqrUrl, _vqrAssetHash, UpdateProgress, DownloadAssetDone, DownloadAssetFail);
+                    yield return AssetBundleManager.DownloadAssetBundle(_bundleStUrl, _stAssetHash, UpdateProgress, DownloadAssetDone, DownloadAssetFail);
                 }
                 else if (!_isVqrCaching)
                 {
-                    yield return StartCoroutine(AssetBundleManager.DownloadAssetBundle(_bundleVqrUrl, _vqrAssetHash, UpdateProgress, DownloadAssetDone, DownloadAssetFail));
+                    yield return AssetBundleManager.DownloadAssetBundle(_bundleVqrUrl, _vqrAssetHash, UpdateProgress, DownloadAssetDone, DownloadAssetFail);
                 }
                 else
                 {
-                    yield return StartCoroutine(AssetBundleManager.DownloadAssetBundle(_bundleStUrl, _stAssetHash, UpdateProgress, DownloadAssetDone, DownloadAssetFail));
+                    yield return AssetBundleManager.DownloadAssetBundle(_bundleStUrl, _stAssetHash, UpdateProgress, DownloadAssetDone, DownloadAssetFail);
                 }
             }
         }
