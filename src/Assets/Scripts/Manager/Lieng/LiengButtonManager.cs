@@ -74,6 +74,7 @@ namespace Assets.Scripts.Manager.Lieng {
                         else {
                             TxtAction.text = "THEO";
                             TxtCallAuto.gameObject.SetActive(true);
+                            TxtCallAuto.text = Utils.NumberGroup(detail.Value);
                         }
                         break;
                     case LiengAuto.Fold:
