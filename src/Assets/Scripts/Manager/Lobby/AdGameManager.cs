@@ -96,6 +96,7 @@ namespace Assets.Scripts.Manager.Lobby
         {
             // Kept transparent until Show sets it white, so nothing shows during downloads.
             _imgAd.color = new Color(1, 1, 1, 0);
+            _listSprites.Clear();
             foreach (var config in _adConfigs)
             {
                 yield return StartCoroutine(DownLoadImage(config.ImgName));
