@@ -90,8 +90,9 @@ namespace Assets.Scripts.Manager.Lobby
             {
                 TgGraphic.isOn = true;
                 // ON and OFF must match ChangeGraphic; OFF also caps the frame rate at 15, which
-                // ON never resets.
+                // ON resets to the platform default.
                 QualitySettings.vSyncCount = 2;
+                Application.targetFrameRate = -1;
             }
             else
             {
@@ -288,6 +289,7 @@ namespace Assets.Scripts.Manager.Lobby
             {
                 PlayerPrefs.SetString("TgGraphic", "ON");
                 QualitySettings.vSyncCount = 2;
+                Application.targetFrameRate = -1;
             }
         }
         
