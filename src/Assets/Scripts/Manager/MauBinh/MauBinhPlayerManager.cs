@@ -215,8 +215,8 @@ namespace Assets.Scripts.Manager.MauBinh
             HideAllEffect();
             var player = BSingleton<MauBinhNewManager>.Instance.Session.Players[AccountId];
             _playerCardManager.MapHandCard(player.BaiRac);
-            // Money is narrowed to int; values outside the int range throw OverflowException.
-            var coinValue = Convert.ToInt32(player.Money);
+            // Money is converted to long to match the balance.
+            var coinValue = Convert.ToInt64(player.Money);
             UpdateCoin(coinValue);
             if (coinValue > 0)
             {
