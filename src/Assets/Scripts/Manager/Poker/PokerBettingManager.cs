@@ -145,7 +145,7 @@ namespace Assets.Scripts.Manager.Poker
             // Rounds up from a fraction of 0.45; e.g. minBet 50 and value 345 give 3.45 units,
             // which becomes 4 units = 400.
             var ret = (vl - (long)vl >= 0.5f - 0.05f ? (long)vl + 1 : (long)vl) * 2 * _minBet;
-            return ret;
+            return System.Math.Min(_maxValue, System.Math.Max(_minValue, ret));
         }
         public void OnBetValueChange()
         {
