@@ -150,7 +150,7 @@ namespace Assets.Scripts.Manager.Poker
             this.FlashMessage.ShowMessageNotHide(this.Session.CountPlayers <= 1 ? "CHỜ NGƯỜI CHƠI" : "CHỜ VÁN MỚI");
             // Joining mid-hand restores the pot, community cards and the face-down hands instead
             // of the waiting message.
-            if (this.Session.GameLoop.Phrase > PokerPhrases.WaitingMorePlayers)
+            if (this.Session.GameLoop.Phrase > PokerPhrases.Waiting)
             {
                 this.ChipPot.Show(this.Session.GameLoop.TempPot);
                 this.CommunityCardManager.ShowComCards(this.Session.GameLoop.CommunityCards);
