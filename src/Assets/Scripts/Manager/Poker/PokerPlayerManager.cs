@@ -83,6 +83,7 @@ namespace Assets.Scripts.Manager.Poker
             AccountId = accountId;
             IsMyPlayer = isMyPlayer;
             UpdateCoin(coin);
+            BetInRound = betInRound;
             PlayerChip.Show(betInRound);
             // A seat that already has a bet when it is filled adds that bet to the shared pot.
             // Calling this twice for the same seat in one round would count the bet twice.
