@@ -45,7 +45,7 @@ namespace Assets.Scripts.Manager.ThreeCard
             Card2.rectTransform.DOLocalRotateQuaternion(Quaternion.Euler(new Vector3(0, -90, 0)), 0.5f);
             // Yielding the tween waits for the third card only; all three share a 0.5 second
             // duration so they finish together.
-            yield return Card3.rectTransform.DOLocalRotateQuaternion(Quaternion.Euler(new Vector3(0, -90, -10)), 0.5f);
+            yield return Card3.rectTransform.DOLocalRotateQuaternion(Quaternion.Euler(new Vector3(0, -90, -10)), 0.5f).WaitForCompletion();
 
             // Sprite set depends on the current game; ordinals index into it.
             var cardSprites = (BDontDestroySingleton<GameManager>.Instance.CurGame == GameManager.EGame.BaCay)
