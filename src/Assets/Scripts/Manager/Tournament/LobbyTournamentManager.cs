@@ -4,6 +4,7 @@ using Newtonsoft.Json;
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
@@ -205,9 +206,9 @@ namespace Assets.Scripts.Manager.Tournament
             var temp = GameManager.GameConfig.TournamentConfigs[4];
             // Each rate is scaled by 100000, the fee of the largest room. For example, a rate of
             // "0.5" gives 50000, which MapInfoDialog then multiplies by 1, 5 or 10 for rooms 1–3.
-            // The float.Parse calls run under the current culture and need at least five
+            // The float.Parse calls use the invariant culture and need at least five
             // RatePrizes entries; the float-to-long cast truncates.
-            _listDefaultPrize = new List<long> { (long)(float.Parse(temp.RatePrizes[0]) * 100000f), (long)(float.Parse(temp.RatePrizes[1]) * 100000f), (long)(float.Parse(temp.RatePrizes[2]) * 100000f), (long)(float.Parse(temp.RatePrizes[3]) * 100000f), (long)(float.Parse(temp.RatePrizes[4]) * 100000f) };
+            _listDefaultPrize = new List<long> { (long)(float.Parse(temp.RatePrizes[0], CultureInfo.InvariantCulture) * 100000f), (long)(float.Parse(temp.RatePrizes[1], CultureInfo.InvariantCulture) * 100000f), (long)(float.Parse(temp.RatePrizes[2], CultureInfo.InvariantCulture) * 100000f), (long)(float.Parse(temp.RatePrizes[3], CultureInfo.InvariantCulture) * 100000f), (long)(float.Parse(temp.RatePrizes[4], CultureInfo.InvariantCulture) * 100000f) };
         }
 
 
@@ -478,6 +479,17 @@ namespace Assets.Scripts.Manager.Tournament
                 BtnOracle.GetComponent<ButtonEntry>().InActiveButton();
                 BtnVqr.GetComponent<ButtonEntry>().InActiveButton();
                 return;
+            }
+            CancelInvoke("GetPokerJackpot");
+            CancelInvoke("GetTournamentJackpot");
+            CancelInvoke("GetTournamentJackpotMulti");
+            if (CurMode == ETourMode.Player10)
+            {
+                InvokeRepeating("GetTournamentJackpot", 0, 5);
+            }
+            else if (CurMode == ETourMode.MultiPlayer)
+            {
+                InvokeRepeating("GetTournamentJackpotMulti", 0, 5);
             }
             PanelPokerMenu.SetActive(false);
             PanelSlotMenu.SetActive(true);
@@ -1050,8 +1062,8 @@ namespace Assets.Scripts.Manager.Tournament
             BtnTabJackpot.interactable = false;
             _curNotifyPage = page;
             TxtNumPage.text = _curNotifyPage + "";
-            // Always requests page 1, whatever page is shown.
-            GameManager.Instance.Connector.GetHistoryJackpotTour(1, MappDataJackpotNotify);
+            // Requests the page being shown.
+            GameManager.Instance.Connector.GetHistoryJackpotTour(page, MappDataJackpotNotify);
         }
 
         void InitAllTabButton()
@@ -1113,7 +1125,7 @@ namespace Assets.Scripts.Manager.Tournament
             {
                 for (int i = 0; i < 5; i++)
                 {
-                    float itemTemp = valueSum * float.Parse(GameManager.GameConfig.TournamentConfigs[key].RatePrizes[i]);
+                    float itemTemp = valueSum * float.Parse(GameManager.GameConfig.TournamentConfigs[key].RatePrizes[i], CultureInfo.InvariantCulture);
                     _listPrize.Add((long)itemTemp);
                 }
             }
