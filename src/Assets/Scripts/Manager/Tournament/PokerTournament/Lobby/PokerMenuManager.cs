@@ -31,6 +31,7 @@ namespace Assets.Scripts.Manager.Tournament.PokerTournament.Lobby
         private List<TournamentSession> _tourInfo;
         public RectTransform ScrollRoom;
         private bool _isShowGrid;
+        private Vector2? _defaultScrollSize;
 
         void Start()
         {
@@ -87,11 +88,16 @@ namespace Assets.Scripts.Manager.Tournament.PokerTournament.Lobby
             // true shows sessions with RemainTime <= 0 (ongoing); false shows those still counting
             // down (upcoming).
             var listDataShow = !isActive ? _tourInfo.FindAll(x => x.RemainTime > 0) : _tourInfo.FindAll(x => x.RemainTime <= 0);
+            if (_defaultScrollSize == null) _defaultScrollSize = ScrollRoom.sizeDelta;
             if (listDataShow.Count > 4)
             {
                 // Beyond four cards the content widens by 217 per card, e.g. 6 cards gives width
-                // 1302. At four or fewer the size is left as it was.
+                // 1302. At four or fewer the original size is restored.
                 ScrollRoom.sizeDelta = new Vector2(217 * listDataShow.Count, 275);
+            }
+            else
+            {
+                ScrollRoom.sizeDelta = _defaultScrollSize.Value;
             }
             ScrollRoom.anchoredPosition = Vector3.zero;
             ScrollRoom.GetComponent<GridLayoutGroup>().childAlignment = listDataShow.Count > 4 ? TextAnchor.MiddleLeft : TextAnchor.MiddleCenter;
