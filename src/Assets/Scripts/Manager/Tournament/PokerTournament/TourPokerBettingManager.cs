@@ -134,7 +134,7 @@ namespace Assets.Scripts.Manager.Tournament.PokerTournament
             // reaches 0.45, e.g. 3.44 gives 3 and 3.45 gives 4.
             var temp = Math.Round(value / (2 * _minBet), 2, MidpointRounding.AwayFromZero);
             var round = temp - (long)temp < 0.45f ? (long)temp : (long)temp + 1;
-            return round * 2 * _minBet;
+            return Math.Min(Math.Max(round * 2 * _minBet, _minValue), _maxValue);
         }
         public void OnBetValueChange()
         {
