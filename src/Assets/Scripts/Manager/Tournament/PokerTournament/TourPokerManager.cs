@@ -373,8 +373,8 @@ namespace Assets.Scripts.Manager.Tournament.PokerTournament
                 list.AddRange(comCards);
             }
 
-            // The rank effect is shown only when the hand and board do not total exactly 7 cards.
-            if (list.Count != 7)
+            // The rank effect is shown only when the hand and board total exactly 7 cards.
+            if (list.Count == 7)
             {
                 ShowSpecialCard(player.BestHandInfo.Name);
             }
