@@ -178,6 +178,7 @@ namespace Assets.Scripts.Manager.Tournament.StTour.Manager
                 {
                     listBtn[i].GetComponent<Button>().interactable = false;
                 }
+                BtnStop.gameObject.SetActive(false);
                 ResultWin();
                 // Invoke finds FinishX2Game by name, so renaming the method stops the automatic
                 // finish.
