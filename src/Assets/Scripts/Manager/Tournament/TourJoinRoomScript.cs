@@ -81,10 +81,10 @@ namespace Assets.Scripts.Manager.Tournament
                     {
                         case ETourType.Room1:
                             TxtRoomFee.text = "10.000";
-                            if (roomsInfo != null)
+                            if (roomsInfo != null && roomsInfo.Count > 0)
                             {
-                                // The rooms list is indexed by room, 0 to 2; a non-null list
-                                // shorter than the room number throws.
+                                // The rooms list is indexed by room, 0 to 2; a list too short
+                                // for the room number shows zero players.
                                 TxtNumberPlayer.text = roomsInfo[0].Players + "/200 Players";
                                 TxtPrize.text = Utils.NumberGroup(BSingleton<LobbyTournamentManager>.Instance
                                     .PrizeByPlayers(roomsInfo[0].Players, 10000));
@@ -99,7 +99,7 @@ namespace Assets.Scripts.Manager.Tournament
                             break;
                         case ETourType.Room2:
                             TxtRoomFee.text = "50.000";
-                            if (roomsInfo != null)
+                            if (roomsInfo != null && roomsInfo.Count > 1)
                             {
                                 TxtNumberPlayer.text = roomsInfo[1].Players + "/200 Players";
                                 TxtPrize.text = Utils.NumberGroup(BSingleton<LobbyTournamentManager>.Instance
@@ -114,7 +114,7 @@ namespace Assets.Scripts.Manager.Tournament
                             break;
                         case ETourType.Room3:
                             TxtRoomFee.text = "100.000";
-                            if (roomsInfo != null)
+                            if (roomsInfo != null && roomsInfo.Count > 2)
                             {
                                 TxtNumberPlayer.text = roomsInfo[2].Players + "/200 Players";
                                 TxtPrize.text = Utils.NumberGroup(BSingleton<LobbyTournamentManager>.Instance
