@@ -276,7 +276,7 @@ namespace Assets.Scripts.Manager.Tournament
                 {
                     // Each rate is parsed from text and must be a valid float. The config for the
                     // key must hold at least five rates.
-                    var temp =  sum * float.Parse(GameManager.GameConfig.TournamentConfigs[playerKey].RatePrizes[i]);
+                    var temp =  sum * float.Parse(GameManager.GameConfig.TournamentConfigs[playerKey].RatePrizes[i], System.Globalization.CultureInfo.InvariantCulture);
                     ListPrize.Add((long)temp);
                 }    
             }
