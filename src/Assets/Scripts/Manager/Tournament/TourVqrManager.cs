@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using Assets.Scripts.Config;
 using Assets.Scripts.Manager.Tournament.VqrTour.View;
 using Assets.Scripts.Model.Tournament;
@@ -315,9 +316,9 @@ namespace Assets.Scripts.Manager.Tournament
             {
                 for (var i = 0; i < 5; i++)
                 {
-                    // The rate is parsed from a config string using the current culture. An absent
+                    // The rate is parsed from a config string using the invariant culture. An absent
                     // key or fewer than five rates throws an exception.
-                    var prize = totalMoney * float.Parse(GameManager.GameConfig.TournamentConfigs[numKey].RatePrizes[i]);
+                    var prize = totalMoney * float.Parse(GameManager.GameConfig.TournamentConfigs[numKey].RatePrizes[i], CultureInfo.InvariantCulture);
                     // The cast truncates: a pool of 400000 at rate 0.55 gives 220000.
                     ListPrize.Add((long) prize);
                 }
