@@ -16,10 +16,12 @@ namespace Assets.Scripts.Manager.Tournament.VqrTour.View
         public VqrTourStatistic StatisticManager;
         public void Show()
         {
-            // Show adds the history listeners again on every call, so calling it twice opens the
-            // statistic panel twice per click; it is meant to be called once per screen entry.
+            // Show clears and re-adds the history listeners on every call, so each click opens the
+            // statistic panel once; it is meant to be called once per screen entry.
             container.PanelTopHeader.SetActive(true);
             container.BtnSetting.ClickListener(BtnSettingClick);
+            BtnHistoryJackPot.onClick.RemoveAllListeners();
+            BtnHistoryIngame.onClick.RemoveAllListeners();
             BtnHistoryJackPot.onClick.AddListener(delegate
             {
                 StatisticManager.gameObject.SetActive(true);
