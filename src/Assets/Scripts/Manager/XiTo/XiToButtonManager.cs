@@ -112,6 +112,7 @@ namespace Assets.Scripts.Manager.XiTo
                         else
                         {
                             TxtAction.text = "THEO";
+                            TxtCallAuto.text = Utils.NumberGroup(auto.Value);
                             TxtCallAuto.gameObject.SetActive(true);
                         }
                         break;
