@@ -198,12 +198,13 @@ namespace Assets.Scripts.MiniGame.MiniPoker.Event
             BDontDestroySingleton<GameManager>.Instance.Connector.GetEventGoldenTicket(date, response =>
             {
                 Debug.Log(JsonConvert.SerializeObject(response));
-                // Rows are filled only up to the response count. Rows past it keep old text from a
-                // previous date, and a response longer than GoldenTicketEntries throws.
-                for (int i = 0; i < response.Count; i++)
+                // Every row is reset, then filled up to the response count. Results beyond the
+                // number of rows are not shown.
+                for (int i = 0; i < GoldenTicketEntries.Count; i++)
                 {
                     GoldenTicketEntries[i].Init();
-                    GoldenTicketEntries[i].MapData(response[i]);
+                    if (i < response.Count)
+                        GoldenTicketEntries[i].MapData(response[i]);
                 }
             });
 
@@ -223,10 +224,11 @@ namespace Assets.Scripts.MiniGame.MiniPoker.Event
             BDontDestroySingleton<GameManager>.Instance.Connector.GetEventTicketChart(date, response =>
             {
                 Debug.Log(JsonConvert.SerializeObject(response));
-                for (int i = 0; i < response.Count; i++)
+                for (int i = 0; i < EventSieuCayEntries.Count; i++)
                 {
                     EventSieuCayEntries[i].Init();
-                    EventSieuCayEntries[i].MapData(response[i]);
+                    if (i < response.Count)
+                        EventSieuCayEntries[i].MapData(response[i]);
                 }
             });
         }
