@@ -8,7 +8,7 @@ namespace Assets.Scripts.Model.Tournament.PokerTournament
 	/// <summary>
 	/// One page of a player's tournament history.
 	/// </summary>
-	public class PokerPlayerHistory : MonoBehaviour
+	public class PokerPlayerHistory
 	{
 		public int TotalRow
 		{
