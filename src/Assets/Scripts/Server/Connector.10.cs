@@ -632,9 +632,9 @@ namespace Assets.Scripts.Server
 												callback(JsonConvert.DeserializeObject<TourAccountHistory>(response.DataAsText));
 								};
 						});
-						// This method sends LUCKYSPIN_EVENT rather than a TOUR_HOME value;
-						// GetHistoryGamePokerMonopoly and GetGamePokerMont send TOUR_HOME instead.
-						request.AddField("TourType", ((int)GameConstant.GameType.LUCKYSPIN_EVENT).ToString());
+						// This method sends TOUR_HOME, as GetHistoryGamePokerMonopoly and
+						// GetGamePokerMont also do.
+						request.AddField("TourType", ((int)GameConstant.GameType.TOUR_HOME).ToString());
 						request.Timeout = new TimeSpan(1, 0, 0);
 
 						request.Send();
