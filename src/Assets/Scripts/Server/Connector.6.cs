@@ -525,7 +525,7 @@ namespace Assets.Scripts.Server
 
         public void GetVQMMHistory(int page, Action<LuckyspinHistoryData> callback)
         {
-            GET(_manager.DomainInfo.VQMM_GetHistoryUrl, true, response =>
+            GET(_manager.DomainInfo.VQMM_GetHistoryUrl + "?page=" + page, true, response =>
             {
                 if (!String.IsNullOrEmpty(response.DataAsText))
                 {
