@@ -16,7 +16,7 @@ namespace Assets.Scripts.Server
 
         /// <summary>
         /// Posts data to url and wraps the result for the CaKiem backend. It calls callBack
-        /// unconditionally on every outcome, so a null callBack throws inside the response handler.
+        /// on every outcome when one is given, and a null callBack is skipped.
         /// </summary>
         public void RequestProcess(string url, Hashtable data, bool isUseCookie, Action<CytaLor.ResponseData> callBack)
         {
@@ -38,7 +38,7 @@ namespace Assets.Scripts.Server
                     responseData.statusCodeFishingJoy = response.StatusCode;
                 }
 
-                callBack(responseData);
+                callBack?.Invoke(responseData);
             }, () => {
                 // The failure path leaves errorCode and data untouched. Callers have to check
                 // isTimeOut before reading the other fields.
@@ -46,7 +46,7 @@ namespace Assets.Scripts.Server
 
                 ScreenManager.getInst().ShowToastPopup("NOT_CONNECT_AUTHEN_SERVER");
 
-                callBack(responseData);
+                callBack?.Invoke(responseData);
             });
         }
 
@@ -275,10 +275,10 @@ namespace Assets.Scripts.Server
                     responseData.data = response.DataAsText;
                     responseData.statusCodeFishingJoy = response.StatusCode;
                 }
-                callBack(responseData);
+                callBack?.Invoke(responseData);
             }, () => {
                 responseData.isTimeOut = true;
-                callBack(responseData);
+                callBack?.Invoke(responseData);
             });
         }
     }
