@@ -230,9 +230,8 @@ namespace Assets.Scripts.Server
         }
 
         /// <summary>
-        /// If an account object parses, the call counts as success even when the server rejected
-        /// the sign-up; only a parse failure shows the body as the error and asks for a new
-        /// captcha.
+        /// An AccountID of 0 is treated as a rejected sign-up and shows the server message; a
+        /// parse failure shows the body as the error. Both ask for a new captcha.
         /// </summary>
         public void Register(string userName, string password, string userCaptcha, Action loginOk = null)
         {
@@ -248,9 +247,16 @@ namespace Assets.Scripts.Server
 
             POST(_manager.DomainInfo.RegisterUrl, postData, false, response =>
             {
+                var registerMessage = response.DataAsText;
                 try
                 {
                     var result = JsonConvert.DeserializeObject<AccountModel>(response.DataAsText);
+
+                    if (result.AccountID == 0)
+                    {
+                        registerMessage = result.Message;
+                        throw new Exception();
+                    }
 
                     GameManager.Instance.AccountInfo = result;
 
@@ -263,7 +269,7 @@ namespace Assets.Scripts.Server
                 catch (Exception)
                 {
                     IsLogin = false;
-                    GameManager.Instance.MenuManager.PanelRegister.GetComponent<RegisterManager>().SetMessage(response.DataAsText);
+                    GameManager.Instance.MenuManager.PanelRegister.GetComponent<RegisterManager>().SetMessage(registerMessage);
                     GameManager.Instance.MenuManager.PanelRegister.GetComponent<RegisterManager>().ReCaptcha();
                     _manager.HideLoading();
                 }
