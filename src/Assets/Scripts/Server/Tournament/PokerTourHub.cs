@@ -183,9 +183,12 @@ namespace Assets.Scripts.Server.Tournament
                         err = "Không thể đăng kí tour VIP";
                         break;
                     // This code sets no text, so it only opens the final table view. It reaches
-                    // Instance directly, with no null check like the other branches have.
+                    // Instance only when a table manager exists, like the other branches.
                     case -22009:
-                        TourPokerManager.Instance.ShowTableFinal();
+                        if (TourPokerManager.Instance != null)
+                        {
+                            TourPokerManager.Instance.ShowTableFinal();
+                        }
                         break;
 			    }
                 if(!string.IsNullOrEmpty(err))
