@@ -281,9 +281,8 @@ namespace Assets.Scripts.SlotsGame.VuongQuocNormelorNew.Managers
             {
                 if (arrPrizeData[i] != string.Empty)
                 {
-                    // The prize is read with int.Parse, so a value outside the int range throws
-                    // even though the list holds longs.
-                    list.Add(int.Parse(arrPrizeData[i].Split(',')[2]));
+                    // The prize is read with long.Parse, matching the list of longs.
+                    list.Add(long.Parse(arrPrizeData[i].Split(',')[2]));
                     var line = int.Parse(arrPrizeData[i].Split(',')[1]);
                     if (line == 4)
                     {
