@@ -87,12 +87,13 @@ namespace CytaLor
         public void ClickAcceptBtn()
         {
             OnHide();
-            if (okDelegate != null)
-            {
-                okDelegate.Invoke();
-            }
+            UnityEngine.Events.UnityAction ok = okDelegate;
             okDelegate = null;
             cancelDelegate = null;
+            if (ok != null)
+            {
+                ok.Invoke();
+            }
         }
 
         private void Update()
