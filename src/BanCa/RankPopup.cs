@@ -192,7 +192,7 @@ namespace BanCa
                 string nickname = info[1];
                 long battleWinCount = long.Parse(info[2]);
                 long battleGameSession = long.Parse(info[3]);
-                int profiltg = int.Parse(info[4]);
+                long profiltg = long.Parse(info[4]);
                 JackpotHistoryInfo jhi = new JackpotHistoryInfo(playerId, nickname, battleWinCount, battleGameSession, (long)profiltg);
                 listHistory.Add(jhi);
             }
