@@ -72,6 +72,7 @@ public class SelectChallengePopup : MonoBehaviour {
                 saveValueTest = battleType;
                 ModeController.instance.JoinRoomBattle((int)battleType, 2, 4);
                 ScreenManager.getInst().ShowLoadingScreen(QuitGame, "");
+                value = Config.GetInstance().configSetting.battleBetArray[roomValue];
                 ScreenManager.getInst().waitingPanel.lbMoney.text = AppUtils.formatMoney4(value);
             }
         }
