@@ -144,12 +144,13 @@ namespace CytaLor
 
             // When it returns true, IsEnoughtMoney also takes the cost from the local gem count.
             // Call it once per shot.
-            if (IsEnoughtMoney(GetMoney()))
+            bool canFire = (isShotInSpecial && (GameLogic.instance.gameState == GAME_STATE.SPECIAL)) ||
+                ((GameLogic.instance.gameState == GAME_STATE.NORMAL));
+            if (!canFire || IsEnoughtMoney(GetMoney()))
             {                
                 // Fires in NORMAL state. In SPECIAL state it fires only while isShotInSpecial is
                 // set.
-                if ((isShotInSpecial && (GameLogic.instance.gameState == GAME_STATE.SPECIAL)) ||
-                    ((GameLogic.instance.gameState == GAME_STATE.NORMAL)))
+                if (canFire)
                 {
                     actorView.GunLookAt();
                     CreateBulletObject(Camera.main.ScreenToWorldPoint((Input.mousePosition)));
@@ -423,6 +424,7 @@ namespace CytaLor
         public void CreateBulletAuto()
         {
             var currentMoney = GetMoney();
+            var gemBefore = MainPlayerInfo._instance.gem;
             //kiem tra tien truoc khi ban
             if (IsEnoughtMoney(currentMoney))
             {
@@ -433,9 +435,9 @@ namespace CytaLor
                     {
                         var position_x = listFish[i].rectTransform.localPosition.x;
                         var position_y = listFish[i].rectTransform.localPosition.y;
-                        // Only fish above the cannon and inside the canvas bounds (local
+                        // Only fish above the cannon and inside the canvas bounds (bounds in local
                         // coordinates) are considered.
-                        if (position_y > this.gameObject.transform.position.y)
+                        if (listFish[i].rectTransform.position.y > this.gameObject.transform.position.y)
                         {
                             if ((position_x >= -Constant.canvasWidth / 2f) && (position_x <= Constant.canvasWidth / 2f) && (position_y >= -Constant.canvasHeight / 2f && (position_y <= Constant.canvasHeight / 2f)))
                             {
@@ -468,6 +470,7 @@ namespace CytaLor
 
                     }
                 }
+                MainPlayerInfo._instance.gem = gemBefore;
 
             }
             else
@@ -563,9 +566,9 @@ namespace CytaLor
                 }
                 else
                 {
-                    // Only indexes below the last one are handled here. Otherwise the call just
+                    // Only indexes inside the list are handled here. Otherwise the call just
                     // advances or wraps the index.
-                    if (indexTarget < listFish.Count - 1)
+                    if (indexTarget < listFish.Count)
                     {
                         // A held fish that can no longer move is dropped, and the scan restarts
                         // from index 0.
