@@ -57,9 +57,9 @@ namespace CytaLor
                 {
                     elementBattle[j].SetActive(false);
                 }
-                // Both trackers hold the new index, so a following battle call with the same index
-                // returns early and keeps these decorations.
-                roombattleFirts = roomNormalFirts;
+                // Battle decorations are now hidden, so the battle tracker is cleared and the next
+                // battle call applies.
+                roombattleFirts = -1;
             }
             else
             {
@@ -89,9 +89,9 @@ namespace CytaLor
                 {
                     elementNormal[i].SetActive(false);
                 }
-                // Mirrors the normal branch: a following normal call with this index returns
-                // early.
-                roomNormalFirts = roombattleFirts;
+                // Mirrors the normal branch: the normal tracker is cleared so the next normal call
+                // applies.
+                roomNormalFirts = -1;
             }
         }
     }
