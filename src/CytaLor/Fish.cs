@@ -37,6 +37,7 @@ namespace CytaLor
         private bool isRemoveRedundancy;
         private double timeStartRemoveRedundancy;
         private int curRoadIndex;
+        private int curLoopIndex;
 
         public FISH_STATE fishState;
         private List<string> listBulletId;
@@ -350,12 +351,13 @@ namespace CytaLor
             {
                 listRoadProperty[curIndex].UpdatePositionByTime(timeCheck, curIndex, realTime);
                 curRoadIndex = curIndex;
+                curLoopIndex = (int)(realTime / totalDuration);
             }
             else
             {
                 // A redundant fish goes back to the pool as soon as it crosses into the next road,
                 // so it only leaves along its current road.
-                if(curRoadIndex != curIndex)
+                if(curRoadIndex != curIndex || (int)(realTime / totalDuration) != curLoopIndex)
                 {
                     ReturnObjectToPool();
                 }
