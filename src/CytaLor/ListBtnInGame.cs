@@ -69,9 +69,9 @@ namespace CytaLor
             else
             {
                 InGameUI.instance.effectManager.tweenManager.PlayTween(setting.transform, TweenType.localPosition, new Vector3(start.x, listvector[0].y, 0), 0.2f);
-                InGameUI.instance.effectManager.tweenManager.PlayTween(auto.transform, TweenType.localPosition, new Vector3(start.x, listvector[1].y, 0), 0.2f);
-                InGameUI.instance.effectManager.tweenManager.PlayTween(help.transform, TweenType.localPosition, new Vector3(start.x, listvector[1].y, 0), 0.2f);
-                InGameUI.instance.effectManager.tweenManager.PlayTween(back.transform, TweenType.localPosition, new Vector3(start.x, listvector[2].y, 0), 0.2f);
+                InGameUI.instance.effectManager.tweenManager.PlayTween(auto.transform, TweenType.localPosition, new Vector3(start.x, listvector[3].y, 0), 0.2f);
+                InGameUI.instance.effectManager.tweenManager.PlayTween(help.transform, TweenType.localPosition, new Vector3(start.x, listvector[2].y, 0), 0.2f);
+                InGameUI.instance.effectManager.tweenManager.PlayTween(back.transform, TweenType.localPosition, new Vector3(start.x, listvector[1].y, 0), 0.2f);
                 InGameUI.instance.effectManager.tweenManager.PlayTween(shop.transform, TweenType.localPosition, new Vector3(start.x, listvector[4].y, 0), 0.2f);
             }
 
