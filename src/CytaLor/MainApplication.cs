@@ -38,6 +38,7 @@ namespace CytaLor
                 if (this != _instance)
                 {
                     BDontDestroySingleton<QuickLinkLoader>.Instance.InitQuickLink(5, "PopupCanvas", LIST_JACKPOT_TYPE.FISHING);
+                    Destroy(gameObject);
                     return;
                 }
             }
