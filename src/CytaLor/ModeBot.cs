@@ -96,11 +96,14 @@ namespace CytaLor
         }
 
         /// <summary>
-        /// Left empty so the presence popup never blocks a bot.
+        /// Does nothing for a bot so the presence popup never blocks it.
         /// </summary>
         public override void ShowOnlinePopupInGame(UnityAction callBack)
         {
-            
+            if(!Config.isBuildBoot)
+            {
+                base.ShowOnlinePopupInGame(callBack);
+            }
         }
 
         public override void JoinRoomNormal(int roomType, int gameType, int levelRoom)
