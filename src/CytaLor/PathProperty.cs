@@ -168,12 +168,12 @@ namespace CytaLor
 
         /// <summary>
         /// time is local to this segment. The chord found is the first whose end time exceeds it,
-        /// and time is rebased to that chord's start. If time reaches the last sample, index stays
-        /// 1 and time is not rebased.
+        /// and time is rebased to that chord's start. If time reaches the last sample, the last
+        /// chord is used and the position is its end point.
         /// </summary>
         public Vector2 GetIndexTimeMove(float time)
         {
-            int index = 1;
+            int index = listTimeMove.Count - 1;
             for (int i = 1; i < listTimeMove.Count; i++)
             {
                 if (time < listTimeMove[i])
@@ -182,6 +182,10 @@ namespace CytaLor
                     index = i;
                     break;
                 }
+            }
+            if (time >= listTimeMove[index])
+            {
+                time = listTimeMove[index] - listTimeMove[index - 1];
             }
 
             Vector2 direction = listPosition[index] - listPosition[index - 1];
