@@ -189,15 +189,21 @@ namespace CytaLor
         {
             int index = 0;
             // The flag is set before the async load starts, so a second call during loading skips
-            // straight to the lookup below. If the child is not there yet, that lookup throws.
+            // straight to the lookup below. If the child is not there yet, that call returns.
             if (Config.isBuildBundle && !isLoadSuccess[index])
             {
                 isLoadSuccess[index] = true;
                 // When the bundle has finished loading, this method runs again with the same
                 // arguments. The flag is already set, so the second pass goes on to find and show
-                // the popup.
+                // the popup. A load that brings no popup clears the flag so a later call loads
+                // again.
                 StartCoroutine(loadAsset.InstantiateGameObjectAsync(loadAsset.assetBundleNameArray[index], loadAsset.assetNameArray[index], true, () =>
                  {
+                     if (abovePopup.transform.Find("EndGamePopup") == null)
+                     {
+                         isLoadSuccess[index] = false;
+                         return;
+                     }
                      ShowEndGamePopup(name, point, money, playerId, isEqual);
                  }));
                 return;
@@ -206,7 +212,12 @@ namespace CytaLor
             {
                 // The popup is found by its child name under abovePopup, so renaming the prefab
                 // instance breaks this lookup.
-                endGamePopup = abovePopup.transform.Find("EndGamePopup").GetComponent<EndGamePopup>();
+                Transform popupTransform = abovePopup.transform.Find("EndGamePopup");
+                if (popupTransform == null)
+                {
+                    return;
+                }
+                endGamePopup = popupTransform.GetComponent<EndGamePopup>();
                 endGamePopup.GetComponent<RectTransform>().localScale = scale;
             }
             endGamePopup.ClearTopEndGameInfo();
