@@ -35,8 +35,8 @@ namespace CytaLor
             {
                 lbValue[i].text = AppUtils.formatMoney4(Config.GetInstance().configSetting.battleBetArray[i]);
             }
-            // value is set only here, so the waiting panel shows the first stake whichever room is
-            // joined.
+            // value starts at the first stake here, and ClickPlay sets it to the joined room's
+            // stake.
             value = Config.GetInstance().configSetting.battleBetArray[0];
         }
         public void Hide()
@@ -61,6 +61,7 @@ namespace CytaLor
                     BATTLE_ROOM_TYPE type = GetBattleTypeRoomByIndex(roomValue);
                     // Saved so that ReconectBattle can rejoin the same room type.
                     saveValueTest = type;
+                    value = Config.GetInstance().configSetting.battleBetArray[roomValue];
                     ModeController.instance.JoinRoomBattle((int)type, 2, 4);
                     ScreenManager.getInst().ShowLoadingScreen(QuitGame);
                     ScreenManager.getInst().waitingPanel.lbMoney.text = AppUtils.formatMoney4(value) + "";
