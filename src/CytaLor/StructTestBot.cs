@@ -52,8 +52,8 @@ namespace CytaLor
             createTimeString = AppUtils.GetFormatTime(GameControl.getInst().GetCurrentTimeServer());
 
             string resultString = sittingId.ToString() + "," +
-                                    velocityX.ToString() + "," +
-                                    velocityY.ToString() + "," +
+                                    velocityX.ToString(CultureInfo.InvariantCulture) + "," +
+                                    velocityY.ToString(CultureInfo.InvariantCulture) + "," +
                                     gunId.ToString() + "," +
                                     bulletId + "," +
                                     createTimeString;
