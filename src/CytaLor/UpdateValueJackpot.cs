@@ -13,8 +13,11 @@ namespace CytaLor
     {
         public TextNumberUpHelper value;
 
+        private int pollGeneration;
+
         private void OnEnable()
         {
+            pollGeneration++;
             StartCoroutine(ProgressGetJackpotInfo());
         }
 
@@ -27,7 +30,14 @@ namespace CytaLor
         {
             // Waits first, so the first value arrives 5 seconds after enable.
             yield return new WaitForSeconds(5.0f);
-            BDontDestroySingleton<GameManager>.Instance.Connector.GetListJackpot(CallBackListJackpotInfo);
+            int generation = pollGeneration;
+            BDontDestroySingleton<GameManager>.Instance.Connector.GetListJackpot(responseData =>
+            {
+                if (generation == pollGeneration)
+                {
+                    CallBackListJackpotInfo(responseData);
+                }
+            });
         }
 
         private void CallBackListJackpotInfo(ResponseData responseData)
