@@ -708,6 +708,28 @@ namespace MiniGame.LuckyWild
                     yield return new WaitForSeconds(5f);
                     TxtWinValue.text = Utils.NumberGroup(_spinData.PrizeValue);
                 }
+                else if (_spinData.IsJackPot > 0)
+                {
+                    // A jackpot always ends auto play, whether the panel is shown or hidden.
+                    if (_autoSlotConfig.IsAutoSlot)
+                    {
+                        CancelInvoke("CallSpin");
+                        _autoSlotConfig.IsAutoSlot = false;
+
+                        if (this.gameObject.activeInHierarchy)
+                        {
+                            OnClickStopAuto();
+                        }
+                    }
+
+                    BSingleton<SoundManager>.Instance.Jackpot.Play();
+                    BSingleton<EffectManager>.Instance.ShowEffectJackpot(_spinData.PrizeValue);
+                    ObjLine.SetActive(true);
+                    yield return new WaitForSeconds(5f);
+
+                    TxtWinValue.text = Utils.NumberGroup(_spinData.PrizeValue);
+                    ObjLine.SetActive(false);
+                }
             }
             else
             {
