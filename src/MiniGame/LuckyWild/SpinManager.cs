@@ -46,6 +46,7 @@ namespace MiniGame.LuckyWild
         private float _timeSpin = 1.5f;
         private float _timeSpinColumn = 0.3f;
         private IEnumerator _coroutine;
+        private Coroutine _checkStopCoroutine;
 
         private Color _imgBlurColor;
         private Image[] _imgBlurSpin = new Image[3];
@@ -154,7 +155,9 @@ namespace MiniGame.LuckyWild
         private void Spin()
         {
             StartCoroutine(IESpin());
-            StartCoroutine(CheckStopSpin());
+            if (_checkStopCoroutine != null)
+                StopCoroutine(_checkStopCoroutine);
+            _checkStopCoroutine = StartCoroutine(CheckStopSpin());
         }
 
         private void StopSpin()
