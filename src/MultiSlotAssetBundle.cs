@@ -96,7 +96,9 @@ public class MultiSlotAssetBundle : MonoBehaviour
 
     void OnChooseGame()
     {
-        // Rechecks the cache on every click, so bundles downloaded elsewhere are counted.
+        // Rechecks the cache on every click while no download runs, so bundles downloaded elsewhere are counted.
+        if (_isDownloading)
+            return;
         CheckIsCaching();
         if(!BDontDestroySingleton<GameManager>.Instance.MenuManager.CheckIsLogin() || _isDownloading)
             return;
