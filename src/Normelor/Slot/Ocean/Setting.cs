@@ -41,6 +41,17 @@ namespace Normelor.Slot.Ocean
                 _btnSoundOff.gameObject.SetActive(false);
             }
 
+            if (PlayerPrefs.GetString("PlayerVibrateOcean") == "false")
+            {
+                _btnVibrateOn.gameObject.SetActive(false);
+                _btnVibrateOff.gameObject.SetActive(true);
+            }
+            else
+            {
+                _btnVibrateOn.gameObject.SetActive(true);
+                _btnVibrateOff.gameObject.SetActive(false);
+            }
+
             // Both buttons of each pair share one handler. This works because only one button of a
             // pair is visible at a time, and the handler reads that visibility to decide the
             // direction.
