@@ -15,6 +15,7 @@ namespace Normelor.Slot.Olympia
         public UnityEngine.UI.Text TxtNormelor;
         public GameObject PopupResult;
         public UnityEngine.UI.Button BtnClose;
+        private Coroutine hidePopupRoutine;
         // Use this for initialization
         void Start()
         {
@@ -53,7 +54,7 @@ namespace Normelor.Slot.Olympia
             {
                 StartCoroutine(GameManager.Instance.SharePhotoOnFaceBook(5, slotInfo.TotalFreeSpinPrizeValue));
             }
-            StartCoroutine(HidePopupResult());
+            hidePopupRoutine = StartCoroutine(HidePopupResult());
         }
 
         /// <summary>
@@ -69,13 +70,19 @@ namespace Normelor.Slot.Olympia
         }
 
         /// <summary>
-        /// Closing by hand only hides the popup and re-enables play; unlike the timed path it does
-        /// not call ResumeLastGame, and the timed coroutine is not stopped.
+        /// Closing by hand stops the timed coroutine and does its work at once: hides the popup,
+        /// re-enables play and resumes the game that was interrupted.
         /// </summary>
         private void OnClickClose()
         {
+            if (hidePopupRoutine != null)
+            {
+                StopCoroutine(hidePopupRoutine);
+                hidePopupRoutine = null;
+            }
             PopupResult.SetActive(false);
             StopGame();
+            SlotManager<OlympiaManager>.Instance.ResumeLastGame();
         }
     }
 }
