@@ -62,6 +62,9 @@ namespace Normelor.Slot.Olympia
             }
             else
             {
+                _tmpLines = LineNumber;
+                _tmpBetvalue = GetBetValue();
+                _tmpNormelorBalance = GameManager.Instance.AccountInfo.NormelorBalance;
                 ShowPlayTry();
             }
             SlotManager<OlympiaManager>.Instance.View.Container.TxtLineNumber.text = 25 + string.Empty;
