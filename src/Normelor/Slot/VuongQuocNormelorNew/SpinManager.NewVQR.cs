@@ -25,6 +25,7 @@ namespace Normelor.Slot.VuongQuocNormelorNew {
         private bool _isGetData;
         private bool _setItemDone;
         private IEnumerator _coroutine;
+        private IEnumerator _checkCoroutine;
 
         List<int> ListSlotItem = new List<int>();
 
@@ -123,7 +124,8 @@ namespace Normelor.Slot.VuongQuocNormelorNew {
 
         void Spin() {
             StartCoroutine(IESpin());
-            StartCoroutine(CheckStopSpin());
+            _checkCoroutine = CheckStopSpin();
+            StartCoroutine(_checkCoroutine);
 			SoundManager.Instance.Sound_Spin.Play();
         }
 
@@ -214,6 +216,9 @@ namespace Normelor.Slot.VuongQuocNormelorNew {
         /// Bypasses the staggered stop and does not call SpinDone.
         /// </summary>
         public void StopSpinImediate() {
+            if (_checkCoroutine != null) {
+                StopCoroutine(_checkCoroutine);
+            }
             ListSlotItem = new List<int>(DefaultList);
             SetItem();
             for (int i = 0; i < 5; i++) {
