@@ -275,7 +275,7 @@ namespace ObroTor
                 }
                 else
                 {
-                    str = money.ToString("#,###");
+                    str = money.ToString("#,##0");
                 }
             }
             else if (money >= 1000000)
