@@ -78,8 +78,8 @@ namespace ObroTor
                 }
             }
 
-            // Creation stops at the first fish id that already exists, so later entries in the
-            // same batch are not created.
+            // A fish id that already exists is skipped, and later entries in the same batch are
+            // still created.
             fishCollection.CreateFishByFishPropertiesArray(fishPropertiesArray);
         }
 
@@ -145,12 +145,17 @@ namespace ObroTor
                 actor.SetInGameBalance(playerMoney);
 
             Fish mFishKilled = fishCollection.GetFishById(killedFishId); // ID con ca vua trung dan
+            if (mFishKilled == null)
+                return;
 
             mFishKilled.SetFishDie();
 
             //Show coin
-            Vector3 target = actor.actorUI.gameObject.transform.position;
-            mFishKilled.ShowCoin(target);
+            if (actor != null)
+            {
+                Vector3 target = actor.actorUI.gameObject.transform.position;
+                mFishKilled.ShowCoin(target);
+            }
 
             // The transform can be null once the fish object is gone. The score popup and target
             // clearing are done only when it is present.
@@ -174,7 +179,8 @@ namespace ObroTor
                 // includes the special types 101, 102 and 1000.
                 if (mFishKilled.fishProperties.fishType >= 15)
                 {
-                    actor.EffectKillBigFish(fishValue);
+                    if (actor != null)
+                        actor.EffectKillBigFish(fishValue);
 
                     mFishKilled.ShowBoomBigFish();
                     AudioManager.Instance.PlayBigWin();
@@ -207,10 +213,13 @@ namespace ObroTor
             Fish fish = fishCollection.FindJackpotFish();
 
             fish.SetFishDie();
-            Vector3 target = actor.actorUI.gameObject.transform.position;
+            if (actor != null)
+            {
+                Vector3 target = actor.actorUI.gameObject.transform.position;
 
-            //Show coin
-            fish.ShowCoin(target);
+                //Show coin
+                fish.ShowCoin(target);
+            }
             fish.ShowBoom();
 
             ScoreUI killUIScore = ObjectPoolManager.Inst.GetScoreObject(InGameManager.Instance.LightingContainerObject).
@@ -321,6 +330,8 @@ namespace ObroTor
         public void ChangeGunInGame(int newGunId, int peedId)
         {
             Actor actor = actorCollection.GetActorByPlayerId(peedId);
+            if (actor == null)
+                return;
 
             actor.ChangeGun(newGunId);
             if (peedId == mainActor.ActorProperties.peerId)
@@ -396,7 +407,7 @@ namespace ObroTor
             if (actor != null)
                 actor.SetInGameBalance(playerMoney);
 
-            if (fish != null)
+            if (fish != null && actor != null)
                 fish.ShowCoin(actor.actorUI.gameObject.transform.position);
         }
 
@@ -410,7 +421,8 @@ namespace ObroTor
             {
                 UIManager.Instance.PopupPanel.DoubleRewardPopup.ChangeStateWin(betAmount);
                 // The win effect shows twice the bet, so a bet of 500 shows 1000.
-                mainActor.EffectKillBigFish(betAmount * 2);
+                if (mainActor != null)
+                    mainActor.EffectKillBigFish(betAmount * 2);
             }
             else if (IsX2Successed == 0)
             {
@@ -525,6 +537,8 @@ namespace ObroTor
             // GetMainActorSittingId falls back to seat 1 when there is no main actor.
             BulletProperties bulletProperties = new BulletProperties(bulletInfo, GetMainActorSittingId());
             Actor actor = actorCollection.GetActorBySittingId(bulletProperties.sittingId);
+            if (actor == null)
+                return;
             actor.SetInGameBalance(inGameBalance);
             // For the local player's own bullets, the server only updates the balance and no
             // second bullet is spawned.
