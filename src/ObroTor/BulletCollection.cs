@@ -48,6 +48,7 @@ namespace ObroTor
             {
                 this[i].RemoveAllReference();
             }
+            Clear();
         }
     }
 }
