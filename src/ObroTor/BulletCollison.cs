@@ -83,7 +83,7 @@ namespace ObroTor
         private void SendHitFishRequest()
         {
             if (bulletProperties.IsMainActor == false) return;
-            if (MyNetworkManager.Inst.IsConnecting == false) return;
+            if (MyNetworkManager.Inst.IsConnecting == false && Singleton<ScreenManager>.Instance.currentScreen != SCREEN_CODE.OFFLINE) return;
             string eventData = string.Format("{0},{1},{2}", fishCollisionProperties.fishId, bulletProperties.gunType, bulletProperties.bulletId);
             if(Singleton<ScreenManager>.Instance.currentScreen == SCREEN_CODE.INGAME)
             {
@@ -99,7 +99,7 @@ namespace ObroTor
 
         private void SendHitJackpot()
         {
-            if (MyNetworkManager.Inst.IsConnecting == false) return;
+            if (MyNetworkManager.Inst.IsConnecting == false && Singleton<ScreenManager>.Instance.currentScreen != SCREEN_CODE.OFFLINE) return;
             if (bulletProperties.IsMainActor == false) return;
             string eventData = string.Format("{0},{1},{2}", fishCollisionProperties.fishId, bulletProperties.gunType, bulletProperties.bulletId);
             if (Singleton<ScreenManager>.Instance.currentScreen == SCREEN_CODE.INGAME)
@@ -117,7 +117,7 @@ namespace ObroTor
         private void SendHitDoubleFishRequest()
         {
             if (bulletProperties.IsMainActor == false) return;
-            if (MyNetworkManager.Inst.IsConnecting == false) return;
+            if (MyNetworkManager.Inst.IsConnecting == false && Singleton<ScreenManager>.Instance.currentScreen != SCREEN_CODE.OFFLINE) return;
             string eventData = string.Format("{0},{1},{2}", fishCollisionProperties.fishId, bulletProperties.gunType, bulletProperties.bulletId);
             if (Singleton<ScreenManager>.Instance.currentScreen == SCREEN_CODE.INGAME)
             {
@@ -138,7 +138,7 @@ namespace ObroTor
         private void SendShootingElectricRequest(List<Fish> affectFishList)
         {
             if (bulletProperties.IsMainActor == false) return;
-            if (MyNetworkManager.Inst.IsConnecting == false) return;
+            if (MyNetworkManager.Inst.IsConnecting == false && Singleton<ScreenManager>.Instance.currentScreen != SCREEN_CODE.OFFLINE) return;
             string eventData = string.Format("{0},{1},{2}", fishCollisionProperties.fishId, bulletProperties.gunType, bulletProperties.bulletId);
             int[] affectIds = new int[affectFishList.Count];
             for (int i = 0; i < affectIds.Length; i++)
