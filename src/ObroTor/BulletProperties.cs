@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using UnityEngine;
 namespace ObroTor
 {
@@ -33,7 +34,7 @@ namespace ObroTor
         {
             string[] bulletSplits = bulletInfoData.Split(new char[] { ',' });
             sittingId = int.Parse(bulletSplits[0]);
-            Vector2 targetPosition = SlicePosition.GetPositionSliceBySittingId(mainActorSittingId, new Vector2(float.Parse(bulletSplits[1]), float.Parse(bulletSplits[2])));
+            Vector2 targetPosition = SlicePosition.GetPositionSliceBySittingId(mainActorSittingId, new Vector2(float.Parse(bulletSplits[1], CultureInfo.InvariantCulture), float.Parse(bulletSplits[2], CultureInfo.InvariantCulture)));
             velocityX = targetPosition.x;
             velocityY = targetPosition.y;
             gunType = int.Parse(bulletSplits[3]);
@@ -46,7 +47,7 @@ namespace ObroTor
         {
             // The ID is the seat plus seconds since startup. Two shots in the same frame from one
             // seat would share an ID.
-            bulletId = actor.ActorProperties.sittingId.ToString() + Time.realtimeSinceStartup.ToString();
+            bulletId = actor.ActorProperties.sittingId.ToString() + Time.realtimeSinceStartup.ToString(CultureInfo.InvariantCulture);
             gunType = actor.ActorProperties.currentGunID;
             sittingId = actor.ActorProperties.sittingId;
             Vector2 position = actor.gunUI.transform.position;
@@ -64,7 +65,7 @@ namespace ObroTor
         public BulletProperties(Actor actor, Transform target,out Vector2 click)
         {
             FishMove fishMove = target.GetComponent<FishMove>();
-            bulletId = actor.ActorProperties.sittingId.ToString() + Time.realtimeSinceStartup.ToString();
+            bulletId = actor.ActorProperties.sittingId.ToString() + Time.realtimeSinceStartup.ToString(CultureInfo.InvariantCulture);
             gunType = actor.ActorProperties.currentGunID;
             sittingId = actor.ActorProperties.sittingId;
             Vector2 position = actor.gunUI.transform.localPosition;
@@ -88,7 +89,7 @@ namespace ObroTor
 
         public BulletProperties(Actor actor, Vector2 target)
         {
-            bulletId = actor.ActorProperties.sittingId.ToString() + Time.realtimeSinceStartup.ToString();
+            bulletId = actor.ActorProperties.sittingId.ToString() + Time.realtimeSinceStartup.ToString(CultureInfo.InvariantCulture);
             gunType = actor.ActorProperties.currentGunID;
             sittingId = actor.ActorProperties.sittingId;
             Vector2 position = actor.gunUI.transform.position;
@@ -110,7 +111,7 @@ namespace ObroTor
         {
             createTimeString = AppUtils.GetFormatTime(SyncTimeControl.Instance.GetCurrentTimeServer());
             Vector2 targetPosition = SlicePosition.GetPositionSliceBySittingId(mainActorSittingId, new Vector2(velocityX, velocityY));
-            string stringInfo = sittingId.ToString() + "," + targetPosition.x.ToString() + "," + targetPosition.y.ToString() + "," + gunType.ToString() + "," + bulletId + "," + createTimeString + "," + fishIdTarget.ToString();
+            string stringInfo = sittingId.ToString() + "," + targetPosition.x.ToString(CultureInfo.InvariantCulture) + "," + targetPosition.y.ToString(CultureInfo.InvariantCulture) + "," + gunType.ToString() + "," + bulletId + "," + createTimeString + "," + fishIdTarget.ToString();
             return stringInfo;
         }
     }
