@@ -53,7 +53,7 @@ namespace ObroTor
             coinObject.transform.position = pos;
             TweenManager.Instance.PlayTween (coinObject.transform, TWEEN_TYPE.position, pos, newBornPos, 0.5f, delay, false);
             // The flight starts exactly when the 0.5 s burst ends.
-            TweenManager.Instance.PlayTween (coinObject.transform, TWEEN_TYPE.position, coinObject.transform.position, target, 0.4f, 0.5f + delay, true);
+            TweenManager.Instance.PlayTween (coinObject.transform, TWEEN_TYPE.position, newBornPos, target, 0.4f, 0.5f + delay, true);
         }
     }
 }
