@@ -6,8 +6,8 @@ using UnityEngine.EventSystems;
 namespace ObroTor
 {
     /// <summary>
-    /// Yes/no window. Each button runs its callback, then clears both callbacks, so a click fires
-    /// at most one of them before the window closes.
+    /// Yes/no window. Each button clears both callbacks and closes the window, then runs its own
+    /// callback, so a click fires at most one of them.
     /// </summary>
     public class ConfirmPopup : BasePopup
     {
@@ -55,29 +55,31 @@ namespace ObroTor
         }
 
         /// <summary>
-        /// The callback runs before the hide, so it may open another confirmation. The clears that
-        /// follow would then erase the new window's callbacks.
+        /// The callback runs after the clears and the hide, so it may open another confirmation
+        /// without its callbacks being erased.
         /// </summary>
         private void ClickCancelHandle()
         {
-            if(callBackCancel != null)
-            {
-                callBackCancel();
-            }
+            UnityAction cancel = callBackCancel;
             callBackCancel = null;
             callBackOK = null;
             Singleton<UIManager>.Instance.PopupPanel.HideConfirmPopup();
+            if(cancel != null)
+            {
+                cancel();
+            }
         }
 
         private void ClickOkHandle()
         {
-            if(callBackOK != null)
-            {
-                callBackOK();
-            }
+            UnityAction ok = callBackOK;
             callBackCancel = null;
             callBackOK = null;
             Singleton<UIManager>.Instance.PopupPanel.HideConfirmPopup();
+            if(ok != null)
+            {
+                ok();
+            }
         }
 
         /// <summary>
