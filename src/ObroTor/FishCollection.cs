@@ -46,16 +46,17 @@ namespace ObroTor
 
         public bool CreateFishByFishPropertiesArray(FishProperties[] fishPropertiesArray)
         {
+            bool created = true;
             for (int i = 0; i < fishPropertiesArray.Length; i++)
             {
-                // This returns at the first duplicate, and the remaining entries are not created.
+                // A duplicate makes the result false, and the remaining entries are still created.
                 if (CreateFish(fishPropertiesArray[i]) == false)
                 {
-                    return false;
+                    created = false;
                 }
             }
 
-            return true;
+            return created;
         }
 
         public Fish GetFishById(int fishId)
@@ -79,7 +80,7 @@ namespace ObroTor
                                      && fishAuto.fishProperties.canMove == true && fishAuto.fishProperties.fishType != 102) //2x head fish
                 {
                     fishObjectInGame = fishAuto.GetTransform();
-                    if (fishObjectInGame.localPosition.x >= -Constant.instance.canvasWidth &&
+                    if (fishObjectInGame.localPosition.x >= -Constant.instance.canvasWidth / 2 &&
                         fishObjectInGame.localPosition.x <= Constant.instance.canvasWidth / 2 &&
                         fishObjectInGame.localPosition.y >= -Constant.instance.canvasHeight / 2 &&
                         fishObjectInGame.localPosition.y <= Constant.instance.canvasHeight / 2)
@@ -95,7 +96,7 @@ namespace ObroTor
                     if (this[i].fishProperties.canMove == false || this[i].fishProperties.fishType == 102)
                         continue;
                     fishObjectInGame = this[i].GetTransform();
-                    if (fishObjectInGame.localPosition.x >= -Constant.instance.canvasWidth &&
+                    if (fishObjectInGame.localPosition.x >= -Constant.instance.canvasWidth / 2 &&
                                   fishObjectInGame.localPosition.x <= Constant.instance.canvasWidth / 2 &&
                              fishObjectInGame.localPosition.y >= -Constant.instance.canvasHeight / 2 &&
                       fishObjectInGame.localPosition.y <= Constant.instance.canvasHeight / 2)
