@@ -30,11 +30,11 @@ namespace ObroTor
             int type = int.Parse (arr[(int) FISH_INFO_INDEX.FISH_TYPE]);
             string created = arr[(int) FISH_INFO_INDEX.CREATED_TIME];
             int roadId = int.Parse (arr[(int) FISH_INFO_INDEX.ROAD_ID]);
-            float moveTime = float.Parse (arr[(int) FISH_INFO_INDEX.MOVE_TIME]);
-            float radius = float.Parse (arr[(int) FISH_INFO_INDEX.RADIUS]);
+            float moveTime = float.Parse (arr[(int) FISH_INFO_INDEX.MOVE_TIME], CultureInfo.InvariantCulture);
+            float radius = float.Parse (arr[(int) FISH_INFO_INDEX.RADIUS], CultureInfo.InvariantCulture);
             if(arr.Length > 6 && arr[6] != null)
             {
-                healthFish = float.Parse(arr[6]);
+                healthFish = float.Parse(arr[6], CultureInfo.InvariantCulture);
             }
             FISH_REWARD_TYPE fishReward = FISH_REWARD_TYPE.FISH_NORMAL_REWARD;
 
