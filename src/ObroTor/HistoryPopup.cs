@@ -471,9 +471,9 @@ namespace ObroTor
 				listButtonPage[i].GetComponent<Image>().sprite = pageNormalSprite;
 			}
 
-			// Indexes the button list directly, so currentPage must lie within the list's ten
-			// buttons.
-			listButtonPage[currentPage].GetComponent<Image>().sprite = pageHoverSprite;
+			// Pages past the list's ten buttons have no numbered button to highlight.
+			if (currentPage < listButtonPage.Count)
+				listButtonPage[currentPage].GetComponent<Image>().sprite = pageHoverSprite;
 
 			for (int i = 0; i < listRowHistoryGame.Count; i++)
 			{
@@ -522,7 +522,8 @@ namespace ObroTor
 				listButtonPage[i].GetComponent<Image>().sprite = pageNormalSprite;
 			}
 
-			listButtonPage[currentPage].GetComponent<Image>().sprite = pageHoverSprite;
+			if (currentPage < listButtonPage.Count)
+				listButtonPage[currentPage].GetComponent<Image>().sprite = pageHoverSprite;
 
 			for (int i = 0; i < listRowCash.Count; i++)
 			{
