@@ -381,7 +381,7 @@ namespace ObroTor
             long fundJackpot = (long)operationResponse[5];
             
             // The jackpot display is refreshed before the payout is applied to the killer.
-            Singleton<UIManager>.Instance.InGamePanel.UpdateValueJackpot(fundJackpot);
+            Singleton<UIManager>.Instance.InGamePanel.UpdateValueJackpot(chiemtinhValue);
             bancaGameLogic.HandleTakeJackpot(killerId,money,ortherBalance);
         }
 
@@ -448,8 +448,8 @@ namespace ObroTor
             long chiemtinhValue = (long)operationResponse[3];
             long fundJackpot = (long)operationResponse[4];
             bancaGameLogic.ChangeGunInGame(gunType, playerId);
-            // The jackpot display is refreshed from the fund in key 4 on every gun change.
-            Singleton<UIManager>.Instance.InGamePanel.UpdateValueJackpot(fundJackpot);
+            // The jackpot display is refreshed from the display value in key 3 on every gun change.
+            Singleton<UIManager>.Instance.InGamePanel.UpdateValueJackpot(chiemtinhValue);
         }
 
         /// <summary>
