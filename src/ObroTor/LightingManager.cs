@@ -117,7 +117,7 @@ namespace ObroTor
 
         void PlayEffect(RewardLightingData rewardData)
         {
-            // actor can be null here, but the coin target below reads it without a check.
+            // actor can be null here, so coins are only flown to a seat when it exists.
             Actor actor = bancaGameLogic.actorCollection.GetActorByPlayerId(rewardData.playerId);
 
             for (int i = 0; i < rewardData.fishDeathIdList.Length; i++)
@@ -127,8 +127,11 @@ namespace ObroTor
                 {
                     fishDeath.SetFishDie();
 
-                    Vector3 coinTargetPos = actor.actorUI.gameObject.transform.position ;
-                    fishDeath.ShowCoin(coinTargetPos);
+                    if (actor != null)
+                    {
+                        Vector3 coinTargetPos = actor.actorUI.gameObject.transform.position ;
+                        fishDeath.ShowCoin(coinTargetPos);
+                    }
 
                     ScoreUI score = ObjectPoolManager.Inst.GetScoreObject(Singleton<InGameManager>.Instance.LightingContainerObject).GetComponent<ScoreUI>();
                     // rewardFishDeathList is indexed in step with fishDeathIdList, so both must be
