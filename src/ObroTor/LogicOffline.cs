@@ -341,7 +341,7 @@ namespace ObroTor
                     }
                     else
                     {
-                        bancaGameLogic.fishCollection.GetFishById(fishId).fishProperties.healthFish -= randomHealth;
+                        bancaGameLogic.fishCollection.GetFishById(affectFishIdlist[i]).fishProperties.healthFish -= randomHealth;
                     }
                 }
                 int[] affectFishDieList = new int[affectFishDie.Count];
