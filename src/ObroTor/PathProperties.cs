@@ -190,8 +190,9 @@ namespace ObroTor
         public Vector2 GetPosByTime(float currentTime)
 		{
 			int indexOfTimeStep = 1;
+			currentTime = Mathf.Min (currentTime, timeMoveList [timeMoveList.Count - 1]);
 			for (var i = 1; i < timeMoveList.Count; i++) {
-				if (currentTime < timeMoveList [i]) {
+				if (currentTime < timeMoveList [i] || i == timeMoveList.Count - 1) {
 					currentTime -= timeMoveList [i - 1];
 					indexOfTimeStep = i;
 					break;
