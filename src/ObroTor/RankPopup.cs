@@ -107,7 +107,7 @@ namespace ObroTor
 
         /// <summary>
         /// Builds 10 row slots and 10 page buttons per tab, once; each page holds at most 10 rows,
-        /// so no more than 100 entries can be paged through.
+        /// so pages past the tenth are reached only with the next button.
         /// </summary>
         private void CreateTable()
         {
@@ -440,8 +440,9 @@ namespace ObroTor
                 listButtonPageTopWin[i].GetComponent<Image>().sprite = this.pageNormalSprite;
             }
 
-            // Indexes the 10 page buttons, so currentPage must be in 0..9.
-            listButtonPageTopWin[currentPage].GetComponent<Image>().sprite = this.pageHoverSprite;
+            // Pages past the 10 page buttons have no numbered button to highlight.
+            if (currentPage < this.listButtonPageTopWin.Count)
+                listButtonPageTopWin[currentPage].GetComponent<Image>().sprite = this.pageHoverSprite;
 
             for (int i = 0; i < this.listRowTopWin.Count; i ++)
             {
@@ -490,9 +491,9 @@ namespace ObroTor
                 listButtonPageTopJackpot[i].GetComponent<Image>().sprite = this.pageNormalSprite;
             }
 
-            // Like top wins, the highlighted button is indexed by currentPage and needs it in
-            // 0..9.
-            listButtonPageTopJackpot[currentPage].GetComponent<Image>().sprite = this.pageHoverSprite;
+            // Like top wins, pages past the 10 page buttons have no button to highlight.
+            if (currentPage < this.listButtonPageTopJackpot.Count)
+                listButtonPageTopJackpot[currentPage].GetComponent<Image>().sprite = this.pageHoverSprite;
 
             for (int i = 0; i < this.listRowTopJackpot.Count; i++)
             {
