@@ -63,7 +63,7 @@ namespace ObroTor
 		{
 
 			newPosition = Vector2.zero;
-			int indexOfPath = 0;
+			int indexOfPath = -1;
 			// Subtracts whole segment durations until time falls inside one, leaving time local to
 			// that segment. For example, durations 2 and 3 with time 4 select segment 1 at local
 			// time 2.
@@ -73,6 +73,10 @@ namespace ObroTor
 					break;
 				}
 				time -= listDuration [i];
+			}
+			if (indexOfPath < 0) {
+				indexOfPath = targetPointList.Count - 2;
+				time = listDuration [indexOfPath];
 			}
 
 			newPosition = pathPropertiesList[indexOfPath].GetPosByTime(time);
