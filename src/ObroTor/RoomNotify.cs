@@ -35,6 +35,10 @@ namespace ObroTor
         {
             CreateReference();
         }
+        void OnDisable()
+        {
+            isPlay = false;
+        }
 
         public void ShowNotify(string notify)
         {
