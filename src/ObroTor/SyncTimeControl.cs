@@ -29,9 +29,8 @@ namespace ObroTor
             DateTime serverTimeReceive = DateTime.ParseExact(receiveServerTime, "dd/MM/yyyy HH:mm:ss.ffff", CultureInfo.InvariantCulture);
             float pingClientTime =float.Parse( receiveClientTime) - float.Parse(sendClientTime);
             // Seconds since DateTime.MinValue plus half the round trip. Client times come from
-            // realtimeSinceStartup in seconds yet are scaled by 0.001 as milliseconds, so a 0.2 s
-            // round trip adds 0.0001 rather than 0.1.
-            receivePingTime = (serverTimeReceive - DateTime.MinValue).TotalMilliseconds * 0.001f + pingClientTime / 2 * 0.001f;
+            // realtimeSinceStartup in seconds, so a 0.2 s round trip adds 0.1.
+            receivePingTime = (serverTimeReceive - DateTime.MinValue).TotalMilliseconds * 0.001f + pingClientTime / 2;
 
             realtimeStartUpWhenPing = Time.realtimeSinceStartup;
         }
