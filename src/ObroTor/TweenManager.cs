@@ -162,29 +162,29 @@ namespace ObroTor
 		public void PlayTween(Transform trans, TWEEN_TYPE tweenType, object endValue, float duration, EASE_TYPE easeType, bool isDestroyAfterComplete = true)
 		{
 			Vector3 startValue = GetStartValue (trans, tweenType);
-			PlayTween (trans,  tweenType, 0, startValue, endValue, duration, 0f, EASE_TYPE.LINEAR, -1, TWEEN_LOOP.NONE,-1, false, string.Empty, isDestroyAfterComplete);
+			PlayTween (trans,  tweenType, 0, startValue, endValue, duration, 0f, easeType, -1, TWEEN_LOOP.NONE,-1, false, string.Empty, isDestroyAfterComplete);
 		}
 		public void PlayTween(Transform trans, TWEEN_TYPE tweenType, Vector3 startValue, 	object endValue, float duration, EASE_TYPE easeType, bool isDestroyAfterComplete = true)
 		{
-			PlayTween (trans,  tweenType, 0, startValue, endValue, duration, 0f, EASE_TYPE.LINEAR, -1, TWEEN_LOOP.NONE,-1, false, string.Empty, isDestroyAfterComplete);
+			PlayTween (trans,  tweenType, 0, startValue, endValue, duration, 0f, easeType, -1, TWEEN_LOOP.NONE,-1, false, string.Empty, isDestroyAfterComplete);
 		}
 		public void PlayTween(Transform trans, TWEEN_TYPE tweenType, object endValue, float duration, EASE_TYPE easeType, string nameGroup, bool isDestroyAfterComplete = true)
 		{
 			Vector3 startValue = GetStartValue (trans, tweenType);
-			PlayTween (trans,  tweenType, 0, startValue, endValue, duration, 0f, EASE_TYPE.LINEAR, -1, TWEEN_LOOP.NONE,-1, false, nameGroup, isDestroyAfterComplete);
+			PlayTween (trans,  tweenType, 0, startValue, endValue, duration, 0f, easeType, -1, TWEEN_LOOP.NONE,-1, false, nameGroup, isDestroyAfterComplete);
 		}
 		public void PlayTween(Transform trans, TWEEN_TYPE tweenType, Vector3 startValue, 	object endValue, float duration, EASE_TYPE easeType, string nameGroup, bool isDestroyAfterComplete = true)
 		{
-			PlayTween (trans,  tweenType, 0, startValue, endValue, duration, 0f, EASE_TYPE.LINEAR, -1, TWEEN_LOOP.NONE, -1, false, nameGroup, isDestroyAfterComplete);
+			PlayTween (trans,  tweenType, 0, startValue, endValue, duration, 0f, easeType, -1, TWEEN_LOOP.NONE, -1, false, nameGroup, isDestroyAfterComplete);
 		}
 		public void PlayTween(Transform trans, TWEEN_TYPE tweenType, object endValue, float duration, EASE_TYPE easeType, int id, bool isDestroyAfterComplete = true)
 		{
 			Vector3 startValue = GetStartValue (trans, tweenType);
-			PlayTween (trans,  tweenType, 0, startValue, endValue, duration, 0f, EASE_TYPE.LINEAR, id, TWEEN_LOOP.NONE,-1, false, string.Empty, isDestroyAfterComplete);
+			PlayTween (trans,  tweenType, 0, startValue, endValue, duration, 0f, easeType, id, TWEEN_LOOP.NONE,-1, false, string.Empty, isDestroyAfterComplete);
 		}
 		public void PlayTween(Transform trans, TWEEN_TYPE tweenType, Vector3 startValue, 	object endValue, float duration, EASE_TYPE easeType, int id, bool isDestroyAfterComplete = true)
 		{
-			PlayTween (trans,  tweenType, 0, startValue, endValue, duration, 0f, EASE_TYPE.LINEAR, id, TWEEN_LOOP.NONE,-1, false, string.Empty, isDestroyAfterComplete);
+			PlayTween (trans,  tweenType, 0, startValue, endValue, duration, 0f, easeType, id, TWEEN_LOOP.NONE,-1, false, string.Empty, isDestroyAfterComplete);
 		}
 		public void PlayTween(Transform trans, TWEEN_TYPE tweenType, object endValue, float duration, EASE_TYPE easeType, float startDelay, bool isDestroyAfterComplete = true)
 		{
@@ -277,11 +277,11 @@ namespace ObroTor
 		public void PlayTween(Transform trans, TWEEN_TYPE tweenType, object endValue, float duration, EASE_TYPE easeType, TWEEN_LOOP loop, bool isDestroyAfterComplete = true)
 		{
 			Vector3 startValue = GetStartValue (trans, tweenType);
-			PlayTween (trans,  tweenType, 0, startValue, endValue, duration, 0f, EASE_TYPE.LINEAR, -1, loop,-1, false, string.Empty, isDestroyAfterComplete);
+			PlayTween (trans,  tweenType, 0, startValue, endValue, duration, 0f, easeType, -1, loop,-1, false, string.Empty, isDestroyAfterComplete);
 		}
 		public void PlayTween(Transform trans,  TWEEN_TYPE tweenType, Vector3 startValue, 	object endValue, float duration, EASE_TYPE easeType, TWEEN_LOOP loop, bool isDestroyAfterComplete = true)
 		{
-			PlayTween (trans,  tweenType, 0, startValue, endValue, duration, 0f, EASE_TYPE.LINEAR, -1, loop,-1, false, string.Empty, isDestroyAfterComplete);
+			PlayTween (trans,  tweenType, 0, startValue, endValue, duration, 0f, easeType, -1, loop,-1, false, string.Empty, isDestroyAfterComplete);
 		}
 		public void PlayTween(Transform trans, TWEEN_TYPE tweenType, object endValue, float duration, EaseType type, TWEEN_LOOP loop, string nameGroup, bool isDestroyAfterComplete = true)
 		{
@@ -295,7 +295,7 @@ namespace ObroTor
 		public void PlayTween(Transform trans, TWEEN_TYPE tweenType, object endValue, float duration, EASE_TYPE easeType, int id, TWEEN_LOOP loop, bool isDestroyAfterComplete = true)
 		{
 			Vector3 startValue = GetStartValue (trans, tweenType);
-			PlayTween (trans,  tweenType, 0, startValue, endValue, duration, 0f, EASE_TYPE.LINEAR, id, loop, -1, false, string.Empty, isDestroyAfterComplete);
+			PlayTween (trans,  tweenType, 0, startValue, endValue, duration, 0f, easeType, id, loop, -1, false, string.Empty, isDestroyAfterComplete);
 		}
 		public void PlayTween(Transform trans,  TWEEN_TYPE tweenType, Vector3 startValue, 	object endValue, float duration, EASE_TYPE easeType, int id, TWEEN_LOOP loop, bool isDestroyAfterComplete = true)
 		{
@@ -392,7 +392,7 @@ namespace ObroTor
 		public void PlayTween(Transform trans,  TWEEN_TYPE tweenType, object endValue, float duration, EASE_TYPE easeType, TWEEN_LOOP loop, int countLoop, bool isDestroyAfterComplete = true)
 		{
 			Vector3 startValue = GetStartValue (trans, tweenType);
-			PlayTween (trans,  tweenType, 0, startValue, endValue, duration, 0f, EASE_TYPE.LINEAR, -1, loop, countLoop, false, string.Empty, isDestroyAfterComplete);
+			PlayTween (trans,  tweenType, 0, startValue, endValue, duration, 0f, easeType, -1, loop, countLoop, false, string.Empty, isDestroyAfterComplete);
 		}
 		public void PlayTween(Transform trans,  TWEEN_TYPE tweenType, Vector3 startValue, 	object endValue, float duration, EASE_TYPE easeType, TWEEN_LOOP loop, int countLoop, bool isDestroyAfterComplete = true)
 		{
@@ -401,7 +401,7 @@ namespace ObroTor
 		public void PlayTween(Transform trans,  TWEEN_TYPE tweenType, object endValue, float duration, EASE_TYPE easeType, TWEEN_LOOP loop, int countLoop, string nameGroup, bool isDestroyAfterComplete = true)
 		{
 			Vector3 startValue = GetStartValue (trans, tweenType);
-			PlayTween (trans,  tweenType, 0, startValue, endValue, duration, 0f, EASE_TYPE.LINEAR, -1, loop, countLoop, false, nameGroup, isDestroyAfterComplete);
+			PlayTween (trans,  tweenType, 0, startValue, endValue, duration, 0f, easeType, -1, loop, countLoop, false, nameGroup, isDestroyAfterComplete);
 		}
 		public void PlayTween(Transform trans,  TWEEN_TYPE tweenType, Vector3 startValue, 	object endValue, float duration, EASE_TYPE easeType, TWEEN_LOOP loop, int countLoop, string nameGroup, bool isDestroyAfterComplete = true)
 		{
@@ -410,7 +410,7 @@ namespace ObroTor
 		public void PlayTween(Transform trans,  TWEEN_TYPE tweenType, object endValue, float duration, EASE_TYPE easeType, int id, TWEEN_LOOP loop, int countLoop, bool isDestroyAfterComplete = true)
 		{
 			Vector3 startValue = GetStartValue (trans, tweenType);
-			PlayTween (trans,  tweenType, 0, startValue, endValue, duration, 0f, EASE_TYPE.LINEAR, id, loop, countLoop, false, string.Empty, isDestroyAfterComplete);
+			PlayTween (trans,  tweenType, 0, startValue, endValue, duration, 0f, easeType, id, loop, countLoop, false, string.Empty, isDestroyAfterComplete);
 		}
 		public void PlayTween(Transform trans,  TWEEN_TYPE tweenType, Vector3 startValue, 	object endValue, float duration, EASE_TYPE easeType, int id, TWEEN_LOOP loop, int countLoop, bool isDestroyAfterComplete = true)
 		{
