@@ -139,7 +139,9 @@ public class QuickLinkLoader : BDontDestroySingleton<QuickLinkLoader>
         _quickLinkIns.transform.localScale = new Vector3(ratio, ratio,1);
         // Puts the button 80 units in from the right edge and 120 down from the top, given the
         // panel's origin sits at the canvas centre.
-        _quickLinkBtnIns.transform.localPosition = new Vector2(_myCanvas.GetComponent<CanvasScaler>().referenceResolution.x / 2 - 80, _myCanvas.GetComponent<CanvasScaler>().referenceResolution.y / 2 - 120);
+        var canvasScaler = _myCanvas.GetComponent<CanvasScaler>();
+        var referenceResolution = canvasScaler != null ? canvasScaler.referenceResolution : new Vector2(1280, 720);
+        _quickLinkBtnIns.transform.localPosition = new Vector2(referenceResolution.x / 2 - 80, referenceResolution.y / 2 - 120);
         _quickLinkBtnIns.transform.localScale = new Vector3(ratio, ratio,1);
         // The jackpot list button sits 100 scaled units left of the quick-link button, so this has
         // to follow that button's placement.
@@ -198,7 +200,7 @@ public class QuickLinkLoader : BDontDestroySingleton<QuickLinkLoader>
             
             // The notice header is only added outside slot games and when no MultiSlotManager
             // exists.
-            if (!GameManager.Instance.IsSlotGame && !MultiSlotManager.Instance)
+            if (GameManager.Instance != null && !GameManager.Instance.IsSlotGame && !MultiSlotManager.Instance)
             {
                 if (_objNotifyIns == null)
                 {
@@ -215,8 +217,8 @@ public class QuickLinkLoader : BDontDestroySingleton<QuickLinkLoader>
             }
             // Quick-link and jackpot buttons show only when logged in; a positive InReview then
             // hides them whatever the login state.
-            _quickLinkBtnIns.SetActive(GameManager.Instance.Connector.IsLogin);
-            _btnListJackpot.SetActive(GameManager.Instance.Connector.IsLogin);
+            _quickLinkBtnIns.SetActive(GameManager.Instance != null && GameManager.Instance.Connector.IsLogin);
+            _btnListJackpot.SetActive(GameManager.Instance != null && GameManager.Instance.Connector.IsLogin);
             if (GameManager.Instance != null && GameManager.GameConfig != null)
             {
                 if (GameManager.GameConfig.InReview > 0)
