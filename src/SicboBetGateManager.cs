@@ -23,6 +23,7 @@ public class SicboBetGateManager : MonoBehaviour
 
     private Coroutine _corAutoPlay;
     private bool isAuto = false;
+    private bool _isRoundPending = false;
     private List<DataLastBet> _dataLastBet = new List<DataLastBet>();
 
 
@@ -74,6 +75,9 @@ public class SicboBetGateManager : MonoBehaviour
     }
     public void DisableOrEnableAll(bool isEnable)
     {
+        // Unlocked controls mean no round is pending, also after a result the server refused.
+        if (isEnable)
+            _isRoundPending = false;
         btnPlay.interactable = isEnable;
         btnReset.interactable = isEnable;
         btnReBet.interactable = isEnable;
@@ -105,6 +109,9 @@ public class SicboBetGateManager : MonoBehaviour
     {
         DisableOrEnableAll(false);
 
+        if (_isRoundPending)
+            return;
+
         _corAutoPlay = StartCoroutine(AutoPlay());
     }
 
@@ -113,7 +120,7 @@ public class SicboBetGateManager : MonoBehaviour
         if (_corAutoPlay != null)
             StopCoroutine(_corAutoPlay);
 
-        DisableOrEnableAll(true);
+        DisableOrEnableAll(!_isRoundPending);
     }
 
     /// <summary>
@@ -271,6 +278,7 @@ public class SicboBetGateManager : MonoBehaviour
 
         // Betting is locked until a result arrives or the request fails.
         DisableOrEnableAll(false);
+        _isRoundPending = true;
 
         if (_sicboManager.isReal.isOn)
         {
