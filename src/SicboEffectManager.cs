@@ -83,10 +83,9 @@ public class SicboEffectManager : MonoBehaviour {
     //Callback
     private void FinishAnimation(string animationName)
     {
-        if (animationName == "Dice")
-        {
-            _aniControl.Play("Idle");
-        }
+        if (animationName != "Dice")
+            return;
+        _aniControl.Play("Idle");
         
         //Result
         result.SetActive(true);
