@@ -46,7 +46,7 @@ public class SicboStatiticsManager : MonoBehaviour {
     {
         for (int i = 0; i < _lsStatiticsElement.Count; i++)
         {
-            if (!_lsStatiticsElement[i].gameObject.activeInHierarchy)
+            if (!_lsStatiticsElement[i].gameObject.activeSelf)
                 return _lsStatiticsElement[i];
         }
 
