@@ -45,6 +45,8 @@ public class SodoEffectManager : MonoBehaviour
     /// </summary>
     public void StartTurnOffEffect(float time)
     {
+        if (_IETimePlayEffect != null)
+            StopCoroutine(_IETimePlayEffect);
         _IETimePlayEffect = StartCoroutine(IETurnOffEffect(time));
     }
 
