@@ -74,8 +74,8 @@ public class LiengBettingManager : MonoBehaviour {
     }
 
     /// <summary>
-    /// Clamps to the limits before snapping, so the ends stay exact even when they are not
-    /// multiples of _unit.
+    /// Clamps to the limits before and after snapping, so the ends stay exact and no snapped
+    /// value passes them even when they are not multiples of _unit.
     /// </summary>
     long BetRound(double value) {
         if (value >= _maxBet) {
@@ -84,7 +84,7 @@ public class LiengBettingManager : MonoBehaviour {
         if (value <= _minBet) {
             return _minBet;
         }
-        return (long)(Math.Round(value / _unit, 0) * _unit);
+        return Math.Min(_maxBet, Math.Max(_minBet, (long)(Math.Round(value / _unit, 0) * _unit)));
     }
 
     public void OnBetValueChange() {
