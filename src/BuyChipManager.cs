@@ -98,15 +98,15 @@ public class BuyChipManager : BSingleton<BuyChipManager>
     }
 
     /// <summary>
-    /// Clamps to [min, max] first, then snaps to the nearest multiple of minBet. Example: 2740 with
-    /// minBet 500 gives 2500. A zero minBet only reaches this step when min &lt; value &lt; max,
-    /// and the division then yields infinity or NaN.
+    /// Clamps to [min, max] first, then snaps to the nearest multiple of minBet, kept inside
+    /// [min, max]. Example: 2740 with minBet 500 gives 2500. A zero minBet only reaches this step
+    /// when min &lt; value &lt; max, and the division then yields infinity or NaN.
     /// </summary>
     private long BetRound(double value)
     {
         if (value >= _maxValue) return _maxValue;
         if (value <= _minValue) return _minValue;
-        return (long) (Math.Round(value/_minBet, 0)*_minBet);
+        return Math.Min(_maxValue, Math.Max(_minValue, (long) (Math.Round(value/_minBet, 0)*_minBet)));
     }
 
     public void Init(int minBet, byte moneyType, int min, long max, long totalCoin, byte gameType = 0, Action cancelAction = null)
