@@ -132,6 +132,7 @@ namespace Assets.Scripts.Manager.Tournament.PokerTournament
             AccountId = player.AccountId;
             IsMyPlayer = isMyPlayer;
             UpdateCoin(player.Chips);
+            BetInRound = player.BetInRound;
             _playerChip.Show(player.BetInRound);
             _bgInfo.SetActive(true);
             _imgAvatar.gameObject.SetActive(true);
