@@ -296,6 +296,63 @@ namespace Tests
         }
 
         [Fact]
+        public void PokerRaiseNearTheTopSendsNoMoreThanTheChips()
+        {
+            using (var p = new Portal())
+            {
+                p.Login("player1", "123456");
+                p.Scene.Menu.ChooseGame(GameManager.EGame.Poker);
+                var rooms = GameScene();
+                SceneBuilder.Build<PokerManager>();
+                var betting = SceneBuilder.Build<PokerBettingManager>();
+                Host.Run(2);
+                rooms.ListRoomVip[0].GetComponent<Button>().onClick.Invoke();
+                Assert.True(Host.RunUntil(() => GameManager.Instance.PokerHub.State == ConnectionStates.Connected));
+                // Chips of 10950 are not a multiple of the 200 step; the slider's top end rounds up past them.
+                betting.Init(100, 200, 10950, 300, Assets.Scripts.Model.Poker.PokerActions.Raise);
+                betting.SdBetting.value = 0.997f;
+                Assert.Equal("10.950", betting.TxtBetValue1.text);
+                betting.BtnConfirm.onClick.Invoke();
+                Assert.True(Host.RunUntil(() => p.Server.CardCalls.Any(c => c[1] == "pokerHub" && c[2] == "Bet")));
+                Assert.Equal("10950", p.Server.CardCalls.Single(c => c[2] == "Bet")[3]);
+            }
+        }
+
+        [Fact]
+        public void PokerSeatJoinedMidHandShowsTheHandAndTheBetsOnTheTable()
+        {
+            using (var p = new Portal())
+            {
+                var second = new OtherPlayer(p, "pokerHub", "player2", "abc123");
+                second.Call("PlayNow", 100, 1, 2000L, false);
+                p.Server.AddAccount("player3", "abc123", 5000, 0);
+                var third = new OtherPlayer(p, "pokerHub", "player3", "abc123");
+                third.Call("PlayNow", 100, 1, 2000L, false);
+                Assert.True(Host.RunUntil(() => second.Received.Contains("StartActions")));
+
+                p.Login("player1", "123456");
+                p.Scene.Menu.ChooseGame(GameManager.EGame.Poker);
+                var rooms = GameScene();
+                var table = SceneBuilder.Build<PokerManager>();
+                Host.Run(2);
+                rooms.ListRoomVip[0].GetComponent<Button>().onClick.Invoke();
+                Assert.True(Host.RunUntil(() => GameManager.Instance.PokerHub.State == ConnectionStates.Connected));
+                BSingleton<BuyChipManager>.Instance.BtnAgree.onClick.Invoke();
+                Assert.True(Host.RunUntil(() => table.PanelGame.activeSelf));
+                // The hand under way is drawn, not the wait for a new one.
+                Assert.False(table.FlashMessage.gameObject.activeSelf);
+                Assert.Equal(2, table.PlayerManagers.Count(x => x.AccountId > 0 && x.PlayerCard.gameObject.activeSelf));
+
+                // The small blind folds: the big blind's uncalled half comes back, the called half stays on the table.
+                var bigBlind = table.PlayerManagers.Single(x => x.AccountId == p.Server.AccountNamed("player3").AccountID);
+                second.Call("Bet", 0L, 5);
+                Assert.True(Host.RunUntil(() => bigBlind.TxtCoin.text == "1.950"));
+                Assert.True(bigBlind.PlayerChip.gameObject.activeSelf);
+                Assert.Equal("50", bigBlind.PlayerChip.TxtChip.text);
+            }
+        }
+
+        [Fact]
         public void SeatsTurnSoThePlayerSitsAtTheBottom()
         {
             using (var p = new Portal())

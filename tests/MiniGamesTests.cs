@@ -409,5 +409,32 @@ namespace Tests
                 Assert.Equal(string.Empty, chat.inputChatMessage.text);
             }
         }
+
+        [Fact]
+        public void MiniPokerEventChartShowsOnlyTheChosenDaysPlayers()
+        {
+            using (var p = new Portal())
+            {
+                p.Login("player1", "123456");
+                var day = DateTime.Today;
+                foreach (var name in new[] { "player1", "player2", "player3" })
+                    p.Server.MiniPokerTickets.Add(new MiniPokerTicket { Nickname = name, Date = day, TicketName = "2345", SpinId = 5 });
+                p.Server.MiniPokerTickets.Add(new MiniPokerTicket { Nickname = "player2", Date = day.AddDays(-1), TicketName = "9999", SpinId = 3 });
+                var events = Make<MiniPokerEventManager>();
+                events.GoldenTicketEntries = new List<GoldenTicketEntry> { Make<GoldenTicketEntry>(events.gameObject) };
+                events.EventSieuCayEntries = new List<EventSieuCayEntry> { Make<EventSieuCayEntry>(events.gameObject), Make<EventSieuCayEntry>(events.gameObject) };
+                events.gameObject.SetActive(true);
+                Host.Run(2);
+
+                // Three players on two rows: the rows hold the first two.
+                events.BtnSieucay.onClick.Invoke();
+                Assert.True(Host.RunUntil(() => events.EventSieuCayEntries[1].TxtStt.text == "2"));
+                // The day before had one player: the second row is emptied.
+                events.calendar.ChooseDay(day.AddDays(-1).Day, day.AddDays(-1).Month, day.AddDays(-1).Year);
+                Assert.True(Host.RunUntil(() => events.EventSieuCayEntries[0].TxtAccount.text == "player2"));
+                Assert.Equal(string.Empty, events.EventSieuCayEntries[1].TxtAccount.text);
+                Assert.DoesNotContain("Exception:", p.Errors.ToString());
+            }
+        }
     }
 }
