@@ -810,7 +810,7 @@ namespace Assets.Scripts.Manager.Tournament
             }
             else
             {
-                result = valueSum * float.Parse(GameManager.GameConfig.TournamentConfigs[key].RatePrizes[0]);
+                result = valueSum * float.Parse(GameManager.GameConfig.TournamentConfigs[key].RatePrizes[0], CultureInfo.InvariantCulture);
             }
 
             return (long)result;
