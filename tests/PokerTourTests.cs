@@ -334,5 +334,37 @@ namespace Tests
                 Assert.Same(GameManager.Instance.AvatarSprites[2], profile.ImgAvatar.sprite);
             }
         }
+
+        [Fact]
+        public void TheShowdownShowsTheHandsRank()
+        {
+            using (var p = new Portal())
+            {
+                var table = Table(p, out _);
+                var session = table.Session;
+                session.Phrase = PokerPhrases.Showdown;
+                session.CommunityCards = new[] { 1, 14, 27, 40, 50 }.Select(o => new Card(o)).ToList();
+                session.ListWinnerIDs = new List<long>();
+                foreach (var player in session.Players) player.BestHandInfo = new HandInfo { Name = FamilyName.OnePair };
+                foreach (var c in p.Server.Connections.ToList()) c.Send("GameHub", "ChangePhrase", 5, session);
+                Assert.True(Host.RunUntil(() => table.RankEffect.activeSelf, 5));
+                Assert.Equal("ĐÔI", table.TxtRank.text);
+            }
+        }
+
+        [Fact]
+        public void TheFinalTableCodeOutsideATableThrowsNothing()
+        {
+            using (var p = new Portal())
+            {
+                p.Login("player1", "123456");
+                var hub = GameManager.Instance.PokerTourHub;
+                hub.Init(Assets.Scripts.Manager.Tournament.ETourType.Room4, p.Server.PokerTours.First().Id);
+                Assert.True(Host.RunUntil(() => hub.State == ConnectionStates.Connected));
+                foreach (var c in p.Server.Connections.ToList()) c.Send("GameHub", "ErrorMessage", new { c = -22009, p = new object[0] });
+                Host.Run(5);
+                Assert.DoesNotContain("Exception:", p.Errors.ToString());
+            }
+        }
     }
 }

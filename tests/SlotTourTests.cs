@@ -467,5 +467,46 @@ namespace Tests
                 Assert.Equal((2 * 10000L * 20 / 100).NumberGroup(), lobby.HistoryEntries[0].TxtPrize.text);
             }
         }
+
+        [Fact]
+        public void BackFromThePokerTabTheLobbyShowsTheTournamentJackpotAgain()
+        {
+            using (var p = LoggedIn())
+            {
+                var lobby = OpenLobby(p);
+                lobby.BtnMode10.onClick.Invoke();
+                Assert.True(Host.RunUntil(() => lobby.TxtJackpot.text == 1000000L.NumberGroup()));
+                lobby.BtnPoker.onClick.Invoke();
+                Assert.True(Host.RunUntil(() => lobby.TxtJackpot.text == "0"));
+                lobby.BtnVqr.onClick.Invoke();
+                Assert.True(Host.RunUntil(() => lobby.TxtJackpot.text == 1000000L.NumberGroup()));
+            }
+        }
+
+        [Fact]
+        public void UnderAVietnameseLocaleTheLobbyReadsThePrizeRatesAsDecimals()
+        {
+            var culture = System.Globalization.CultureInfo.CurrentCulture;
+            System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("vi-VN");
+            try
+            {
+                using (var p = LoggedIn())
+                {
+                    var session = p.Server.CurrentTourSession(1, 2);
+                    foreach (var name in new[] { "player1", "player2", "otpuser" }) session.Entries.Add(new GameServer.TourEntry { Account = p.Server.AccountNamed(name) });
+                    var lobby = RoomDialog(p, 2, st: false, multi: true);
+                    Assert.True(Host.RunUntil(() => lobby.TxtNumberPlayer.text.Contains("3") && lobby.ListRoom[1].TxtNumberPlayer.text == "3/200 Players"));
+                    // Three players share a pool of 150.000 at the rates 0.7 and 0.2.
+                    Assert.Equal(new[] { 105000L, 30000L, 0L, 0L, 0L }.Select(v => v.NumberGroup()), lobby.ListTextPrize.Select(t => t.text));
+                    Assert.Equal(105000L.NumberGroup(), lobby.ListRoom[1].TxtPrize.text);
+                    lobby.BtnMode10.onClick.Invoke();
+                    Assert.Equal(300000L.NumberGroup(), lobby.ListRoom[1].TxtPrize.text);
+                }
+            }
+            finally
+            {
+                System.Globalization.CultureInfo.CurrentCulture = culture;
+            }
+        }
     }
 }
