@@ -26,6 +26,7 @@ namespace Assets.Scripts.SlotsGame.VuongQuocNormelorNew.Managers
         private string _prizeData;
         private List<long> _prizeValues;
         private List<int> _linesWin;
+        private IEnumerator _checkCoroutine;
 
         private readonly ReplaySpinColumnScript[] _column = new ReplaySpinColumnScript[5];
         private readonly GameObject[] _primaryObj = new GameObject[5];
@@ -156,7 +157,8 @@ namespace Assets.Scripts.SlotsGame.VuongQuocNormelorNew.Managers
             // CheckStopSpin stops them at 2.0 s, 2.2 s and so on up to 2.8 s, and SpinDone runs at
             // about 3.0 s.
             StartCoroutine(IESpin());
-            StartCoroutine(CheckStopSpin());
+            _checkCoroutine = CheckStopSpin();
+            StartCoroutine(_checkCoroutine);
             ReplayDrawLine.Instance.HideAllLine();
         }
 
@@ -263,7 +265,10 @@ namespace Assets.Scripts.SlotsGame.VuongQuocNormelorNew.Managers
                 _primaryObj[i].SetActive(true);
                 _secondaryObj[i].SetActive(false);
             }
-            StopCoroutine(CheckStopSpin());
+            if (_checkCoroutine != null)
+            {
+                StopCoroutine(_checkCoroutine);
+            }
         }
 
         /// <summary>
