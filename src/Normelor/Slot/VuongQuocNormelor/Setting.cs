@@ -54,12 +54,23 @@ namespace Normelor.Slot.VuongQuocNormelor
                 _btnSoundOff.gameObject.SetActive(false);
             }
 
+            if (PlayerPrefs.GetString("PlayerVibrateVQR") == "false")
+            {
+                _btnVibrateOn.gameObject.SetActive(false);
+                _btnVibrateOff.gameObject.SetActive(true);
+            }
+            else
+            {
+                _btnVibrateOn.gameObject.SetActive(true);
+                _btnVibrateOff.gameObject.SetActive(false);
+            }
+
             // Both buttons of a pair share one handler, which decides what to do from which button
             // is visible.
             _btnSoundOn.onClick.AddListener(OnClickSound);
             _btnSoundOff.onClick.AddListener(OnClickSound);
-            // Notify and vibrate buttons are not restored from saved prefs here, so they open as
-            // laid out in the scene.
+            // Notify buttons are not restored from saved prefs here, so they open as laid out in
+            // the scene.
             _btnNotifyOn.onClick.AddListener(OnClickNotify);
             _btnNotifyOff.onClick.AddListener(OnClickNotify);
 
@@ -121,7 +132,7 @@ namespace Normelor.Slot.VuongQuocNormelor
                 _btnVibrateOn.gameObject.SetActive(false);
                 _btnVibrateOff.gameObject.SetActive(true);
 
-                // Saves the choice only; nothing in this panel vibrates or reads it back.
+                // Saves the choice only; nothing in this panel vibrates, and Init reads it back.
                 PlayerPrefs.SetString("PlayerVibrateVQR", "false");
                 PlayerPrefs.Save();
             }
