@@ -41,6 +41,17 @@ namespace Normelor.Slot.Olympia
                 _btnSoundOff.gameObject.SetActive(false);
             }
 
+            if (PlayerPrefs.GetString("PlayerVibrateOLP") == "false")
+            {
+                _btnVibrateOn.gameObject.SetActive(false);
+                _btnVibrateOff.gameObject.SetActive(true);
+            }
+            else
+            {
+                _btnVibrateOn.gameObject.SetActive(true);
+                _btnVibrateOff.gameObject.SetActive(false);
+            }
+
             // Each on/off pair shares one handler, and the handler toggles based on which button
             // is visible. The visible button is the state.
             _btnSoundOn.onClick.AddListener(OnClickSound);
@@ -59,8 +70,7 @@ namespace Normelor.Slot.Olympia
         void OnClickSound()
         {
             // Sound is the only setting that is both applied to the game and saved. Notify is not
-            // saved, and vibrate is saved but not applied or read back in Init, so after a restart
-            // it shows whatever state the prefab has.
+            // saved, and vibrate is saved and shown again by Init but not applied.
             if (_btnSoundOn.gameObject.activeSelf)
             {
                 _btnSoundOn.gameObject.SetActive(false);
