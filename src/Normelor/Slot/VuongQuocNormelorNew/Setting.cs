@@ -43,8 +43,8 @@ namespace Normelor.Slot.VuongQuocNormelorNew
             _btnExit = transform.FindChild("BtnThoat").GetComponent<Button>();
 
 
-            // Any stored value other than "false", including none at all, shows sound as on. The
-            // notify and vibrate pairs keep the visibility set in the scene.
+            // Any stored value other than "false", including none at all, shows sound as on, and
+            // likewise vibrate. The notify pair keeps the visibility set in the scene.
             if (PlayerPrefs.GetString("PlayerSoundVQR") == "false")
             {
                 _btnSoundOn.gameObject.SetActive(false);
@@ -54,6 +54,17 @@ namespace Normelor.Slot.VuongQuocNormelorNew
             {
                 _btnSoundOn.gameObject.SetActive(true);
                 _btnSoundOff.gameObject.SetActive(false);
+            }
+
+            if (PlayerPrefs.GetString("PlayerVibrateVQR") == "false")
+            {
+                _btnVibrateOn.gameObject.SetActive(false);
+                _btnVibrateOff.gameObject.SetActive(true);
+            }
+            else
+            {
+                _btnVibrateOn.gameObject.SetActive(true);
+                _btnVibrateOff.gameObject.SetActive(false);
             }
             _btnSoundOn.onClick.AddListener(OnClickSound);
             _btnSoundOff.onClick.AddListener(OnClickSound);
