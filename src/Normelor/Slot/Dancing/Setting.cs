@@ -35,6 +35,14 @@ namespace Normelor.Slot.Dancing {
                 _btnSoundOff.gameObject.SetActive(false);
             }
 
+            if(PlayerPrefs.GetString("PlayerVibrateDC") == "false") {
+                _btnVibrateOn.gameObject.SetActive(false);
+                _btnVibrateOff.gameObject.SetActive(true);
+            } else {
+                _btnVibrateOn.gameObject.SetActive(true);
+                _btnVibrateOff.gameObject.SetActive(false);
+            }
+
             _btnSoundOn.onClick.AddListener(OnClickSound);
             _btnSoundOff.onClick.AddListener(OnClickSound);
 
@@ -85,8 +93,7 @@ namespace Normelor.Slot.Dancing {
             if(_btnVibrateOn.gameObject.activeSelf) {
                 _btnVibrateOn.gameObject.SetActive(false);
                 _btnVibrateOff.gameObject.SetActive(true);
-                // The vibration choice is saved here, but Init never reads it back, so the buttons
-                // show the scene's default layout until tapped.
+                // The vibration choice is saved here, and Init reads it back to show the buttons.
                 PlayerPrefs.SetString("PlayerVibrateDC", "false");
                 PlayerPrefs.Save();
             } else {
