@@ -100,6 +100,9 @@ namespace Normelor.Slot.Dancing
             }
             else
             {
+                _tmpLines = LineNumber;
+                _tmpBetvalue = GetBetValue();
+                _tmpNormelorBalance = GameManager.Instance.AccountInfo.NormelorBalance;
                 ShowPlayTry();
             }
             // The label is always set to 25 here, even in real play where LineNumber comes from
