@@ -151,5 +151,23 @@ namespace Tests
                 Assert.Equal(2, p.Server.LuckyWildSpins.Count);
             }
         }
+
+        [Fact]
+        public void AutoSpinEndsOnAJackpotWithoutWildAndShowsItsWin()
+        {
+            using (var p = new Portal())
+            {
+                var game = Open(p);
+                // Three 7s on the middle row and no wild: room 1's jackpot.
+                p.Server.NextLuckyWildReels.Enqueue(new[] { 2, 3, 5, 7, 7, 7, 6, 2, 3 });
+                game.BtnAuto10.onClick.Invoke();
+                Assert.True(Host.RunUntil(() => p.Server.LuckyWildSpins.Count == 1 && game.BtnSpin.interactable, 60));
+                Host.Run(200);
+                Assert.Equal(1, p.Server.LuckyWildSpins.Count);
+                Assert.Equal("0", game.TxtAutoTimes.text);
+                Assert.False(game.BtnStop.gameObject.activeSelf);
+                Assert.Equal(Utils.NumberGroup((long)p.Server.LuckyWildSpins[0]["PrizeValue"]), game.TxtWinValue.text);
+            }
+        }
     }
 }
