@@ -436,5 +436,51 @@ namespace Tests
                 Assert.DoesNotContain("Exception:", p.Errors.ToString());
             }
         }
+
+        [Fact]
+        public void SicboAutoPlayWaitsForTheRoundToEndAndBetsOnceAfterIt()
+        {
+            using (var p = new Portal())
+            {
+                p.Login("player1", "123456");
+                Make<QuickLinkLoader>().gameObject.SetActive(true); new GameObject("Canvas").AddComponent<Canvas>();
+                var s = Make<SicBoManager>();
+                for (int i = 0; i < 6; i++) { s.lsSpriteDice.Add(new Sprite()); s.effectManagaer.lsDot.Add(new Sprite()); }
+                s.effectManagaer.gameObject.AddComponent<Animator>().runtimeAnimatorController.animationClips = new[] { new AnimationClip { name = "Dice" }, new AnimationClip { name = "Idle" } };
+                var dice = s.effectManagaer.gameObject.AddComponent<AnimationControl>();
+                // The table's 50 gates, as the dice light the winning ones.
+                for (int id = 1; id <= 50; id++)
+                {
+                    var g = Make<SicboBetGateElement>(s.betManager.gameObject);
+                    g.gameObject.AddComponent<Button>(); g.GateID = id; foreach (var l in new[]{g.chipManager.lsChip1K,g.chipManager.lsChip10K,g.chipManager.lsChip100K,g.chipManager.lsChip1M}) for (int k=0;k<10;k++) l.Add(new GameObject("c")); g.MaxBetValue = 1000000;
+                    s.betManager.lsBetGate.Add(g);
+                }
+                s.isReal.isOn = true;
+                s.gameObject.SetActive(true);
+                Host.Run(5);
+                s.BetValue = 1000;
+                foreach (var id in new[] { 2, 14 }) s.betManager.lsBetGate[id - 1].ButtonBet.onClick.Invoke();
+                foreach (var face in new[] { 2, 2, 5 }) p.Server.NextRolls.Enqueue(face);
+                s.betManager.btnPlay.onClick.Invoke();
+                Assert.True(Host.RunUntil(() => s.effectManagaer.txtResult.text == "9"));
+
+                // Switched on and off while the dice roll: no second bet, and betting stays locked.
+                s.isAutoPlay.isOn = true;
+                Host.Run(200);
+                Assert.Single(p.Server.SicboRounds);
+                s.isAutoPlay.isOn = false;
+                Assert.False(s.betManager.btnPlay.interactable);
+
+                // Switched on again, it bets the last round again once the dice have landed and the round ends,
+                // once only, also when the idle animation played at the end finishes.
+                s.isAutoPlay.isOn = true;
+                dice.OnFinish();
+                Assert.True(Host.RunUntil(() => !s.effectManagaer.result.activeSelf));
+                dice.OnFinish();
+                Assert.True(Host.RunUntil(() => p.Server.SicboRounds.Count == 2));
+                Host.Run(500);
+                Assert.Equal(2, p.Server.SicboRounds.Count);
+            }
+        }
     }
 }
