@@ -758,5 +758,55 @@ namespace Tests
                 Assert.Equal(50000, GameManager.Instance.AccountInfo.NormelorBalance);
             }
         }
+
+        [Fact]
+        public void OlympiaStartedInTrialGoesBackToTheRealLinesBetAndBalance()
+        {
+            using (var p = LoggedIn())
+            {
+                var slot = OlympiaScene();
+                // The trial flag is static, so the scene can start again in trial mode.
+                Olympia.MenuManager.IsPlayReal = false;
+                WaitConnected(slot.Hub);
+                Assert.True(Host.RunUntil(() => slot.GamePlayer != null));
+                Assert.True(slot.Container.ImgPlayTry.activeSelf);
+                slot.Container.BtnPlayReal.onClick.Invoke();
+                Assert.Equal(50000, Olympia.TopHeaderManager.Instance.TxtNormelorNumber.GetValue());
+                p.Server.NextReels.Enqueue(Lose);
+                slot.Container.BtnSpin.onClick.Invoke();
+                Assert.True(Host.RunUntil(() => p.Server.SlotSpins.Count == 1 && slot.Container.BtnSpin.interactable, 20));
+                Assert.Equal("Olympia.Spin(25,1,100)", p.Server.SlotCalls.Last());
+            }
+        }
+
+        [Fact]
+        public void OlympiaFreeSpinResultClosedByHandGoesBackToTheNormalGame()
+        {
+            using (var p = LoggedIn())
+            {
+                var slot = OlympiaScene();
+                var free = Olympia.FreeSpinManager.Instance;
+                free.PopupResult.SetActive(false);
+                WaitConnected(slot.Hub);
+                Assert.True(Host.RunUntil(() => slot.GamePlayer != null));
+                p.Server.NextReels.Enqueue(FreeSpins);
+                for (int i = 0; i < 6; i++) p.Server.NextReels.Enqueue(Lose);
+                slot.Container.BtnSpin.onClick.Invoke();
+                Assert.True(Host.RunUntil(() => free.PopupResult.activeSelf, 60));
+                free.BtnClose.onClick.Invoke();
+                Assert.True(slot.Container.BtnSpin.interactable);
+                // A spin 2.2 seconds after is a normal one: no button comes back while the reels turn, nor the result after it.
+                Host.Run(110);
+                slot.Container.BtnSpin.onClick.Invoke();
+                for (int i = 0; i < 300; i++)
+                {
+                    Host.Run();
+                    Assert.True(slot.View.IsStop || !slot.Container.BtnSpin.interactable);
+                    Assert.False(free.PopupResult.activeSelf);
+                }
+                Assert.Equal(7, p.Server.SlotSpins.Count);
+                Assert.True(slot.View.ViewNormal.IsPlaying() && slot.Container.BtnSpin.interactable);
+            }
+        }
     }
 }
