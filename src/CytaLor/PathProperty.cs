@@ -228,7 +228,7 @@ namespace CytaLor
         /// </summary>
         public Vector2 FakePos(float time)
         {
-            int index = 1;
+            int index = listTimeMove.Count - 1;
             for (int i = 1; i < listTimeMove.Count; i++)
             {
                 if (time < listTimeMove[i])
@@ -237,6 +237,10 @@ namespace CytaLor
                     index = i;
                     break;
                 }
+            }
+            if (time >= listTimeMove[index])
+            {
+                time = listTimeMove[index] - listTimeMove[index - 1];
             }
 
             Vector2 direction = listPosition[index] - listPosition[index - 1];
