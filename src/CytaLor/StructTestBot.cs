@@ -38,8 +38,8 @@ namespace CytaLor
             // missing field. timeCreated is set only by SetCreateTime.
             string[] bulletInfo = AppUtils.ConvertStringToArray2(bulletInfoData, ',');
             this.sittingId = int.Parse(bulletInfo[(int)BULLET_INFO_INDEX.SITTING_ID]);
-            this.velocityX = float.Parse(bulletInfo[(int)BULLET_INFO_INDEX.VELOCITY_X]);
-            this.velocityY = float.Parse(bulletInfo[(int)BULLET_INFO_INDEX.VELOCITY_Y]);
+            this.velocityX = float.Parse(bulletInfo[(int)BULLET_INFO_INDEX.VELOCITY_X], CultureInfo.InvariantCulture);
+            this.velocityY = float.Parse(bulletInfo[(int)BULLET_INFO_INDEX.VELOCITY_Y], CultureInfo.InvariantCulture);
             this.gunId = int.Parse(bulletInfo[(int)BULLET_INFO_INDEX.GUN_ID]);
             this.bulletId = bulletInfo[(int)BULLET_INFO_INDEX.BULLET_ID];
             this.createTimeString = bulletInfo[(int)BULLET_INFO_INDEX.TIME_CREATE];
