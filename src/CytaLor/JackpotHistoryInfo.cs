@@ -14,7 +14,7 @@ namespace CytaLor
         public int type;
         public long winCount;
         public long totalGameSession;
-        public int profit;
+        public long profit;
 
         public string NickName { get { return nickName; } }
         public string TakeJackpotTime { get { return createTime; } }
@@ -31,7 +31,7 @@ namespace CytaLor
             this.type = type;
         }
 
-        public JackpotHistoryInfo(int id, string nickName, long winCount, long totalGameSession, int profit)
+        public JackpotHistoryInfo(int id, string nickName, long winCount, long totalGameSession, long profit)
         {
             this.id = id;
             this.nickName = nickName;

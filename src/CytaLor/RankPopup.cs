@@ -170,7 +170,7 @@ namespace CytaLor
         }
         /// <summary>
         /// Battle records are "id,nickname,winCount,totalGameSession,profit". Profit is parsed as
-        /// int, so a value outside int range throws.
+        /// long.
         /// </summary>
         private void CallBackBattle(ResponseData responseData)
         {
@@ -193,7 +193,7 @@ namespace CytaLor
                 string nickname = infos[1];
                 long winCount = long.Parse(infos[2]);
                 long totalGameSession = long.Parse(infos[3]);
-                int profit = int.Parse(infos[4]);
+                long profit = long.Parse(infos[4]);
                 JackpotHistoryInfo JHI = new JackpotHistoryInfo(id, nickname, winCount, totalGameSession, profit);
                 listHistory.Add(JHI);
             }
