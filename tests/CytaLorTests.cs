@@ -541,6 +541,26 @@ namespace Tests
         }
 
         [Fact]
+        public void AutoShootingWithNoFishAboveTheCannonTakesNoGem()
+        {
+            using (var p = new Portal())
+            {
+                var scene = Room(p);
+                var me = MainPlayerInfo._instance.actor;
+                var gem = MainPlayerInfo._instance.gem;
+                // No fish is above the cannon, so each auto tick finds nothing to shoot at.
+                Assert.DoesNotContain(scene.Logic.listFish, f => f.rectTransform.position.y > me.transform.position.y);
+                scene.InGame.clickAutoButton.isOn = true;
+                scene.InGame.ClickAuto();
+                Host.Run(60);
+                Assert.True(me.isAutoShooting);
+                Assert.Empty(scene.Logic.listBullet);
+                Assert.Equal(gem, MainPlayerInfo._instance.gem);
+                Assert.Equal(p.Server.GemOf(p.Server.AccountNamed("player1")), MainPlayerInfo._instance.gem);
+            }
+        }
+
+        [Fact]
         public void TheGunButtonsChangeTheGunThroughTheServerAndWrapFromSevenToOne()
         {
             using (var p = new Portal())
