@@ -23,6 +23,7 @@ namespace CytaLor
         bool isLoadEffectAndFishSuccess = false;
         bool isLoadInGameSuccess = false;
         int indexSelect = 0;
+        int pollGeneration;
         #region Start Method
         void Start()
         {
@@ -55,6 +56,7 @@ namespace CytaLor
         {
             // Polling starts on every enable, and OnDisable stops it, so a hidden popup sends no
             // jackpot requests.
+            pollGeneration++;
             StartCoroutine(ProgressGetJackpotInfo());
         }
 
@@ -70,7 +72,14 @@ namespace CytaLor
         IEnumerator ProgressGetJackpotInfo()
         {
             yield return new  WaitForSeconds(5f);
-            GameManager.Instance.Connector.GetListJackpot(CallBackListJackpotInfo);
+            int generation = pollGeneration;
+            GameManager.Instance.Connector.GetListJackpot(responseData =>
+            {
+                if (generation == pollGeneration)
+                {
+                    CallBackListJackpotInfo(responseData);
+                }
+            });
         }
 
         public void FastJoinRoom()
