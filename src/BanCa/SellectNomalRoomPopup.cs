@@ -22,6 +22,7 @@ public class SellectNomalRoomPopup : MonoBehaviour
     bool isLoadEffectAndFishSuccess;
     bool isLoadInGameSuccess;
     int indexSelect;
+    int pollGeneration;
 
 
     private void Start()
@@ -50,8 +51,9 @@ public class SellectNomalRoomPopup : MonoBehaviour
 
     private void OnEnable()
     {
-        // Each OnEnable starts one poll chain and OnDisable stops it, so re-enabling does not
-        // stack loops.
+        // Each OnEnable starts one poll chain and OnDisable stops it. A reply to a request sent
+        // before the last enable is dropped, so re-enabling does not stack loops.
+        pollGeneration++;
         StartCoroutine(ProgressGetJackpotInfo()); 
     }
 
@@ -67,7 +69,14 @@ public class SellectNomalRoomPopup : MonoBehaviour
     IEnumerator ProgressGetJackpotInfo()
     {
         yield return new WaitForSeconds(5.0f);
-        BDontDestroySingleton<GameManager>.Instance.Connector.GetListJackpot(CallBackListJackpotInfo);
+        int generation = pollGeneration;
+        BDontDestroySingleton<GameManager>.Instance.Connector.GetListJackpot(responseData =>
+        {
+            if (generation == pollGeneration)
+            {
+                CallBackListJackpotInfo(responseData);
+            }
+        });
     }
 
     public void FastJoinRoom(){
