@@ -322,6 +322,64 @@ namespace Tests
         }
 
         [Fact]
+        public void AKillOfAFishAlreadyGoneFromThisTableStillPaysAndFillsTheX2Bar()
+        {
+            using (var p = Enter())
+            {
+                var game = Join();
+                var fish = game.fishCollection[0];
+                Assert.True(Host.RunUntil(() => fish.fishProperties.currentFishStatus == FISH_STATUS.MOVE));
+                // Fish type 1 dies on its second hit; it leaves this table before the kill comes back.
+                for (int shot = 1; shot <= 2; shot++)
+                {
+                    game.mainActor.Shot(TYPE_SHOT.NORMAL);
+                    Assert.True(Host.RunUntil(() => game.mainActor.ActorProperties.money == 2000 - 10 * shot));
+                    Host.Invoke(game.bulletCollection.Last().bulletUI.GetComponent<BulletCollison>(), "OnTriggerEnter2D", fish.GetTransform().GetComponent<Collider2D>());
+                }
+                fish.Remove();
+                Assert.True(Host.RunUntil(() => game.mainActor.ActorProperties.money == 2000));
+                var x2 = Singleton<UIManager>.Instance.InGamePanel.GetComponentInChildren<DoubleRewardUI>(true);
+                Assert.True(Host.RunUntil(() => x2.textMoney.text == "20"));
+                Assert.DoesNotContain("Exception:", p.Errors.ToString());
+            }
+        }
+
+        [Fact]
+        public void TheHistoryAndJackpotListsPagePastTheTenthPage()
+        {
+            using (var p = Enter())
+            {
+                var account = p.Server.ObroTor.LastSignedIn;
+                for (int i = 1; i <= 105; i++)
+                {
+                    p.Server.ObroTor.Plays.Add((account, new GameServer.Server.ObroTorHistoryPlay { Action_time = "01/01/2024 10:00:00", Room_id = i.ToString(), Amount = "10", Description = "Bắn cá" }));
+                    p.Server.ObroTor.Jackpots.Add("01/01/2024,1000,nick" + i + ",1");
+                }
+                var lobby = Singleton<UIManager>.Instance.LobbyPanel.transform;
+
+                // The newest game comes first, so the eleventh page holds the first five.
+                lobby.Find("BottomLobby/ListBtn/BtnHistory").GetComponent<Button>().onClick.Invoke();
+                var history = Singleton<UIManager>.Instance.PopupPanel.GetComponentInChildren<HistoryPopup>(true);
+                Assert.True(Host.RunUntil(() => history.GetComponentsInChildren<HistoryGameElement>().Any(r => r.GetComponentsInChildren<Text>().Any(t => t.text == "#105"))));
+                for (int page = 1; page <= 10; page++) history.transform.Find("Box/HistoryGame/BtnNextPage").GetComponent<Button>().onClick.Invoke();
+                Assert.Contains(history.GetComponentsInChildren<HistoryGameElement>(), r => r.GetComponentsInChildren<Text>().Any(t => t.text == "#1"));
+                Singleton<UIManager>.Instance.PopupPanel.HideHistoryPopup();
+
+                lobby.Find("BottomLobby/ListBtn/BtnRank").GetComponent<Button>().onClick.Invoke();
+                var rank = Singleton<UIManager>.Instance.PopupPanel.GetComponentInChildren<RankPopup>(true);
+                rank.transform.Find("BtnTopJackpot").GetComponent<Button>().onClick.Invoke();
+                Assert.True(Host.RunUntil(() => rank.GetComponentsInChildren<TopJackpotElement>().Any(r => r.GetComponentsInChildren<Text>().Any(t => t.text == "nick1"))));
+                var next = rank.transform.Find("Box/TopJackpot/BtnNextPage").gameObject;
+                for (int page = 1; page <= 10; page++)
+                {
+                    Assert.True(next.activeSelf);
+                    next.GetComponent<Button>().onClick.Invoke();
+                }
+                Assert.Contains(rank.GetComponentsInChildren<TopJackpotElement>(), r => r.GetComponentsInChildren<Text>().Any(t => t.text == "nick105"));
+            }
+        }
+
+        [Fact]
         public void TheOfflineGamePlaysWithoutTheServer()
         {
             using (var p = Enter())
