@@ -49,12 +49,15 @@ namespace ObroTor
         {
         }
 
+        private int pollGeneration;
+
         /// <summary>
         /// Runs on every activation, so balances refresh and the jackpot polling loop restarts each
         /// time the lobby is shown.
         /// </summary>
         private void OnEnable()
         {
+            pollGeneration++;
             SetupInfo();
             StartCoroutine(SetSpeedDragonBones());
             StartCoroutine(ProgressGetJackpotInfo(1f));
@@ -143,7 +146,14 @@ namespace ObroTor
         IEnumerator ProgressGetJackpotInfo(float time)
         {
             yield return new WaitForSeconds(time);
-            BDontDestroySingleton<GameManager>.Instance.Connector.GetJackpotValue(CallBackListJackpotInfo);
+            int generation = pollGeneration;
+            BDontDestroySingleton<GameManager>.Instance.Connector.GetJackpotValue(responseData =>
+            {
+                if (generation == pollGeneration)
+                {
+                    CallBackListJackpotInfo(responseData);
+                }
+            });
         }
         /// <summary>
         /// The next poll is scheduled before the response is checked, so polling keeps running
