@@ -80,8 +80,7 @@ namespace CytaLor
 		/// </summary>
 		private void Awake()
 		{
-			bool flag = instance == null;
-			if (flag)
+			if (instance == null)
 			{
 				instance = this;
 			}
@@ -381,24 +380,21 @@ namespace CytaLor
 			Transform child = midLobby.transform.GetChild(0);
 			for (int i = 0; i < child.childCount; i++)
 			{
-				bool flag = child.GetChild(i).name.Equals("ChanllengeBtn");
-				if (flag)
+				if (child.GetChild(i).name.Equals("ChanllengeBtn"))
 				{
 					child.GetChild(i).GetComponent<Button>().onClick.AddListener(delegate
 					{
 						ScreenManager.getInst().menuPanel.ClickBattleBtn();
 					});
 				}
-				bool flag2 = child.GetChild(i).name.Equals("NomalGameBtn");
-				if (flag2)
+				if (child.GetChild(i).name.Equals("NomalGameBtn"))
 				{
 					child.GetChild(i).GetComponent<Button>().onClick.AddListener(delegate
 					{
 						ScreenManager.getInst().menuPanel.ShowListRoom();
 					});
 				}
-				bool flag3 = child.GetChild(i).name.Equals("PlayofflineBtn");
-				if (flag3)
+				if (child.GetChild(i).name.Equals("PlayofflineBtn"))
 				{
 					child.GetChild(i).GetComponent<Button>().onClick.AddListener(delegate
 					{
@@ -418,8 +414,7 @@ namespace CytaLor
 			Transform transform = topLobby.transform.GetChild(0);
 			for (int i = 0; i < child.childCount; i++)
 			{
-				bool flag = child.GetChild(i).name.Equals("Rim");
-				if (flag)
+				if (child.GetChild(i).name.Equals("Rim"))
 				{
 					transform = child.GetChild(i);
 					break;
@@ -427,16 +422,14 @@ namespace CytaLor
 			}
 			for (int j = 0; j < transform.childCount; j++)
 			{
-				bool flag2 = transform.GetChild(j).name.Equals("BackBtn");
-				if (flag2)
+				if (transform.GetChild(j).name.Equals("BackBtn"))
 				{
 					transform.GetChild(j).GetComponent<Button>().onClick.AddListener(delegate
 					{
 						ScreenManager.getInst().menuPanel.OnBack();
 					});
 				}
-				bool flag3 = transform.GetChild(j).name.Equals("SettingBtn");
-				if (flag3)
+				if (transform.GetChild(j).name.Equals("SettingBtn"))
 				{
 					transform.GetChild(j).GetComponent<Button>().onClick.AddListener(delegate
 					{
@@ -456,8 +449,7 @@ namespace CytaLor
 			Transform transform = bottomLobby.transform.GetChild(0);
 			for (int i = 0; i < child.childCount; i++)
 			{
-				bool flag = child.GetChild(i).name.Equals("AvataBox");
-				if (flag)
+				if (child.GetChild(i).name.Equals("AvataBox"))
 				{
 					transform = child.GetChild(i);
 					break;
@@ -465,8 +457,7 @@ namespace CytaLor
 			}
 			for (int j = 0; j < transform.childCount; j++)
 			{
-				bool flag2 = transform.GetChild(j).name.Equals("Avatar");
-				if (flag2)
+				if (transform.GetChild(j).name.Equals("Avatar"))
 				{
 					transform.GetChild(j).GetComponent<Button>().onClick.AddListener(delegate
 					{

@@ -36,11 +36,9 @@ namespace CytaLor
 		/// </summary>
 		public void ChangeButton()
 		{
-			bool flag = !isPlay;
-			if (flag)
+			if (!isPlay)
 			{
-				bool flag2 = !isClick;
-				if (flag2)
+				if (!isClick)
 				{
 					ShowGroup();
 					isClick = true;
@@ -58,8 +56,7 @@ namespace CytaLor
 			objBackground.SetActive(true);
 			background.fillClockwise = clockWise;
 			progress = 0f;
-			bool flag = !isPlay;
-			if (flag)
+			if (!isPlay)
 			{
 				isPlay = true;
 				base.StartCoroutine(ShowNofityProcess());
@@ -83,8 +80,7 @@ namespace CytaLor
 
 		public void HideGroup()
 		{
-			bool flag = !clockWise;
-			if (flag)
+			if (!clockWise)
 			{
 				background.fillClockwise = true;
 			}
@@ -93,8 +89,7 @@ namespace CytaLor
 				background.fillClockwise = false;
 			}
 			progress = 0f;
-			bool flag2 = !isPlay;
-			if (flag2)
+			if (!isPlay)
 			{
 				isPlay = true;
 				base.StartCoroutine(HideNofityProcess());
@@ -119,8 +114,7 @@ namespace CytaLor
 		/// </summary>
 		public void Reset()
 		{
-			bool flag = !clockWise;
-			if (flag)
+			if (!clockWise)
 			{
 				background.fillClockwise = true;
 			}

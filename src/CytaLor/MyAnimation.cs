@@ -36,11 +36,9 @@ namespace CytaLor
 		private void Update()
 		{
 			countTime += Time.deltaTime;
-			bool flag = isDelay;
-			if (flag)
+			if (isDelay)
 			{
-				bool flag2 = countTime > delayTime;
-				if (flag2)
+				if (countTime > delayTime)
 				{
 					isDelay = false;
 					image.enabled = true;
@@ -49,8 +47,7 @@ namespace CytaLor
 			}
 			else
 			{
-				bool flag3 = countTime >= timePerTexture;
-				if (flag3)
+				if (countTime >= timePerTexture)
 				{
 					// Reset to 0 rather than reduced by timePerTexture, so any time left over in
 					// the frame is dropped.
@@ -58,31 +55,26 @@ namespace CytaLor
 					currentIndexTexture++;
 					// An empty texture array throws here on the first step, because the index
 					// becomes 1 and never equals Length.
-					bool flag4 = currentIndexTexture == texture.Length;
-					if (flag4)
+					if (currentIndexTexture == texture.Length)
 					{
 						currentIndexTexture = 0;
-						bool flag5 = delayTime > 0f;
-						if (flag5)
+						if (delayTime > 0f)
 						{
 							isDelay = true;
 						}
 					}
 					image.sprite = texture[currentIndexTexture];
-					bool flag6 = isChangePosition;
-					if (flag6)
+					if (isChangePosition)
 					{
 						// pos needs as many entries as texture.
 						image.transform.localPosition = pos[currentIndexTexture];
 					}
 					// Native size is applied when isChangeSize is false.
-					bool flag7 = !isChangeSize;
-					if (flag7)
+					if (!isChangeSize)
 					{
 						image.SetNativeSize();
 					}
-					bool flag8 = isDelay;
-					if (flag8)
+					if (isDelay)
 					{
 						image.enabled = false;
 					}

@@ -24,16 +24,14 @@ namespace CytaLor
 		{
 			// Refreshes the Constant scale values first when an instance exists. Otherwise the
 			// static values are used as they stand.
-			bool flag = Constant.instance != null;
-			if (flag)
+			if (Constant.instance != null)
 			{
 				Constant.instance.Init();
 			}
 			// When scaleY is within 1% of 1, scaleX sets the uniform scale, otherwise scaleY does.
 			// For example, scaleY 1.005 with scaleX 1.2 gives 1.2, and scaleY 0.9 gives 0.9. Both
 			// lists must be non-null, while the click-shot objects are optional.
-			bool flag2 = Constant.scaleY >= 0.99 && Constant.scaleY <= 1.01;
-			if (flag2)
+			if (Constant.scaleY >= 0.99 && Constant.scaleY <= 1.01)
 			{
 				scale = Vector3.one * Constant.scaleX;
 			}
@@ -49,13 +47,11 @@ namespace CytaLor
 			{
 				listElement[j].transform.localScale = scale;
 			}
-			bool flag3 = clickShot != null;
-			if (flag3)
+			if (clickShot != null)
 			{
 				clickShot.transform.localScale = scale;
 			}
-			bool flag4 = clickShotOffline != null;
-			if (flag4)
+			if (clickShotOffline != null)
 			{
 				clickShotOffline.transform.localScale = scale;
 			}

@@ -17,8 +17,7 @@ namespace CytaLor
 		/// </summary>
 		private void Start()
 		{
-			bool flag = MainPlayerInfo._instance.levelVip >= 4;
-			if (flag)
+			if (MainPlayerInfo._instance.levelVip >= 4)
 			{
 				iconVip.SetActive(true);
 			}

@@ -25,8 +25,7 @@ namespace CytaLor
 		/// </summary>
 		public void OnClickTab()
 		{
-			bool flag = OnClickEvent != null;
-			if (flag)
+			if (OnClickEvent != null)
 			{
 				OnClickEvent(this);
 			}

@@ -159,8 +159,7 @@ namespace Assets.Scripts.Model.Tournament.HangvangTour
 		{
 			// Skips parsing only when both strings are null or empty; if just one is, the Split
 			// below throws.
-			bool flag = string.IsNullOrEmpty(PrizeData) && string.IsNullOrEmpty(PositionData);
-			if (!flag)
+			if (!(string.IsNullOrEmpty(PrizeData) && string.IsNullOrEmpty(PositionData)))
 			{
 				List<string> list = new List<string>(PrizeData.Split(new char[]
 				{
@@ -176,8 +175,7 @@ namespace Assets.Scripts.Model.Tournament.HangvangTour
 					SpinData.PrizeInfo prizeInfo = new SpinData.PrizeInfo();
 					// A trailing ';' leaves an empty last entry; stopping on it ends parsing, and
 					// any entries after an empty one are dropped too.
-					bool flag2 = list[i] == string.Empty;
-					if (flag2)
+					if (list[i] == string.Empty)
 					{
 						break;
 					}
@@ -197,8 +195,7 @@ namespace Assets.Scripts.Model.Tournament.HangvangTour
 					// reads every comma-separated value.
 					foreach (char c in list2[i])
 					{
-						bool flag3 = c == ',';
-						if (flag3)
+						if (c == ',')
 						{
 							num++;
 						}
@@ -226,8 +223,7 @@ namespace Assets.Scripts.Model.Tournament.HangvangTour
 		{
 			try
 			{
-				bool flag = string.IsNullOrEmpty(slots);
-				if (!flag)
+				if (!string.IsNullOrEmpty(slots))
 				{
 					for (int i = 0; i < 15; i++)
 					{
