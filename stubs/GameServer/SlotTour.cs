@@ -1,4 +1,4 @@
-// Stand-in for the slot tournaments' game server (issue 8): the "gameHub" of the St and Vqr tournaments, told
+// Stand-in for the slot tournaments' game server: the "gameHub" of the St and Vqr tournaments, told
 // apart from the slot games by the hub's address (TourStHubUrl, TourStMultiHubUrl, TourVqrHubUrl,
 // TourVqrMultiHubUrl). Joining a room pays its fee (or a free ticket) for a stake of points, spins play the
 // points on every line, and the session's ranking, time and end are pushed to its players.

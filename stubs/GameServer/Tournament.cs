@@ -1,6 +1,6 @@
-// Stand-in for the game server's jackpot-hour and slot-tournament web API (the client's Connector.7): the card
+// Stand-in for the game server's jackpot-hour and slot-tournament web API (the client's Connector.Tournament): the card
 // games' jackpot hours from the server's clock, and the Vqr/St tournaments' rooms, rankings, histories, notices,
-// tickets and jackpots from the sessions the server holds. The tournament hubs (issue 8) add players and spins.
+// tickets and jackpots from the sessions the server holds. The tournament hubs add players and spins.
 using System;
 using System.Collections.Generic;
 using System.Linq;

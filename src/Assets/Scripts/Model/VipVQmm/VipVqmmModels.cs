@@ -1,6 +1,6 @@
 namespace Assets.Scripts.Model.VipVQmm
 {
-    /// <summary>The VIP lucky wheel's answers of Connector.6; no built file reads their fields yet.</summary>
+    /// <summary>The VIP lucky wheel's answers of Connector.Slots; no built file reads their fields yet.</summary>
     public class VipVqmmGetTurnModel
     {
     }

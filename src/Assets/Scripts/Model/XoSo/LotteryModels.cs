@@ -11,7 +11,7 @@ namespace Assets.Scripts.Model.XoSo
         public int LocationID;
     }
 
-    /// <summary>The lottery answers of Connector.6; no built file reads their fields yet.</summary>
+    /// <summary>The lottery answers of Connector.Slots; no built file reads their fields yet.</summary>
     public class LotteryBetData
     {
     }
