@@ -91,9 +91,8 @@ namespace Assets.Scripts.Model.Tournament.PokerTournament
 		/// </summary>
 		public int CompareTo(Ranking other)
 		{
-			bool flag = this.Rank == other.Rank;
 			int result;
-			if (flag)
+			if (this.Rank == other.Rank)
 			{
 				result = -this.PrizeValue.CompareTo(other.PrizeValue);
 			}

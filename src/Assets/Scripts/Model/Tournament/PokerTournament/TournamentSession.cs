@@ -127,12 +127,10 @@ namespace Assets.Scripts.Model.Tournament.PokerTournament
 		/// </summary>
 		public int CompareTo(TournamentSession other)
 		{
-			bool flag = this.RemainTime == other.RemainTime;
 			int result;
-			if (flag)
+			if (this.RemainTime == other.RemainTime)
 			{
-				int prizeValue = this.PrizeValue;
-				result = prizeValue.CompareTo(other.PrizeValue);
+				result = this.PrizeValue.CompareTo(other.PrizeValue);
 			}
 			else
 			{
