@@ -160,10 +160,10 @@ public class ShopPopup : BasePopup{
                 }
                 if (tabManager.currentTab.id == 0)
                 {
-                    BDontDestroySingleton<GameManager>.Instance.Connector.ChangeNormelorToGem(value, (int)Config.Merchant, captchaValue, CallBackCast);
+                    BDontDestroySingleton<GameManager>.Instance.Connector.ChangeNormelorToGem(value, Config.Merchant, captchaValue, CallBackCast);
                 }else if (tabManager.currentTab.id == 1)
                 {
-                    BDontDestroySingleton<GameManager>.Instance.Connector.ChangeGemToNormelor(value, (int)Config.Merchant, captchaValue, CallBackCast);
+                    BDontDestroySingleton<GameManager>.Instance.Connector.ChangeGemToNormelor(value, Config.Merchant, captchaValue, CallBackCast);
                 }
             }
             else
@@ -299,13 +299,13 @@ public class ShopPopup : BasePopup{
     {
         Dictionary<byte, object> data = new Dictionary<byte, object>();
         // Byte key 1 carries the amount.
-        data[(byte)1] = normelor;
+        data[1] = normelor;
         SendRequest.getInst().MST_Client_Exchange_Normelor_To_Gem(data);
     }
     public void SendRequestChangeGemToNormelor(long gem)
     {
         Dictionary<byte, object> data = new Dictionary<byte, object>();
-        data[(byte)1] = gem;
+        data[1] = gem;
         SendRequest.getInst().MST_Client_Exchange_Gem_To_Normelor(data);
     }
     public void UpdateNewBalance(long normelor, long gem)

@@ -31,7 +31,7 @@ namespace CytaLor
 				// In this response key 2 holds an int room value. In the exchange, kick and error
 				// responses, keys 2 and 3 hold long gem and normelor. The casts throw if the server
 				// sends other types.
-				int battleTypeRoom = (int)operationResponse [(byte)2];
+				int battleTypeRoom = (int)operationResponse [2];
 				// Confirming the popup requests a room of the same battle type.
 				ScreenManager.getInst().ShowConfirmPopup("KICK_PLAYER_FOR_NOT_ENOUGH_MONEY", () => GoChallenge(battleTypeRoom));
 			}
@@ -47,8 +47,8 @@ namespace CytaLor
 
 			if (message == CONFIRM_MESSAGE.EXCHANGE_MONEY_SUCCESSED) {
 				ScreenManager.getInst().ShowCommandPopup ("CONTENT_SERVER_SUCCESS",COMMAND_SERVER.NONE);
-				long gem = (long)operationResponse [(byte)2];
-				long normelor = (long)operationResponse [(byte)3];
+				long gem = (long)operationResponse [2];
+				long normelor = (long)operationResponse [3];
 				MainPlayerInfo._instance.SetGemBalance (gem);
 				MainPlayerInfo._instance.SetNormelor (normelor, false);
 			}
@@ -70,18 +70,18 @@ namespace CytaLor
 		}
 
 		private void UpdateMoneyPlayer(OperationResponse operationResponse){
-			long money = (long)operationResponse [(byte)2];
-			long normelor = (long)operationResponse [(byte)3];
+			long money = (long)operationResponse [2];
+			long normelor = (long)operationResponse [3];
 			MainPlayerInfo._instance.SetGemBalance (money);
 			MainPlayerInfo._instance.SetNormelor (normelor, false);
 		}
 
 		void GoChallenge(int battleTypeRoom){
 			Dictionary<byte,object> msg = new Dictionary<byte,object>();
-			msg[(byte)1] = battleTypeRoom;
+			msg[1] = battleTypeRoom;
 			// Keys 2 and 3 are fixed values for this join request. Only key 1 varies.
-			msg[(byte)2] = (int)2;
-			msg[(byte)3] = (int)4;
+			msg[2] = 2;
+			msg[3] = 4;
 			SendRequest.getInst().MST_Client_JoinRoom(msg);
 			// The waiting panel shows the formatted amount before any server reply.
 			ScreenManager.getInst().waitingPanel.lbMoney.text = AppUtils.formatMoney4(battleTypeRoom);

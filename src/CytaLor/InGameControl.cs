@@ -600,7 +600,7 @@ public class InGameControl : GameControl {
         // The gem total is set to the same balance as the actor's money. Ruby is updated only when
         // key 2 is present.
         MainPlayerInfo._instance.gem = moneyBalance;
-        if (operationResponse.Parameters.ContainsKey((byte)2)) {
+        if (operationResponse.Parameters.ContainsKey(2)) {
             var rubi = (long)operationResponse[2];
             MainPlayerInfo._instance.SetNormelor(rubi);
         }
@@ -897,7 +897,7 @@ public class InGameControl : GameControl {
         }
         // Fish are rebuilt only when key 13 is present. Otherwise, both the pending queue and the
         // live fish are kept as they are.
-        if (operationResponse.Parameters.ContainsKey((byte)13)) {
+        if (operationResponse.Parameters.ContainsKey(13)) {
             listCreateFish.Clear();
             gameLogic.ClearFish();
             String[] fishInfoArray = (String[])operationResponse[13];

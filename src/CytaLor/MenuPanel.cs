@@ -140,7 +140,7 @@ namespace CytaLor
             data[(byte)PARAM_NAME.NICK_NAME] = name;
             data[(byte)PARAM_NAME.PASSWORD] = pass;
             data[(byte)PARAM_NAME.PLATFORM] = (int)AppUtils.GetCodePlatform();
-            data[(byte)PARAM_NAME.MERCHANT] = (int)Config.Merchant;
+            data[(byte)PARAM_NAME.MERCHANT] = Config.Merchant;
             data[(byte)PARAM_NAME.EXPAND_INFO] = MainPlayerInfo._instance.jsonStr;
             SendRequest.getInst().MST_Client_Login(data);
         }

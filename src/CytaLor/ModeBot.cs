@@ -37,8 +37,8 @@ namespace CytaLor
             {
                 // Player id and name come from response keys 3 and 4. The casts throw if those
                 // values have other types.
-                int userId = (int)operationResponse[(byte)3];
-                string userName = (string)operationResponse[(byte)4];
+                int userId = (int)operationResponse[3];
+                string userName = (string)operationResponse[4];
 
                 MainPlayerInfo._instance.id = userId;
                 MainPlayerInfo._instance.username = userName;

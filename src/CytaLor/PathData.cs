@@ -63,7 +63,7 @@ namespace CytaLor
             {
                 for (int i = 0; i < path.x.Count; i++)
                 {
-                    listTarget.Add(new Vector2((float)path.x[i], (float)path.y[i]));
+                    listTarget.Add(new Vector2(path.x[i], path.y[i]));
                 }
 
                 for (int i = 0; i < path.radius.Count; i++)
@@ -83,7 +83,7 @@ namespace CytaLor
             {
                 for (int i = path.x.Count - 1; i >= 0; i--) 
                 {
-                    listTarget.Add(new Vector2((float)path.x[i], (float)path.y[i]));
+                    listTarget.Add(new Vector2(path.x[i], path.y[i]));
                 }
 
                 for (int i = path.radius.Count - 1; i >= 0 ; i--)

@@ -234,8 +234,8 @@ namespace CytaLor
         /// </summary>
         public void sendMsg(REQUEST_CODE requestCode, Dictionary<byte, object> msgData, bool sendReliable = false)
         {
-            msgData[(byte)200] = (int)requestCode;
-            this.PhotonPeer.OpCustom((byte)100, msgData, sendReliable);
+            msgData[200] = (int)requestCode;
+            this.PhotonPeer.OpCustom(100, msgData, sendReliable);
         }
 
         public void setCallbackConnect(CALLBACK_CONNECTED callback)
@@ -271,7 +271,7 @@ namespace CytaLor
             parameters[(byte)ResponseParameterCodes.USERNAME] = MainPlayerInfo._instance.username;
             parameters[(byte)ResponseParameterCodes.SESSION_KEY] = BDontDestroySingleton<GameManager>.Instance.Connector.AuthenCookie.Value;
             parameters[(byte)ResponseParameterCodes.PLATFORM] = (int)AppUtils.GetCodePlatform();
-            parameters[(byte)ResponseParameterCodes.MERCHANT] = (int)Config.Merchant;
+            parameters[(byte)ResponseParameterCodes.MERCHANT] = Config.Merchant;
             parameters[(byte)ResponseParameterCodes.JSON] = MainPlayerInfo._instance.jsonStr;
             // IS_BOOT is sent only by boot builds. Otherwise the key is left out.
             if (Config.isBuildBoot)

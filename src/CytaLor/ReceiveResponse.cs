@@ -29,7 +29,7 @@ namespace CytaLor
 		{
 			// Parameter 200 must be present and hold a boxed int, the same key sendMsg writes the
 			// request code to. The cast to RESPONSE_CODE relies on that underlying int.
-			RESPONSE_CODE responseCode = (RESPONSE_CODE)operationResponse.Parameters [(byte)200];
+			RESPONSE_CODE responseCode = (RESPONSE_CODE)operationResponse.Parameters [200];
 			if (responseCode == RESPONSE_CODE.LOGIN) {
 				AppUtils.DebugLog ("LOGIN");
 				gameControlReference.HandleResponseLogin (operationResponse);

@@ -86,10 +86,10 @@ namespace CytaLor
         {
             // Byte keys 1-4 carry the name, cookie, platform code and merchant in that order.
             var sendData = new Dictionary<byte, object>();
-            sendData[(byte)1] = name;
-            sendData[(byte)2] = cookie;
-            sendData[(byte)3] = (int)AppUtils.GetCodePlatform();
-            sendData[(byte)4] = (int)Config.Merchant;
+            sendData[1] = name;
+            sendData[2] = cookie;
+            sendData[3] = (int)AppUtils.GetCodePlatform();
+            sendData[4] = Config.Merchant;
             SendRequest.getInst().MST_Client_Register(sendData);
             
         }

@@ -86,7 +86,7 @@ namespace CytaLor
         {
             int roomIdValue = System.Convert.ToInt32(roomIdInput.text);
             var sendData = new Dictionary<byte, object>();
-            sendData[(byte)1] = roomIdValue;
+            sendData[1] = roomIdValue;
             SendRequest.getInst().MST_Client_Fast_Join_Board(sendData);
             roomIdInput.text = string.Empty;
         }

@@ -99,7 +99,7 @@ namespace CytaLor
         /// </summary>
         public void HandleResponseLeaveRoom(OperationResponse operationResponse)
         {
-            long moneyRemain = (long)operationResponse[(byte)1];
+            long moneyRemain = (long)operationResponse[1];
             MainPlayerInfo._instance.SetGemBalance(moneyRemain);
             ScreenManager.getInst().ShowScreen(SCREEN_CODE.MENU_SCREEN, LOBBY_TYPE.BATTLE);
             menuPanel.ClickBattleBtn();

@@ -381,7 +381,7 @@ namespace ObroTor
       {
         Dictionary<byte, object> changeGunReq = new Dictionary<byte, object>();
         // Key 1 carries the new gun ID in the request.
-        changeGunReq[(byte)1] = newGunId;
+        changeGunReq[1] = newGunId;
         SendRequest.MST_Client_Change_Type_Gun(changeGunReq);
       }
     }

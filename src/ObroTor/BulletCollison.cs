@@ -88,7 +88,7 @@ namespace ObroTor
             if(Singleton<ScreenManager>.Instance.currentScreen == SCREEN_CODE.INGAME)
             {
                 Dictionary<byte, object> data = new Dictionary<byte, object>();
-                data[(byte)1] = eventData;
+                data[1] = eventData;
                 SendRequest.MST_Client_Fish_Headshot(data);
             }
             else if(Singleton<ScreenManager>.Instance.currentScreen == SCREEN_CODE.OFFLINE)
@@ -105,7 +105,7 @@ namespace ObroTor
             if (Singleton<ScreenManager>.Instance.currentScreen == SCREEN_CODE.INGAME)
             {
                 Dictionary<byte, object> data = new Dictionary<byte, object>();
-                data[(byte)1] = eventData;
+                data[1] = eventData;
                 SendRequest.MST_Client_Shooting_Jackpot(data);
             }
             else if (Singleton<ScreenManager>.Instance.currentScreen == SCREEN_CODE.OFFLINE)
@@ -122,7 +122,7 @@ namespace ObroTor
             if (Singleton<ScreenManager>.Instance.currentScreen == SCREEN_CODE.INGAME)
             {
                 Dictionary<byte, object> data = new Dictionary<byte, object>();
-                data[(byte)1] = eventData;
+                data[1] = eventData;
                 SendRequest.MST_Client_Request_Shooting_Double_Fish(data);
             }
             else if (Singleton<ScreenManager>.Instance.currentScreen == SCREEN_CODE.OFFLINE)
@@ -146,8 +146,8 @@ namespace ObroTor
             if (Singleton<ScreenManager>.Instance.currentScreen == SCREEN_CODE.INGAME)
             {
                 Dictionary<byte, object> data = new Dictionary<byte, object>();
-                data[(byte)1] = eventData;
-                data[(byte)2] = affectIds;
+                data[1] = eventData;
+                data[2] = affectIds;
                 SendRequest.MST_Client_Shooting_Electric_Fish(data);
             }
             else if (Singleton<ScreenManager>.Instance.currentScreen == SCREEN_CODE.OFFLINE)

@@ -47,7 +47,7 @@ namespace ObroTor
 		{
 			base.OnShow();
 			this.state = STATE_DOUBLE_POPUP.SELECT_REWARD;
-			this.timeCountDown = (float)timeCountDown;
+			this.timeCountDown = timeCountDown;
 			if (timeCountDown == 0)
 			{
 				// NONE keeps Update from counting down, so with no timer the popup stays open

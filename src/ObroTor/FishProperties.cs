@@ -53,7 +53,7 @@ namespace ObroTor
         void SetCreateTime () {
             // The format is fixed and culture-invariant, so any deviation throws FormatException.
             DateTime t2 = DateTime.ParseExact(createTime, "dd/MM/yyyy HH:mm:ss.ffff", CultureInfo.InvariantCulture);
-            double ms = ((TimeSpan) (t2 - DateTime.MinValue)).TotalMilliseconds;
+            double ms = (t2 - DateTime.MinValue).TotalMilliseconds;
 
             // Converts to seconds since DateTime.MinValue, the same scale that is compared against
             // server time.

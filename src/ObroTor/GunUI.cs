@@ -110,7 +110,7 @@ namespace ObroTor
         {
             int sittingId = actorLogic.ActorProperties.sittingId;
             Vector3 gunLocalPosition = AppUtils.GetGunLocalPositionBySittingId(sittingId);
-            transform.localPosition =(Vector3) SlicePosition.GetPositionSliceBySittingId(mainActorSittingId, gunLocalPosition);
+            transform.localPosition = SlicePosition.GetPositionSliceBySittingId(mainActorSittingId, gunLocalPosition);
             // A gun placed in the upper half faces down toward the centre, so it is flipped 180
             // degrees.
             if (transform.localPosition.y > 0)

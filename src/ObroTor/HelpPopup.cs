@@ -44,7 +44,7 @@ namespace ObroTor
 			{
 				// Targets are the negative centre offset of each page. With a width of 2000,
 				// lengthPerPage is 400, giving -200, -600, -1000, -1400 and -1800.
-				this.listPositionPage[j] = (float)(-1 * j) * this.lengthPerPage - this.lengthPerPage / 2f;
+				this.listPositionPage[j] = -1 * j * this.lengthPerPage - this.lengthPerPage / 2f;
 			}
 			this.btnClose = MiniDragonUtils.FindChildByName<Button>(base.gameObject, "BtnClose");
 			this.btnClose.onClick.AddListener(new UnityAction(this.Hide));

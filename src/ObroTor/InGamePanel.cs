@@ -237,7 +237,7 @@ namespace ObroTor
             // The share is ratius percent of the pool, in float arithmetic: ratius 0.5 and a pool
             // of 2,000,000 give (0.5 / 100) * 2,000,000 = 10,000. Large pools lose precision to
             // float rounding before the cast back to long.
-            currentJackpotMainPlayerNew = (long)(((float)ratius / 100f) * totalJackporValue);
+            currentJackpotMainPlayerNew = (long)((ratius / 100f) * totalJackporValue);
             totalJackporValueNew = totalJackporValue;
             // The count-up is started from Update rather than here, so several updates in one
             // frame collapse into a single animation toward the latest values.
@@ -248,7 +248,7 @@ namespace ObroTor
             // The per-gun rate is stored in thousandths of a percent: a table value of 500 becomes
             // 0.5, shown as "0.5%". The share uses whatever rate was last set; before the first
             // call ratius is 0 and the share stays 0.
-            ratius = (float)Fishing2ApiConfig.Instance.gameData.JackpotTakeRatePerGun[GetIntByTypeGun(gunType)] / 1000f;
+            ratius = Fishing2ApiConfig.Instance.gameData.JackpotTakeRatePerGun[GetIntByTypeGun(gunType)] / 1000f;
             ratiusValueJackpot.text = ratius.ToString() + "%";
         }
         /// <summary>

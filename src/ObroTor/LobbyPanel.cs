@@ -250,7 +250,7 @@ namespace ObroTor
         private void SendRequestJoinRoom(ROOM_TYPE roomType)
         {
             Dictionary<byte, object> data = new Dictionary<byte, object>();
-            data[(byte)1] = (int)roomType;
+            data[1] = (int)roomType;
             SendRequest.MST_Client_JoinRoom(data);
         }
 

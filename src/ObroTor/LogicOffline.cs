@@ -270,7 +270,7 @@ namespace ObroTor
                         // Only the main player charges the x2 bar, and only while the double fish
                         // is on the board. Each kill adds payout / largest double value, and
                         // UpdateValueEnergy caps the total at 1.
-                        UpdateValueEnergy((float)fishValue / (float)LIST_VALUE_DOUBLE[LIST_VALUE_DOUBLE.Length - 1]);
+                        UpdateValueEnergy(fishValue / (float)LIST_VALUE_DOUBLE[LIST_VALUE_DOUBLE.Length - 1]);
                     }
                 }
                 // The balance sent is the balance plus the payout. actorProperties.money is not
@@ -335,7 +335,7 @@ namespace ObroTor
                                 // Here fishValue is the running total that already includes the
                                 // 25x base, so each chained kill adds the accumulated sum to the
                                 // energy bar, not just its own value.
-                                UpdateValueEnergy((float)fishValue / (float)LIST_VALUE_DOUBLE[LIST_VALUE_DOUBLE.Length - 1]);
+                                UpdateValueEnergy(fishValue / (float)LIST_VALUE_DOUBLE[LIST_VALUE_DOUBLE.Length - 1]);
                             }
                         }
                     }
@@ -443,7 +443,7 @@ namespace ObroTor
             // The take rate is stored per 100,000. For example, a rate of 500 takes 0.5%, so a
             // pool of 50,000,000 gives 250,000. The result is truncated to int.
             float takeRate = (float)Fishing2ApiConfig.Instance.gameData.JackpotTakeRatePerGun[GetIntByTypeGun(gunType)] / 100000;
-            jackpotValue = (int)((float)this.currentJackpot * takeRate);
+            jackpotValue = (int)(this.currentJackpot * takeRate);
             return jackpotValue;
         }
 

@@ -165,7 +165,7 @@ namespace ObroTor
                     // LogicOffline and are never added.
                     listBulletId.Add(bulletProperties.bulletId);
                     Dictionary<byte, object> Indata = new Dictionary<byte, object>();
-                    Indata[(byte)1] = string_pro;
+                    Indata[1] = string_pro;
                     SendRequest.MST_Client_Shot(Indata);
                 }
             }

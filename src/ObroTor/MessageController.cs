@@ -31,7 +31,7 @@ namespace ObroTor
 		public void HandleProcess(OperationResponse operationResponse)
 		{
 			// Key 1 carries the confirmation code; codes not listed here are ignored.
-			switch ((CONFIRM_MESSAGE)operationResponse[(byte)1])
+			switch ((CONFIRM_MESSAGE)operationResponse[1])
 			{
 			case CONFIRM_MESSAGE.NOT_ENOUGHT_TO_EXCHANGE_GEM:
 				Singleton<UIManager>.Instance.PopupPanel.ShowCommandPopup(TextManager.GetText("NOT_ENOUGH_MONEY_PAYMENT"), COMMAND_SERVER.NONE, POPUP_LEVEL_PRIORITY.NONE);
@@ -70,15 +70,15 @@ namespace ObroTor
 		{
 			long inbalance = ObroTorMainPlayerInfo.Instance.InGameBalance;
 			long outbalance = ObroTorMainPlayerInfo.Instance.OutGameBalance;
-			if (operationResponse[(byte)2] != null)
+			if (operationResponse[2] != null)
 			{
 				// Unboxed directly to long, so the value must already be a long; any other boxed
 				// numeric type throws.
-				inbalance = (long)(operationResponse[(byte)2]);
+				inbalance = (long)(operationResponse[2]);
 			}
-			if (operationResponse[(byte)3] != null)
+			if (operationResponse[3] != null)
 			{
-				outbalance = (long)(operationResponse[(byte)3]);
+				outbalance = (long)(operationResponse[3]);
 			}
 			BSingleton<AudioManager>.Instance.PlaySuccessSound();
 			ObroTorMainPlayerInfo.Instance.SetupMoney(inbalance, outbalance);

@@ -75,7 +75,7 @@ namespace ObroTor
                 for (var i = 0; i < pathElement.radius.Count; i++)
                 {
                     // Adds 50 per unit of the radius argument to the stored radius.
-                    listRadius.Add(pathElement.radius[i] + ((float)50 * radius));
+                    listRadius.Add(pathElement.radius[i] + (50 * radius));
                 }
 
                 for (var i = 0; i < pathElement.duration.Count; i++)
@@ -94,7 +94,7 @@ namespace ObroTor
 
                 for (var i = pathElement.radius.Count - 1; i >= 0; i--)
                 {
-                    listRadius.Add((pathElement.radius[i] + ((float)50 * radius)) * -1);
+                    listRadius.Add((pathElement.radius[i] + (50 * radius)) * -1);
                 }
 
                 for (var i = pathElement.duration.Count - 1; i >= 0; i--)

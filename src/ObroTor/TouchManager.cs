@@ -164,7 +164,7 @@ namespace ObroTor
 			{
 				// NormalShootingVelocity is in milliseconds. For example, 200 gives a 0.2 s gap,
 				// at most 5 shots per second.
-				if (!(Time.time < lastClickTime + (float)Fishing2ApiConfig.Instance.gameData.GameParameter.NormalShootingVelocity / 1000f))
+				if (!(Time.time < lastClickTime + Fishing2ApiConfig.Instance.gameData.GameParameter.NormalShootingVelocity / 1000f))
 				{
 					lastClickTime = Time.time;
 					HandleAction(TYPE_SHOT.NORMAL);
@@ -251,7 +251,7 @@ namespace ObroTor
 			// Fires only while the target is inside the canvas rectangle centred on the origin.
 			// For example, with canvasWidth 1280 the x range is -640 to 640, bounds included. The
 			// shared cooldown applies as well.
-			if (!(posTargetFish.transform.localPosition.x < (0f - Constant.instance.canvasWidth) / 2f) && !(posTargetFish.transform.localPosition.x > Constant.instance.canvasWidth / 2f) && !(posTargetFish.transform.localPosition.y < (0f - Constant.instance.canvasHeight) / 2f) && !(posTargetFish.transform.localPosition.y > Constant.instance.canvasHeight / 2f) && !(Time.time < lastClickTime + (float)Fishing2ApiConfig.Instance.gameData.GameParameter.NormalShootingVelocity / 1000f))
+			if (!(posTargetFish.transform.localPosition.x < (0f - Constant.instance.canvasWidth) / 2f) && !(posTargetFish.transform.localPosition.x > Constant.instance.canvasWidth / 2f) && !(posTargetFish.transform.localPosition.y < (0f - Constant.instance.canvasHeight) / 2f) && !(posTargetFish.transform.localPosition.y > Constant.instance.canvasHeight / 2f) && !(Time.time < lastClickTime + Fishing2ApiConfig.Instance.gameData.GameParameter.NormalShootingVelocity / 1000f))
 			{
 				lastClickTime = Time.time;
 				HandleAction(TYPE_SHOT.TARGET);
@@ -277,7 +277,7 @@ namespace ObroTor
 
 		private void ActionAutoShot()
 		{
-			if (!(Time.time < lastClickTime + (float)Fishing2ApiConfig.Instance.gameData.GameParameter.NormalShootingVelocity / 1000f))
+			if (!(Time.time < lastClickTime + Fishing2ApiConfig.Instance.gameData.GameParameter.NormalShootingVelocity / 1000f))
 			{
 				lastClickTime = Time.time;
 				HandleAction(TYPE_SHOT.AUTO);
@@ -325,7 +325,7 @@ namespace ObroTor
 
 		private void HandleOnTouch()
 		{
-			if (isTouch && !(Time.time < lastClickTime + (float)Fishing2ApiConfig.Instance.gameData.GameParameter.NormalShootingVelocity / 1000f))
+			if (isTouch && !(Time.time < lastClickTime + Fishing2ApiConfig.Instance.gameData.GameParameter.NormalShootingVelocity / 1000f))
 			{
 				lastClickTime = Time.time;
 				HandleAction(TYPE_SHOT.KEYBOARD);
@@ -336,7 +336,7 @@ namespace ObroTor
 		{
 			// AutoShootingVelocity is in milliseconds, like NormalShootingVelocity, but is timed
 			// by lastShotAutoBoot.
-			if (!(Time.time < lastShotAutoBoot + (float)Fishing2ApiConfig.Instance.gameData.GameParameter.AutoShootingVelocity / 1000f))
+			if (!(Time.time < lastShotAutoBoot + Fishing2ApiConfig.Instance.gameData.GameParameter.AutoShootingVelocity / 1000f))
 			{
 				lastShotAutoBoot = Time.time;
 				HandleActionAutoBoot();

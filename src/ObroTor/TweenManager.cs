@@ -77,7 +77,7 @@ namespace ObroTor
 				// duration 2 runs for 6 seconds after the start delay.
 				HOTween.To (trans, duration, new TweenParms ()
 					.Prop (hotweenType, endValue, isRelative)
-					.Loops ((int)countLoop, loopType)
+					.Loops (countLoop, loopType)
 					.Ease (hotweenEaseType)
 					.Delay (startDelay)
 					.Id (nameGroup)

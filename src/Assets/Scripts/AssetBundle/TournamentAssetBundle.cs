@@ -62,7 +62,7 @@ namespace Assets.Scripts.AssetBundle
 
         public void BtnClick()//Nut tournament
         {
-            if ((int)BDontDestroySingleton<GameManager>.Instance.UserState == (int)GameManager.EUserState.NOT_SIGN_IN)
+            if (BDontDestroySingleton<GameManager>.Instance.UserState == GameManager.EUserState.NOT_SIGN_IN)
             {
                 BDontDestroySingleton<GameManager>.Instance.ShowMessage("Bạn chưa đăng nhập, mời bạn thử lại");
                 return;

@@ -143,7 +143,7 @@ namespace Normelor.Slot.Ocean
                     {
                         // For this id the server sends the required amount in param[1]; the cast
                         // to int truncates larger values.
-                        int normelorRequired = (int) param1.param[1];
+                        int normelorRequired = param1.param[1];
                         msg = "Số dư của bạn không đủ. Bạn cần " + Utils.NumberGroup(normelorRequired.ToString()) + " Normelor để quay tiếp.";
                     }
                     if (id == InvalidPaylineMessageId)

@@ -197,7 +197,7 @@ namespace Normelor.Slot.Olympia
                 // list must not be empty when it is non-null.
                 int lastIndex = _bonusData.BonusItemsData.Count;
                 _finalAwardedPrizeValue = _bonusData.BonusItemsData[lastIndex - 1].PrizeValue;
-                _multiplier = (int)_bonusData.BonusItemsData[lastIndex - 1].Multiplier;
+                _multiplier = _bonusData.BonusItemsData[lastIndex - 1].Multiplier;
             }
 
             // Game trial

@@ -216,7 +216,7 @@ namespace Assets.Scripts.Manager.CommonCardGame
                         // With at most 20x the bet, the buy-in step is skipped and the whole
                         // balance is passed to the hub.
                         BDontDestroySingleton<GameManager>.Instance.CurGameHub.PlayNow(betValue, roomType,
-                      (long)account.NormelorBalance);
+                      account.NormelorBalance);
                     }
                 }
                 else if (roomType == 0)
@@ -233,7 +233,7 @@ namespace Assets.Scripts.Manager.CommonCardGame
                     else
                     {
                         BDontDestroySingleton<GameManager>.Instance.CurGameHub.PlayNow(betValue, roomType,
-                   (long)account.CoinBalance);
+                   account.CoinBalance);
                     }
                 }
             }

@@ -940,7 +940,7 @@ namespace Assets.Scripts.Manager.ThreeCard
                 // The integer split of chipNum is 5, 4 and 3 when chipNum is 12. Chips 1-5 stack
                 // in the centre at y +5..+25. Chips 6-9 go left (x-30) at +10..+25. Chips 10-12 go
                 // right (x+30) at +10..+20.
-                if (i <= (int)5 * chipNum / 12)
+                if (i <= 5 * chipNum / 12)
                 {
                     xAxis = toPos.x;
                     yAxis = toPos.y + i * 5;
@@ -948,7 +948,7 @@ namespace Assets.Scripts.Manager.ThreeCard
                     // and then snaps to its own column slot in IeJumpChip.
                     tempAxis = yAxis;
                 }
-                else if (i <= (int)9 * chipNum / 12)
+                else if (i <= 9 * chipNum / 12)
                 {
                     xAxis = toPos.x - 30;
                     yAxis = toPos.y + (i - chipNum / 3) * 5;

@@ -97,7 +97,7 @@ namespace Assets.Scripts.Manager.Tournament.PokerTournament
         }
         private void OnSelectPot()
         {
-            SdBetting.value = (float)(_potValue - _minValue) / ((float)(_maxValue - _minValue));
+            SdBetting.value = (_potValue - _minValue) / ((float)(_maxValue - _minValue));
         }
         private void OnSelect3QPot()
         {

@@ -448,7 +448,7 @@ namespace Assets.Scripts.Manager.Tournament.VqrTour.View
 			game.SpinData.ConvertPrizeData(game.SpinData.PrizesData,game.SpinData.PositionData);
 			VqrTourSpinManager.Instance.GetData(game.SpinData.listSlot);
 			spinView.GetData(game.SpinData);
-			container.TxtNormelorNumber.StartIncreaseTo((long) game.Balance);
+			container.TxtNormelorNumber.StartIncreaseTo(game.Balance);
 			IsNewRoom = false;
 			// Any non-empty bonus payload marks a bonus as pending for OnShowWinDone.
 			CanPlayBonus = game.SpinData.BonusGameData!=string.Empty;
