@@ -387,7 +387,8 @@ namespace Tests
                 var offline = scene.Screens.offGamePanel;
                 Assert.Equal(SCREEN_CODE.OFFLINE, ScreenManager.getInst().GetCurrentScreenCode());
                 Assert.True(offline.playerAI.isAutoShooting);
-                Assert.True(Host.RunUntil(() => offline.offlineLogic.listFish.Count > 0));
+                // A fish at most ten times the shot, so that 200 shots kill it.
+                Assert.True(Host.RunUntil(() => offline.offlineLogic.listFish.Any(f => FishHunterApiConfig.Instance.gameData.fishMultiMoney[f.fishType - 1] <= 10)));
                 Host.Run(2);
                 var fish = offline.offlineLogic.listFish.OrderBy(f => FishHunterApiConfig.Instance.gameData.fishMultiMoney[f.fishType - 1]).First();
                 var player = offline.player;
