@@ -63,6 +63,7 @@ namespace BestHTTP
                 var sent = CookieJar.Get(Uri).Where(c => Cookies.All(o => o.Name != c.Name)).Concat(Cookies).ToList();
                 if (sent.Count > 0) message.Headers.Add("Cookie", string.Join("; ", sent.Select(c => c.Name + "=" + c.Value)));
             }
+            var generation = UnityEngine.Host.Generation;
             Task.Run(async () =>
             {
                 HTTPResponse response = null;
@@ -90,7 +91,7 @@ namespace BestHTTP
                     Response = response;
                     State = response != null ? HTTPRequestStates.Finished : HTTPRequestStates.Error;
                     Callback?.Invoke(this, response);
-                });
+                }, generation);
             });
             return this;
         }

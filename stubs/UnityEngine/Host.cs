@@ -23,9 +23,15 @@ namespace UnityEngine
         /// <summary>Runs an action on the frame loop (used by the network replacements for their callbacks).</summary>
         public static void Post(Action action)
         {
-            var generation = Host.generation;
-            mainThread.Enqueue(() => { if (generation == Host.generation) action(); });
+            Post(action, generation);
         }
+
+        /// <summary>As Post, for work begun in the given Generation: its callback is dropped if the scene was reset since.</summary>
+        public static void Post(Action action, int since)
+        {
+            mainThread.Enqueue(() => { if (since == generation) action(); });
+        }
+        public static int Generation { get { return generation; } }
         static int generation;
 
         public static void Run(int frames = 1)
