@@ -292,6 +292,13 @@ namespace Tests
                 var bet = p.Server.CardCalls.Single(c => c[2] == "Bet");
                 Assert.Equal("500", bet[3]);
                 Assert.Equal(((int)Assets.Scripts.Model.Lieng.LiengActionName.TO).ToString(), bet[4]);
+
+                // All-in puts in the whole stack, not the table's top bet.
+                var buttons = SceneBuilder.Build<LiengButtonManager>();
+                buttons.ShowAction(100, 500, 200, 1100, new List<Assets.Scripts.Model.Lieng.LiengActionName> { Assets.Scripts.Model.Lieng.LiengActionName.TO_ALL });
+                buttons.BtnAllIn.onClick.Invoke();
+                Assert.True(Host.RunUntil(() => p.Server.CardCalls.Count(c => c[2] == "Bet") == 2));
+                Assert.Equal("1100", p.Server.CardCalls.Last(c => c[2] == "Bet")[3]);
             }
         }
 

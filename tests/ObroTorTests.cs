@@ -268,7 +268,10 @@ namespace Tests
                 game.mainActor.Shot(TYPE_SHOT.NORMAL);
                 Assert.True(Host.RunUntil(() => game.mainActor.ActorProperties.money != balance));
                 balance = game.mainActor.ActorProperties.money;
-                Singleton<UIManager>.Instance.InGamePanel.EventSendBack();
+                Singleton<UIManager>.Instance.InGamePanel.ClickBackBtnHandle();
+                var confirm = Singleton<UIManager>.Instance.PopupPanel.ConfirmPopup.gameObject;
+                Assert.Equal(TextManager.GetText("BUTTON_ACCEPT"), MiniDragonUtils.FindChildByName<Text>(confirm, "BtnAccept/Text").text);
+                MiniDragonUtils.FindChildByName<Button>(confirm, "BtnAccept").onClick.Invoke();
                 Assert.True(Host.RunUntil(() => Singleton<ScreenManager>.Instance.currentScreen == SCREEN_CODE.LOBBY));
                 Assert.Null(p.Server.ObroTor.RoomOf("player1"));
                 Assert.Equal(balance, ObroTorMainPlayerInfo.Instance.InGameBalance);

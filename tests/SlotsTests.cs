@@ -218,7 +218,8 @@ namespace Tests
             var slot = DancingScene();
             WaitConnected(slot.Hub);
             Assert.True(Host.RunUntil(() => slot.GamePlayer != null));
-            Dancing.MenuManager.Instance.UpBetValue();
+            // Real play starts at the bet the selector shows, its lowest.
+            Assert.Equal(100, Dancing.MenuManager.Instance.GetBetValue());
             return slot;
         }
 
@@ -749,6 +750,7 @@ namespace Tests
                 var slot = DancingScene();
                 WaitConnected(slot.Hub);
                 Assert.True(Host.RunUntil(() => slot.GamePlayer != null));
+                Dancing.MenuManager.Instance.DownBetValue();
                 Assert.Equal(10000, Dancing.MenuManager.Instance.GetBetValue());
                 slot.Container.BtnSpin.onClick.Invoke();
                 Assert.True(Host.RunUntil(() => slot.View.IsStop && !slot.View.IsOnSpinDone && slot.Container.BtnSpin.interactable, 20));

@@ -571,11 +571,12 @@ namespace CytaLor
                     if (indexTarget < listFish.Count)
                     {
                         // A held fish that can no longer move is dropped, and the scan restarts
-                        // from index 0.
+                        // from index 0, again passing over fish that need a different gun.
                         if (targetFish != null && targetFish.canMove == false)
                         {
                             targetFish = null;
                             indexTarget = 0;
+                            endCheck = false;
                         }
                         // bắn target fish
                         if (targetFish == null || listFish[indexTarget] == targetFish && targetFish.canMove == true)
@@ -673,8 +674,8 @@ namespace CytaLor
         // chon doi tuong fish tiep
         private void NextTargetFish()
         {
-            // Advances the index. At the end of the list it wraps to 0 and sets endCheck. Nothing
-            // in this class clears endCheck again.
+            // Advances the index. At the end of the list it wraps to 0 and sets endCheck, which
+            // stays set until the held fish is dropped.
             var listFish = GameLogic.instance.listFish;
             if (indexTarget < listFish.Count - 1)
             {

@@ -50,6 +50,7 @@ namespace ObroTor
             callBackOK = null;
             callBackCancel = null;
             textContent.text = textContents;
+            textBtnOk.text = TextManager.GetText(textAccept);
             callBackOK = okDelegate;
             callBackCancel = cancelDelegate;
         }

@@ -286,11 +286,11 @@ namespace ObroTor
 		public void PlayTween(Transform trans, TWEEN_TYPE tweenType, object endValue, float duration, EaseType type, TWEEN_LOOP loop, string nameGroup, bool isDestroyAfterComplete = true)
 		{
 			Vector3 startValue = GetStartValue (trans, tweenType);
-			PlayTween (trans,  tweenType, 0,  startValue, endValue, duration, 0f, EASE_TYPE.LINEAR, -1, loop,-1, false, nameGroup, isDestroyAfterComplete);
+			PlayTween (trans,  tweenType, 0,  startValue, endValue, duration, 0f, (EASE_TYPE)type, -1, loop,-1, false, nameGroup, isDestroyAfterComplete);
 		}
 		public void PlayTween(Transform trans,  TWEEN_TYPE tweenType, Vector3 startValue, 	object endValue, float duration, EASE_TYPE easeType, TWEEN_LOOP loop, string nameGroup, bool isDestroyAfterComplete = true)
 		{
-			PlayTween (trans,  tweenType, 0, startValue, endValue, duration, 0f, EASE_TYPE.LINEAR, -1, loop, -1, false, nameGroup, isDestroyAfterComplete);
+			PlayTween (trans,  tweenType, 0, startValue, endValue, duration, 0f, easeType, -1, loop, -1, false, nameGroup, isDestroyAfterComplete);
 		}
 		public void PlayTween(Transform trans, TWEEN_TYPE tweenType, object endValue, float duration, EASE_TYPE easeType, int id, TWEEN_LOOP loop, bool isDestroyAfterComplete = true)
 		{
@@ -299,7 +299,7 @@ namespace ObroTor
 		}
 		public void PlayTween(Transform trans,  TWEEN_TYPE tweenType, Vector3 startValue, 	object endValue, float duration, EASE_TYPE easeType, int id, TWEEN_LOOP loop, bool isDestroyAfterComplete = true)
 		{
-			PlayTween (trans,  tweenType, 0, startValue, endValue, duration, 0f, EASE_TYPE.LINEAR, id, loop, -1, false, string.Empty, isDestroyAfterComplete);
+			PlayTween (trans,  tweenType, 0, startValue, endValue, duration, 0f, easeType, id, loop, -1, false, string.Empty, isDestroyAfterComplete);
 		}
 		public void PlayTween(Transform trans, TWEEN_TYPE tweenType, object endValue, float duration, float startDelay, EASE_TYPE easeType, TWEEN_LOOP loop, bool isDestroyAfterComplete = true)
 		{
@@ -396,7 +396,7 @@ namespace ObroTor
 		}
 		public void PlayTween(Transform trans,  TWEEN_TYPE tweenType, Vector3 startValue, 	object endValue, float duration, EASE_TYPE easeType, TWEEN_LOOP loop, int countLoop, bool isDestroyAfterComplete = true)
 		{
-			PlayTween (trans,  tweenType, 0, startValue, endValue, duration, 0f, EASE_TYPE.LINEAR, -1, loop, countLoop, false, string.Empty, isDestroyAfterComplete);
+			PlayTween (trans,  tweenType, 0, startValue, endValue, duration, 0f, easeType, -1, loop, countLoop, false, string.Empty, isDestroyAfterComplete);
 		}
 		public void PlayTween(Transform trans,  TWEEN_TYPE tweenType, object endValue, float duration, EASE_TYPE easeType, TWEEN_LOOP loop, int countLoop, string nameGroup, bool isDestroyAfterComplete = true)
 		{
@@ -405,7 +405,7 @@ namespace ObroTor
 		}
 		public void PlayTween(Transform trans,  TWEEN_TYPE tweenType, Vector3 startValue, 	object endValue, float duration, EASE_TYPE easeType, TWEEN_LOOP loop, int countLoop, string nameGroup, bool isDestroyAfterComplete = true)
 		{
-			PlayTween (trans,  tweenType, 0, startValue, endValue, duration, 0f, EASE_TYPE.LINEAR, -1, loop, countLoop, false, nameGroup, isDestroyAfterComplete);
+			PlayTween (trans,  tweenType, 0, startValue, endValue, duration, 0f, easeType, -1, loop, countLoop, false, nameGroup, isDestroyAfterComplete);
 		}
 		public void PlayTween(Transform trans,  TWEEN_TYPE tweenType, object endValue, float duration, EASE_TYPE easeType, int id, TWEEN_LOOP loop, int countLoop, bool isDestroyAfterComplete = true)
 		{
@@ -414,7 +414,7 @@ namespace ObroTor
 		}
 		public void PlayTween(Transform trans,  TWEEN_TYPE tweenType, Vector3 startValue, 	object endValue, float duration, EASE_TYPE easeType, int id, TWEEN_LOOP loop, int countLoop, bool isDestroyAfterComplete = true)
 		{
-			PlayTween (trans,  tweenType, 0, startValue, endValue, duration, 0f, EASE_TYPE.LINEAR, id, loop, countLoop, false, string.Empty, isDestroyAfterComplete);
+			PlayTween (trans,  tweenType, 0, startValue, endValue, duration, 0f, easeType, id, loop, countLoop, false, string.Empty, isDestroyAfterComplete);
 		}
 		public void PlayTween(Transform trans,  TWEEN_TYPE tweenType, object endValue, float duration, float startDelay, EASE_TYPE easeType, TWEEN_LOOP loop, int countLoop, bool isDestroyAfterComplete = true)
 		{

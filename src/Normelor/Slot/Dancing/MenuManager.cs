@@ -93,8 +93,9 @@ namespace Normelor.Slot.Dancing
             if (IsPlayReal)
             {
                 // Seeds the saved line count and bet on first show in real play, since
-                // ShowPlayReal copies _tmpLines back into LineNumber.
+                // ShowPlayReal copies _tmpLines back into LineNumber and selects the saved bet.
                 _tmpLines = LineNumber;
+                _tmpBetvalue = GetBetValue();
                 ShowPlayReal();
                 _tmpBetvalue = GetBetValue();
             }

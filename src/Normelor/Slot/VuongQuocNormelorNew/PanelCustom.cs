@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.UI;
 using System.Collections;
 
 namespace Normelor.Slot.VuongQuocNormelorNew
@@ -34,10 +35,10 @@ public class PanelCustom : MonoBehaviour {
 		this.setIsShow (!this.isShow);
 	}
 
-	public IEnumerator ShowText(string originalText, string targetText, float timeDelay)
+	public IEnumerator ShowText(Text originalText, string targetText, float timeDelay)
 	{
 		yield return new WaitForSeconds(timeDelay);
-		originalText = targetText;
+		originalText.text = targetText;
 	}
 
 	/// <summary>

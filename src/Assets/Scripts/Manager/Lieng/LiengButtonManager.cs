@@ -153,8 +153,8 @@ namespace Assets.Scripts.Manager.Lieng {
                         BtnRaise.gameObject.SetActive(false);
                         Utils.Enable(BtnAllIn);
                         Utils.ClickListener(BtnAllIn, delegate {
-                            // All-in sends maxBet as the amount.
-                            LiengManager.Instance.Hub.Bet(maxBet, temp);
+                            // All-in sends the player's whole chip count as the amount.
+                            LiengManager.Instance.Hub.Bet(playerChip, temp);
                         });
                         break;
                 }

@@ -935,8 +935,8 @@ namespace Assets.Scripts.Manager.Tournament
         }
 
         /// <summary>
-        /// Rows pair Vqr and St entries by index, so the St list must be at least as long as the
-        /// Vqr list, and HistoryEntries must cover the Vqr count.
+        /// Rows pair Vqr and St entries by index; a Vqr entry with no St entry at its index is
+        /// paired with itself. HistoryEntries must cover the Vqr count.
         /// </summary>
         void MappDataHistory(List<AccountHistory> vqrHistories, List<AccountHistory> stHistories, int curPage)
         {
@@ -947,7 +947,7 @@ namespace Assets.Scripts.Manager.Tournament
             for (int i = 0; i < vqrHistories.Count; i++)
             {
                 HistoryEntries[i].Init();
-                HistoryEntries[i].MappData(vqrHistories[i], stHistories[i]);
+                HistoryEntries[i].MappData(vqrHistories[i], i < stHistories.Count ? stHistories[i] : vqrHistories[i]);
             }
         }
 

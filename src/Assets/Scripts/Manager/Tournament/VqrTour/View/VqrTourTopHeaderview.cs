@@ -53,11 +53,10 @@ namespace Assets.Scripts.Manager.Tournament.VqrTour.View
 
         public void ShowUpdateAccountInfo(AccountModel info)
         {
-            // A null account and a zero or negative balance both leave the shown number unchanged
-            // rather than clearing it.
+            // A null account or a negative balance leaves the shown number unchanged.
             if (info == null) return;
             long money = info.Balance;
-            if (money > 0) container.TxtNormelorNumber.SetTo(money);
+            if (money >= 0) container.TxtNormelorNumber.SetTo(money);
         }
 
         public void BtnSettingClick()
